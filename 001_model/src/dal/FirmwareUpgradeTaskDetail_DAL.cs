@@ -1,0 +1,173 @@
+using helper;
+using log4net;
+using model;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SQLite;
+using util;
+
+namespace dal
+{
+    /// <summary>固件升级任务详情DAL层
+    /// 
+    /// </summary>
+    public class FirmwareUpgradeTaskDetail_DAL
+    {
+        private static ILog log = LogManager.GetLogger("FirmwareUpgradeTaskDetail_DAL");
+
+        private static FirmwareUpgradeTaskDetail_DAL _instance;
+        public static FirmwareUpgradeTaskDetail_DAL Instance
+        {
+            get
+            {
+                if (_instance == null)
+                {
+                    _instance = new FirmwareUpgradeTaskDetail_DAL();
+                }
+                return _instance;
+            }
+        }
+
+        /// <summary>
+        /// Doubles single quotes in a value placed inside a quoted SQL literal. A null value stays
+        /// null.
+        /// </summary>
+        private static string EscapeSql(string value)
+        {
+            return value == null ? null : value.Replace("'", "''");
+        }
+
+        /// <summary>
+        /// The update runs through Exists, so the result reports whether the statement produced any
+        /// rows, not whether any row changed. An UPDATE produces no rows.
+        /// </summary>
+        public bool UpdateStatus(string keys, int value)
+        {
+            try
+            {
+                string strSql = string.Format("update UpgradeTaskDetail set UpgradeStatus={0} where buid='{1}'", value, EscapeSql(keys));
+                return SQLiteHelper.ConfigDb.Exists(strSql);
+            }
+            catch (Exception ex)
+            {
+                log.Error("method：QueryData", ex);
+                return false;
+            }
+        }
+
+        public bool UpdateStatusById(string keys, int value)
+        {
+            try
+            {
+                string strSql = string.Format("update UpgradeTaskDetail set UpgradeStatus={0} where uid='{1}'", value, EscapeSql(keys));
+                return SQLiteHelper.ConfigDb.Exists(strSql);
+            }
+            catch (Exception ex)
+            {
+                log.Error("method：UpdateData", ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The double is formatted with the current culture. In a locale that uses a decimal comma,
+        /// 12.5 becomes "12,5", which breaks the SQL.
+        /// </summary>
+        public bool UpdateProgress(string keys, double value)
+        {
+            try
+            {
+                string strSql = string.Format("update UpgradeTaskDetail set Progress={0} where buid='{1}'", value, EscapeSql(keys));
+                return SQLiteHelper.ConfigDb.Exists(strSql);
+            }
+            catch (Exception ex)
+            {
+                log.Error("method：QueryData", ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Despite its name, this overload sets UpgradeProject and leaves Progress unchanged.
+        /// </summary>
+        public bool UpdateProgress(string keys, string value)
+        {
+            try
+            {
+                string strSql = "update UpgradeTaskDetail set UpgradeProject='" + EscapeSql(value) + "' where buid='" + EscapeSql(keys) + "'";
+                return SQLiteHelper.ConfigDb.Exists(strSql);
+            }
+            catch (Exception ex)
+            {
+                log.Error("method：QueryData", ex);
+                return false;
+            }
+        }
+
+        /// <summary>查询固件详细任务数据
+        /// 
+        /// </summary>
+        public List<FirmwareUpgradeTaskDetailEntity> QueryData(string condition)
+        {
+            try
+            {
+                string filterSql = string.Empty;
+
+                Newtonsoft.Json.Linq.JObject objCondition = util.JsonUtil.ToJObject(condition);
+                // If BUid is missing, the method returns the details of every task.
+                if (!objCondition["BUid"].IsEmpty())
+                {
+                    filterSql += string.Format("and BUid='{0}'", EscapeSql(objCondition["BUid"].ToString()));
+                }
+                List<FirmwareUpgradeTaskDetailEntity> fpeEntity = new List<FirmwareUpgradeTaskDetailEntity>();
+                string strSql = "SELECT * FROM UpgradeTaskDetail where 1=1 " + filterSql;
+                fpeEntity = EntityReaderHelper.GetEntities<FirmwareUpgradeTaskDetailEntity>(SQLiteHelper.ConfigDb.GetTable(strSql));
+                return fpeEntity;
+            }
+            catch (Exception ex)
+            {
+                log.Error("method：QueryData", ex);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Add replaces any existing detail with the same BUid, so each BUid has at most one row.
+        /// </summary>
+        public bool Add(FirmwareUpgradeTaskDetailEntity entity, System.Data.Common.DbTransaction tran)
+        {
+            try
+            {
+                // The delete runs outside the transaction it was given. A rollback restores the
+                // insert but not the deleted row.
+                string strSql = "delete from UpgradeTaskDetail where buid = '" + EscapeSql(entity.BUid) + "'";
+                SQLiteHelper.ConfigDb.ExcuteNonQuery(strSql, (System.Data.Common.DbTransaction)null);
+
+                strSql = "INSERT INTO UpgradeTaskDetail" +
+                "(Uid, BUid, SystemAddress, DeviceAddress, Versions, UpgradeDateTime, Progress, UpgradeStatus, MainType, SubType)" +
+                "VALUES" +
+                "(@Uid, @BUid, @SystemAddress, @DeviceAddress, @Versions, @UpgradeDateTime, @Progress, @UpgradeStatus, @MainType, @SubType)";
+
+                SQLiteParameter[] myParameter = new SQLiteParameter[] {
+                    new SQLiteParameter("@Uid", entity.Uid),
+                    new SQLiteParameter("@BUid", entity.BUid),
+                    new SQLiteParameter("@SystemAddress", entity.SystemAddress),
+                    new SQLiteParameter("@DeviceAddress", entity.DeviceAddress),
+                    new SQLiteParameter("@Versions", entity.Versions),
+                    new SQLiteParameter("@UpgradeDateTime", entity.UpgradeDateTime),
+                    new SQLiteParameter("@Progress", entity.Progress),
+                    new SQLiteParameter("@UpgradeStatus", Convert.ToInt32(entity.UpgradeStatus)),
+                    new SQLiteParameter("@MainType", Convert.ToInt32(entity.MainType)),
+                    new SQLiteParameter("@SubType", Convert.ToInt32(entity.SubType))
+                };
+                return SQLiteHelper.ConfigDb.ExcuteNonQuery(strSql, tran, myParameter) != 0;
+            }
+            catch (Exception ex)
+            {
+                log.Error("method：Add", ex);
+                return false;
+            }
+        }
+    }
+}

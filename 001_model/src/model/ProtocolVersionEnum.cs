@@ -1,0 +1,20 @@
+using System.ComponentModel;
+
+namespace model
+{
+    /// <summary>
+    /// Text shown for each protocol comes from Description, not LocalDescription, so it is not
+    /// translated. V6 is shown as "NON V8".
+    /// </summary>
+    public enum ProtocolVersionEnum
+    {
+        [Description("V8")]
+        V8 = 0,
+        [Description("NON V8")]
+        V6 = 1,
+        [Description("NON V8(ODU)")]
+        V4 = 4,
+        [Description("Modbus")]
+        Modbus = 10,
+    }
+}

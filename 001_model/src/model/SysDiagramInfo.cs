@@ -1,0 +1,10 @@
+namespace model
+{
+    /// <summary>
+    /// 电控盒拓扑图
+    /// </summary>
+    public class SysDiagramInfo
+    {
+       
+    }
+}
