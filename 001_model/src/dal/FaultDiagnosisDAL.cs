@@ -31,6 +31,33 @@ namespace dal
             }
         }
 
+        private const string OduInformationSelect = "select a.Original_device_address as OduAddress," +
+            "compressor_speed_1 as Odu_compressor1_speed,compressor_speed_2 as Odu_compressor2_speed," +
+            "odu_high_pressure_temp as Odu_pc,odu_low_pressure_temp as Odu_pe,odu_ex_superheat as Odu_dsh," +
+            "odu_heat_temp_t4 as Odu_t4,odu_heat_temp_t71 as Odu_t71,odu_heat_temp_t72 as Odu_t72," +
+            "odu_heat_temp_t7c1 as Odu_t7c1,odu_heat_temp_t7c2 as Odu_t7c2," +
+            "dirty_blocking_level as Odu_blocking_situation,fan_speed_1 as Odu_fan_speed_1," +
+            "fan_speed_2 as Odu_fan_speed_2,a.Is_frequency_limit as Odu_frequencyLimitingStatus," +
+            "Odu_fault,Odu_EXV1 as Odu_exva,Odu_EXV3 as Odu_exvc," +
+            "CreateDateTime as TimeStamp," +
+            "b.real_run_mode as System_run_mode,b.teMin as System_teMin,b.tes as System_tes,b.tcs as System_tcs," +
+            "b.Over_odu_set as System_super_match,b.T2B as System_t2bAvg,b.Compressor_open_sign as Compressor_start_signal," +
+            "b.Backup_run_state as System_backup,b.Special_mode as System_special_mode," +
+            "c.odu_power_limit_set as System_power_limit,c.odu_refrig_threshold1 as RefrigerantThreshold1," +
+            "c.odu_refrig_threshold2 as RefrigerantThreshold2,c.odu_mute_setting1 as Odu_silent," +
+            "d.Odu_Tc_temperature as Odu_tc,d.Odu_Te_temperature as Odu_te,d.Max_T7C as Odu_t7c_max," +
+            "d.Odu_temperature_TL as Odu_tl,d.Odu_temperature_Tg as Odu_tg,d.Vac as Odu_vac," +
+            "e.Odu_power_supply as Odu_nominal_voltage " +
+            "from ODU_71 a left join " +
+            "(select DataFrames,real_run_mode,teMin,tes,tcs,Over_odu_set,T2B,Compressor_open_sign,Backup_run_state,Special_mode from ODU_70_0) b " +
+            "on b.DataFrames = a.DataFrames " +
+            "left join (select DataFrames,odu_power_limit_set,odu_refrig_threshold1,odu_refrig_threshold2,odu_mute_setting1 from ODU_7e_1) c " +
+            "on c.DataFrames = a.DataFrames " +
+            "left join (select DataFrames,Original__device_address,Odu_Tc_temperature,Odu_Te_temperature,Max_T7C,Odu_temperature_TL,Odu_temperature_Tg,Vac from ODU_75) d " +
+            "on d.DataFrames = a.DataFrames and d.Original__device_address = a.Original_device_address " +
+            "left join (select DataFrames,Original_device_address,Odu_power_supply from ODU_7f_0) e " +
+            "on e.DataFrames = a.DataFrames and e.Original_device_address = a.Original_device_address ";
+
         /// <summary>查询室外机特殊采集数据 协议V8
         /// 
         /// </summary>
@@ -50,32 +77,7 @@ namespace dal
                 // Frames are matched on DataFrames. For ODU_75 and ODU_7f_0 the device address
                 // must match as well, because those tables hold one row per outdoor unit. The
                 // ODU_75 address column is spelled with a double underscore.
-                string strSql = "select a.Original_device_address as OduAddress," +
-                    "compressor_speed_1 as Odu_compressor1_speed,compressor_speed_1 as Odu_compressor2_speed," +
-                    "odu_high_pressure_temp as Odu_pc,odu_low_pressure_temp as Odu_pe,odu_ex_superheat as Odu_dsh," +
-                    "odu_heat_temp_t4 as Odu_t4,odu_heat_temp_t71 as Odu_t71,odu_heat_temp_t72 as Odu_t72," +
-                    "odu_heat_temp_t7c1 as Odu_t7c1,odu_heat_temp_t7c2 as Odu_t7c2," +
-                    "dirty_blocking_level as Odu_blocking_situation,fan_speed_1 as Odu_fan_speed_1," +
-                    "fan_speed_2 as Odu_fan_speed_2,a.Is_frequency_limit as Odu_frequencyLimitingStatus," +
-                    "Odu_fault,Odu_EXV1 as Odu_exva,Odu_EXV3 as Odu_exvc," +
-                    "CreateDateTime as TimeStamp," +
-                    "b.real_run_mode as System_run_mode,b.teMin as System_teMin,b.tes as System_tes,b.tcs as System_tcs," +
-                    "b.Over_odu_set as System_super_match,b.T2B as System_t2bAvg,b.Compressor_open_sign as Compressor_start_signal," +
-                    "b.Backup_run_state as System_backup,b.Special_mode as System_special_mode," +
-                    "c.odu_power_limit_set as System_power_limit,c.odu_refrig_threshold1 as RefrigerantThreshold1," +
-                    "c.odu_refrig_threshold2 as RefrigerantThreshold2,c.odu_mute_setting1 as Odu_silent," +
-                    "d.Odu_Tc_temperature as Odu_tc,d.Odu_Te_temperature as Odu_te,d.Max_T7C as Odu_t7c_max," +
-                    "d.Odu_temperature_TL as Odu_tl,d.Odu_temperature_Tg as Odu_tg,d.Vac as Odu_vac," +
-                    "e.Odu_power_supply as Odu_nominal_voltage " +
-                    "from ODU_71 a left join " +
-                    "(select DataFrames,real_run_mode,teMin,tes,tcs,Over_odu_set,T2B,Compressor_open_sign,Backup_run_state,Special_mode from ODU_70_0) b " +
-                    "on b.DataFrames = a.DataFrames " +
-                    "left join (select DataFrames,odu_power_limit_set,odu_refrig_threshold1,odu_refrig_threshold2,odu_mute_setting1 from ODU_7e_1) c " +
-                    "on c.DataFrames = a.DataFrames " +
-                    "left join (select DataFrames,Original__device_address,Odu_Tc_temperature,Odu_Te_temperature,Max_T7C,Odu_temperature_TL,Odu_temperature_Tg,Vac from ODU_75) d " +
-                    "on d.DataFrames = a.DataFrames and d.Original__device_address = a.Original_device_address " +
-                    "left join (select DataFrames,Original_device_address,Odu_power_supply from ODU_7f_0) e " +
-                    "on e.DataFrames = a.DataFrames and e.Original_device_address = a.Original_device_address " +
+                string strSql = OduInformationSelect +
                     $"where a.Original_system_address = {SystemInfo.Instance.SystemAddress} and " +
                     $"CreateDateTime >= '{startTime.ToString("yyyy-MM-dd HH:mm:ss")}' and CreateDateTime <= '{endTime.ToString("yyyy-MM-dd HH:mm:ss")}'";
                 return ConverterUtil<OduInformation>.FillModel(SQLiteHelper.Db.GetTable(strSql));
@@ -85,6 +87,28 @@ namespace dal
                 log.Error("QueryRunTime failed.", ex);
                 return null;
             }
+        }
+
+        private static string IduInformationSelect(string tablenameidu_20_0, string tablenameidu_2e_1)
+        {
+            return "select a.Original_device_address as IduAddress,CreateDateTime as TimeStamp,run_mode as Idu_run_mode," +
+                "case when Run_mode > 0 then 1 else 0 end as Idu_onoff," +
+                "inner_board_t1 as Indoor_temp_t1,Ret_temp_t1 as Controller_temp_t1,Indoor_temp_t2,Indoor_temp_t2b,Indoor_temp_t2a," +
+                "electronic_ex as Electronic_ex,fan_set_speed as Idu_air_damper,dirty_blocking_situation as Idu_blocking_situation," +
+                "set_temperature as Idu_set_temp,Is_need_power as Idu_need_power,Idu_fault,Sh as Indoor_sh," +
+                "Mode_conflict as Indoor_runMode_conflict," +
+                "b.wind_speed_lock as Idu_air_damper_lock," +
+                "c.current_static_pressure as Idu_static_pressure," +
+                "e.temin as System_teMin,e.TcMax as System_tcMax,e.Tes as System_tes,e.real_run_mode as System_run_mode," +
+                "e.compressor_open_sign as Compressor_start_signal,e.backup_run_state as System_backup,e.special_mode as System_special_mode " +
+                "from " + tablenameidu_20_0 + " a " +
+                "left join (select DataFrames,Original_device_address,wind_speed_lock from " + tablenameidu_2e_1 +
+                " group by DataFrames,Original_device_address) b " +
+                "on b.DataFrames = a.DataFrames and b.Original_device_address = a.Original_device_address " +
+                "left join (select DataFrames,Original__device_address,current_static_pressure from IDU_2a_2 group by DataFrames,Original__device_address) c " +
+                "on c.Original__device_address = a.Original_device_address and c.DataFrames = a.DataFrames " +
+                "left join (select DataFrames,Original_system_address,teMin,TcMax,Tes,real_run_mode,compressor_open_sign,backup_run_state,special_mode from ODU_70_0 group by DataFrames) e " +
+                "on e.Original_system_address = a.Original_system_address and e.DataFrames = a.DataFrames ";
         }
 
         /// <summary>查询室内机特殊采集数据 协议V8
@@ -117,24 +141,7 @@ namespace dal
                 // Idu_onoff is derived from the run mode: any mode above 0 counts as on. The
                 // grouped subqueries keep one row per frame and device, so the joins do not
                 // multiply rows.
-                string mysql = "select a.Original_device_address as IduAddress,CreateDateTime as TimeStamp,run_mode as Idu_run_mode," +
-                    "case when Run_mode > 0 then 1 else 0 end as Idu_onoff," +
-                    "inner_board_t1 as Indoor_temp_t1,Ret_temp_t1 as Controller_temp_t1,Indoor_temp_t2,Indoor_temp_t2b,Indoor_temp_t2a," +
-                    "electronic_ex as Electronic_ex,fan_set_speed as Idu_air_damper,dirty_blocking_situation as Idu_blocking_situation," +
-                    "set_temperature as Idu_set_temp,Is_need_power as Idu_need_power,Idu_fault,Sh as Indoor_sh," +
-                    "Mode_conflict as Indoor_runMode_conflict," +
-                    "b.wind_speed_lock as Idu_air_damper_lock," +
-                    "c.current_static_pressure as Idu_static_pressure," +
-                    "e.temin as System_teMin,e.TcMax as System_tcMax,e.Tes as System_tes,e.real_run_mode as System_run_mode," +
-                    "e.compressor_open_sign as Compressor_start_signal,e.backup_run_state as System_backup,e.special_mode as System_special_mode " +
-                    "from " + tablenameidu_20_0 + " a " +
-                    "left join (select DataFrames,Original_device_address,wind_speed_lock from " + tablenameidu_2e_1 +
-                    " group by DataFrames,Original_device_address) b " +
-                    "on b.DataFrames = a.DataFrames and b.Original_device_address = a.Original_device_address " +
-                    "left join (select DataFrames,Original__device_address,current_static_pressure from IDU_2a_2 group by DataFrames,Original__device_address) c " +
-                    "on c.Original__device_address = a.Original_device_address and c.DataFrames = a.DataFrames " +
-                    "left join (select DataFrames,Original_system_address,teMin,TcMax,Tes,real_run_mode,compressor_open_sign,backup_run_state,special_mode from ODU_70_0 group by DataFrames) e " +
-                    "on e.Original_system_address = a.Original_system_address and e.DataFrames = a.DataFrames " +
+                string mysql = IduInformationSelect(tablenameidu_20_0, tablenameidu_2e_1) +
                     $"where a.Original_system_address = {SystemInfo.Instance.SystemAddress} and " +
                     $"CreateDateTime >= '{startTime.ToString("yyyy-MM-dd HH:mm:ss")}' and CreateDateTime <= '{endTime.ToString("yyyy-MM-dd HH:mm:ss")}'";
                 return ConverterUtil<IduInformation>.FillModel(SQLiteHelper.Db.GetTable(mysql));
@@ -157,9 +164,7 @@ namespace dal
                 DateTime endTime = (Convert.ToDateTime(dataTable.Rows[0]["time"]));
                 DateTime startTime = endTime.AddMinutes(-30);
 
-                // This query holds only the WHERE clause and has no SELECT or FROM, so the
-                // database rejects it. The catch then logs the error and returns null.
-                string strSql = $"where a.Original_system_address = {SystemInfo.Instance.SystemAddress} and" +
+                string strSql = OduInformationSelect + $"where a.Original_system_address = {SystemInfo.Instance.SystemAddress} and" +
                     $" CreateDateTime >= '{startTime.ToString("yyyy-MM-dd HH:mm:ss")}' and CreateDateTime <= '{endTime.ToString("yyyy-MM-dd HH:mm:ss")}'";
                 return ConverterUtil<OduInformation>.FillModel(SQLiteHelper.Db.GetTable(strSql));
             }
@@ -194,7 +199,7 @@ namespace dal
                 DateTime endTime = (Convert.ToDateTime(dataTable.Rows[0]["time"]));
                 DateTime startTime = endTime.AddMinutes(-30);
 
-                string mysql = $"where a.Original_system_address = {SystemInfo.Instance.SystemAddress} and " +
+                string mysql = IduInformationSelect(tablenameidu_20_0, tablenameidu_2e_1) + $"where a.Original_system_address = {SystemInfo.Instance.SystemAddress} and " +
                     $"CreateDateTime >= '{startTime.ToString("yyyy-MM-dd HH:mm:ss")}' and CreateDateTime <= '{endTime.ToString("yyyy-MM-dd HH:mm:ss")}'";
                 return ConverterUtil<IduInformation>.FillModel(SQLiteHelper.Db.GetTable(mysql));
             }

@@ -178,7 +178,7 @@ namespace handler
                 // so all views show one consistent moment.
                 var query = new
                 {
-                    system_address = SystemInfo.Instance.SystemAddress,
+                    systemAddress = SystemInfo.Instance.SystemAddress,
                     frames = frames
                 };
 
