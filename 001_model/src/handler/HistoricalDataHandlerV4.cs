@@ -77,7 +77,7 @@ namespace handler
             try
             {
                 //Refresh odu data
-                var parameterObj = new { SystemAddress = SystemInfo.Instance.SystemAddress, Frames = frames };
+                var parameterObj = new { systemAddress = SystemInfo.Instance.SystemAddress, frames };
                 var v4OduList = V4_ODU_C0_DAL.Instance.QueryData(JsonUtil.ToJson(parameterObj));
                 // Only the first row is applied, and its time overwrites timeString even if it is
                 // already set.

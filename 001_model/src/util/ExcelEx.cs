@@ -81,7 +81,7 @@ namespace util
                     }
                 }
 
-                var dt = new { SDate = sDate, EDate = eDate };
+                var dt = new { sDate, eDate };
                 string minTime = string.Empty;
                 string maxTime = string.Empty;
                 try
@@ -293,7 +293,7 @@ namespace util
                 }
                 #endregion
 
-                var dt = new { SDate = sDate, EDate = eDate };
+                var dt = new { sDate, eDate };
                 string minTime = string.Empty;
                 string maxTime = string.Empty;
                 try
@@ -481,7 +481,7 @@ namespace util
                     }
                 }
 
-                var dt = new { SDate = sDate, EDate = eDate };
+                var dt = new { sDate, eDate };
                 string minTime = string.Empty;
                 string maxTime = string.Empty;
                 try
@@ -642,7 +642,7 @@ namespace util
                     cmd.Add("2a_2");
                 }
 
-                var dt = new { SDate = sDate, EDate = eDate };
+                var dt = new { sDate, eDate };
                 string minTime = string.Empty;
                 string maxTime = string.Empty;
                 try
@@ -1194,7 +1194,7 @@ namespace util
                 List<ModbusDevicePointInfo> modbus_lists = backend.dal.modbus.ModbusPointDataDAL.Instance.QueryAllData_dataFiles("");
                 List<ModbusDevicePointInfo> modbusTcp_lists = modbus.ModbusTcpPointDataDAL.Instance.QueryAllData_dataFiles("");
 
-                var dt = new { SDate = sDate, EDate = eDate };
+                var dt = new { sDate, eDate };
                 string minTime = string.Empty;
                 string maxTime = string.Empty;
                 try
@@ -1327,7 +1327,7 @@ namespace util
         {
             try
             {
-                var dt = new { SDate = sDate, EDate = eDate, SlavedId = slavedId };
+                var dt = new { sDate, eDate, slavedId };
                 string minTime = string.Empty;
                 string maxTime = string.Empty;
                 ISheet sheet;

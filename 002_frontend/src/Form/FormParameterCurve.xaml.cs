@@ -1544,7 +1544,7 @@ namespace frontend.Form
                         pointLineSeries = CreatePointLineSeries(_address, chartProperty, deviceType, axisY, chartProperty.MinValue, chartProperty.MaxValue, series != null);
                     });
 
-                    var systemInfo = new { SystemAddress = SystemInfo.Instance.SystemAddress };
+                    var systemInfo = new { systemAddress = SystemInfo.Instance.SystemAddress };
 
                     //SYS     -     数据查询
                     if (model.DeviceTypeEnum.SYS == deviceType)

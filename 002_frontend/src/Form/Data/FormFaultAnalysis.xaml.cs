@@ -307,7 +307,7 @@ namespace frontend.Form.Data
                 {
                     this.loading.Visibility = Visibility.Visible;
 
-                    var _data = new { GroupId = text_groupFrames.SelectedValue };
+                    var _data = new { GroupFrames = text_groupFrames.SelectedValue };
                     var faultInformationList = await faultAnalysisDAL.QueryFaultInfoAsync(util.JsonUtil.ToJson(_data));
                     var faultInformation = faultInformationList.FirstOrDefault();
 
@@ -789,8 +789,8 @@ namespace frontend.Form.Data
 
 
                 // [ Driver ] Page
-                var page0_infoList = faultAnalysisDAL.GetFaultAnalysisParameters(util.JsonUtil.ToJson(new { View = 0 }));
-                var page1_infoList = faultAnalysisDAL.GetFaultAnalysisParameters(util.JsonUtil.ToJson(new { View = 1 }));
+                var page0_infoList = faultAnalysisDAL.GetFaultAnalysisParameters(util.JsonUtil.ToJson(new { Type = 0 }));
+                var page1_infoList = faultAnalysisDAL.GetFaultAnalysisParameters(util.JsonUtil.ToJson(new { Type = 1 }));
 
                 page0_Table.Columns.Add($"key");
                 page0_Table.Columns.Add($"{TryFindResource("faultAnalysis_txt_page")?.ToString()}");
