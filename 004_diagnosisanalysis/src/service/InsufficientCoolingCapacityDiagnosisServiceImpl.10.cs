@@ -9,14 +9,6 @@ namespace diagnosis_analysis.service
 {
     public partial class InsufficientCoolingCapacityDiagnosisServiceImpl : InsufficientCoolingCapacityDiagnosisService
     {
-        private AppData appData;
-        // 判斷冷媒足夠時，取出冷媒回路均蒸發溫度 (t2b_avg)過高的時間
-        private List<MatchRequirementDataTime> iduAvgEvaporationTempHighTimeGroup;
-        /// <summary>
-        /// 判斷是否該系統所有冷媒判斷皆為正常，無原因判斷製冷能力不足，將此案例修改為-99不進行判斷，將此參數提出
-        /// </summary>
-        public bool isSysAbilityNotEnoughNoReason = false;
-
         public Dictionary<RefrigerantConditionEnum, ResultEntity> CheckIfSystemManyRefrigerant(List<OduInformation> oduInformationList, List<IduInformation> iduInformationList, List<SpecialInformation> specialInformationList)
         {
             // The Normal entry is always present. Nothing and Many are added beside it and share

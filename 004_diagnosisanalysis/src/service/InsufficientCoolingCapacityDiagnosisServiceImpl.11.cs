@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace diagnosis_analysis.service
 {
-	public class InsufficientCoolingCapacityDiagnosisServiceImpl : InsufficientCoolingCapacityDiagnosisService
+	public partial class InsufficientCoolingCapacityDiagnosisServiceImpl : InsufficientCoolingCapacityDiagnosisService
 	{
 
 		private List<MatchRequirementDataTime> oduRunCoolEnoughTimeGroup = new List<MatchRequirementDataTime>();//制冷充足时间
@@ -15,12 +15,15 @@ namespace diagnosis_analysis.service
 		private List<MatchRequirementDataTime> iduEvaporationTempHighTimeGroup = new List<MatchRequirementDataTime>();//蒸发温度高时间(送风)
 		private List<MatchRequirementDataTime> iduRefrigerantFlowLessTimeGroup = new List<MatchRequirementDataTime>();//冷媒流量小
 		private List<MatchRequirementDataTime> iduAvgFanLowTimeGroup = new List<MatchRequirementDataTime>();//平均风机低速时间
+		// 判斷冷媒足夠時，取出冷媒回路均蒸發溫度 (t2b_avg)過高的時間
 		private List<MatchRequirementDataTime> iduAvgEvaporationTempHighTimeGroup = new List<MatchRequirementDataTime>();//平均蒸发温度高时间(送风)
 		private List<MatchRequirementDataTime> iduAvgRefrigerantFlowLessTimeGroup = new List<MatchRequirementDataTime>();//平均冷媒流量小
 
 		public bool isIduAbilityNotEnoughNoReason = true;
+		/// <summary>
+		/// 判斷是否該系統所有冷媒判斷皆為正常，無原因判斷製冷能力不足，將此案例修改為-99不進行判斷，將此參數提出
+		/// </summary>
 		public bool isSysAbilityNotEnoughNoReason = true;
-		private AppData appData;
 		public ResultEntity CheckIfSystemLacksrRefrigerant(List<OduInformation> oduInformationList, List<IduInformation> iduInformationList, List<SpecialInformation> specialInformationList)
 		{
 			ResultEntity result = new ResultEntity();

@@ -1,4 +1,3 @@
-using diagnosis_analysis.constant;
 using diagnosis_analysis.model;
 using System;
 using System.Collections.Generic;

@@ -6,10 +6,8 @@ using System.Linq;
 namespace diagnosis_analysis.service
 {
     // 制冷剂量诊断
-    public class InsufficientCoolingCapacityDiagnosisServiceImplV2 
+    public partial class InsufficientCoolingCapacityDiagnosisServiceImplV2
     {
-        private ResultEntity systemLacksrRefrigerant;
-
         public ResultEntity CheckIfSystemLacksrRefrigerant(
             List<OduInformation> oduInformationList,
             List<IduInformation> iduInformationList,

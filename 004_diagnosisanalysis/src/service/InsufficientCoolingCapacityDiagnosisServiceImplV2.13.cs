@@ -1,5 +1,4 @@
 using diagnosis_analysis.model;
-using diagnosis_analysis.utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

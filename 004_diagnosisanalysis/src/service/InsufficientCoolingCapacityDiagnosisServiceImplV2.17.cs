@@ -4,7 +4,6 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using diagnosis_analysis.thread;
 using diagnosis_analysis.model;
 using System.Runtime.ConstrainedExecution;
 

@@ -1,9 +1,6 @@
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
-using diagnosis_analysis.sql;
-using diagnosis_analysis.util;
-using diagnosis_analysis.util.csv;
 using diagnosis_analysis.model;
 
 namespace diagnosis_analysis.service

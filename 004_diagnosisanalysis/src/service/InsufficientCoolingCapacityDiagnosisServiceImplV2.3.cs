@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using diagnosis_analysis.model;
-using diagnosis_analysis.util;
 
 namespace diagnosis_analysis.service
 {

@@ -1,6 +1,4 @@
-using diagnosis_analysis.exception;
 using diagnosis_analysis.model;
-using diagnosis_analysis.utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using diagnosis_analysis.common;
 using diagnosis_analysis.model;
 using Newtonsoft.Json;
 using System;

@@ -1,5 +1,3 @@
-using CommonLib.function;
-using diagnosis_analysis.helper;
 using diagnosis_analysis.model;
 using Newtonsoft.Json;
 using System;

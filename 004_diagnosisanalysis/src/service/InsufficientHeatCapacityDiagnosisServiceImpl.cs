@@ -1,6 +1,4 @@
-using diagnosis_analysis.dal;
 using diagnosis_analysis.model;
-using diagnosis_analysis.util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
