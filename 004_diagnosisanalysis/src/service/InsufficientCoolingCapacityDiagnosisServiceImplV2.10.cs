@@ -54,8 +54,6 @@ namespace diagnosis_analysis.service
                 else if (special == 2)
                 {
                     exv = 2000;
-                    // Because of the if/else below, type 2 ends at 1600 only for protocol 1 with
-                    // at most 2.5 horse. Every other case ends at 1920.
                     if (protocolVersion == 0)
                     {
                         exv = 1920;
@@ -63,10 +61,6 @@ namespace diagnosis_analysis.service
                     if (protocolVersion == 1 && idu_run_horse <= 2.5)
                     {
                         exv = 1600;
-                    }
-                    else
-                    {
-                        exv = 1920;
                     }
                 }
                 // Assigned each pass but never read.

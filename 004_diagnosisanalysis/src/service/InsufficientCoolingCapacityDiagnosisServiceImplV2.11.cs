@@ -75,16 +75,9 @@ namespace diagnosis_analysis.service
                     {
                         exvRefrigerantFlowLimitedValue = 1920;
                     }
-                    // This if/else decides the final value for type 2, overriding the protocol 0
-                    // assignment above: 1600 for protocol 1 with run size up to 2.5, otherwise
-                    // 1920, so 2000 never survives.
                     if (protocolVersion == 1 && idu_run_horse <= 2.5)
                     {
                         exvRefrigerantFlowLimitedValue = 1600;
-                    }
-                    else
-                    {
-                        exvRefrigerantFlowLimitedValue = 1920;
                     }
                 }
 

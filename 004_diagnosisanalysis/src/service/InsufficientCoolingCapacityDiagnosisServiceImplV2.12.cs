@@ -37,7 +37,6 @@ namespace diagnosis_analysis.service
                 double keepHighPressureTime = 0;
                 double keepLowPressureTime = 0;
                 bool pressureLimitingProtectionSwitch = false;
-                double? T4a = null;
                 double? T4b = null;
                 int? lastBackupMode = null;
                 double frequencyLimitingProtectionDuration = 0;
@@ -165,12 +164,12 @@ namespace diagnosis_analysis.service
                             T4 = lastOduT4,
                             WeatherT4 = weatherT4,
                             T4a = T4b,
-                            T4b = T4a
+                            T4b = currentOduT4
                         };
                         resultEntityList.Add(resultEntity);
 
                         // The history covers every row of this unit from the start time onward.
-                        List<EnvironmentTempInfo> etInfos = oduInformationList.Where(item => item.OduAddress.Equals(oduAddress) && item.TimeStamp >= oduOpenDateTime).Select(item => new EnvironmentTempInfo() { TimeStamp = item.TimeStamp.GetValueOrDefault(), T4 = currentOduT4, WeatherT4 = weatherT4 }).ToList();
+                        List<EnvironmentTempInfo> etInfos = oduInformationList.Where(item => item.OduAddress.Equals(oduAddress) && item.TimeStamp >= oduOpenDateTime).Select(item => new EnvironmentTempInfo() { TimeStamp = item.TimeStamp.GetValueOrDefault(), T4 = item.Odu_t4, WeatherT4 = weatherT4 }).ToList();
                         environmentTempInfos.AddRange(etInfos);
                         // Stops scanning this unit after its first alarm, so each unit yields at
                         // most one result.

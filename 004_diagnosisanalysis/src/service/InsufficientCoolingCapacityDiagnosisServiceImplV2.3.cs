@@ -31,9 +31,7 @@ namespace diagnosis_analysis.service
                 // reading IduType from it throws. Each IDU address in the readings needs a
                 // SpecialInformation entry.
                 var iduType = specialInformationList.Where(special => special.IduAddress.Equals(iduAddress)).FirstOrDefault().IduType ?? 0;
-                // This lookup matches on IduAddress, so the value compared against the capacity
-                // bands below is the same address used for grouping.
-                double specialIduAddress = specialInformationList.Where(special => special.IduAddress.Equals(iduAddress)).FirstOrDefault().IduAddress ?? 0;
+                double specialIduAddress = specialInformationList.Where(special => special.IduAddress.Equals(iduAddress)).FirstOrDefault().Idu_run_horse ?? 0;
 
                 foreach (var myItem in item)
                 {

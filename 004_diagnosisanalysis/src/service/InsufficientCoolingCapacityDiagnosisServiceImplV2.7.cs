@@ -117,7 +117,7 @@ namespace diagnosis_analysis.service
                     {
                         preRunContinuityMinLength = 0;
                     }
-                    if (preConditionLong)
+                    if (preConditionFallShort)
                     {
                         preConditionFallShortMinLength += this.CalculationTimeDisparity(currentTime, preDateTime);
                     }
@@ -125,7 +125,7 @@ namespace diagnosis_analysis.service
                     {
                         preConditionFallShortMinLength = 0;
                     }
-                    if (preConditionFallShort)
+                    if (preConditionLong)
                     {
                         preConditionLongMinLength += this.CalculationTimeDisparity(currentTime, preDateTime);
                     }
