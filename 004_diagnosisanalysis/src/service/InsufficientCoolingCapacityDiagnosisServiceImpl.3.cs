@@ -203,9 +203,6 @@ namespace diagnosis_analysis.service
                 else if (iduExvType == 2)
                 {
                     bd_exv_value = 2000;
-                    // The if/else that follows always overwrites this value. For type 2 the result
-                    // is 1600 only for version 1 with at most 2.5 horsepower, and 1920 in every
-                    // other case, including version 0.
                     if (matchVersion == 0)
                     {
                         bd_exv_value = 1920;
@@ -213,10 +210,6 @@ namespace diagnosis_analysis.service
                     if (matchVersion == 1 && iduRunHorse <= 2.5)
                     {
                         bd_exv_value = 1600;
-                    }
-                    else
-                    {
-                        bd_exv_value = 1920;
                     }
                 }
 

@@ -70,10 +70,6 @@ namespace diagnosis_analysis.service
                     {
                         electronic_exMax = 1600;
                     }
-                    else
-                    {
-                        electronic_exMax = 1920;
-                    }
                 }
 
                 // The default DateTime is never used for an interval, because both flags start

@@ -67,15 +67,9 @@ namespace diagnosis_analysis.service
                     {
                         maxElectronicExPulse = 1920;
                     }
-                    // This if/else overrides the protocol-0 value above: every type-2 valve ends
-                    // at 1920 unless protocol is 1 and the unit is rated at 2.5 or less, which
-                    // gives 1600.
                     if (specialInformationProtocol == 1 && iduRunHorse <= 2.5)
                     {
                         maxElectronicExPulse = 1600;
-                    } else
-                    {
-                        maxElectronicExPulse = 1920;
                     }
                 }
 
