@@ -6,10 +6,8 @@ using System.Linq;
 namespace diagnosis_analysis.service
 {
     // 制冷剂量诊断
-    public class InsufficientCoolingCapacityDiagnosisServiceImplV2 
+    public partial class InsufficientCoolingCapacityDiagnosisServiceImplV2
     {
-        private ResultEntity systemLacksrRefrigerant;
-
         public ResultEntity CheckIfSystemLacksrRefrigerant(
             List<OduInformation> oduInformationList,
             List<IduInformation> iduInformationList,
@@ -56,8 +54,6 @@ namespace diagnosis_analysis.service
                 else if (special == 2)
                 {
                     exv = 2000;
-                    // Because of the if/else below, type 2 ends at 1600 only for protocol 1 with
-                    // at most 2.5 horse. Every other case ends at 1920.
                     if (protocolVersion == 0)
                     {
                         exv = 1920;
@@ -65,10 +61,6 @@ namespace diagnosis_analysis.service
                     if (protocolVersion == 1 && idu_run_horse <= 2.5)
                     {
                         exv = 1600;
-                    }
-                    else
-                    {
-                        exv = 1920;
                     }
                 }
                 // Assigned each pass but never read.
