@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using diagnosis_analysis.model;
-using diagnosis_analysis.util;
 
 namespace diagnosis_analysis.service
 {
@@ -32,9 +31,7 @@ namespace diagnosis_analysis.service
                 // reading IduType from it throws. Each IDU address in the readings needs a
                 // SpecialInformation entry.
                 var iduType = specialInformationList.Where(special => special.IduAddress.Equals(iduAddress)).FirstOrDefault().IduType ?? 0;
-                // This lookup matches on IduAddress, so the value compared against the capacity
-                // bands below is the same address used for grouping.
-                double specialIduAddress = specialInformationList.Where(special => special.IduAddress.Equals(iduAddress)).FirstOrDefault().IduAddress ?? 0;
+                double specialIduAddress = specialInformationList.Where(special => special.IduAddress.Equals(iduAddress)).FirstOrDefault().Idu_run_horse ?? 0;
 
                 foreach (var myItem in item)
                 {

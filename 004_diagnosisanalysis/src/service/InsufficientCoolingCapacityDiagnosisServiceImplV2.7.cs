@@ -1,4 +1,3 @@
-using diagnosis_analysis.common;
 using diagnosis_analysis.model;
 using Newtonsoft.Json;
 using System;
@@ -118,7 +117,7 @@ namespace diagnosis_analysis.service
                     {
                         preRunContinuityMinLength = 0;
                     }
-                    if (preConditionLong)
+                    if (preConditionFallShort)
                     {
                         preConditionFallShortMinLength += this.CalculationTimeDisparity(currentTime, preDateTime);
                     }
@@ -126,7 +125,7 @@ namespace diagnosis_analysis.service
                     {
                         preConditionFallShortMinLength = 0;
                     }
-                    if (preConditionFallShort)
+                    if (preConditionLong)
                     {
                         preConditionLongMinLength += this.CalculationTimeDisparity(currentTime, preDateTime);
                     }
