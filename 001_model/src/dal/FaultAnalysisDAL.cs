@@ -2,7 +2,6 @@ using helper;
 using log4net;
 using model.FaultAnalysis;
 using Ms.Common.DBHelper;
-using Ms.Common.DBHelper.DBHelperFactory;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;

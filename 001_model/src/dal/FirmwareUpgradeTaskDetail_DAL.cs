@@ -135,7 +135,7 @@ namespace dal
         /// <summary>
         /// Add replaces any existing detail with the same BUid, so each BUid has at most one row.
         /// </summary>
-        public bool Add(FirmwareUpgradeTaskDetailEntity entity, System.Data.Common.DbTransaction tran)
+        public bool Add(FirmwareUpgradeTaskDetailEntity entity, System.Data.Common.DbTransaction tran = null)
         {
             try
             {

@@ -93,7 +93,7 @@ namespace dal
             {
                 string cdt = string.Empty;
                 JObject jObject = JsonUtil.ToJObject(condition);
-                if (!Extensions.IsEmpty(jObject["systemAddress"]))
+                if (!util.Extensions.IsEmpty(jObject["systemAddress"]))
                 {
                     cdt += string.Format(" and Original_system_address = {0}", (long)jObject["systemAddress"]);
                 }

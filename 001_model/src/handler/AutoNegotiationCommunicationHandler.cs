@@ -5,7 +5,6 @@ using backend.service;
 using helper;
 using model;
 using service;
-using Service;
 using util;
 
 namespace handler

@@ -1,7 +1,6 @@
 using backend.helper;
 using backend.service;
 using backend.util;
-using Common;
 using constant;
 using enums;
 using helper;

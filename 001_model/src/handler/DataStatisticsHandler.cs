@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using Common;
 using model;
-using Ms.Common.Data;
 using Ms.Common.DBHelper;
 using log4net;
 

@@ -347,7 +347,7 @@ namespace handler
         {
             try
             {
-                FirmwareUpgradeTaskEntity firmwareUpgradeTaskEntity = firmwareUpgradeTask_DAL.QueryData(JsonUtil.ToJson(new d<string>(uid)));
+                FirmwareUpgradeTaskEntity firmwareUpgradeTaskEntity = firmwareUpgradeTask_DAL.QueryData(JsonUtil.ToJson(new { Uid = uid }));
                 if (firmwareUpgradeTaskEntity != null)
                 {
                     UpgradeFirmwareQueue.Enqueue(firmwareUpgradeTaskEntity);
@@ -394,7 +394,7 @@ namespace handler
                             foreach (var item in delayedTaskEntities)
                             {
                                 //6、根据周期标识，判断升级时间是一次性的还是循环的，然后根据这两个条件判断是否加入升级队列
-                                if ((FirmwareUpgradePeriodEnum)item.Period == FirmwareUpgradePeriodEnum.登录立即 && (FirmwareUpgradeTaskStatusEnum)item.TaskStatus == FirmwareUpgradeTaskStatusEnum.等待 &&
+                                if ((FirmwareUpgradePeriodEnum)item.Period == FirmwareUpgradePeriodEnum.一次 && (FirmwareUpgradeTaskStatusEnum)item.TaskStatus == FirmwareUpgradeTaskStatusEnum.未执行 &&
                                     DateTime.Now > Convert.ToDateTime(item.UpgradeDateTime))
                                 {
                                     UpgradeFirmwareQueue.Enqueue(item);
@@ -418,7 +418,7 @@ namespace handler
                                     // First day: the task was created today, before the upgrade
                                     // time, and that time has now passed. Example: created 08:00,
                                     // upgrade time 09:00, now 09:01, so the task is queued.
-                                    if ((FirmwareUpgradeTaskStatusEnum)item.TaskStatus == FirmwareUpgradeTaskStatusEnum.等待 && Convert.ToDateTime(item.CreateDateTime).Date == nowDate.Date &&
+                                    if ((FirmwareUpgradeTaskStatusEnum)item.TaskStatus == FirmwareUpgradeTaskStatusEnum.未执行 && Convert.ToDateTime(item.CreateDateTime).Date == nowDate.Date &&
                                         Convert.ToDateTime(item.CreateDateTime).TimeOfDay <= Convert.ToDateTime(item.UpgradeDateTime).TimeOfDay &&
                                                         nowTime > Convert.ToDateTime(item.UpgradeDateTime).TimeOfDay)
                                     {
@@ -638,7 +638,7 @@ namespace handler
 
                                 #region 获取固件信息
                                 //1、从固件包表中查询得到固件包信息，path、Address、Size
-                                d<string> obj = new d<string>(queueEntity.PackagesUid);
+                                var obj = new { Uid = queueEntity.PackagesUid };
                                 FirmwarePackageEntity firmwarePackageEntity = firmwarePackage_DAL.QueryData(JsonUtil.ToJson(obj));
                                 //2、从固件提取CRC16,CRC32以及校验位
                                 string path = AppDomain.CurrentDomain.BaseDirectory + firmwarePackageEntity.Path;

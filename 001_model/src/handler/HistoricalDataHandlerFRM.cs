@@ -54,7 +54,7 @@ namespace handler
             {
                 // Unlike V6, the query carries only the frame index, because this family has a
                 // single fixed system.
-                l<int> k = new l<int>(frames);
+                var k = new { DataFrames = frames };
                 List<FRM_ODU_C0_FF> fRM_ODU_C0_FFs = fRM_ODU_C0_FF_DAL.QueryData(JsonUtil.ToJson(k));
                 foreach (var fRM_ODU_C0_FF in fRM_ODU_C0_FFs)
                 {
@@ -87,7 +87,7 @@ namespace handler
         /// <summary>
         /// There is no stored time range for this family, so both bounds are empty strings.
         /// </summary>
-        public override (string earliestTime, string latestTime) GetMonitorTime()
+        public override (string, string) GetMonitorTime()
         {
             return (earliestTime:"",latestTime:"");
         }

@@ -1,4 +1,3 @@
-using handler.widget;
 using backend.dal.modbus;
 using model;
 using System;
@@ -6,7 +5,6 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Linq;
 using util;
-using backend.dal.monitor;
 using backend.dal;
 
 namespace handler
@@ -143,9 +141,9 @@ namespace handler
                 List<ModbusDevicePointInfo> modbusTcpDevicePoints = ModbusTcpMonitorDeviceHandler.Instance.GetModbusTcpDevicePoints();
                 if (modbusTcpDevicePoints == null)
                 {
-                    modbusTcpDevicePoints = backend.dal.modbus.ModbusTcpPointDataDAL.Instance.GetParameterData();
+                    modbusTcpDevicePoints = modbus.ModbusTcpPointDataDAL.Instance.GetParameterData();
                 }
-                SQLiteDataReader tcpDataReader = backend.dal.modbus.ModbusTcpPointDataDAL.Instance.GetAnyCol(JsonUtil.ToJson(new { frames }));
+                SQLiteDataReader tcpDataReader = modbus.ModbusTcpPointDataDAL.Instance.GetAnyCol(JsonUtil.ToJson(new { frames }));
                 // TCP rows are read with a fixed layout: value at 3, time at 5.
                 while (tcpDataReader.Read())
                 {

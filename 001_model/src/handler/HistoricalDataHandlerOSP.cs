@@ -1,4 +1,3 @@
-using handler.widget;
 using System;
 
 namespace handler

@@ -1,11 +1,9 @@
 using dal;
-using handler.widget;
 using model;
 using System;
 using System.Collections.Generic;
 using backend.dal.modbus;
 using System.Data.SQLite;
-using backend.model.modbus;
 using util;
 using backend.model.v4;
 

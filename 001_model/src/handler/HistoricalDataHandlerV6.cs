@@ -1,5 +1,4 @@
 using backend.dal.modbus;
-using diagnosis_analysis;
 using log4net;
 using model;
 using model.v6;
@@ -8,7 +7,7 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Linq;
 using util;
-using backend.dal.v6;
+using dal.v6;
 
 namespace handler
 {
@@ -76,7 +75,7 @@ namespace handler
         {
             try
             {
-                k<int, int> query = new k<int, int>(SystemInfo.Instance.SystemAddress, frames);
+                var query = new { systemAddress = SystemInfo.Instance.SystemAddress, frames };
                 // The same serialized system address and frame index select the matching row in
                 // every table queried below.
                 List<SYS_E0> sys_E0s = sys_E0_DAL.QueryData(JsonUtil.ToJson(query));
@@ -185,7 +184,7 @@ namespace handler
 
                 // Point values for this frame are written straight onto the shared point objects,
                 // so the monitoring view sees the replayed values.
-                SQLiteDataReader dataReader = ModbusPointDataDAL.Instance.GetAnyCol(JsonUtil.ToJson(new h<int>(frames)));
+                SQLiteDataReader dataReader = ModbusPointDataDAL.Instance.GetAnyCol(JsonUtil.ToJson(new { frames }));
 
                 while (dataReader.Read())
                 {
@@ -236,7 +235,7 @@ namespace handler
         /// <summary>
         /// The playback range is taken from the E0 system table only.
         /// </summary>
-        public override (string earliestTime, string latestTime) GetMonitorTime()
+        public override (string, string) GetMonitorTime()
         {
             var (earliestTime, latestTime) = SYS_E0_DAL.Instance.GetMonitorTime();
             return (earliestTime, latestTime);

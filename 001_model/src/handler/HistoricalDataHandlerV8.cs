@@ -1,7 +1,7 @@
 using backend.dal.modbus;
+using backend.dal;
 using backend.dal.Middleware;
 using dal;
-using DiagnosisAnalysisTool.Cache;
 using log4net;
 using model;
 using System;
@@ -450,13 +450,13 @@ namespace handler
         }
 
         /// <summary>
-        /// Returns both the UTC and the local monitoring time stored with the 0x70 data.
+        /// Returns the earliest and the latest monitoring time stored with the recorded data.
         /// </summary>
-        public override (string utcMonitorTime, string monitorTime) GetMonitorTime()
+        public override (string, string) GetMonitorTime()
         {
             var tuple= ODU_70_0_DAL.Instance.GetMonitorTime();
-            string utcMonitorTime = tuple.utcMonitorTime;
-            string monitorTime=tuple.monitorTime; 
+            string utcMonitorTime = tuple.Item1;
+            string monitorTime=tuple.Item2; 
             return (utcMonitorTime, monitorTime);
         }
     }

@@ -1,5 +1,4 @@
 using backend.dal.modbus;
-using handler.widget;
 using model;
 using System;
 using System.Collections.Generic;

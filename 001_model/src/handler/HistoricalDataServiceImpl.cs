@@ -1,6 +1,3 @@
-using backend.config.constant;
-using DiagnosisAnalysisTool.Cache;
-using DiagnosisAnalysisTool.helper;
 using helper;
 using log4net;
 using System;

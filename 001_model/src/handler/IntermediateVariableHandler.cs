@@ -4,16 +4,13 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using backend.model;
-using backend.model.ComunicationBo;
 using backend.model.System;
 using backend.service;
-using backend.service.impl;
 using helper;
 using log4net;
 using Ms.Common.DBHelper;
 using Newtonsoft.Json;
 using util;
-using util.logview.config;
 
 namespace handler
 {

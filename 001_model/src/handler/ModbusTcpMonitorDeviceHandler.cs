@@ -1,6 +1,6 @@
-using handler.widget;
 using helper;
 using util;
+using modbus;
 using model;
 using System;
 using System.Collections.Generic;

@@ -1556,7 +1556,7 @@ namespace handler
 
                                     // This check comes last, so for these machine types V8 wins
                                     // over both the protocol byte and the forced-V6 rule above.
-                                    if (machineType == OduTypeEnum.V8多联机 || machineType == OduTypeEnum.V8开利大多联外机)
+                                    if (machineType == OduTypeEnum.V8多联机外机 || machineType == OduTypeEnum.V8开利大多联外机)
                                     {
                                         result = ProtocolVersionEnum.V8;
                                     }

@@ -5,7 +5,7 @@ using frontend;
 using helper;
 using log4net;
 using model;
-using model.CommonEnum;
+using static model.CommonEnum;
 using model.enums.v6;
 using model.v6;
 using System;
@@ -1069,7 +1069,7 @@ namespace handler
                             commandRequest = Encoder.BuildQueryCommandV6(systemAddr, 0, "EA");
                             SendCommand(commandRequest, systemProtocolCommands.Where(w => w.Command.Equals("EA")).FirstOrDefault()?.Status);
                             //E3 不适用于老外机
-                            if (oduTypeEnum != OduTypeEnum.老外机)
+                            if (oduTypeEnum != model.enums.v6.OduTypeEnum.老外机)
                             {
                                 commandRequest = Encoder.BuildQueryCommandV6(systemAddr, 0, "E3");
                                 SendCommand(commandRequest, systemProtocolCommands.Where(w => w.Command.Equals("E3")).FirstOrDefault()?.Status);

@@ -1,4 +1,3 @@
-using Lanterex.vmodel;
 using backend.dal;
 using backend.dal.Middleware;
 using backend.model;
@@ -7,7 +6,6 @@ using backend.service;
 using dal;
 using enums;
 using frontend;
-using frontend.Localize;
 using helper;
 using log4net;
 using model;
@@ -24,10 +22,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using util;
-using vmodel;
-using static backend.handler.EventHandler;
-using static NPOI.HSSF.util.HSSFColor;
-using static util.NarrowOrWindow;
 
 namespace handler
 {

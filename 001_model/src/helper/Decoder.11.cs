@@ -6,7 +6,7 @@ namespace helper
     /// <summary>
     /// 解码器
     /// </summary>
-    public class Decoder
+    public partial class Decoder
     {
 
         /// <summary>

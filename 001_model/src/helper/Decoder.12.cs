@@ -3,7 +3,7 @@ using model;
 
 namespace helper
 {
-    public class Decoder
+    public partial class Decoder
     {
         private static readonly ILog log = LogManager.GetLogger(nameof(Decoder));
 

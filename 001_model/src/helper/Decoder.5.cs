@@ -16,7 +16,7 @@ namespace helper
     /// <summary>
     /// 通信协议解析相关代码
     /// </summary>
-    public class Decoder
+    public partial class Decoder
     {
 
         public static model.FullHeat_IDU_2f_0 Decoder_FullHeat_IDU_2f_0(byte[] response_2f_0)

@@ -2,7 +2,7 @@ using model;
 
 namespace helper
 {
-    public class Decoder
+    public partial class Decoder
     {
         public static Ordinary_IDU_2e_1 Decoder_Ordinary_IDU_2e_1(byte[] response_2e_1)
       {

@@ -1,8 +1,6 @@
 using System;
 using System.Text;
-using static constant.DataBaseConstant;
 using model;
-using db.service;
 using util;
 
 namespace helper

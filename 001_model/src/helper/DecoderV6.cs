@@ -348,7 +348,7 @@ namespace helper
         /// </summary>
         /// <param name="response_E1"></param>
         /// <returns></returns>
-        public static ODU_E1 Decoder_E1(byte[] response_E1, OduTypeEnum oduTypeEnum)
+        public static ODU_E1 Decoder_E1(byte[] response_E1, model.enums.v6.OduTypeEnum oduTypeEnum)
         {
             ODU_E1 sysInfo = null;
             if (response_E1 == null || response_E1.Length < 7)
@@ -517,7 +517,7 @@ namespace helper
 
 
                 //非老外机
-                if (oduTypeEnum != OduTypeEnum.老外机)
+                if (oduTypeEnum != model.enums.v6.OduTypeEnum.老外机)
                 {
                     //读取9个字节：硬件版本
                     if (end >= 9)

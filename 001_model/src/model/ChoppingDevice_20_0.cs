@@ -1,6 +1,5 @@
 using backend.enums;
-using CommonEnum;
-using module;
+using static model.CommonEnum;
 using System;
 using util;
 

@@ -1,8 +1,3 @@
-using backend.common.communication;
-using backend.common.constant;
-using backend.common.helper;
-using model.类型枚举;
-using model.再生新风内机;
 using System.IO.Ports;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,6 +1,4 @@
-using backend.common;
 
-using Ms.Common.Data.Dal.Config;
 
 using System;
 

@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System.Runtime.CompilerServices;
 using util;
-using static CommonEnum;
+using static model.CommonEnum;
 
 namespace model
 {

@@ -1,5 +1,4 @@
-using CommonEnum;
-using module;
+using static model.CommonEnum;
 using util;
 
 namespace model

@@ -1,5 +1,4 @@
 using backend.enums;
-using backend.Util;
 using model.enums;
 
 namespace model

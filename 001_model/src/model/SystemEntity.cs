@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 
 using backend.ViewModel;
 using constant;
-using Ms.Common.DBHelper.Attribute;
 
 using util;
 using model.enums.v6;

@@ -1,4 +1,3 @@
-using Ms.Common.DBHelper.Attribute;
 using backend.ViewModel;
 using util;
 

@@ -67,33 +67,33 @@ namespace model
          * 2、每條指令都有其被包裝的格式包要求
          * 
          * @param firmwareInformation 固件实体数据
-         * @param subFunctionCode 固件功能子碼
-         * @param sequenceNum 帧序列号
-         * @param frameContent 帧内容
+         * @param instructionId 固件功能子碼
+         * @param frameNum 帧序列号
+         * @param frameSize 帧内容
          * 
          * @return
          */
         public static UpgradeCommandInformation BuildUpgradeCommandInformation
             (ref FirmwareInformation firmwareInformation, 
-            int targetSystemAddr,
-            int targetDeviceAddr,
-            byte subFunctionCode,
-            Int32 sequenceNum,
-            byte[] frameContent)
+            int systemAddress,
+            int address,
+            byte instructionId,
+            Int32 frameNum,
+            byte[] frameSize)
         {
             UpgradeCommandInformation upgradeCommandInformation = new UpgradeCommandInformation();
 
-            upgradeCommandInformation.targetSystemAddr = targetSystemAddr;
-            upgradeCommandInformation.targetDeviceAddr = targetDeviceAddr;
+            upgradeCommandInformation.targetSystemAddr = systemAddress;
+            upgradeCommandInformation.targetDeviceAddr = address;
 
             // 根據升級固件子碼分別賦值
-            upgradeCommandInformation.subFunctionCode = subFunctionCode;
+            upgradeCommandInformation.subFunctionCode = instructionId;
             // 固件信息不為null時
             if (firmwareInformation != null)
             {
                 upgradeCommandInformation.DeviceMainType = firmwareInformation.Unit_main_type;
                 upgradeCommandInformation.DeviceSubType = firmwareInformation.Unit_sub_type;
-                switch (subFunctionCode)
+                switch (instructionId)
                 {
                     // The data area is 10 bytes: 4 bytes of little-endian firmware size plus the
                     // trailing 0xE0 byte; the remaining data bytes come from fields added
@@ -109,19 +109,19 @@ namespace model
                         // Here, 8 counts the fixed data-area bytes, and the frame adds 10 bytes of
                         // header and check, giving a total of 18 + n. For example, a 128-byte
                         // chunk gives a DataSize of 136 and a message of 146. DataSize is a byte,
-                        // so chunks over 247 bytes wrap around when cast. frameContent must not be
+                        // so chunks over 247 bytes wrap around when cast. frameSize must not be
                         // null for this code.
-                        upgradeCommandInformation.DataSize = (byte)(8 + frameContent.Length);  // 数据区字节数
-                        upgradeCommandInformation.LengthOfMessage = (byte)(18 + frameContent.Length); // 包含包头、校验的总长度
+                        upgradeCommandInformation.DataSize = (byte)(8 + frameSize.Length);  // 数据区字节数
+                        upgradeCommandInformation.LengthOfMessage = (byte)(18 + frameSize.Length); // 包含包头、校验的总长度
                         upgradeCommandInformation.LengthOfReceiveMessage = 18;
 
-                        // Convert.ToUInt16 throws if sequenceNum is negative or above 65535. The
+                        // Convert.ToUInt16 throws if frameNum is negative or above 65535. The
                         // 2-byte result is little-endian on x86.
-                        byte[] sequenceNumData = BitConverter.GetBytes(Convert.ToUInt16(sequenceNum));
+                        byte[] sequenceNumData = BitConverter.GetBytes(Convert.ToUInt16(frameNum));
 
                         // 封裝 OtherData
-                        byte[] fContient = sequenceNumData.appendByte((byte)frameContent.Length);
-                        upgradeCommandInformation.OtherData = fContient.appendBytes(frameContent);
+                        byte[] fContient = sequenceNumData.appendByte((byte)frameSize.Length);
+                        upgradeCommandInformation.OtherData = fContient.appendBytes(frameSize);
 
                         break;
                     case 0x03: // 校驗
@@ -167,8 +167,8 @@ namespace model
                         upgradeCommandInformation.DataSize = 6;  // 数据区字节数
                         upgradeCommandInformation.LengthOfMessage = 16; // 包含包头、校验的总长度
                         upgradeCommandInformation.LengthOfReceiveMessage = 16;
-                        // frameContent is passed through as is, with a declared data size of 6.
-                        upgradeCommandInformation.OtherData = frameContent;
+                        // frameSize is passed through as is, with a declared data size of 6.
+                        upgradeCommandInformation.OtherData = frameSize;
                         break;
                     case 0x0D: // 是否允許升級
                         upgradeCommandInformation.DataSize = 5;  // 数据区字节数

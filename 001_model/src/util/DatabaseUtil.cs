@@ -127,7 +127,7 @@ namespace util
                 // Property is the primary key, so each property name can be stored only once. A
                 // second ProtocolVersion row would fail the insert.
                 string createSql = "CREATE TABLE \"Common\"(\"Property\" varchar DEFAULT '',\"Value\" varchar DEFAULT '',CONSTRAINT \"MiscData_PK\" PRIMARY KEY(\"Property\"));";
-                SQLiteHelper.Db.ExcuteNonQuery(createSql, null);
+                SQLiteHelper.Db.ExcuteNonQuery(createSql);
                 var insertSql = "INSERT INTO Common (Property, Value) VALUES(@Property, @Value)";
                 SQLiteParameter[] commonProperty = new SQLiteParameter[]
                 {
@@ -135,12 +135,12 @@ namespace util
                     new SQLiteParameter("@Value", protocolVersion.ToInt().ToString()),
                 };
                 SQLiteHelper.Db.ExcuteNonQuery(insertSql, commonProperty);
-                SQLiteHelper.Db.ExcuteNonQuery("CREATE TABLE [DeviceControlRecordInfo] ([CommandName] Varchar,[CommandValue] Varchar,[CommandType] Varchar,[DeviceType] Varchar, [SystemAddress] Int, [DeviceAddress] Int, [UserId] Varchar,[SerialPort] Varchar,[Ip] Varchar,[Port] Varchar,[CreateDateTime] DateTime)", null);
+                SQLiteHelper.Db.ExcuteNonQuery("CREATE TABLE [DeviceControlRecordInfo] ([CommandName] Varchar,[CommandValue] Varchar,[CommandType] Varchar,[DeviceType] Varchar, [SystemAddress] Int, [DeviceAddress] Int, [UserId] Varchar,[SerialPort] Varchar,[Ip] Varchar,[Port] Varchar,[CreateDateTime] DateTime)");
                 
                 // The Unit table must exist before the rows read from SQLiteHelper.ConfigDb are
                 // copied into SQLiteHelper.Db on the next line.
                 CreateExpportTable("Unit", typeof(backend.model.System.UnitEntity), SQLiteHelper.Db);
-                dal.ParamConfigDAL.Instance.ExportOrImportUnit(backend.dal.System.UnitDAL.Instance.QueryData(SQLiteHelper.ConfigDb), false, SQLiteHelper.Db);
+                backend.dal.ParamConfigDAL.Instance.ExportOrImportUnit(backend.dal.System.UnitDAL.Instance.QueryData(SQLiteHelper.ConfigDb), false, SQLiteHelper.Db);
             }
             catch (Exception ex)
             {
@@ -215,7 +215,7 @@ namespace util
                         // newest-first queries.
                         if (temp.FullName.Contains("DeviceFaultInfo"))
                         {
-                            SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"DeviceFaultInfo_Index_DateTime\" ON \"DeviceFaultInfo\" (\"DateTime\" DESC)", null);
+                            SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"DeviceFaultInfo_Index_DateTime\" ON \"DeviceFaultInfo\" (\"DateTime\" DESC)");
                         }
                         // This sets synchronous to off for the connection. Writes are faster, but
                         // recent rows can be lost if power fails. It is repeated once per table,
@@ -302,7 +302,7 @@ namespace util
                     SQLiteHelper.Db.ExcuteNonQuery(SQLExpSB.ToString());
                     if (temp.FullName.Contains("DeviceFaultInfo"))
                     {
-                        SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"DeviceFaultInfo_Index_DateTime\" ON \"DeviceFaultInfo\" (\"DateTime\" DESC)", null);
+                        SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"DeviceFaultInfo_Index_DateTime\" ON \"DeviceFaultInfo\" (\"DateTime\" DESC)");
                     }
                     SQLiteHelper.Db.ExcuteNonQuery("pragma synchronous = 0");
                 }
@@ -349,7 +349,7 @@ namespace util
                     SQLiteHelper.Db.ExcuteNonQuery(SQLExpSB.ToString());
                     if (temp.FullName.Contains("DeviceFaultInfo"))
                     {
-                        SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"DeviceFaultInfo_Index_DateTime\" ON \"DeviceFaultInfo\" (\"DateTime\" DESC)", null);
+                        SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"DeviceFaultInfo_Index_DateTime\" ON \"DeviceFaultInfo\" (\"DateTime\" DESC)");
                     }
                     SQLiteHelper.Db.ExcuteNonQuery("pragma synchronous = 0");
                 }
@@ -470,7 +470,7 @@ namespace util
                         SQLiteHelper.Db.ExcuteNonQuery(SQLExpSB.ToString());
                         if (temp.FullName.Contains("DeviceFaultInfo"))
                         {
-                            SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"DeviceFaultInfo_Index_DateTime\" ON \"DeviceFaultInfo\" (\"DateTime\" DESC)", null);
+                            SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"DeviceFaultInfo_Index_DateTime\" ON \"DeviceFaultInfo\" (\"DateTime\" DESC)");
                         }
                         SQLiteHelper.Db.ExcuteNonQuery("pragma synchronous = 0");
                     }
@@ -521,7 +521,7 @@ namespace util
                         SQLiteHelper.Db.ExcuteNonQuery(SQLExpSB.ToString());
                         if (temp.FullName.Contains("DeviceFaultInfo"))
                         {
-                            SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"DeviceFaultInfo_Index_DateTime\" ON \"DeviceFaultInfo\" (\"DateTime\" DESC)", null);
+                            SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"DeviceFaultInfo_Index_DateTime\" ON \"DeviceFaultInfo\" (\"DateTime\" DESC)");
                         }
                         SQLiteHelper.Db.ExcuteNonQuery("pragma synchronous = 0");
                     }
@@ -620,21 +620,21 @@ namespace util
                         }
                     }
                     SQLiteHelper.Db.ExcuteNonQuery(SQLExpSB.ToString());
-                    SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"DeviceFaultInfo_Index_DateTime\" ON \"DeviceFaultInfo\" (\"DateTime\" DESC)", null);
+                    SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"DeviceFaultInfo_Index_DateTime\" ON \"DeviceFaultInfo\" (\"DateTime\" DESC)");
                 }
 
                 // Serial Modbus stores SlavedId as Int and keeps an ErrorCode column. The TCP
                 // table below stores SlavedId as Varchar and has no ErrorCode.
-                SQLiteHelper.Db.ExcuteNonQuery("CREATE TABLE [ModbusDevicePointData] ([SlavedId] Int,[Id] Varchar, [Value] double,  [ErrorCode] Varchar, [DataFrames] Int,  [CreateDateTime] DateTime)", null);
-                SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"ModbusDevicePointData_Index_SlavedId\" ON \"ModbusDevicePointData\" (\"SlavedId\" DESC)", null);
-                SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"ModbusDevicePointData_Index_Id\" ON \"ModbusDevicePointData\" (\"Id\" DESC)", null);
-                SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"ModbusDevicePointData_Index_DateTime\" ON \"ModbusDevicePointData\" (\"DateTime\" DESC)", null);
+                SQLiteHelper.Db.ExcuteNonQuery("CREATE TABLE [ModbusDevicePointData] ([SlavedId] Int,[Id] Varchar, [Value] double,  [ErrorCode] Varchar, [DataFrames] Int,  [CreateDateTime] DateTime)");
+                SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"ModbusDevicePointData_Index_SlavedId\" ON \"ModbusDevicePointData\" (\"SlavedId\" DESC)");
+                SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"ModbusDevicePointData_Index_Id\" ON \"ModbusDevicePointData\" (\"Id\" DESC)");
+                SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"ModbusDevicePointData_Index_DateTime\" ON \"ModbusDevicePointData\" (\"DateTime\" DESC)");
 
 
-                SQLiteHelper.Db.ExcuteNonQuery("CREATE TABLE [ModbusTcpDevicePointData] ([SlavedId] Varchar,[Id] Varchar, [Value] double,  [DataFrames] Int,  [CreateDateTime] DateTime)", null);
-                SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"ModbusTcpDevicePointData_Index_SlavedId\" ON \"ModbusTcpDevicePointData\" (\"SlavedId\" DESC)", null);
-                SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"ModbusTcpDevicePointData_Index_Id\" ON \"ModbusTcpDevicePointData\" (\"Id\" DESC)", null);
-                SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"ModbusTcpDevicePointData_Index_DateTime\" ON \"ModbusTcpDevicePointData\" (\"DateTime\" DESC)", null);
+                SQLiteHelper.Db.ExcuteNonQuery("CREATE TABLE [ModbusTcpDevicePointData] ([SlavedId] Varchar,[Id] Varchar, [Value] double,  [DataFrames] Int,  [CreateDateTime] DateTime)");
+                SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"ModbusTcpDevicePointData_Index_SlavedId\" ON \"ModbusTcpDevicePointData\" (\"SlavedId\" DESC)");
+                SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"ModbusTcpDevicePointData_Index_Id\" ON \"ModbusTcpDevicePointData\" (\"Id\" DESC)");
+                SQLiteHelper.Db.ExcuteNonQuery("CREATE INDEX \"ModbusTcpDevicePointData_Index_DateTime\" ON \"ModbusTcpDevicePointData\" (\"DateTime\" DESC)");
 
                 SQLiteHelper.Db.ExcuteNonQuery("pragma synchronous = 0");
 

@@ -10,6 +10,7 @@ using System.Data.SQLite;
 using System.Linq;
 using System.Reflection;
 using log4net;
+using util;
 
 namespace backend.dal
 {
@@ -92,7 +93,7 @@ namespace backend.dal
             // The count and the rows come from two separate queries with the same filter, so a row
             // saved between them can make count differ from what the reader returns.
             string countsSql = $"SELECT COUNT(Target_device_address) AS count from {nameof(ODU_7a_2_0)} where 1=1 " + sql;
-            SQLiteDataReader sQLiteDataReader = (SQLiteDataReader)helper.SQLiteHelper.Db.GetDataReader(countsSql);
+            SQLiteDataReader sQLiteDataReader = (SQLiteDataReader)SQLiteHelper.Db.GetDataReader(countsSql);
             // The COUNT query yields exactly one row, so count ends up as that value. If the
             // reader has no rows, the caller's count is left as it was.
             while (sQLiteDataReader.Read())
@@ -103,7 +104,7 @@ namespace backend.dal
 
             string dataSql = $"select * from {nameof(ODU_7a_2_0)} where 1=1 " + sql;
             // The reader goes back to the caller open, and the caller has to close it.
-            return (SQLiteDataReader)helper.SQLiteHelper.Db.GetDataReader(dataSql);
+            return (SQLiteDataReader)SQLiteHelper.Db.GetDataReader(dataSql);
         }
 
         public ODU_7a_2_0 QueryData(string condition)
@@ -126,7 +127,7 @@ namespace backend.dal
                     sql += string.Format(" and DataFrames = {0}", SqlLiteral.Number(json["frames"]));
                 }
                 string result = "select * from " + nameof(ODU_7a_2_0) + " where 1=1 " + sql;
-                DataTable dt = helper.SQLiteHelper.Db.GetTable(result);
+                DataTable dt = SQLiteHelper.Db.GetTable(result);
                 // Only the first matching row is used, with no ORDER BY, so when several rows
                 // match, which one is picked is up to SQLite. With no match, an empty model is
                 // returned instead of null.
@@ -221,7 +222,7 @@ namespace backend.dal
                 sql += string.Format("and CreateDateTime <='{0}'", SqlLiteral.Text(json["eDate"]));
             }
             string countsSql = $"SELECT COUNT(Target_device_address) AS count from {nameof(ODU_7a_1)} where 1=1 " + sql;
-            SQLiteDataReader sQLiteDataReader = (SQLiteDataReader)helper.SQLiteHelper.Db.GetDataReader(countsSql);
+            SQLiteDataReader sQLiteDataReader = (SQLiteDataReader)SQLiteHelper.Db.GetDataReader(countsSql);
             while (sQLiteDataReader.Read())
             {
                 count = sQLiteDataReader.GetInt32(0);
@@ -229,7 +230,7 @@ namespace backend.dal
             sQLiteDataReader.Close();
 
             string dataSql = $"select * from {nameof(ODU_7a_1)} where 1=1 " + sql;
-            return (SQLiteDataReader)helper.SQLiteHelper.Db.GetDataReader(dataSql);
+            return (SQLiteDataReader)SQLiteHelper.Db.GetDataReader(dataSql);
         }
 
         public ODU_7a_1 QueryData(string condition)
@@ -250,7 +251,7 @@ namespace backend.dal
                     sql += string.Format(" and DataFrames = {0}", SqlLiteral.Number(json["frames"]));
                 }
                 string result = "select * from " + nameof(ODU_7a_1) + " where 1=1 " + sql;
-                DataTable dt = helper.SQLiteHelper.Db.GetTable(result);
+                DataTable dt = SQLiteHelper.Db.GetTable(result);
                 if (dt.Rows.Count > 0)
                 {
                     model = ConverterUtil<ODU_7a_1>.FillModel(dt.Rows[0]);

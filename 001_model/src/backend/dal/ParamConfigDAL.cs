@@ -13,6 +13,9 @@ using System.Data.SQLite;
 using System.Linq;
 using backend.dal.modbus;
 using backend.dal.System;
+using dal;
+using modbus;
+using util;
 
 namespace backend.dal
 {
@@ -47,7 +50,7 @@ namespace backend.dal
         {
             try
             {
-                model.SystemSettingEntity systemSettingEntity = SystemSetting_DAL.Instance.GetSystemSettingInfo(isImpotr ? helper.SQLiteHelper.ExportConfigDb : helper.SQLiteHelper.ConfigDb);
+                global::model.SystemSettingEntity systemSettingEntity = SystemSetting_DAL.Instance.GetSystemSettingInfo(isImpotr ? SQLiteHelper.ExportConfigDb : SQLiteHelper.ConfigDb);
                 if (isImpotr)
                 {
                     // On import, the settings are saved first and then copied into SystemInfo, so
@@ -57,15 +60,15 @@ namespace backend.dal
                     SystemSetting_DAL.Instance.SetAutoCheckVarCommandPoll(systemSettingEntity.AutoCheckCommandPoll);
                     SystemSetting_DAL.Instance.SetSerialTimeOut(systemSettingEntity.SerialTimeOut);
                     SystemSetting_DAL.Instance.SetCollectAllCommandIntervals(systemSettingEntity.CollectAllCommandIntervals);
-                    model.SystemInfo.Instance.PollingCycleTime = systemSettingEntity.PollingCycleTime;
-                    model.SystemInfo.Instance.IsPollTheIntermediateVariable = systemSettingEntity.PollTheIntermediateVariable;
-                    model.SystemInfo.Instance.IsAutoCheckVarCommadPoll = systemSettingEntity.AutoCheckCommandPoll;
-                    model.SystemInfo.Instance.PollTimeOut = systemSettingEntity.SerialTimeOut;
-                    model.SystemInfo.Instance.PollAllVarCommandIntervals = systemSettingEntity.CollectAllCommandIntervals;
+                    global::model.SystemInfo.Instance.PollingCycleTime = systemSettingEntity.PollingCycleTime;
+                    global::model.SystemInfo.Instance.IsPollTheIntermediateVariable = systemSettingEntity.PollTheIntermediateVariable;
+                    global::model.SystemInfo.Instance.IsAutoCheckVarCommadPoll = systemSettingEntity.AutoCheckCommandPoll;
+                    global::model.SystemInfo.Instance.PollTimeOut = systemSettingEntity.SerialTimeOut;
+                    global::model.SystemInfo.Instance.PollAllVarCommandIntervals = systemSettingEntity.CollectAllCommandIntervals;
                 }
                 else
                 {
-                    SystemSetting_DAL.Instance.ExportOrImportInsert(systemSettingEntity, helper.SQLiteHelper.ExportConfigDb);
+                    SystemSetting_DAL.Instance.ExportOrImportInsert(systemSettingEntity, SQLiteHelper.ExportConfigDb);
                 }
 
                 SerialPortInfoEntity serialPortInfoEntity;
@@ -73,14 +76,14 @@ namespace backend.dal
                 {
                     // On import the serial-port record is read with an empty condition. On export
                     // it is filtered by the current protocol version.
-                    serialPortInfoEntity = dal.System.SerialPortInfoDAL.Instance.GetSingleData(helper.SQLiteHelper.ExportConfigDb, "");
-                    dal.System.SerialPortInfoDAL.Instance.Insert(serialPortInfoEntity, helper.SQLiteHelper.ConfigDb);
+                    serialPortInfoEntity = dal.System.SerialPortInfoDAL.Instance.GetSingleData(SQLiteHelper.ExportConfigDb, "");
+                    dal.System.SerialPortInfoDAL.Instance.Insert(serialPortInfoEntity, SQLiteHelper.ConfigDb);
                 }
                 else
                 {
-                    QueryEntity<ProtocolVersionEnum> entity = new QueryEntity<ProtocolVersionEnum>(model.SystemInfo.Instance.ProtocolVersion);
-                    serialPortInfoEntity = dal.System.SerialPortInfoDAL.Instance.GetSingleData(helper.SQLiteHelper.ConfigDb, JsonUtil.ToJson(entity));
-                    dal.System.SerialPortInfoDAL.Instance.Insert(serialPortInfoEntity, helper.SQLiteHelper.ExportConfigDb);
+                    var entity = new { ProtocolVersion = SystemInfo.Instance.ProtocolVersion };
+                    serialPortInfoEntity = dal.System.SerialPortInfoDAL.Instance.GetSingleData(SQLiteHelper.ConfigDb, JsonUtil.ToJson(entity));
+                    dal.System.SerialPortInfoDAL.Instance.Insert(serialPortInfoEntity, SQLiteHelper.ExportConfigDb);
                 }
 
                 List<ParametersInfoEntity> parameters;
@@ -93,21 +96,21 @@ namespace backend.dal
                 parameters = SystemParameter_DAL.Instance.QueryParameterData(DeviceTypeEnum.IDU, isImpotr);
                 ExportOrImportParam(DeviceTypeEnum.IDU, parameters, isImpotr);
 
-                List<ModbusDevicePointInfo> modbusDevicePoints = ModbusPointDataDAL.Instance.GetModbusDevicePointData(isImpotr ? helper.SQLiteHelper.ExportConfigDb : helper.SQLiteHelper.ConfigDb);
+                List<ModbusDevicePointInfo> modbusDevicePoints = ModbusPointDataDAL.Instance.GetModbusDevicePointData(isImpotr ? SQLiteHelper.ExportConfigDb : SQLiteHelper.ConfigDb);
                 // A null point list skips that section and leaves the target table as it is.
                 if (modbusDevicePoints != null)
                 {
-                    ExportOrImportModbusDevicePoint(modbusDevicePoints, isImpotr, isImpotr ? helper.SQLiteHelper.ConfigDb : helper.SQLiteHelper.ExportConfigDb);
+                    ExportOrImportModbusDevicePoint(modbusDevicePoints, isImpotr, isImpotr ? SQLiteHelper.ConfigDb : SQLiteHelper.ExportConfigDb);
                 }
 
-                List<ModbusDevicePointInfo> modbusTcpDevicePoints = ModbusTcpPointDataDAL.Instance.GetModbusDevicePointData(isImpotr ? helper.SQLiteHelper.ExportConfigDb : helper.SQLiteHelper.ConfigDb);
+                List<ModbusDevicePointInfo> modbusTcpDevicePoints = ModbusTcpPointDataDAL.Instance.GetModbusDevicePointData(isImpotr ? SQLiteHelper.ExportConfigDb : SQLiteHelper.ConfigDb);
                 if (modbusTcpDevicePoints != null)
                 {
-                    ExportOrImportModbusTcpDevicePoint(modbusTcpDevicePoints, isImpotr, isImpotr ? helper.SQLiteHelper.ConfigDb : helper.SQLiteHelper.ExportConfigDb);
+                    ExportOrImportModbusTcpDevicePoint(modbusTcpDevicePoints, isImpotr, isImpotr ? SQLiteHelper.ConfigDb : SQLiteHelper.ExportConfigDb);
                 }
 
-                var units = dal.System.UnitDAL.Instance.QueryData(isImpotr ? helper.SQLiteHelper.ExportConfigDb : helper.SQLiteHelper.ConfigDb);
-                ExportOrImportUnit(units, isImpotr, isImpotr ? helper.SQLiteHelper.ConfigDb : helper.SQLiteHelper.ExportConfigDb);
+                var units = dal.System.UnitDAL.Instance.QueryData(isImpotr ? SQLiteHelper.ExportConfigDb : SQLiteHelper.ConfigDb);
+                ExportOrImportUnit(units, isImpotr, isImpotr ? SQLiteHelper.ConfigDb : SQLiteHelper.ExportConfigDb);
             }
             catch (Exception ex)
             {

@@ -137,7 +137,7 @@ namespace backend.dal
             try
             {
                 string str = string.Format("DELETE FROM RemoteService WHERE Id= {0}", key);
-                SQLiteHelper.ConfigDb.ExcuteNonQuery(str, null);
+                SQLiteHelper.ConfigDb.ExcuteNonQuery(str);
             }
             catch (Exception ex)
             {

@@ -4,7 +4,6 @@ using helper;
 using model;
 using System.Windows;
 using System.Dynamic;
-using NCalc;
 using static System.Net.WebRequestMethods;
 
 namespace backend.model

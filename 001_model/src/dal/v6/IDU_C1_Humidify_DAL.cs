@@ -114,13 +114,13 @@ namespace dal.v6
             // That gives time order only when the bound uses the same zero-padded layout. A bare
             // date works as a lower bound, but as an upper bound it stops before any time on that
             // day.
-            if (!Extensions.IsEmpty(searchWhere["sDate"]))
+            if (!util.Extensions.IsEmpty(searchWhere["sDate"]))
             {
                 // Single quotes are doubled so the value stays inside the SQL string literal. Each
                 // fragment starts with "and", which relies on the "where 1=1 " prefix below.
                 topicMsgWhere += string.Format("and a.CreateDateTime >='{0}'", searchWhere["sDate"].ToString().Replace("'", "''"));
             }
-            if (!Extensions.IsEmpty(searchWhere["eDate"]))
+            if (!util.Extensions.IsEmpty(searchWhere["eDate"]))
             {
                 topicMsgWhere += string.Format("and a.CreateDateTime <='{0}'", searchWhere["eDate"].ToString().Replace("'", "''"));
             }
@@ -149,13 +149,13 @@ namespace dal.v6
                 // systemAddress is matched against Original_high_address as given, with no offset.
                 // QueryHistoricalData adds 128 to the same input, so the two methods expect
                 // different forms of it.
-                if (!Extensions.IsEmpty(searchWhere["systemAddress"]))
+                if (!util.Extensions.IsEmpty(searchWhere["systemAddress"]))
                 {
                     where += string.Format(" and Original_high_address = {0}", Convert.ToInt64(searchWhere["systemAddress"]));
                 }
                 // Convert.ToInt64 makes each value a plain number in the SQL. Non-numeric input
                 // throws, and the exception is logged and rethrown.
-                if (!Extensions.IsEmpty(searchWhere["frames"]))
+                if (!util.Extensions.IsEmpty(searchWhere["frames"]))
                 {
                     where += string.Format(" and DataFrames = {0}", Convert.ToInt64(searchWhere["frames"]));
                 }
@@ -204,7 +204,7 @@ namespace dal.v6
                 // For example, an input of 3 is matched against Original_high_address 131.
                 // Convert.ToByte accepts only 0 to 255, so larger or negative inputs throw
                 // OverflowException.
-                if (!Extensions.IsEmpty(searchWhere["systemAddress"]))
+                if (!util.Extensions.IsEmpty(searchWhere["systemAddress"]))
                 {
                     where += string.Format(" and Original_high_address = {0}", 128 + Convert.ToByte(searchWhere["systemAddress"]));
                 }

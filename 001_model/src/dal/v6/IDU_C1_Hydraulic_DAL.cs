@@ -91,11 +91,11 @@ namespace dal.v6
             JObject searchWhere = JsonUtil.ToJObject(condition);
             // sDate and eDate are both inclusive text bounds. Either one can be left out to leave
             // that side of the range open.
-            if (!Extensions.IsEmpty(searchWhere["sDate"]))
+            if (!util.Extensions.IsEmpty(searchWhere["sDate"]))
             {
                 topicMsgWhere += string.Format("and a.CreateDateTime >='{0}'", searchWhere["sDate"].ToString().Replace("'", "''"));
             }
-            if (!Extensions.IsEmpty(searchWhere["eDate"]))
+            if (!util.Extensions.IsEmpty(searchWhere["eDate"]))
             {
                 topicMsgWhere += string.Format("and a.CreateDateTime <='{0}'", searchWhere["eDate"].ToString().Replace("'", "''"));
             }
@@ -121,14 +121,14 @@ namespace dal.v6
             {
                 string where = string.Empty;
                 JObject searchWhere = JsonUtil.ToJObject(condition);
-                if (!Extensions.IsEmpty(searchWhere["systemAddress"]))
+                if (!util.Extensions.IsEmpty(searchWhere["systemAddress"]))
                 {
                     where += string.Format(" and Original_high_address = {0}", Convert.ToInt64(searchWhere["systemAddress"]));
                 }
                 // Values are converted to Int64 before they are put into the SQL. Input that
                 // cannot be converted throws, and the exception is logged and rethrown to the
                 // caller.
-                if (!Extensions.IsEmpty(searchWhere["frames"]))
+                if (!util.Extensions.IsEmpty(searchWhere["frames"]))
                 {
                     where += string.Format(" and DataFrames = {0}", Convert.ToInt64(searchWhere["frames"]));
                 }
@@ -171,7 +171,7 @@ namespace dal.v6
                 JObject searchWhere = JsonUtil.ToJObject(condition);
                 // The input is a byte from 0 to 255 and is shifted by 128 before matching. For
                 // example, 5 is matched against 133.
-                if (!Extensions.IsEmpty(searchWhere["systemAddress"]))
+                if (!util.Extensions.IsEmpty(searchWhere["systemAddress"]))
                 {
                     where += string.Format(" and Original_high_address = {0}", 128 + Convert.ToByte(searchWhere["systemAddress"]));
                 }

@@ -124,13 +124,13 @@ namespace dal.v6
             JObject searchWhere = JsonUtil.ToJObject(condition);
             // The bounds are compared as text against "yyyy-MM-dd HH:mm:ss" values. A bound must
             // use the same zero-padded layout to order correctly.
-            if (!Extensions.IsEmpty(searchWhere["sDate"]))
+            if (!util.Extensions.IsEmpty(searchWhere["sDate"]))
             {
                 // Doubling single quotes keeps the value inside the literal. The leading "and"
                 // depends on the "where 1=1 " prefix.
                 topicMsgWhere += string.Format("and a.CreateDateTime >='{0}'", searchWhere["sDate"].ToString().Replace("'", "''"));
             }
-            if (!Extensions.IsEmpty(searchWhere["eDate"]))
+            if (!util.Extensions.IsEmpty(searchWhere["eDate"]))
             {
                 topicMsgWhere += string.Format("and a.CreateDateTime <='{0}'", searchWhere["eDate"].ToString().Replace("'", "''"));
             }
@@ -158,13 +158,13 @@ namespace dal.v6
                 JObject searchWhere = JsonUtil.ToJObject(condition);
                 // This value is used as given. QueryHistoricalData instead adds 128 to its
                 // systemAddress.
-                if (!Extensions.IsEmpty(searchWhere["systemAddress"]))
+                if (!util.Extensions.IsEmpty(searchWhere["systemAddress"]))
                 {
                     where += string.Format(" and Original_high_address = {0}", Convert.ToInt64(searchWhere["systemAddress"]));
                 }
                 // Int64 conversion keeps the frame value numeric. If the conversion fails, the
                 // exception is logged and rethrown.
-                if (!Extensions.IsEmpty(searchWhere["frames"]))
+                if (!util.Extensions.IsEmpty(searchWhere["frames"]))
                 {
                     where += string.Format(" and DataFrames = {0}", Convert.ToInt64(searchWhere["frames"]));
                 }
@@ -210,7 +210,7 @@ namespace dal.v6
                 JObject searchWhere = JsonUtil.ToJObject(condition);
                 // Convert.ToByte limits the input to 0 to 255, so the matched values run from 128
                 // to 383. For example, 0 is matched against 128.
-                if (!Extensions.IsEmpty(searchWhere["systemAddress"]))
+                if (!util.Extensions.IsEmpty(searchWhere["systemAddress"]))
                 {
                     where += string.Format(" and Original_high_address = {0}", 128 + Convert.ToByte(searchWhere["systemAddress"]));
                 }

@@ -1,5 +1,3 @@
-using common;
-using static util.CommonMethodsUtil;
 
 namespace model.v6
 {

@@ -95,7 +95,7 @@ namespace model.v6
                 // boxed value of the enum's underlying type, which is int unless the enum declares
                 // otherwise. A boxed long, byte or string throws InvalidCastException, and null
                 // throws NullReferenceException, so null cannot reset the property.
-                this.iduDeviceType = (enums.v6.IduTypeEnum)value;
+                this.iduDeviceType = (IduTypeEnum)value;
             }
         }
     
@@ -205,7 +205,7 @@ namespace model.v6
                 // This setter and every CommonYesEnum setter below it unbox directly. Assigning
                 // null throws, so a field that was never set can be told apart from one set to a
                 // "no" value only by checking the getter for null.
-                this.isLockHighSpeed = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isLockHighSpeed = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -219,7 +219,7 @@ namespace model.v6
             }
             set
             {
-                this.isLockMiddleSpeed = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isLockMiddleSpeed = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -233,7 +233,7 @@ namespace model.v6
             }
             set
             {
-                this.isLockLowSpeed = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isLockLowSpeed = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -260,7 +260,7 @@ namespace model.v6
             }
             set
             {
-                this.isLineControlLock = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isLineControlLock = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -274,7 +274,7 @@ namespace model.v6
             }
             set
             {
-                this.isRemoteControlLock = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isRemoteControlLock = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -288,7 +288,7 @@ namespace model.v6
             }
             set
             {
-                this.isUpDownSwingLock = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isUpDownSwingLock = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -320,7 +320,7 @@ namespace model.v6
             }
             set
             {
-                this.lockClose = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.lockClose = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -334,7 +334,7 @@ namespace model.v6
             }
             set
             {
-                this.lockOpen = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.lockOpen = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -413,7 +413,7 @@ namespace model.v6
             }
             set
             {
-                this.isSelfClean = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isSelfClean = (CommonEnum.CommonYesEnum)value;
             }
         }
 
@@ -427,7 +427,7 @@ namespace model.v6
             }
             set
             {
-                this.isDirtyCheck = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isDirtyCheck = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -441,7 +441,7 @@ namespace model.v6
             }
             set
             {
-                this.isHumiditySensor = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isHumiditySensor = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -455,7 +455,7 @@ namespace model.v6
             }
             set
             {
-                this.isSetLight = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isSetLight = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -469,7 +469,7 @@ namespace model.v6
             }
             set
             {
-                this.isSleep = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isSleep = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -483,7 +483,7 @@ namespace model.v6
             }
             set
             {
-                this.isBuzzer = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isBuzzer = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -497,7 +497,7 @@ namespace model.v6
             }
             set
             {
-                this.isHumanSensor = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isHumanSensor = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -511,7 +511,7 @@ namespace model.v6
             }
             set
             {
-                this.isTakeWithYou = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isTakeWithYou = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -525,7 +525,7 @@ namespace model.v6
             }
             set
             {
-                this.isRefreshing = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isRefreshing = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -539,7 +539,7 @@ namespace model.v6
             }
             set
             {
-                this.isSmartEye = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isSmartEye = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -553,7 +553,7 @@ namespace model.v6
             }
             set
             {
-                this.isSubFive = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isSubFive = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -567,7 +567,7 @@ namespace model.v6
             }
             set
             {
-                this.isSevenWind = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isSevenWind = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -581,7 +581,7 @@ namespace model.v6
             }
             set
             {
-                this.isDownMemory = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isDownMemory = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -595,7 +595,7 @@ namespace model.v6
             }
             set
             {
-                this.isAloneSwing = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isAloneSwing = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -609,7 +609,7 @@ namespace model.v6
             }
             set
             {
-                this.isFiveAngle = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isFiveAngle = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -623,7 +623,7 @@ namespace model.v6
             }
             set
             {
-                this.isElectricHeat = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isElectricHeat = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -637,7 +637,7 @@ namespace model.v6
             }
             set
             {
-                this.isPanel = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isPanel = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -651,7 +651,7 @@ namespace model.v6
             }
             set
             {
-                this.isHumidity = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isHumidity = (CommonEnum.CommonYesEnum)value;
             }
         }
     

@@ -154,7 +154,7 @@ namespace model.v6
                 // This is an unboxing cast to CommonYesEnum. Only a boxed CommonYesEnum or its
                 // exact underlying integer type is accepted, and null throws
                 // NullReferenceException.
-                this.isAutoMode = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isAutoMode = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -200,7 +200,7 @@ namespace model.v6
             }
             set
             {
-                this.isAutoSpeed = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isAutoSpeed = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -469,7 +469,7 @@ namespace model.v6
             {
                 // This setter and every CommonYesEnum flag that follows unbox directly. A boxed
                 // value of a different integer width, such as a byte, throws InvalidCastException.
-                this.isFrozenStatus = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isFrozenStatus = (CommonEnum.CommonYesEnum)value;
             }
         }
 
@@ -483,7 +483,7 @@ namespace model.v6
             }
             set
             {
-                this.isCondensationStatus = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isCondensationStatus = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -497,7 +497,7 @@ namespace model.v6
             }
             set
             {
-                this.isOpenHumidification = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isOpenHumidification = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -511,7 +511,7 @@ namespace model.v6
             }
             set
             {
-                this.isElectricAuxiliaryHeatSwitch = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isElectricAuxiliaryHeatSwitch = (CommonEnum.CommonYesEnum)value;
             }
         }
 
@@ -525,7 +525,7 @@ namespace model.v6
             }
             set
             {
-                this.isRemoveDust = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isRemoveDust = (CommonEnum.CommonYesEnum)value;
             }
         }
 
@@ -539,7 +539,7 @@ namespace model.v6
             }
             set
             {
-                this.isReplaceHighFilter = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isReplaceHighFilter = (CommonEnum.CommonYesEnum)value;
             }
         }
 
@@ -553,7 +553,7 @@ namespace model.v6
             }
             set
             {
-                this.isCleanLowFilter = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isCleanLowFilter = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -567,7 +567,7 @@ namespace model.v6
             }
             set
             {
-                this.isLinkage = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isLinkage = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -581,7 +581,7 @@ namespace model.v6
             }
             set
             {
-                this.isEnableSleep = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isEnableSleep = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -595,7 +595,7 @@ namespace model.v6
             }
             set
             {
-                this.isEconomicRun = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isEconomicRun = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -609,7 +609,7 @@ namespace model.v6
             }
             set
             {
-                this.isPreHeat = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isPreHeat = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -623,7 +623,7 @@ namespace model.v6
             }
             set
             {
-                this.isPressure = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isPressure = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -637,7 +637,7 @@ namespace model.v6
             }
             set
             {
-                this.isElectricAuxiliaryHeat = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isElectricAuxiliaryHeat = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -656,7 +656,7 @@ namespace model.v6
             }
             set
             {
-                this.hasTvocSensor = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.hasTvocSensor = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -670,7 +670,7 @@ namespace model.v6
             }
             set
             {
-                this.hasCo2Sensor = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.hasCo2Sensor = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -684,7 +684,7 @@ namespace model.v6
             }
             set
             {
-                this.hasHchoSensor = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.hasHchoSensor = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -698,7 +698,7 @@ namespace model.v6
             }
             set
             {
-                this.hasRemoveDust = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.hasRemoveDust = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -712,7 +712,7 @@ namespace model.v6
             }
             set
             {
-                this.isHumidity = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isHumidity = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -726,7 +726,7 @@ namespace model.v6
             }
             set
             {
-                this.hasPm25Sensor = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.hasPm25Sensor = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -740,7 +740,7 @@ namespace model.v6
             }
             set
             {
-                this.hasHumiditySensor = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.hasHumiditySensor = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -757,7 +757,7 @@ namespace model.v6
             }
             set
             {
-                this.isPm25UseLife = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isPm25UseLife = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -771,7 +771,7 @@ namespace model.v6
             }
             set
             {
-                this.isCo2UseLife = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isCo2UseLife = (CommonEnum.CommonYesEnum)value;
             }
         }
 
@@ -785,7 +785,7 @@ namespace model.v6
             }
             set
             {
-                this.isHchoUseLife = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isHchoUseLife = (CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -799,7 +799,7 @@ namespace model.v6
             }
             set
             {
-                this.isTvocUseLife = (enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isTvocUseLife = (CommonEnum.CommonYesEnum)value;
             }
         }
     

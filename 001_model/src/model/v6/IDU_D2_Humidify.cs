@@ -189,7 +189,7 @@ namespace model.v6
                 // This is an unboxing cast to CommonOpenEnum, which is not CommonYesEnum. A boxed
                 // CommonYesEnum throws InvalidCastException even if its numeric value matches.
                 // Null also throws.
-                this.ptc1Status = (enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.ptc1Status = (CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -203,7 +203,7 @@ namespace model.v6
             }
             set
             {
-                this.ptc2Status = (enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.ptc2Status = (CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -217,7 +217,7 @@ namespace model.v6
             }
             set
             {
-                this.ptc3Status = (enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.ptc3Status = (CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -231,7 +231,7 @@ namespace model.v6
             }
             set
             {
-                this.ptc4Status = (enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.ptc4Status = (CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -246,7 +246,7 @@ namespace model.v6
             set
             {
                 // This follows the same CommonOpenEnum unboxing rule as the PTC status setters.
-                this.waterOff1Status = (enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.waterOff1Status = (CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -260,7 +260,7 @@ namespace model.v6
             }
             set
             {
-                this.waterOff2Status = (enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.waterOff2Status = (CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -274,7 +274,7 @@ namespace model.v6
             }
             set
             {
-                this.waterOff3Status = (enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.waterOff3Status = (CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -288,7 +288,7 @@ namespace model.v6
             }
             set
             {
-                this.waterOff4Status = (enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.waterOff4Status = (CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -363,7 +363,7 @@ namespace model.v6
             set
             {
                 // This uses the same CommonOpenEnum unboxing as PTC slots 1 to 4.
-                this.ptc5Status = (enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.ptc5Status = (CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -377,7 +377,7 @@ namespace model.v6
             }
             set
             {
-                this.ptc6Status = (enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.ptc6Status = (CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -391,7 +391,7 @@ namespace model.v6
             }
             set
             {
-                this.ptc7Status = (enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.ptc7Status = (CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -405,7 +405,7 @@ namespace model.v6
             }
             set
             {
-                this.ptc8Status = (enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.ptc8Status = (CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -419,7 +419,7 @@ namespace model.v6
             }
             set
             {
-                this.waterOff5Status = (enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.waterOff5Status = (CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -433,7 +433,7 @@ namespace model.v6
             }
             set
             {
-                this.waterOff6Status = (enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.waterOff6Status = (CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -447,7 +447,7 @@ namespace model.v6
             }
             set
             {
-                this.waterOff7Status = (enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.waterOff7Status = (CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -461,7 +461,7 @@ namespace model.v6
             }
             set
             {
-                this.waterOff8Status = (enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.waterOff8Status = (CommonEnum.CommonOpenEnum)value;
             }
         }
     }

@@ -86,7 +86,7 @@ namespace model.v6
             {
                 // The value is not range-checked, so a number with no named IduTypeEnum member is
                 // stored as-is. For example, assigning 99 stores (IduTypeEnum)99.
-                this.iduDeviceType = (model.enums.v6.IduTypeEnum)(System.Convert.ToInt32(value));
+                this.iduDeviceType = (model.IduTypeEnum)(System.Convert.ToInt32(value));
             }
         }
     
@@ -407,7 +407,7 @@ namespace model.v6
             {
                 // This is a direct unboxing cast, unlike IduDeviceType above, so null or a
                 // differently typed number throws.
-                this.isEnergyNeed = (model.enums.v6.CommonEnum.CommonYesEnum)value;
+                this.isEnergyNeed = (model.CommonEnum.CommonYesEnum)value;
             }
         }
     
@@ -451,7 +451,7 @@ namespace model.v6
             {
                 // This unboxes to CommonOpenEnum, which is the same rule used by the pump
                 // properties below.
-                this.fan_ipm = (model.enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.fan_ipm = (model.CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -513,7 +513,7 @@ namespace model.v6
                 // This is an unboxing cast, so a boxed CommonOpenEnum or its exact underlying
                 // integer type is required and null throws. The same applies to Pumpd, Pumps and
                 // Pumpc.
-                this.pumpo = (model.enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.pumpo = (model.CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -527,7 +527,7 @@ namespace model.v6
             }
             set
             {
-                this.pumpd = (model.enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.pumpd = (model.CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -541,7 +541,7 @@ namespace model.v6
             }
             set
             {
-                this.pumps = (model.enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.pumps = (model.CommonEnum.CommonOpenEnum)value;
             }
         }
     
@@ -555,7 +555,7 @@ namespace model.v6
             }
             set
             {
-                this.pumpc = (model.enums.v6.CommonEnum.CommonOpenEnum)value;
+                this.pumpc = (model.CommonEnum.CommonOpenEnum)value;
             }
         }
     

@@ -1,7 +1,7 @@
 using model.enums.v6;
 using model.v6;
 using System;
-using static CommonEnum;
+using static model.CommonEnum;
 
 namespace model.v6
 {

@@ -1,7 +1,7 @@
 using System;
 using model.v6;
 using model.enums.v6;
-using static CommonEnum;
+using static model.CommonEnum;
 
 namespace model.v6
 {

@@ -104,7 +104,7 @@ namespace backend.dal.System
                 // Marks all unread notifications as read at once.
                 string str = @"update Notify set State = 1 where State = 0";
 
-                SQLiteHelper.ConfigDb.ExcuteNonQuery(str, null);
+                SQLiteHelper.ConfigDb.ExcuteNonQuery(str);
             }
             catch (Exception ex)
             {

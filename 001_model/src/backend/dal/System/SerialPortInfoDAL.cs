@@ -110,7 +110,7 @@ namespace backend.dal.System
                 // Delete then insert acts as a replace for this protocol version; without a
                 // transaction here a failed insert leaves the row deleted.
                 string sqlstr = $"delete from SerialPortInfo where ProtocolVersion = {entity.ProtocolVersion.ToInt()}";
-                dbHelper.ExcuteNonQuery(sqlstr, null);
+                dbHelper.ExcuteNonQuery(sqlstr);
                 sqlstr = "insert into SerialPortInfo ({0}) values({1})";
                 // Columns come from the entity's public properties by reflection, so every
                 // property except MonitorPortName needs a matching column.
@@ -217,8 +217,8 @@ namespace backend.dal.System
             {
                 // Clearing all tags first keeps at most one row marked; the two statements are not
                 // in one transaction, so a failure between them leaves none marked.
-                SQLiteHelper.ConfigDb.ExcuteNonQuery(@"UPDATE SerialPortInfo SET FinallyTag=0", null);
-                SQLiteHelper.ConfigDb.ExcuteNonQuery($@"UPDATE SerialPortInfo SET FinallyTag=1 WHERE ProtocolVersion = {SystemInfo.Instance.ProtocolVersion.ToInt()}", null);
+                SQLiteHelper.ConfigDb.ExcuteNonQuery(@"UPDATE SerialPortInfo SET FinallyTag=0");
+                SQLiteHelper.ConfigDb.ExcuteNonQuery($@"UPDATE SerialPortInfo SET FinallyTag=1 WHERE ProtocolVersion = {SystemInfo.Instance.ProtocolVersion.ToInt()}");
             }
             catch (Exception ex)
             {

@@ -1,6 +1,6 @@
 using backend.enums.v4_;
 using model;
-using model.CommonEnum;
+using static model.CommonEnum;
 
 namespace backend.model.v4
 {

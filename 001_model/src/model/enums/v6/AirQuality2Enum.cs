@@ -1,4 +1,3 @@
-using model.dto.client;
 using util;
 
 namespace model.enums.v6
