@@ -646,6 +646,10 @@ namespace util
 
                 var modbusDatas = backend.dal.modbus.ModbusPointDataDAL.Instance.GetParameterData(false);
                 var modbusTcpDatas= modbus.ModbusTcpPointDataDAL.Instance.GetParameterData(false);
+                // The wide RTU recording table gets one column per RTU point, the columns that
+                // ModbusPointDataDAL.InsertData names.
+                SQLiteHelper.Db.ExcuteNonQuery(string.Format("CREATE TABLE [ModbusRtuPointData] ({0}[DataFrames] Int, [CreateDateTime] DateTime)",
+                    string.Concat(modbusDatas.Select(s => s.Id).Distinct().Select(id => "[" + id + "] double, "))));
                 backend.dal.modbus.ModbusPointDataDAL.Instance.InsertDb(modbusDatas);
                 modbus.ModbusTcpPointDataDAL.Instance.InsertDb(modbusTcpDatas);
             }
