@@ -850,7 +850,7 @@ namespace handler
                         if (b)
                         {
                             FullHeat_IDU_20_0 fullHeat_IDU_20_0 = entity as FullHeat_IDU_20_0;
-                            iduInfoEntity.RunModel = SystemCommon.GetDescription(fullHeat_IDU_20_0.Run_mode);
+                            iduInfoEntity.RunModel = SystemCommon.GetDescription((Enum)fullHeat_IDU_20_0.Run_mode);
                             iduInfoEntity.RunModelIndex = Convert.ToInt32(fullHeat_IDU_20_0.Run_mode);
                             iduInfoEntity.IduData.FanSpeed = fullHeat_IDU_20_0.Fan_speed.ToInt();
                             iduInfoEntity.IduData.RoomTemp = fullHeat_IDU_20_0.Inner_board_t1.ToDouble();
@@ -886,7 +886,7 @@ namespace handler
                         else
                         {
                             Ordinary_IDU_20_0 ordinary_IDU_20_0 = entity as Ordinary_IDU_20_0;
-                            iduInfoEntity.RunModel = SystemCommon.GetDescription(ordinary_IDU_20_0.Run_mode);
+                            iduInfoEntity.RunModel = SystemCommon.GetDescription((Enum)ordinary_IDU_20_0.Run_mode);
                             iduInfoEntity.RunModelIndex = Convert.ToInt32(ordinary_IDU_20_0.Run_mode);
                             iduInfoEntity.IduData.FanSpeed = ordinary_IDU_20_0.Fan_speed.ToInt();
                             iduInfoEntity.IduData.AutoFanSpeed = Convert.ToBoolean(ordinary_IDU_20_0.Is_auto_fan);

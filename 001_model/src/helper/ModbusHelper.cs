@@ -539,7 +539,7 @@ namespace helper
                                             // dialog is dismissed on the UI thread.
                                             System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                                             {
-                                                MsgBox.ShowError($"从{registerAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。", modal: true, owner: 10);
+                                                MsgBox.ShowError($"从{registerAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
                                             }));
                                             isShow = false;
                                         }
@@ -754,7 +754,7 @@ namespace helper
                                         {
                                             System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                                             {
-                                                MsgBox.ShowError($"从{registerAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。", modal: true, owner: 10);
+                                                MsgBox.ShowError($"从{registerAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
                                             }));
                                             isShow = false;
                                         }
@@ -1005,7 +1005,7 @@ namespace helper
                                         {
                                             System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                                             {
-                                                MsgBox.ShowError($"从{registerAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。", modal: true, owner: 10);
+                                                MsgBox.ShowError($"从{registerAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
                                             }));
                                             isShow = false;
                                         }
@@ -1196,7 +1196,7 @@ namespace helper
                                         {
                                             System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                                             {
-                                                MsgBox.ShowError($"从{registerAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。", modal: true, owner: 10);
+                                                MsgBox.ShowError($"从{registerAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
                                             }));
                                             isShow = false;
                                         }
@@ -1301,7 +1301,7 @@ namespace helper
                                         {
                                             System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                                             {
-                                                MsgBox.ShowError($"从{coilRegisterAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。", modal: true, owner: 10);
+                                                MsgBox.ShowError($"从{coilRegisterAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
                                             }));
                                             isShow = false;
                                         }
@@ -1357,7 +1357,7 @@ namespace helper
                                         {
                                             System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                                             {
-                                                MsgBox.ShowError($"从{coilRegisterAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。", modal: true, owner: 10);
+                                                MsgBox.ShowError($"从{coilRegisterAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
                                             }));
                                             isShow = false;
                                         }
@@ -1459,7 +1459,7 @@ namespace helper
                                         {
                                             System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                                             {
-                                                MsgBox.ShowError($"从{coilRegisterAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。", modal: true, owner: 10);
+                                                MsgBox.ShowError($"从{coilRegisterAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
                                             }));
                                             isShow = false;
                                         }
@@ -1519,7 +1519,7 @@ namespace helper
                                         {
                                             System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                                             {
-                                                MsgBox.ShowError($"从{coilRegisterAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。", modal: true, owner: 10);
+                                                MsgBox.ShowError($"从{coilRegisterAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
                                             }));
                                             isShow = false;
                                         }

@@ -54,7 +54,7 @@ namespace backend.dal.Middleware
                 sql1 += string.Format("and a.CreateDateTime <='{0}'", rst["eDate"].ToString().Replace("'", "''"));
             }
             // The column list is taken from an empty entity instance, not from a table name.
-            string columns = SystemCommon.FieldMerging<Middleware_2F_0>(new Middleware_2F_0());
+            string columns = SystemCommon.FieldMerging<Middleware_2F_0>(new Middleware_2F_0(), "a");
             string sql = "SELECT a.CreateDateTime as DateTime,a.Original_system_address as SystemAddress,a.Original_device_address as DeviceAddress,"
                 + columns
                 + " FROM Middleware_2F_0 a where 1=1 " + sql1;
