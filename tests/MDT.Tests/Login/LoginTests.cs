@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography;
 using dal;
 using helper;
@@ -20,19 +18,21 @@ namespace MDT.Tests.Login
         private const string DbKey = "PLACEHOLDER_3DES_KEY_24C";
 
         [Fact]
-        public void LoginPostReachesTheSignInStandInAndOnlyTheRightPasswordGetsASession()
+        public void LoginPostReachesTheSignInStandInAndOnlyTheRightPasswordGetsAnAuthorizedSession()
         {
-            int port = FreePort();
-            string url = $"http://127.0.0.1:{port}/api/basic-account/v1/user/login/ldap";
-            using (var server = new SignInServer(port, new Dictionary<string, string> { { "alice", "pw-alice" } }))
+            // The test settings point URIs at this machine, where the stand-in listens.
+            using (var server = new SignInServer(new Uri(URIs.dalberaURL).Port, new Dictionary<string, string> { { "alice", "pw-alice" } }))
             {
                 server.Start();
-                var ok = JsonUtil.ToJObject(HttpClientHelper.HttpPost(url, LoginBody("alice", "pw-alice"), "application/json"));
-                Assert.Equal(200, (int)ok["errorCode"]);
-                Assert.False(string.IsNullOrEmpty((string)ok["data"]));
+                var report = JsonUtil.ToJObject(HttpClientHelper.HttpPost(URIs.dalberaURL, LoginBody("alice", "pw-alice"), "application/json"));
+                Assert.Equal(200, (int)report["errorCode"]);
+                var authority = JsonUtil.ToJObject(HttpClientHelper.CheckUserAuthority((string)report["data"], "en"));
+                Assert.Equal(200, (int)authority["errorCode"]);
+                Assert.False((bool)authority["empty"]);
 
-                var refused = JsonUtil.ToJObject(HttpClientHelper.HttpPost(url, LoginBody("alice", "wrong"), "application/json"));
+                var refused = JsonUtil.ToJObject(HttpClientHelper.HttpPost(URIs.dalberaURL, LoginBody("alice", "wrong"), "application/json"));
                 Assert.NotEqual(200, (int)refused["errorCode"]);
+                Assert.NotEqual(200, (int)JsonUtil.ToJObject(HttpClientHelper.CheckUserAuthority("forged", "en"))["errorCode"]);
             }
         }
 
@@ -51,15 +51,6 @@ namespace MDT.Tests.Login
         {
             string key = EncryptHelper.Str_char(24);
             return JsonUtil.ToJson(new { user, key, password = EncryptHelper.Encrypt3Des(password, CipherMode.ECB, key, "12345678"), loginType = 1 });
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }
