@@ -81,7 +81,10 @@ namespace MDT.Tests.Data
             monitor.ClearOldData(false);
             List<int> systems = null;
             playback.SelectSystem = s => systems = s;
+            // MainWindow.ShowLoadData's order.
+            playback.SetSystemLoadDataTag(true);
             playback.LoadData();
+            HistoricalDataServiceImpl.Instance.CreateTableAndAddFiled();
             Assert.Equal(new[] { 0, 1 }, systems);
             Assert.Equal(new[] { 0, 1 }, monitor.GetOduOnLineLists());
 
