@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace MDT.Tests.Views
+{
+    /// <summary>The screens' resources, read from the repository's XAML and code files (no WPF under Mono).</summary>
+    public class ResourceTests
+    {
+        private static readonly string[] Languages = { "zh", "tc", "en", "ar", "es", "re", "ka", "pt", "kr", "ru", "it", "pl", "fr" };
+
+        private static string RepoRoot()
+        {
+            var dir = new DirectoryInfo(Path.GetDirectoryName(typeof(ResourceTests).Assembly.Location));
+            while (!File.Exists(Path.Combine(dir.FullName, "MDT.slnx"))) dir = dir.Parent;
+            return dir.FullName;
+        }
+
+        private static IEnumerable<string> Matches(IEnumerable<string> files, string pattern) =>
+            files.SelectMany(f => Regex.Matches(File.ReadAllText(f), pattern).Cast<Match>().Select(m => m.Groups[1].Value));
+
+        [Fact]
+        public void PackUrisNameFilesAndLookedUpKeysAreDefined()
+        {
+            string root = RepoRoot(), front = Path.Combine(root, "002_frontend");
+            var code = new[] { "001_model", "002_frontend", "004_diagnosisanalysis" }
+                .SelectMany(p => Directory.GetFiles(Path.Combine(root, p, "src"), "*.cs", SearchOption.AllDirectories)).ToList();
+            var xaml = Directory.GetFiles(front, "*.xaml", SearchOption.AllDirectories).Where(f => !f.Contains("/obj/") && !f.Contains("/bin/")).ToList();
+            var missing = new List<string>();
+
+            // SystemCommon.SetLanguageResources: each kind in each language, and what those dictionaries merge in.
+            foreach (var uri in Matches(code, @"pack://application:,,,/MDT;component/([^""]+)"""))
+                foreach (var lang in Languages)
+                {
+                    var file = Path.Combine(front, uri.Replace("{language_}", lang));
+                    if (!File.Exists(file)) { missing.Add(file); continue; }
+                    foreach (var source in Matches(new[] { file }, @"Source=""([^""]+)"""))
+                        if (!File.Exists(Path.Combine(Path.GetDirectoryName(file), source))) missing.Add(file + " -> " + source);
+                }
+
+            var defined = new HashSet<string>(Matches(xaml, @"x:Key=""([^""]+)"""));
+            missing.AddRange(Matches(code, @"(?<!Try)FindResource\(""([^""]+)""\)").Concat(Matches(xaml, @"\{(?:Static|Dynamic)Resource\s+([^}\s]+)\}"))
+                .Where(k => !defined.Contains(k)));
+
+            foreach (var lang in new[] { "zh", "en" })
+            {
+                var texts = new HashSet<string>(Matches(xaml.Where(f => Path.GetFileNameWithoutExtension(f).EndsWith(lang) && f.Contains("LanguagePackage")), @"x:Key=""([^""]+)"""));
+                missing.AddRange(Matches(code, @"TryFindResource\(""([^""]+)""\)").Where(k => !texts.Contains(k)).Select(k => lang + ": " + k));
+            }
+            Assert.Empty(missing.Distinct());
+        }
+    }
+}
