@@ -266,6 +266,14 @@ namespace frontend
                     var decryptPassword = helper.EncryptHelper.Decrypt3Des(lastUser.Password, System.Security.Cryptography.CipherMode.ECB, "PLACEHOLDER_3DES_KEY_24C", "12345678");
                     txt_pwd.Password = decryptPassword;
                     record_paw.IsChecked = true;
+                    // 自动登录：仍走完整的登录校验
+                    if (lastUser.AutoLogin == 1)
+                    {
+                        record_autoLogin.IsChecked = true;
+                        AutoSetEditStatus(false);
+                        autoLoginTokenSource = new CancellationTokenSource();
+                        AutoLogin(lastUser);
+                    }
                 }
             }
             else
