@@ -104,6 +104,8 @@ namespace frontend
         private FormFaultCodeManage formFaultCodeManage = new FormFaultCodeManage();
         private FormFaultDiagnosis formFaultDiagnosis = new FormFaultDiagnosis();
         private FormFaultAnalysis formFaultAnalysis = new FormFaultAnalysis();
+        private FormRefrigerantSystemDiagram formRefrigerantSystemDiagram = new FormRefrigerantSystemDiagram();
+        private FormDeviceControlRecord formDeviceControlRecord = new FormDeviceControlRecord();
 
         // 系统设置
         private FormSystemSetting formSystemSetting = new FormSystemSetting();
@@ -431,6 +433,11 @@ namespace frontend
             menu_dataAnalysis.MouseUp += (s, e) =>
             {
                 ShowFaultDataAnalysis();
+            };
+            // 控制记录
+            menu_deviceControlRecord.MouseUp += (s, e) =>
+            {
+                ShowDeviceControlRecord();
             };
             #endregion 数据管理
 
@@ -910,11 +917,32 @@ namespace frontend
         {
             try
             {
+                formRefrigerantSystemDiagram.Close ??= () => { CloseView(formRefrigerantSystemDiagram); };
+                HiddenMenu();
+                if (!OpenView(formRefrigerantSystemDiagram))
+                {
+                    return;
+                }
+                nav_monitor.Source = global::ImageTransition.BitmapToBitmapSource(frontend.Properties.Resources.home_icon_monitor_s2x);
             }
             catch (Exception ex)
             {
                 log.Error("打开系统图失败", ex);
             }
+        }
+
+        /// <summary>
+        /// 控制记录
+        /// </summary>
+        private void ShowDeviceControlRecord()
+        {
+            formDeviceControlRecord.Close ??= () => { CloseView(formDeviceControlRecord); };
+            HiddenMenu();
+            if (!OpenView(formDeviceControlRecord))
+            {
+                return;
+            }
+            nav_data.Source = global::ImageTransition.BitmapToBitmapSource(frontend.Properties.Resources.home_icon_data_s2x);
         }
 
         /// <summary>
