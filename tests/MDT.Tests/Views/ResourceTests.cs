@@ -10,8 +10,6 @@ namespace MDT.Tests.Views
     /// <summary>The screens' resources, read from the repository's XAML and code files (no WPF under Mono).</summary>
     public class ResourceTests
     {
-        private static readonly string[] Languages = { "zh", "tc", "en", "ar", "es", "re", "ka", "pt", "kr", "ru", "it", "pl", "fr" };
-
         private static string RepoRoot()
         {
             var dir = new DirectoryInfo(Path.GetDirectoryName(typeof(ResourceTests).Assembly.Location));
@@ -30,10 +28,13 @@ namespace MDT.Tests.Views
                 .SelectMany(p => Directory.GetFiles(Path.Combine(root, p, "src"), "*.cs", SearchOption.AllDirectories)).ToList();
             var xaml = Directory.GetFiles(front, "*.xaml", SearchOption.AllDirectories).Where(f => !f.Contains("/obj/") && !f.Contains("/bin/")).ToList();
             var missing = new List<string>();
+            // The file stem is LanguageEnum's member name in lower case.
+            var languages = Matches(new[] { Path.Combine(root, "001_model/src/model/LanguageEnum.cs") }, @"(?m)^\s*([A-Z]{2})\b").Select(l => l.ToLower()).ToList();
+            Assert.NotEmpty(languages);
 
             // SystemCommon.SetLanguageResources: each kind in each language, and what those dictionaries merge in.
             foreach (var uri in Matches(code, @"pack://application:,,,/MDT;component/([^""]+)"""))
-                foreach (var lang in Languages)
+                foreach (var lang in languages)
                 {
                     var file = Path.Combine(front, uri.Replace("{language_}", lang));
                     if (!File.Exists(file)) { missing.Add(file); continue; }
