@@ -37,7 +37,37 @@ namespace helper
 
         public static DbHelper ConfigDb
         {
-            get { return Open(ref configDb, ConfigDataFilePath); }
+            get
+            {
+                lock (locker)
+                {
+                    if (configDb == null && !File.Exists(ConfigDataFilePath))
+                    {
+                        CreateConfigDb(ConfigDataFilePath);
+                    }
+                    return Open(ref configDb, ConfigDataFilePath);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Builds the configuration database from the schema and seed that ship beside it
+        /// (Config/ConfigDb.schema.sql, Config/ConfigDb.seed.sql). It is filled under another name
+        /// and then moved in place, so a failed build leaves no half-filled database behind.
+        /// </summary>
+        private static void CreateConfigDb(string path)
+        {
+            string folder = Path.GetDirectoryName(path);
+            string building = path + ".new";
+            File.Delete(building);
+            using (DbHelper created = new DbHelper(new ConnectionInfo(DataBaseType.Sqlite, "", building, "", "")))
+            {
+                created.BeginTran();
+                created.ExcuteNonQuery(File.ReadAllText(Path.Combine(folder, "ConfigDb.schema.sql"))
+                    + File.ReadAllText(Path.Combine(folder, "ConfigDb.seed.sql")));
+                created.CommitTran();
+            }
+            File.Move(building, path);
         }
 
         public static DbHelper FaultAnalysisDb
