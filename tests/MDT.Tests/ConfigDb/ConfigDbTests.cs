@@ -127,6 +127,9 @@ namespace MDT.Tests.ConfigDb
             var row = before.First(p => p.Command == "71");
             row.IsVisible = 0;
             Assert.True(SystemParameter_DAL.Instance.UpdateVisibleStatus(new List<ParametersInfoEntity> { row }, DeviceTypeEnum.ODU));
+            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.Modbus;
+            backend.dal.modbus.ModbusPointDataDAL.Instance.Insert(new List<ModbusDevicePointInfo> { new ModbusDevicePointInfo { Id = "P1", DeviceName = "D1", SlavedId = 1, ProtocolVersion = 10 } });
+            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
 
             // Export as FormParameterSetting.ExportConfig does.
             string path = Path.Combine(Path.GetTempPath(), "configdb-" + Guid.NewGuid().ToString("N") + ".config");
@@ -139,6 +142,7 @@ namespace MDT.Tests.ConfigDb
                 DatabaseUtil.CreateExpportTable(table.Item1, table.Item2, SQLiteHelper.ExportConfigDb);
             }
             ParamConfigDAL.Instance.ExportOrImportConfiig();
+            Assert.Equal(1L, SQLiteHelper.ExportConfigDb.ExcuteScalar("select count(*) from ModbusDevicePoint where Id = 'P1'"));
             SQLiteHelper.ExportDispose();
 
             row.IsVisible = 1;
