@@ -19,6 +19,10 @@ namespace model
         /// </summary>
        SYS=2,
         /// <summary>
+        /// The parameter-setting screen's names for SYS, Ms and ChoppingDevice (SystemParameter_DAL picks the table by value).
+        /// </summary>
+        System = SYS,
+        /// <summary>
         /// 变量
         /// </summary>
         VAR=3,
@@ -39,6 +43,8 @@ namespace model
         /// MS
         /// </summary>
         Ms = 11,
+        MS = Ms,
+        CD = ChoppingDevice,
         
         /// <summary>
         /// ChoppingDevice
