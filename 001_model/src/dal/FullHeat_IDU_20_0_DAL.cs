@@ -190,7 +190,7 @@ namespace dal
                     return SQLiteHelper.Db.ExcuteNonQuery(string.Format(sql, x, y), p.ToArray()) >= 1;
                 }
 
-                p.Add(new SQLiteParameter("@GroupId", groupId));
+                p.Add(new SQLiteParameter("@groupId", groupId));
                 return SQLiteHelper.FaultAnalysisDb.ExcuteNonQuery(string.Format(sql, x, y), p.ToArray()) >= 1;
             }
             catch (Exception ex)

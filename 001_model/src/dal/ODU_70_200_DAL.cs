@@ -166,7 +166,7 @@ namespace dal
                 }
 
                 //只有查找故障的存储需要用到
-                paramList.Add(new SQLiteParameter("@GroupId", groupId));
+                paramList.Add(new SQLiteParameter("@groupId", groupId));
                 // With a group, the row goes to the fault-analysis database instead.
                 return SQLiteHelper.FaultAnalysisDb.ExcuteNonQuery(string.Format(commandText, name, pamname), paramList.ToArray()) >= 1;
             }

@@ -236,9 +236,7 @@ namespace dal
                 }
                 else
                 {
-                    // The parameter is named "@GroupId" but the SQL uses "@groupId". The SQLite
-                    // provider matches parameter names without regard to case.
-                    _parlist.Add(new SQLiteParameter("@GroupId", groupId));
+                    _parlist.Add(new SQLiteParameter("@groupId", groupId));
 
                     return SQLiteHelper.FaultAnalysisDb.ExcuteNonQuery(string.Format(_sql, _Name, _value), _parlist.ToArray()) >= 1;
                 }

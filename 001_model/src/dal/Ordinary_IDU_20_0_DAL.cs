@@ -268,9 +268,7 @@ namespace dal
                 }
                 else
                 {
-                    // The parameter is named @GroupId while the SQL uses @groupId. This relies on
-                    // parameter names matching without regard to case.
-                    sqlParameter.Add(new SQLiteParameter("@GroupId", groupId));
+                    sqlParameter.Add(new SQLiteParameter("@groupId", groupId));
                     return helper.SQLiteHelper.FaultAnalysisDb.ExcuteNonQuery(string.Format(sqlCmd, fileds, values), sqlParameter.ToArray()) >= 1;
                 }
             }

@@ -82,7 +82,7 @@ namespace dal
                 }
                 else
                 {
-                    sql = "INSERT INTO users (userid,password,date) VALUES(@userid,@password,@date)";
+                    sql = "INSERT INTO users (userid,password,date) VALUES(@UserId,@Password,@Date)";
                 }
 
                 SQLiteParameter[] prams = new SQLiteParameter[] {

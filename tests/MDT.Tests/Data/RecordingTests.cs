@@ -18,6 +18,7 @@ namespace MDT.Tests.Data
     /// The tables come from DatabaseUtil's per-type builder: CreateBaseDataV8 finds the frame classes by scanning
     /// model.dll, which also holds two WPF windows that Mono cannot load.
     /// </summary>
+    [Collection("ConfigDb")]
     public class RecordingTests : IDisposable
     {
         private static readonly DateTime T0 = new DateTime(2024, 7, 1, 10, 0, 0);

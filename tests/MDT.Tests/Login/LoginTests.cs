@@ -12,10 +12,38 @@ using Xunit;
 namespace MDT.Tests.Login
 {
     /// <summary>The login steps FormLogin takes, through the classes it calls (the window itself is WPF).</summary>
+    [Collection("ConfigDb")]
     public class LoginTests
     {
         /// <summary>The key FormLogin stores passwords with.</summary>
         private const string DbKey = "PLACEHOLDER_3DES_KEY_24C";
+
+        [Fact]
+        public void SavedUserIsFoundOfflineAndPrefilledWhenRemembered()
+        {
+            string userId = "user-" + Guid.NewGuid().ToString("N");
+            string stored = EncryptHelper.Encrypt3Des("secret-1", CipherMode.ECB, DbKey, "12345678");
+            try
+            {
+                Assert.True(User_DAL.Instance.Save(new Users { UserId = userId, Password = stored }));
+
+                // Offline: the stored password decrypts to the typed one, and the last online login is recent.
+                Users found = User_DAL.Instance.QueryUser(userId);
+                Assert.Equal("secret-1", EncryptHelper.Decrypt3Des(found.Password, CipherMode.ECB, DbKey, "12345678"));
+                Assert.True((DateTime.Now - found.Date).TotalDays <= 30);
+                Assert.Null(User_DAL.Instance.QueryUser("nobody-" + userId));
+
+                // Remembered: FrmLogin_Loaded takes the Finally user and, with Memory set, its password.
+                User_DAL.Instance.SetMemorizePasswords(userId, stored, true, false);
+                Users last = User_DAL.Instance.QueryAllUser().Single(u => u.Finally == 1);
+                Assert.Equal(userId, last.UserId);
+                Assert.Equal(1, last.Memory);
+            }
+            finally
+            {
+                SQLiteHelper.ConfigDb.ExcuteNonQuery("DELETE FROM Users WHERE UserId = @u", new System.Data.SQLite.SQLiteParameter("@u", userId));
+            }
+        }
 
         [Fact]
         public void LoginPostReachesTheSignInStandInAndOnlyTheRightPasswordGetsAnAuthorizedSession()
