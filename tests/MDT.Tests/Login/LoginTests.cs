@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using dal;
 using helper;
 using model;
-using SignIn;
 using util;
 using Xunit;
 
@@ -48,10 +49,14 @@ namespace MDT.Tests.Login
         [Fact]
         public void LoginPostReachesTheSignInStandInAndOnlyTheRightPasswordGetsAnAuthorizedSession()
         {
-            // The test settings point URIs at this machine, where the stand-in listens.
-            using (var server = new SignInServer(new Uri(URIs.dalberaURL).Port, new Dictionary<string, string> { { "alice", "pw-alice" } }))
+            // The test settings point URIs at this machine, where the stand-in is started as its own process.
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SignIn.exe");
+            string args = new Uri(URIs.dalberaURL).Port + " alice:pw-alice";
+            bool mono = Type.GetType("Mono.Runtime") != null;
+            using (var server = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? $"\"{exe}\" {args}" : args) { UseShellExecute = false, RedirectStandardOutput = true }))
+            try
             {
-                server.Start();
+                server.StandardOutput.ReadLine();
                 var report = JsonUtil.ToJObject(HttpClientHelper.HttpPost(URIs.dalberaURL, LoginBody("alice", "pw-alice"), "application/json"));
                 Assert.Equal(200, (int)report["errorCode"]);
                 var authority = JsonUtil.ToJObject(HttpClientHelper.CheckUserAuthority((string)report["data"], "en"));
@@ -61,6 +66,10 @@ namespace MDT.Tests.Login
                 var refused = JsonUtil.ToJObject(HttpClientHelper.HttpPost(URIs.dalberaURL, LoginBody("alice", "wrong"), "application/json"));
                 Assert.NotEqual(200, (int)refused["errorCode"]);
                 Assert.NotEqual(200, (int)JsonUtil.ToJObject(HttpClientHelper.CheckUserAuthority("forged", "en"))["errorCode"]);
+            }
+            finally
+            {
+                server.Kill();
             }
         }
 
