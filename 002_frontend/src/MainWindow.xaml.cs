@@ -5,7 +5,6 @@ using backend.service;
 using backend.util;
 using constant;
 using dal;
-using Dm.util;
 using frontend.Controll;
 using frontend.Form;
 using frontend.Form.Data;
@@ -14,12 +13,10 @@ using frontend.Form.Setting;
 using frontend.Properties;
 using handler;
 using helper;
-using ImageTransition;
 using log4net;
 using Microsoft.Win32;
 using model;
 using modbus;
-using model.modbus.ExportConfig;
 using Newtonsoft.Json;
 using NPOI.SS.Formula.Functions;
 using service;
@@ -39,9 +36,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Media;
-using TimeZoneConverter;
 using util;
-using MsgBox = frontend.Controll.MsgBox;
 
 namespace frontend
 {

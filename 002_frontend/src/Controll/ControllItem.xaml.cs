@@ -1,7 +1,4 @@
-using backend.dal.idu;
 using backend.dal.modbus;
-using backend.dal.odu;
-using backend.DeviceGetPublicMod;
 using constant;
 using frontend.Controll;
 using handler;

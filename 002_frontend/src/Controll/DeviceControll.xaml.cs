@@ -75,7 +75,7 @@ namespace frontend.Controll
         /// 初始化DeviceControll实例
         /// </summary>
         public DeviceControll(
-            LevelType level = LevelType.basic,
+            LevelType level = LevelType.advanced,
             AuthorityType authority = AuthorityType.user
             )
         {

@@ -1,4 +1,3 @@
-using backend.DB;
 
 namespace frontend.Controll
 {

@@ -9,6 +9,9 @@ namespace frontend.Controll
     /// </summary>
     public partial class Loding : UserControl
     {
+        /// <summary>The storyboard kept in this control's resources under the key "story".</summary>
+        private System.Windows.Media.Animation.Storyboard story => (System.Windows.Media.Animation.Storyboard)Resources["story"];
+
         bool cancelEnabled = false;
         public Action CancelAction;
         public Loding()

@@ -8,6 +8,9 @@ namespace frontend.Controll
     /// </summary>
     public partial class Loding_n : UserControl
     {
+        /// <summary>The storyboard kept in this control's resources under the key "story".</summary>
+        private System.Windows.Media.Animation.Storyboard story => (System.Windows.Media.Animation.Storyboard)Resources["story"];
+
         public Loding_n()
         {
             InitializeComponent();

@@ -7,7 +7,6 @@ using System.Windows.Media;
 using dal;
 using model;
 using util;
-using frontend.Config;
 
 namespace frontend.Controll
 {

@@ -1,9 +1,7 @@
-using common;
 using dal;
 using diagnosis_analysis.model;
 using diagnosis_analysis.service;
 using frontend.Controll;
-using LightningCharts.Model;
 using log4net;
 using model;
 using System;

@@ -1,7 +1,5 @@
-using diagnosis.analysis.vrf.dm;
 using dal;
 using frontend.Controll;
-using frontend.UserConfig;
 using handler;
 using log4net;
 using model;

@@ -1,5 +1,4 @@
 using frontend.Controll;
-using frontend.Controll.agreement;
 using frontend.Form.Monitor;
 using LightningChartLib.WPF.ChartingMVVM;
 using LightningChartLib.WPF.ChartingMVVM.Annotations;

@@ -1,7 +1,6 @@
 using backend.model.System;
 using constant;
 using log4net;
-using MELVARIA.common;
 using System;
 using System.Threading.Tasks;
 using System.Windows;

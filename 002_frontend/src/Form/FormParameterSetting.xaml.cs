@@ -10,8 +10,6 @@ using log4net;
 using Microsoft.Win32;
 using model;
 using modbus;
-using MsCommon.LocalizeResource;
-using MsCommon.Network;
 using Ms.Common.DBHelper;
 using System;
 using System.Collections.Generic;

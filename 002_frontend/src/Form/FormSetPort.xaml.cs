@@ -1,7 +1,5 @@
-using backend.StoreProceduce;
 using frontend.Controll;
 using handler;
-using handler.BACNET;
 using model;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using Controll;
 using frontend.Controll;
 using handler;
-using handler.BACNET;
 using model;
 using System;
 using System.Collections.Generic;
@@ -428,7 +427,7 @@ this.Dispatcher.Invoke(new Action(() =>
     /// The ticked list is rebuilt from the card data, and cards that have no data yet are left out
     /// of it.
     /// </summary>
-    public void IduSelectAll(bool checkStatus, IduTypeEnum iduType = IduTypeEnum.Normal)
+    public void IduSelectAll(bool checkStatus, IduTypeEnum iduType = IduTypeEnum.老内机)
     {
       try
       {

@@ -1,4 +1,3 @@
-using frontend.Controll.Date;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -113,7 +113,7 @@ namespace frontend.Controll.SystemDiagram
         /// Builds one dot, registers a uniquely named MatrixTransform on this control and runs a
         /// looping path animation on it; the duration parameter is not read, each loop takes 1.5 s.
         /// </summary>
-        private void AnimationByPath(out Ellipse ellipse, out Storyboard story, Brush lineColor,OrientationEnum orientation = OrientationEnum.Foward,double duration = 1)
+        private void AnimationByPath(out Ellipse ellipse, out Storyboard story, Brush lineColor,OrientationEnum orientation = OrientationEnum.Forward,double duration = 1)
         {
             ellipse = new Ellipse();
             ellipse.Width = 4.5;
@@ -141,7 +141,7 @@ namespace frontend.Controll.SystemDiagram
             this.RegisterName(tranName, matrixTran);
 
             MatrixAnimationUsingPath animation = new MatrixAnimationUsingPath();//声明一个基于路径的动画，相当于是个干活的动画，而一般的storyboard只是记录时间。
-            if (orientation == OrientationEnum.Foward)
+            if (orientation == OrientationEnum.Forward)
             {
                 animation.PathGeometry = PathGeometry.CreateFromGeometry(Geometry.Parse(route.Data.ToString()));//幾何圖形指的就是路徑
             }

@@ -1,4 +1,3 @@
-using frontend.Models;
 using model;
 using System;
 using System.Collections.Generic;

@@ -10,7 +10,6 @@ using util;
 using backend;
 using System.Windows.Media.Animation;
 using System.Windows.Media;
-using util.wpfExtend.extendWindow;
 
 namespace frontend.Controll.SystemDiagram
 {

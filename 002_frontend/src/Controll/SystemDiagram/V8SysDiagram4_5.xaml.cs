@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using util;
-using util.model;
 
 using model;
 using System.Data.SqlTypes;
@@ -12,8 +11,6 @@ using System.Net.NetworkInformation;
 using frontend.Properties;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Converters;
-using sys_mon;
-using M10DAL;
 
 namespace frontend.Controll.SystemDiagram
 {

@@ -1,6 +1,5 @@
 namespace frontend.Form.Monitor
 {
-  using LightningChartUltimate.Examples.CS.Basic;
   using System;
   using System.Collections.Generic;
   using System.Threading;

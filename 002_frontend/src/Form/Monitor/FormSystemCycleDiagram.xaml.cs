@@ -1,10 +1,8 @@
 using frontend.Controll;
 using frontend.Controll.SystemDiagram;
-using frontend.Model;
 using model;
-using model.CommonEnum;
+using static model.CommonEnum;
 using model.enums.v6;
-using model.Message;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -15,13 +13,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using util;
-using util.i18n;
-using static handler.button.ConventKey;
-using handler.formHandler;
-using util.Draw;
 using System.Collections.ObjectModel;
-using handler.message;
-using model.message.send;
 
 namespace frontend.Form.Monitor
 {

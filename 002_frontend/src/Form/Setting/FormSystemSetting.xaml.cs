@@ -4,7 +4,6 @@ using frontend.Controll;
 using helper;
 using log4net;
 using model;
-using MVVM.Common;
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;

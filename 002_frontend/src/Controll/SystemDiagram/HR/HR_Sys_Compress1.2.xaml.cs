@@ -1,7 +1,5 @@
-using frontend.Common;
-using LightningChart.LightningChartDemo.WPF.Controls.DemoPageBase;
 using model;
-using model.CommonEnum;
+using static model.CommonEnum;
 using System;
 using System.Windows;
 using System.Windows.Controls;

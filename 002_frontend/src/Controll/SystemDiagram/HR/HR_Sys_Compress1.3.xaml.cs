@@ -1,4 +1,3 @@
-using frontend.Controll.SystemDiagram.Config;
 using model;
 using System;
 using System.Linq;

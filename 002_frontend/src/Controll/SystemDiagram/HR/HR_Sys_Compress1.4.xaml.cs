@@ -1,4 +1,3 @@
-using frontend.model;
 using System;
 using System.Linq;
 using System.Windows;

@@ -2,12 +2,10 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using model;
-using Define;
 using System.Windows.Media.Animation;
 using frontend.Properties;
 using util;
 using System.Collections.Generic;
-using static backend.Global;
 using System.Linq;
 
 namespace frontend.Controll.SystemDiagram.HR

@@ -1,6 +1,3 @@
-using frontend.Draw;
-using frontend.Resource.LanguageResource;
-using frontend.Service.MessageBox;
 using model;
 using System.Windows;
 

@@ -1,7 +1,3 @@
-using backend.Backend_Data;
-using frontend.Diagram.Symbols;
-using frontend.Diagram.Symbols.Base;
-using frontend.Diagram.Symbols.Base.Common;
 using log4net;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,5 +1,4 @@
 using model;
-using model.DB;
 using System;
 using System.Windows;
 using System.Windows.Media;

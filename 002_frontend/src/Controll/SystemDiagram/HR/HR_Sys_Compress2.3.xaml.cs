@@ -1,8 +1,5 @@
-using frontend.Resources;
-using frontend.util;
 using model;
-using model.CommonEnum;
-using model.EntityModel;
+using static model.CommonEnum;
 using System;
 using System.Windows;
 using System.Windows.Media.Animation;

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using frontend.Controll.Modes;
-using frontend.Resources;
 using Newtonsoft.Json;
 
 namespace frontend.Controll.SystemDiagram.HR

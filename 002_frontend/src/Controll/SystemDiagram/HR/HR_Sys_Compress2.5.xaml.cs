@@ -1,5 +1,3 @@
-using Communication;
-using Httpp;
 using log4net.Plugin;
 using Microsoft.Win32;
 using model;
@@ -17,9 +15,7 @@ using System.Windows.Forms;
 using System.Windows.Media;
 using System.Windows.Media.Media3D;
 using Point = System.Drawing.Point;
-using MDT;
 using System.Diagnostics.Eventing.Reader;
-using frontend.Controll.SystemDiagram.common;
 using static model.CommonEnum;
 
 namespace frontend.Controll.SystemDiagram.HR

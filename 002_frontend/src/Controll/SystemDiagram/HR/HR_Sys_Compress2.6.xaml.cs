@@ -5,8 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using frontend.Properties;
-using util.Common;
-using util.Debug;
 using model;
 using util;
 

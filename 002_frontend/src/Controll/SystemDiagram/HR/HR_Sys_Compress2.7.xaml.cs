@@ -1,4 +1,3 @@
-using LightningChartUltimate.UI.ConfigChartUI;
 using model;
 
 namespace frontend.Controll.SystemDiagram.HR

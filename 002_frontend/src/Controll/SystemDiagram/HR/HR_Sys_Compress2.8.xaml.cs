@@ -1,5 +1,4 @@
 using System.Windows;
-using frontend.Controll.SystemDiagram.Common;
 using log4net;
 namespace frontend.Controll.SystemDiagram.HR
 {

@@ -9,16 +9,11 @@ namespace frontend.Controll.SystemDiagram.HR
     using System.Windows.Media.Animation;
     using model;
     using backend;
-    using static diagnosis_analysis.infrastructure.PressureTransducerManager;
-    using diagnosis_analysis.constructs;
-    using diagnosis_analysis.function.HighPressureTypeB;
-    using diagnosis_analysis.infrastructure;
-    using diagnosis_analysis.function.HighPressureTypeA;
 
     /// <summary>
     /// HR_Sys_Compress2.xaml에 대한 상호 작용 논리
     /// </summary>
-    public partial class HR_Sys_Compress2 : SystemDiagramBaseV8, System.Windows.Markup.IComponentConnector
+    public partial class HR_Sys_Compress2 : SystemDiagramBaseV8
     {
         #region "Default"
 
@@ -44,14 +39,6 @@ namespace frontend.Controll.SystemDiagram.HR
         private SystemDiagramRunmode iduRunmode_5 = new SystemDiagramRunmode();
         private SystemDiagramRunmode iduRunmode_6 = new SystemDiagramRunmode();
         #endregion
-
-        public HR_Sys_Compress2()
-        {
-            // InitializeComponent loads the XAML tree and wires its named elements, so it must run
-            // before any code touches those elements; anything added to this constructor belongs
-            // after it.
-            this.InitializeComponent();
-        }
         #endregion
     }
 }

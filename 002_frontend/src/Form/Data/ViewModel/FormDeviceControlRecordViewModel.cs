@@ -1,7 +1,5 @@
 using backend.dal;
-using backend.model.Attachments;
 using backend.model.ControllMode;
-using backend.model.DeviceParameter;
 using backend.ViewModel;
 using log4net;
 using model;

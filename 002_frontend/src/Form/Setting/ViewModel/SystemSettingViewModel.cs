@@ -1,13 +1,11 @@
 using System;
 using backend.dal.System;
-using backend.handler.Interface;
 using backend.model;
 using backend.model.System;
 using backend.ViewModel;
 using diagnosis_analysis.model;
 using frontend.Controll;
 using handler;
-using Ms.Common.DBHelper.Data;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -10,7 +10,6 @@ using model;
 using util;
 using System.Collections.Generic;
 using System.Linq;
-using frontend.Controll.LangBinding;
 namespace frontend.Controll.SystemDiagram.V6.heat
 {
     /// <summary>

@@ -9,7 +9,6 @@ using util;
 using dal;
 using model;
 using log4net;
-using Ms.Common.Utils;
 using frontend.Properties;
 
 namespace frontend.Controll.SystemDiagram.V6.heat
