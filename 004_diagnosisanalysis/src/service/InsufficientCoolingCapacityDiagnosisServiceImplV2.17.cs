@@ -4,7 +4,6 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using diagnosis_analysis.thread;
 using diagnosis_analysis.model;
 using System.Runtime.ConstrainedExecution;
 
@@ -70,10 +69,6 @@ namespace diagnosis_analysis.service
                     if (protocolVersion == 1 && idu_run_horse <= 2.5)
                     {
                         electronic_exMax = 1600;
-                    }
-                    else
-                    {
-                        electronic_exMax = 1920;
                     }
                 }
 
