@@ -637,6 +637,16 @@ namespace frontend
         public string data { get; set; }
     }
 
+    /// <summary>
+    /// Answer of the authority check: errorCode 200 is success, and empty tells that the user holds no permission.
+    /// </summary>
+    public class AuthorityResponse
+    {
+        public int errorCode { get; set; }
+        public string errorMsg { get; set; }
+        public bool empty { get; set; }
+    }
+
     public class NoDalberaCountLoginResponse
     {
         public string traceId { get; set; }

@@ -263,16 +263,16 @@ namespace frontend
                     switch (this.combox_selectProtocol.SelectedIndex)
                     {
                         case 0:
-                            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8_PROTOCOL;
+                            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
                             break;
                         case 1:
-                            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V6_PROTOCOL;
+                            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V6;
                             break;
                         case 2:
-                            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V4_PROTOCOL;
+                            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V4;
                             break;
                         case 3:
-                            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.MODBUS_PROTOCOL;
+                            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.Modbus;
                             break;
                     }
 
@@ -466,7 +466,7 @@ namespace frontend
             loading.CancelAction += () =>
             {
                 openMonitorTaskTokenSource?.Cancel();
-                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.MODBUS_PROTOCOL)
+                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
                 {
                     serialPortServiceImpl.SerialPortService.CloseConnection();
                     ModbusHelper.Instance.CloseConnection();
@@ -819,10 +819,10 @@ namespace frontend
                             {
                                 switch (SystemInfo.Instance.ProtocolVersion)
                                 {
-                                    case ProtocolVersionEnum.V8_PROTOCOL:
+                                    case ProtocolVersionEnum.V8:
                                         DatabaseUtil.CreateBaseDataV8();
                                         break;
-                                    case ProtocolVersionEnum.V6_PROTOCOL:
+                                    case ProtocolVersionEnum.V6:
                                         DatabaseUtil.CreateBaseDataV6();
                                         break;
                                     default:
@@ -838,8 +838,8 @@ namespace frontend
                         // current protocol (SYS_E0 for V6, FRM_ODU_C0_FF for V8) and has no
                         // ODU_70_0 table. Otherwise the old database path is restored and a
                         // warning is shown.
-                        if (!((commonDAL.QueryTabelExist("SYS_E0") && SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6_PROTOCOL) ||
-                            (commonDAL.QueryTabelExist("FRM_ODU_C0_FF") && SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8_PROTOCOL)) ||
+                        if (!((commonDAL.QueryTabelExist("SYS_E0") && SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6) ||
+                            (commonDAL.QueryTabelExist("FRM_ODU_C0_FF") && SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8)) ||
                             commonDAL.QueryTabelExist("ODU_70_0"))
                         {
                             SQLiteHelper.SetDataFilePath = oldConnect;
@@ -867,18 +867,18 @@ namespace frontend
         {
             switch (protocolVersion)
             {
-                case ProtocolVersionEnum.V8_PROTOCOL:
+                case ProtocolVersionEnum.V8:
                     combox_selectProtocol.SelectedIndex = 0;
                     break;
 
-                case ProtocolVersionEnum.V6_PROTOCOL:
+                case ProtocolVersionEnum.V6:
                     combox_selectProtocol.SelectedIndex = 1;
                     break;
 
-                case ProtocolVersionEnum.V4_PROTOCOL:
+                case ProtocolVersionEnum.V4:
                     combox_selectProtocol.SelectedIndex = 2; break;
 
-                case ProtocolVersionEnum.MODBUS_PROTOCOL:
+                case ProtocolVersionEnum.Modbus:
                     combox_selectProtocol.SelectedIndex = 3; break;
 
                 default:
@@ -977,8 +977,8 @@ namespace frontend
         {
             try
             {
-                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.MODBUS_PROTOCOL ||
-                    SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V4_PROTOCOL)
+                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus ||
+                    SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V4)
                 {
                     MsgBox.ShowInformation("不支持OTA升级", true);
                     return;
@@ -1221,12 +1221,12 @@ namespace frontend
                 {
                     if (label.Name.Equals("menu_standardControll"))
                     {
-                        formParameterList.LoadDeviceControl(label.Content.ToString(), LevelType.STANDARDCONTROLL);
+                        formParameterList.LoadDeviceControl(label.Content.ToString(), LevelType.advanced);
                     }
 
                     if (label.Name.Equals("menu_advancedControll"))
                     {
-                        formParameterList.LoadDeviceControl(label.Content.ToString(), LevelType.ADVANCEDCONTROLL);
+                        formParameterList.LoadDeviceControl(label.Content.ToString(), LevelType.developer);
                     }
                 }
             }
@@ -1393,7 +1393,7 @@ namespace frontend
                 // Modbus can use both RTU and TCP, so both links and both transmit threads are
                 // stopped. Other protocols close the serial port and also stop the Modbus RTU
                 // poller that may run alongside.
-                if(SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.MODBUS_PROTOCOL)
+                if(SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
                 {
                     ModbusHelper.Instance.CloseConnection();
                     ModbusHelper.Instance.CloseTcpConnection();
@@ -1461,7 +1461,7 @@ namespace frontend
                             var pointInfos = ModbusPointDataDAL.Instance.GetModbusDevicePointData(SQLiteHelper.Db);
                             if (pointInfos != null)
                             {
-                                ParamConfigDAL.Instance.ExportOrImportModbusDevicePoint(pointInfos, true, db: SQLiteHelper.ConfigDb);
+                                backend.dal.ParamConfigDAL.Instance.ExportOrImportModbusDevicePoint(pointInfos, true, dbHelper: SQLiteHelper.ConfigDb);
                             }
                         }
 
@@ -1503,9 +1503,9 @@ namespace frontend
                     StringBuilder errMsg = new StringBuilder();
 
 
-                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6_PROTOCOL ||
-                        SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8_PROTOCOL ||
-                        SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V4_PROTOCOL)
+                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6 ||
+                        SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8 ||
+                        SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V4)
                     {
                         await Task.Run(() =>
                         {
@@ -1546,13 +1546,13 @@ namespace frontend
 
                                     if (!isOpen)
                                     {
-                                        if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8_PROTOCOL)
+                                        if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8)
                                         {
-                                            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V6_PROTOCOL;
+                                            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V6;
                                         }
-                                        else if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6_PROTOCOL)
+                                        else if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6)
                                         {
-                                            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8_PROTOCOL;
+                                            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
                                         }
                                         Dispatcher.Invoke(() =>
                                         {
@@ -1598,13 +1598,13 @@ namespace frontend
                                 isOpen = GetSystem(config, ref msg);
                                 if (!isOpen)
                                 {
-                                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8_PROTOCOL)
+                                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8)
                                     {
-                                        SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V6_PROTOCOL;
+                                        SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V6;
                                     }
-                                    else if(SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6_PROTOCOL)
+                                    else if(SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6)
                                     {
-                                        SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8_PROTOCOL;
+                                        SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
                                     }
                                     Dispatcher.Invoke(() =>
                                     {
@@ -1636,7 +1636,7 @@ namespace frontend
 
                     }
 
-                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.MODBUS_PROTOCOL)
+                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
                     {
                         var modbusDevicePointInfos = ModbusPointDataDAL.Instance.GetParameterData(false);
                         var modbusTcpDevicePointInfos = ModbusTcpPointDataDAL.Instance.GetParameterData(false);
@@ -1748,15 +1748,15 @@ namespace frontend
                         // Which pollers start depends on the protocol and on which links opened.
                         // ModbusRtuConnectState, reset to false before the connect, additionally
                         // starts the Modbus RTU poller.
-                        if(SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.MODBUS_PROTOCOL && isModbusRtuOpen)
+                        if(SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus && isModbusRtuOpen)
                         {
                             MonitorDeviceServiceImpl.Instance.MonitorDeviceService.StartTxThread(false);
                         }
-                        if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.MODBUS_PROTOCOL && isModbusTcpOpen)
+                        if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus && isModbusTcpOpen)
                         {
                             ModbusTcpMonitorDeviceHandler.Instance.StartTxThread(false);
                         }
-                        if(SystemInfo.Instance.ProtocolVersion != ProtocolVersionEnum.MODBUS_PROTOCOL)
+                        if(SystemInfo.Instance.ProtocolVersion != ProtocolVersionEnum.Modbus)
                         {
                             MonitorDeviceServiceImpl.Instance.MonitorDeviceService.StartTxThread(false);
                         }
@@ -1768,7 +1768,7 @@ namespace frontend
 
                         Dispatcher.Invoke(() =>
                         {
-                            if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.MODBUS_PROTOCOL)
+                            if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
                             {
                                 ShowParameterList();
                             }
@@ -2057,7 +2057,7 @@ namespace frontend
                 {
                     var endMonitorTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     SQLiteHelper.SetPropertyValue("EndMonitorTime", endMonitorTime);
-                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.MODBUS_PROTOCOL)
+                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
                     {
                         ModbusHelper.Instance.CloseConnection();
                     }
@@ -2180,7 +2180,7 @@ namespace frontend
                             {
                                 formParameterList?.RefreshControl();
                                 SystemInfo.Instance.AuthorityProofOutTime = null;
-                                SystemInfo.Instance.Authority = AuthorityType.NONE;
+                                SystemInfo.Instance.Authority = AuthorityType.user;
                             });
                         }
 
@@ -2318,7 +2318,7 @@ namespace frontend
                 serialPortServiceImpl.SerialPortService.ConnectionStausAction -= SerialPortConnectionStatus;
                 switch (SystemInfo.Instance.ProtocolVersion)
                 {
-                    case ProtocolVersionEnum.MODBUS_PROTOCOL:
+                    case ProtocolVersionEnum.Modbus:
                         MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = ModbusMonitorDeviceHandler.Instance;
                         HistoricalDataServiceImpl.Instance.SetHistoricalDataService = HistoricalDataHandlerModbus.Instance;
                         serialPortServiceImpl.SetSerialPortService = SerialPortServiceHandler.Instance;
@@ -2336,7 +2336,7 @@ namespace frontend
                         SystemInfo.Instance.RegisterAddressBit = modbus.RegisterNum;
                         SystemInfo.Instance.CoilAddressBit = modbus.CoilNum;
                         break;
-                    case ProtocolVersionEnum.V4_PROTOCOL:
+                    case ProtocolVersionEnum.V4:
                         MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = V4MonitorDeviceHandler.Instance;
                         HistoricalDataServiceImpl.Instance.SetHistoricalDataService = HistoricalDataHandlerV4.Instance;
                         serialPortServiceImpl.SetSerialPortService = SerialPortServiceHandler.Instance;
@@ -2348,7 +2348,7 @@ namespace frontend
                         SystemInfo.Instance.StopBits = v4.StopBits;
                         SystemInfo.Instance.Parity = v4.Parity;
                         break;
-                    case ProtocolVersionEnum.V8_PROTOCOL:
+                    case ProtocolVersionEnum.V8:
                         MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = V8MonitorDeviceHandler.Instance;
                         HistoricalDataServiceImpl.Instance.SetHistoricalDataService = HistoricalDataHandlerV8.Instance;
                         serialPortServiceImpl.SetSerialPortService = SerialPortServiceHandler.Instance;
@@ -2364,7 +2364,7 @@ namespace frontend
                         ModbusMonitorDeviceHandler.Instance.LoadParameter(true);
 
                         break;
-                    case ProtocolVersionEnum.V6_PROTOCOL:
+                    case ProtocolVersionEnum.V6:
 
                         MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = V6MonitorDeviceHandler.Instance;
                         HistoricalDataServiceImpl.Instance.SetHistoricalDataService = HistoricalDataHandlerV6.Instance;
@@ -2406,7 +2406,7 @@ namespace frontend
                 }).Wait();
                 formParameterList?.ParameterRefresh();
                 formParameterList?.RefreshControl();
-                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.MODBUS_PROTOCOL)
+                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
                 {
                     ShowParameterList();
                 }

@@ -27,6 +27,7 @@ namespace model
         /// </summary>
         [LocalDescription(ResourceKey = "CompressorBrand_3")]
         海立 =3,
-
+        // Names the screens use that no member above stands for.
+        DAIKIN = 4,
     }
 }

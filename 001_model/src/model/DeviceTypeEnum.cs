@@ -47,6 +47,17 @@ namespace model
         /// <summary>
         /// 串口/数据源
         /// </summary>
-        COM = 99
+        COM = 99,
+        // Names the screens use that no member above stands for.
+        CS_DUST_SENSOR_PARAS = 20,
+        CS_TEMPER_SENSOR_PARAS = 21,
+        ELECTRICITYSENSOR = 22,
+        POWERSENSOR = 23,
+        PRESSURESENSOR = 24,
+        TEMPERATURESENSOR = 25,
+        RECORDER = 26,
+        SHRE机组 = 27,
+        Idu_Out_DO_Input = 28,
+        Odu_Out_DO_Input = 29,
     }
 }

@@ -42,6 +42,13 @@ namespace model
         主制冷 = 29,
         [LocalDescription(ResourceKey = "RunMode_30")]
         主制热 = 30,
-        None = 999
+        None = 999,
+        // Names the screens use that no member above stands for.
+        Defrost = 1000,
+        antifreeze = 1001,
+        filterDirty = 1002,
+        hotBack = 1003,
+        on = 1004,
+        netOffLine = 1005,
     }
 }

@@ -187,7 +187,7 @@ namespace frontend.Controll
                 });
                 // Queries run outside the dispatcher so a slow data layer does not hold up the UI
                 // thread between item inserts.
-                var sysParas = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.SYSTEM,false);
+                var sysParas = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.SYS,false);
                 var oduParas = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.ODU, false);
                 var iduParas = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.IDU, false);
                 var csDustSensorParas = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.CS_DUST_SENSOR_PARAS, false);
@@ -213,7 +213,7 @@ namespace frontend.Controll
                             // the series for this parameter.
                             pItem.Value = item.Fields;
                             pItem.Color = ColorConversion.ColorHx16toRGB(item.Colors);
-                            pItem.DeviceType = DeviceTypeEnum.SYSTEM;
+                            pItem.DeviceType = DeviceTypeEnum.SYS;
                             pItem.MaxValue = item.MaxValue;
                             pItem.MinValue = item.MinValue;
                             // The unit string follows the current unit setting at load time;
@@ -354,7 +354,7 @@ namespace frontend.Controll
                             // chart must look these up by Id.
                             pItem.Value = item.Id;
                             pItem.Color = ColorConversion.ColorHx16toRGB(item.Colors);
-                            pItem.DeviceType = DeviceTypeEnum.MODBUS_POINT_VALUE;
+                            pItem.DeviceType = DeviceTypeEnum.Modbus;
                             pItem.MaxValue = item.MaxValue;
                             pItem.MinValue = item.MinValue;
                             pItem.Unit = SystemInfo.Instance.Unit == UnitEnum.Metric
@@ -390,7 +390,7 @@ namespace frontend.Controll
 
                             pItem.Value = item.Id;
                             pItem.Color = ColorConversion.ColorHx16toRGB(item.Colors);
-                            pItem.DeviceType = DeviceTypeEnum.MODBUS_TCP_POINT_VALUE;
+                            pItem.DeviceType = DeviceTypeEnum.Modbus_TCP;
                             pItem.MaxValue = item.MaxValue;
                             pItem.MinValue = item.MinValue;
                             pItem.Unit = SystemInfo.Instance.Unit == UnitEnum.Metric

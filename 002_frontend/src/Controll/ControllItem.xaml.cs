@@ -269,13 +269,13 @@ namespace Controll
                
                 switch (SystemInfo.Instance.ProtocolVersion)
                 {
-                    case ProtocolVersionEnum.V12:
+                    case ProtocolVersionEnum.V8:
                         tagArr = CommandConstants.oduControllKeysV8;
                         break;
-                    case ProtocolVersionEnum.V13:
+                    case ProtocolVersionEnum.V6:
                         tagArr = CommandConstants.oduControllKeysV6;
                         break;
-                    case ProtocolVersionEnum.V14:
+                    case ProtocolVersionEnum.V4:
                         tagArr = CommandConstants.oduControllKeysV4;
                         break;
                 } 
@@ -285,14 +285,14 @@ namespace Controll
 
                 switch (SystemInfo.Instance.ProtocolVersion)
                 {
-                    case ProtocolVersionEnum.V12:
+                    case ProtocolVersionEnum.V8:
                         // V12 indoor units copy the shared key list into the local list before
                         // appending "2B_1". Adding the extra key this way leaves the shared
                         // constant list unchanged. V13 uses the shared list as is.
                         tagArr.AddRange( CommandConstants.iduControllKeysV8);
                         tagArr.Add("2B_1");
                         break;
-                    case ProtocolVersionEnum.V13:
+                    case ProtocolVersionEnum.V6:
                         tagArr = CommandConstants.iduControllKeysV6;
                         break;
                 }
@@ -301,7 +301,7 @@ namespace Controll
 
             // Modbus points are shown only at level lv1. For any other level the code falls
             // through to the tag-based branch in the final else.
-            if (deviceType == DeviceType.modbus && curLevelType == LevelType.lv1)
+            if (deviceType == DeviceType.modbus && curLevelType == LevelType.developer)
             {
                 // A null list from the data layer leaves the Modbus panel empty.
                 List<ModbusDevicePointInfo> listtt = ModbusPointDataDAL.Instance.GetControllDataList();
@@ -321,7 +321,7 @@ namespace Controll
                     }
                 }
             }
-            else if (deviceType == DeviceType.modbus_tcp && curLevelType == LevelType.lv1)
+            else if (deviceType == DeviceType.modbus_tcp && curLevelType == LevelType.developer)
             {
                 List<ModbusDevicePointInfo> listtt = ModbusTcpPointDataDAL.Instance.GetControllDataList();
 
@@ -405,9 +405,9 @@ namespace Controll
                 // Authority 555 needs an exact match with the entry's authority. Every other
                 // authority shows entries whose authority is at or below the current one. In both
                 // cases the entry's level must equal the current user level.
-                if (AuthorityConstants.curAuthority == 555)
+                if ((int)AuthorityConstants.curAuthority == 555)
                 {
-                    if (AuthorityConstants.curAuthority == data.authority && curLevelType == (LevelType)data.level)
+                    if ((int)AuthorityConstants.curAuthority == data.authority && curLevelType == (LevelType)data.level)
                     {
                         // A merged entry becomes a single combo box built from GetMergeDBobject,
                         // not one box per parameter. Its linked-event handler is left empty, so it
@@ -422,7 +422,7 @@ namespace Controll
                 }
                 else
                 {
-                    if (AuthorityConstants.curAuthority >= data.authority && curLevelType == (LevelType)data.level)
+                    if ((int)AuthorityConstants.curAuthority >= data.authority && curLevelType == (LevelType)data.level)
                     {
                         ControllComboBox box = new ControllComboBox(data.GetMergeDBobject(), this);
                         box.ControlLinkedEvent += (arg1, arg2, obj) =>
@@ -442,18 +442,18 @@ namespace Controll
                 // every parameter starts from its default options, including ones that are then
                 // hidden.
                 dataList[i].valueToSet = dataList[i].values;
-                if (AuthorityConstants.curAuthority == 555)
+                if ((int)AuthorityConstants.curAuthority == 555)
                 {
                     // Same authority rule as for merged entries, with an extra condition: only
                     // parameters with visible == 1 get a box.
-                    if (AuthorityConstants.curAuthority == dataList[i].authority && curLevelType == (LevelType)dataList[i].level && dataList[i].visible == 1)
+                    if ((int)AuthorityConstants.curAuthority == dataList[i].authority && curLevelType == (LevelType)dataList[i].level && dataList[i].visible == 1)
                     {
                         AddControlBox(dataList[i]);
                     }
                 }
                 else
                 {
-                    if (AuthorityConstants.curAuthority >= dataList[i].authority && curLevelType == (LevelType)dataList[i].level && dataList[i].visible == 1)
+                    if ((int)AuthorityConstants.curAuthority >= dataList[i].authority && curLevelType == (LevelType)dataList[i].level && dataList[i].visible == 1)
                     {
                         AddControlBox(dataList[i]);
                     }

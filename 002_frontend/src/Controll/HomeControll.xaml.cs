@@ -132,25 +132,25 @@ namespace Controll
             {
                 switchClick = true;
 
-                this.SetSwitch(model.SwitchState.OFF);
+                this.SetSwitch(model.SwitchState.Off);
             };
             SwitchOnButton.Click += (o, e) =>
             {
                 switchClick = true;
 
-                this.SetSwitch(model.SwitchState.ON);
+                this.SetSwitch(model.SwitchState.On);
             };
             LockButton.Click += (o, e) =>
             {
                 lockClick = true;
 
-                this.SetLock(model.LockState.align_with_remote);
+                this.SetLock(model.LockState.Lock);
             };
             UnlockButton.Click += (o, e) =>
             {
                 lockClick = true;
 
-                this.SetLock(model.LockState.unlock);
+                this.SetLock(model.LockState.Unlock);
             };
 
 
@@ -161,7 +161,7 @@ namespace Controll
 
                 // Celsius steps in 0.5 degrees and Fahrenheit steps in 1 degree. Past either end
                 // of the range, the value is handled by SetTempFunc.
-                this.SetTempFunc(model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale) ? curSetTemp - 0.5 : curSetTemp - 1);
+                this.SetTempFunc(model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric) ? curSetTemp - 0.5 : curSetTemp - 1);
 
                 minTempButton.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.icon_reduce_1);
 
@@ -169,7 +169,7 @@ namespace Controll
             plusTempButton.MouseDown += (o, e) =>
             {
                 setTempClick = true;
-                this.SetTempFunc(model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale) ? curSetTemp + 0.5 : curSetTemp + 1);
+                this.SetTempFunc(model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric) ? curSetTemp + 0.5 : curSetTemp + 1);
                 plusTempButton.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.icon_plus_1);
             };
             minTempButton.MouseUp += (o, e) =>
@@ -351,18 +351,18 @@ namespace Controll
                 try
                 {
                     double changedValue = Convert.ToDouble(SetTemp.Text.ToString());
-                    if (changedValue < 17 && model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale))
+                    if (changedValue < 17 && model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric))
                         changedValue = 17;
-                    if (changedValue > 31 && model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale))
+                    if (changedValue > 31 && model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric))
                         changedValue = 31;
 
 
-                    if (changedValue < 63 && model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.fahrenheitScale))
+                    if (changedValue < 63 && model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Imperial))
                     {
                         changedValue = 63;
                     }
 
-                    if (changedValue > 87 && model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.fahrenheitScale))
+                    if (changedValue > 87 && model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Imperial))
                     {
                         changedValue = 87;
                     }
@@ -374,7 +374,7 @@ namespace Controll
                 }
                 catch (Exception)
                 {
-                    if (model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale))
+                    if (model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric))
                     {
                         SetTemp.Text = "17.0";
                         curSetTemp = 17;
@@ -407,7 +407,7 @@ namespace Controll
                 }
                 catch (Exception)
                 {
-                    if (model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale))
+                    if (model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric))
                     {
                         SetTemp.Text = "17.0";
                         curSetTemp = 17;
@@ -427,7 +427,7 @@ namespace Controll
                     if (e.Key == Key.Return)
                     {
                         changedValue = Convert.ToDouble(SetTemp.Text.ToString());
-                        if (model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale))
+                        if (model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric))
                         {
                             if (changedValue < 17)
                                 changedValue = 17;
@@ -454,9 +454,9 @@ namespace Controll
                     {
                         // Arrow keys stop at the range limits instead of wrapping, unlike the -/+
                         // buttons.
-                        changedValue = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale) ? curSetTemp + 0.5 : curSetTemp + 1;
-                        if ((model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale) && changedValue > 31)
-                            || (model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.fahrenheitScale) && changedValue > 87))
+                        changedValue = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric) ? curSetTemp + 0.5 : curSetTemp + 1;
+                        if ((model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric) && changedValue > 31)
+                            || (model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Imperial) && changedValue > 87))
                         {
                             return;
                         }
@@ -465,9 +465,9 @@ namespace Controll
                     }
                     if (e.Key == Key.Down)
                     {
-                        changedValue = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale) ? curSetTemp - 0.5 : curSetTemp - 1;
-                        if ((model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale) && changedValue < 17)
-                            || (model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.fahrenheitScale) && changedValue < 63))
+                        changedValue = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric) ? curSetTemp - 0.5 : curSetTemp - 1;
+                        if ((model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric) && changedValue < 17)
+                            || (model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Imperial) && changedValue < 63))
                             return;
                         curSetTemp = changedValue;
 
@@ -476,7 +476,7 @@ namespace Controll
                 }
                 catch (Exception)
                 {
-                    if (model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale))
+                    if (model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric))
                     {
                         SetTemp.Text = "17.0";
                         curSetTemp = 17;
@@ -517,7 +517,7 @@ namespace Controll
         /// </summary>
         private void HomeControll_Loaded(object sender, RoutedEventArgs e)
         {
-            if (model.SystemInfo.Instance.ProtocolVersion == model.ProtocolVersionEnum.v1)
+            if (model.SystemInfo.Instance.ProtocolVersion == model.ProtocolVersionEnum.V6)
             {
                 SetLeftRightWindActive(false);
             }
@@ -526,8 +526,8 @@ namespace Controll
                 SetLeftRightWindActive(true);
             }
 
-            set_unit.Content = model.SystemInfo.Instance.Unit == model.UnitEnum.celsiusScale ? "℃" : "℉";
-            if (model.SystemInfo.Instance.Unit == model.UnitEnum.celsiusScale)
+            set_unit.Content = model.SystemInfo.Instance.Unit == model.UnitEnum.Metric ? "℃" : "℉";
+            if (model.SystemInfo.Instance.Unit == model.UnitEnum.Metric)
             {
                 SetTemp.Text = 17.ToString();
                 RoomTemp.Content = "17℃";
@@ -563,7 +563,7 @@ namespace Controll
 
         private void SetInfo(model.IDUData data)
         {
-            if (data.MachineType == model.IduTypeEnum.FAHU)
+            if (data.MachineType == model.IduTypeEnum.新风机)
             {
                 CoolModeText.Content = TryFindResource("controllHome_txt_exchangeMode")?.ToString();
                 HeatModeText.Content = TryFindResource("controllHome_txt_bypassMode")?.ToString();
@@ -581,7 +581,7 @@ namespace Controll
             // When several units are selected, the name and capacity show "--" because the values
             // of the first unit do not describe all of them.
             NameText.Content = curDataList.Count > 1 ? "--" : "IDU-" + data.Device_Address.ToString();
-            HorseText.Content = curDataList.Count > 1 ? "--" : data.Horse.ToString() + (model.SystemInfo.Instance.Unit == model.UnitEnum.celsiusScale ? "HP" : "TON");
+            HorseText.Content = curDataList.Count > 1 ? "--" : data.Horse.ToString() + (model.SystemInfo.Instance.Unit == model.UnitEnum.Metric ? "HP" : "TON");
 
 
 
@@ -601,7 +601,7 @@ namespace Controll
         private void SetSwitch(model.SwitchState state)
         {
             curSetSwitch = state;
-            if (state == model.SwitchState.OFF)
+            if (state == model.SwitchState.Off)
             {
                 SwitchImage.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.assembly_icon_switch_off);
             }
@@ -614,7 +614,7 @@ namespace Controll
         private void SetLock(model.LockState state)
         {
             curSetLock = state;
-            if (state == model.LockState.unlock)
+            if (state == model.LockState.Unlock)
             {
                 LockImage.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.assembly_icon_lock_on);
             }
@@ -628,7 +628,7 @@ namespace Controll
         {
             curRoomTemp = temp;
 
-            RoomTemp.Content = curRoomTemp.ToString() + (model.SystemInfo.Instance.Unit == model.UnitEnum.celsiusScale ? "℃" : "℉");
+            RoomTemp.Content = curRoomTemp.ToString() + (model.SystemInfo.Instance.Unit == model.UnitEnum.Metric ? "℃" : "℉");
         }
 
         /// <summary>
@@ -637,18 +637,18 @@ namespace Controll
         /// </summary>
         private void SetTempFunc(double temp)
         {
-            if (temp < 17 && model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale))
+            if (temp < 17 && model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric))
                 temp = 31;
-            if (temp > 31 && model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale))
+            if (temp > 31 && model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric))
                 temp = 17;
 
-            if (temp < 63 && model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.fahrenheitScale))
+            if (temp < 63 && model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Imperial))
             {
                 temp = 63;
 
             }
 
-            if (temp > 87 && model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.fahrenheitScale))
+            if (temp > 87 && model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Imperial))
             {
                 temp = 87;
 
@@ -880,10 +880,10 @@ namespace Controll
             {
                 switch (model.SystemInfo.Instance.ProtocolVersion)
                 {
-                    case model.ProtocolVersionEnum.chancelPE_v8:
+                    case model.ProtocolVersionEnum.V8:
                         CompareAndSendCommandV8(curDataList[i], ref isSendCommand);
                         break;
-                    case model.ProtocolVersionEnum.v1:
+                    case model.ProtocolVersionEnum.V6:
                         CompareAndSendCommandV6(curDataList[i], ref isSendCommand);
                         break;
                 }
@@ -999,7 +999,7 @@ namespace Controll
                 // The device takes temperatures in Celsius, so a Fahrenheit setting is converted
                 // first. The encoded value is Celsius × 2 + 80. For example, 24.5 ℃ gives 129, and
                 // 77 ℉ gives 25 ℃, which becomes 130.
-                double settemp = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale) ? curSetTemp : ((curSetTemp - 32) / 1.8);
+                double settemp = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric) ? curSetTemp : ((curSetTemp - 32) / 1.8);
                 helper.Encoder.GetByteValue(TxBuffer, Convert.ToInt32(settemp * 2 + 80), tx_header_pos + 1, oDev_param_settemp.bitofs, oDev_param_settemp.bitnum);
 
                 // The same temperature is also written to the auto-mode cool group (0x03) and the
@@ -1009,14 +1009,14 @@ namespace Controll
                 TxBuffer[tx_header_pos] = 0x03;//制冷模式
                 model.DeviceCommandParameterInformation oDev_param_settemp1 = SetTemp_dev_param.Find(delegate (model.DeviceCommandParameterInformation o) { return o.name == "自动模式制冷温度"; });
                 commandParams.Add(oDev_param_settemp1);
-                double settemp1 = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale) ? curSetTemp : ((curSetTemp - 32) / 1.8);
+                double settemp1 = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric) ? curSetTemp : ((curSetTemp - 32) / 1.8);
                 helper.Encoder.GetByteValue(TxBuffer, Convert.ToInt32(settemp1 * 2 + 80), tx_header_pos + 1, oDev_param_settemp1.bitofs, oDev_param_settemp1.bitnum);
 
                 tx_header_pos = tx_header_pos + 2;
                 TxBuffer[tx_header_pos] = 0x04;//制热模式
                 model.DeviceCommandParameterInformation oDev_param_settemp2 = SetTemp_dev_param.Find(delegate (model.DeviceCommandParameterInformation o) { return o.name == "自动模式制热温度"; });
                 commandParams.Add(oDev_param_settemp2);
-                double settemp2 = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale) ? curSetTemp : ((curSetTemp - 32) / 1.8);
+                double settemp2 = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric) ? curSetTemp : ((curSetTemp - 32) / 1.8);
                 helper.Encoder.GetByteValue(TxBuffer, Convert.ToInt32(settemp2 * 2 + 80), tx_header_pos + 1, oDev_param_settemp2.bitofs, oDev_param_settemp2.bitnum);
 
                 len = TxBuffer[6] + 7;
@@ -1196,7 +1196,7 @@ namespace Controll
                     byte modeControl = 0x00;
                     // Switching off sends mode byte 0x00. Any mode change is ignored while the
                     // unit is off.
-                    if (curSetSwitch == model.SwitchState.OFF)
+                    if (curSetSwitch == model.SwitchState.Off)
                     {
                     }
                     else
@@ -1246,7 +1246,7 @@ namespace Controll
                 byte temp_frame = 0x40;
                 if (setTempClick && data.SetTemp != curSetTemp)
                 {
-                    double tempValue = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.celsiusScale) ? curSetTemp : ((curSetTemp - 32) / 1.8);
+                    double tempValue = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric) ? curSetTemp : ((curSetTemp - 32) / 1.8);
 
                     // The whole degrees go in byte 8. A half degree is flagged by setting bit 7 of
                     // byte 12, which is the same byte the swing block below may overwrite.
@@ -1289,7 +1289,7 @@ namespace Controll
                 {
                     switch (curSetLock)
                     {
-                        case model.LockState.unlock:
+                        case model.LockState.Unlock:
 
                             // Unlocking sends a "CD" frame and then a "CE" frame, both with empty
                             // data bytes.
@@ -1317,7 +1317,7 @@ namespace Controll
                             break;
                         // Locking sends a "CC" frame and then a "CE" frame with data byte 6 set to
                         // 1.
-                        case model.LockState.align_with_remote:
+                        case model.LockState.Lock:
                             tx_c3 = GetHeadTx("CC", data);
 
                             for (int i = 6; i <= 12; i++)
@@ -1428,7 +1428,7 @@ namespace Controll
 
             byte modeControl = 0x00;
             // When the unit is off, byte 6 stays 0x00 and the run mode is not encoded at all.
-            if (data.SwitchState == model.SwitchState.ON)
+            if (data.SwitchState == model.SwitchState.On)
             {
                 switch (data.RunMode)
                 {

@@ -39,48 +39,48 @@ namespace frontend.Controll
         /// </summary>
         private Dictionary<IduTypeEnum, System.Drawing.Bitmap> typeImpges = new Dictionary<IduTypeEnum, System.Drawing.Bitmap>()
         {
-            { IduTypeEnum.ADK10, Properties.Resources.device_icon_big},
-            { IduTypeEnum.ADK10_R32, Properties.Resources.device_icon_big},
-            { IduTypeEnum.S_ADK10_2, Properties.Resources.device_icon_wall},
-            { IduTypeEnum.KSAR, Properties.Resources.device_icon_medium_pressure},
-            { IduTypeEnum.EKSW, Properties.Resources.device_icon_low_pressure},
-            { IduTypeEnum.EKEXV, Properties.Resources.device_icon_American_air_duct_thin},
-            { IduTypeEnum.EKSW_N, Properties.Resources.device_icon_high_pressure},
-            { IduTypeEnum.EAGVA, Properties.Resources.device_icon_Small},
-            { IduTypeEnum.S_ADK10_1, Properties.Resources.device_icon_pedestal_crane},
-            { IduTypeEnum.EWYT, Properties.Resources.device_icon_lishianzhuang},
-            { IduTypeEnum.EWYQ, Properties.Resources.device_icon_lishimingzhuang},
-            { IduTypeEnum.EKEW, Properties.Resources.device_icon_new_fan},
-            { IduTypeEnum.TU, Properties.Resources.device_icon_tuo},
-            { IduTypeEnum.EHVX, Properties.Resources.device_icon_HRV},
-            { IduTypeEnum.VX, Properties.Resources.device_icon_yimianchufeng},
-            { IduTypeEnum.VSX, Properties.Resources.device_icon_liangmianchufeng},
-            { IduTypeEnum.FWXM, Properties.Resources.device_icon_Console},
-            { IduTypeEnum.CWWD, Properties.Resources.device_icon_high_temperature_hydraulic_module},
-            { IduTypeEnum.FWM, Properties.Resources.device_icon_t3_new_fan},
-            { IduTypeEnum.EKAC, Properties.Resources.device_icon_jalnetro_new_fan},
-            { IduTypeEnum.FWMA, Properties.Resources.device_icon_t3_new_fan},
-            { IduTypeEnum.MK, Properties.Resources.device_icon_Control_box},
-            { IduTypeEnum.Cabinet, Properties.Resources.device_icon_cabinet},
-            { IduTypeEnum.EH, Properties.Resources.device_icon_himidifier},
-            { IduTypeEnum.AC, Properties.Resources.device_icon_by_outlet_air_temperature},
-            { IduTypeEnum.Smallfannewtype, Properties.Resources.device_icon_small_new_fan},
-            { IduTypeEnum.DX, Properties.Resources.device_icon_DX_AHU},
-            { IduTypeEnum.CWXD,Properties.Resources.device_icon_high_temperature_hydraulic_module},
-            { IduTypeEnum.WMXD, Properties.Resources.device_icon_high_temperature_hydraulic_module },
-            { IduTypeEnum.CWZD, Properties.Resources.device_icon_high_temperature_hydraulic_module },
+            { IduTypeEnum.老内机, Properties.Resources.device_icon_big},
+            { IduTypeEnum.环形出风Q4大冷霸, Properties.Resources.device_icon_big},
+            { IduTypeEnum.G挂壁, Properties.Resources.device_icon_wall},
+            { IduTypeEnum.自由静压T2中静压A5, Properties.Resources.device_icon_medium_pressure},
+            { IduTypeEnum.薄型风管机T2低静压A5, Properties.Resources.device_icon_low_pressure},
+            { IduTypeEnum.AHU美式风管机, Properties.Resources.device_icon_American_air_duct_thin},
+            { IduTypeEnum.T1高静压, Properties.Resources.device_icon_high_pressure},
+            { IduTypeEnum.环形出风Q4小冷霸, Properties.Resources.device_icon_Small},
+            { IduTypeEnum.DL座吊, Properties.Resources.device_icon_pedestal_crane},
+            { IduTypeEnum.立式暗装, Properties.Resources.device_icon_lishianzhuang},
+            { IduTypeEnum.立式明装, Properties.Resources.device_icon_lishimingzhuang},
+            { IduTypeEnum.新风机, Properties.Resources.device_icon_new_fan},
+            { IduTypeEnum.一拖一, Properties.Resources.device_icon_tuo},
+            { IduTypeEnum.全热交换器, Properties.Resources.device_icon_HRV},
+            { IduTypeEnum.一面出风, Properties.Resources.device_icon_yimianchufeng},
+            { IduTypeEnum.两面出风, Properties.Resources.device_icon_liangmianchufeng},
+            { IduTypeEnum.Console, Properties.Resources.device_icon_Console},
+            { IduTypeEnum.高温水力模块, Properties.Resources.device_icon_high_temperature_hydraulic_module},
+            { IduTypeEnum.T3新风机, Properties.Resources.device_icon_t3_new_fan},
+            { IduTypeEnum.Clivet新风机, Properties.Resources.device_icon_jalnetro_new_fan},
+            { IduTypeEnum.常温小风量新风机, Properties.Resources.device_icon_t3_new_fan},
+            { IduTypeEnum.独立控制盒, Properties.Resources.device_icon_Control_box},
+            { IduTypeEnum.柜机, Properties.Resources.device_icon_cabinet},
+            { IduTypeEnum.加湿器, Properties.Resources.device_icon_himidifier},
+            { IduTypeEnum.独立控制盒_出风温度控制, Properties.Resources.device_icon_by_outlet_air_temperature},
+            { IduTypeEnum.小多联新风机, Properties.Resources.device_icon_small_new_fan},
+            { IduTypeEnum.直棚机, Properties.Resources.device_icon_DX_AHU},
+            { IduTypeEnum.低温水力模块,Properties.Resources.device_icon_high_temperature_hydraulic_module},
+            { IduTypeEnum.中温水力模块, Properties.Resources.device_icon_high_temperature_hydraulic_module },
+            { IduTypeEnum.采暖水力模块, Properties.Resources.device_icon_high_temperature_hydraulic_module },
 
-            { IduTypeEnum.ProtectDC, Properties.Resources.device_icon_big },
-            { IduTypeEnum.LockTemp, Properties.Resources.device_icon_big },
-            { IduTypeEnum.WaterSysPart, Properties.Resources.device_icon_big },
-            { IduTypeEnum.OutInTempControl, Properties.Resources.device_icon_big },
-            { IduTypeEnum.WaterSysVW, Properties.Resources.device_icon_big },
+            { IduTypeEnum.直棚机_再热, Properties.Resources.device_icon_big },
+            { IduTypeEnum.烤烟内机, Properties.Resources.device_icon_big },
+            { IduTypeEnum.AT内机, Properties.Resources.device_icon_big },
+            { IduTypeEnum.卧式, Properties.Resources.device_icon_big },
+            { IduTypeEnum.制热水箱, Properties.Resources.device_icon_big },
 
 
-            { IduTypeEnum.EKSWO, Properties.Resources.device_icon_Air_CGen2 },
-            { IduTypeEnum.SM_DUCT, Properties.Resources.device_icon_S_M_DUCT },
-            { IduTypeEnum.SUB_WATER, Properties.Resources.device_icon_big },
-            { IduTypeEnum.Inner_DCI, Properties.Resources.device_icon_pedestal_crane }
+            { IduTypeEnum.AirC二代, Properties.Resources.device_icon_Air_CGen2 },
+            { IduTypeEnum.分段式高静压, Properties.Resources.device_icon_S_M_DUCT },
+            { IduTypeEnum.ByPassKit, Properties.Resources.device_icon_big },
+            { IduTypeEnum.屋顶机, Properties.Resources.device_icon_pedestal_crane }
         };
         public IduCard()
         {
@@ -255,13 +255,13 @@ namespace frontend.Controll
                 }
                 else
                 {
-                    if (this.iduType == IduTypeEnum.EHVX)
+                    if (this.iduType == IduTypeEnum.全热交换器)
                     {
                         this.text_hp.Content = value.ToString() + "CMH";
                     }
                     else
                     {
-                        this.text_hp.Content = value.ToString() + (SystemInfo.Instance.Unit == UnitEnum.Hp ? "HP" : "TON");
+                        this.text_hp.Content = value.ToString() + (SystemInfo.Instance.Unit == UnitEnum.Metric ? "HP" : "TON");
                     }
                 }
             }
@@ -298,7 +298,7 @@ namespace frontend.Controll
                 {
                     // The temperature unit follows the same setting as capacity: Hp gives ℃,
                     // anything else ℉. The value is only suffixed, never converted.
-                    string unit = SystemInfo.Instance.Unit == UnitEnum.Hp ? "℃" : "℉";
+                    string unit = SystemInfo.Instance.Unit == UnitEnum.Metric ? "℃" : "℉";
                     this.text_roomTemp.Content = value + unit;
                 }
             }
@@ -318,7 +318,7 @@ namespace frontend.Controll
                 }
                 else
                 {
-                    string unit = SystemInfo.Instance.Unit == UnitEnum.Hp ? "℃" : "℉";
+                    string unit = SystemInfo.Instance.Unit == UnitEnum.Metric ? "℃" : "℉";
                     this.text_settingTemp.Content = string.Format("{0}{1}", value, unit);
                 }
             }

@@ -110,8 +110,8 @@ namespace frontend.Controll
                 {
                     // The unit setting is read on each set, e.g. "12" shows "12HP" or "12TON". The
                     // heading follows the same setting.
-                    hp.Content = value + (SystemInfo.Instance.Unit == UnitEnum.HP_KW ? "HP" : "TON");
-                    hptitle.Content = SystemInfo.Instance.Unit == UnitEnum.HP_KW ? this.TryFindResource("controllOduCard_txt_hp").ToString() : "TON";
+                    hp.Content = value + (SystemInfo.Instance.Unit == UnitEnum.Metric ? "HP" : "TON");
+                    hptitle.Content = SystemInfo.Instance.Unit == UnitEnum.Metric ? this.TryFindResource("controllOduCard_txt_hp").ToString() : "TON";
 
                 }
             }
@@ -188,7 +188,7 @@ namespace frontend.Controll
                     // "AAx".
                     faultCode = faultCode.Replace(faultCode.Substring(2, 1), "x");
                 }
-                var cond = new c<string, int>(faultCode, 0);
+                var cond = new { FaultCode = faultCode, DeviceType = 0 };
                 var entity = FaultCodeManageDAL.Instance.QueryData(JsonUtil.ToJson(cond));
                 // No dialog opens when nothing matches.
                 if (entity == null)

@@ -178,7 +178,7 @@ namespace frontend.Controll
                         // MS and CD items share grid_middleware, and CD indexes restart at 0, so
                         // the first CD item gets the same top margin as the first MS item and the
                         // rows overlap.
-                        CreateMiddleware(msLists[i], i, DeviceTypeEnum.MS);
+                        CreateMiddleware(msLists[i], i, DeviceTypeEnum.Ms);
                     });
                 }
                 var cdLists = MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetCDOnLineLists_Practical();
@@ -186,7 +186,7 @@ namespace frontend.Controll
                 {
                     this.Dispatcher.Invoke(() =>
                     {
-                        CreateMiddleware(cdLists[i], i, DeviceTypeEnum.CD);
+                        CreateMiddleware(cdLists[i], i, DeviceTypeEnum.ChoppingDevice);
                     });
                 }
                 #endregion
@@ -355,14 +355,14 @@ namespace frontend.Controll
         /// </summary>
         public void RefreshMiddleware()
         {
-            DeviceTypeEnum deviceType = DeviceTypeEnum.MS;
+            DeviceTypeEnum deviceType = DeviceTypeEnum.Ms;
             var msLists = MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetMsOnLineLists_Practical();
 
             if (msLists.Count == 0)
             {
                 msLists = MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetCDOnLineLists_Practical();
 
-                deviceType = DeviceTypeEnum.CD;
+                deviceType = DeviceTypeEnum.ChoppingDevice;
             }
             List<int> tempAddr = new List<int>();
             this.Dispatcher.Invoke(() =>

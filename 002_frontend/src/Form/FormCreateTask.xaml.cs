@@ -102,8 +102,8 @@ namespace frontend.Form
             {
                 switch (((UpgradePackageEntity)text_file.SelectedItem).Main_Type)
                 {
-                    case UpgradeDeviceMainTypeEnum.HOST:
-                    case UpgradeDeviceMainTypeEnum.HUSH:
+                    case UpgradeDeviceMainTypeEnum.大多联外机:
+                    case UpgradeDeviceMainTypeEnum.小多联外机:
                         var onlineodus=  MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetOduOnLineLists();
                         foreach (int s in onlineodus)
                         {
@@ -114,16 +114,16 @@ namespace frontend.Form
                             entitys.Add(new UpgradeObjectEntity() { Index = Convert.ToByte((81 + s).ToString(), 16), Name = string.Format("ODU-8{0}", s + 1) });
                         }
                         break;
-                    case UpgradeDeviceMainTypeEnum.IDU:
-                    case UpgradeDeviceMainTypeEnum.NIU:
-                    case UpgradeDeviceMainTypeEnum.OOU:
+                    case UpgradeDeviceMainTypeEnum.大多联内机:
+                    case UpgradeDeviceMainTypeEnum.小多联内机:
+                    case UpgradeDeviceMainTypeEnum.V8内机:
                         var onliduslist = MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetIduOnLineLists_Practical();
                         foreach (OnLineIdu m in onliduslist)
                         {
                             entitys.Add(new UpgradeObjectEntity() { Index = m.Address, Name = string.Format("IDU-{0}", m.Address) });
                         }
                         break;
-                    case UpgradeDeviceMainTypeEnum.HDU:
+                    case UpgradeDeviceMainTypeEnum.外机变频驱动:
                         entitys.Clear();
                         // This main type always gets the single target 0x81, whatever is online.
                         entitys.Add(new UpgradeObjectEntity() { Index = Convert.ToByte("81", 16), Name = string.Format("ODU-8{0}", 1) });
@@ -256,7 +256,7 @@ namespace frontend.Form
                 // selection is -1.
                 task.Period = this.text_period.SelectedIndex==-1?99: this.text_period.SelectedIndex;
                 task.Interval = this.text_period_hour.Text.Trim().ToInt();
-                task.TaskStatus = FirmwareUpgradeTaskStatusEnum.WAIT;
+                task.TaskStatus = FirmwareUpgradeTaskStatusEnum.未执行;
                 task.TaskType = this.text_type.SelectedIndex;
                 // The time is stored only for scheduled tasks that do not repeat by interval, so
                 // other tasks keep the entity's default.
@@ -296,7 +296,7 @@ namespace frontend.Form
                         Versions = task.Versions,
                         UpgradeDateTime = task.UpgradeDateTime,
                         Progress = 0.0,
-                        UpgradeStatus = FirmwareUpgradeTaskStatusEnum.EXECUTING,
+                        UpgradeStatus = FirmwareUpgradeTaskStatusEnum.正在执行,
                         MainType = task.MainType,
                         SubType = task.SubType,
                     });

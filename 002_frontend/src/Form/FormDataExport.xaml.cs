@@ -153,8 +153,6 @@ namespace frontend.Form
                                 break;
                             case ProtocolVersionEnum.V5:
                                 break;
-                            case ProtocolVersionEnum.V10:
-                                break;
                         }
                         handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.SetSaveDataStatus(false);
                     });

@@ -53,19 +53,19 @@ namespace frontend.Form
                 // than one check gets the first level that matches.
                 if (this.systemSetting_DAL.VerifyStandardPassword(this.text_password.Password))
                 {
-                    SystemInfo.Instance.Authority = constant.AuthorityType.STANDARD;
+                    SystemInfo.Instance.Authority = constant.AuthorityType.standard;
                     // Standard access lasts seven days from now; for example, a grant made at noon
                     // today expires at noon a week later.
                     SystemInfo.Instance.AuthorityProofOutTime = DateTime.Now.AddDays(7);
                 }
                 else if (this.systemSetting_DAL.VerifyDeveloperPassword(this.text_password.Password))
                 {
-                    SystemInfo.Instance.Authority = constant.AuthorityType.DEVELOPER;
+                    SystemInfo.Instance.Authority = constant.AuthorityType.developer;
                     SystemInfo.Instance.AuthorityProofOutTime = DateTime.Now.AddDays(1);
                 }
                 else if (this.systemSetting_DAL.VerifySpecialPassword(this.text_password.Password))
                 {
-                    SystemInfo.Instance.Authority = constant.AuthorityType.SPECIAL;
+                    SystemInfo.Instance.Authority = constant.AuthorityType.special;
                     // Special access lasts only one minute.
                     SystemInfo.Instance.AuthorityProofOutTime = DateTime.Now.AddMinutes(1);
                 }
@@ -73,7 +73,7 @@ namespace frontend.Form
                 {
                     // A wrong password also drops any level granted earlier back to USER and
                     // clears its expiry, so a failed attempt never leaves a previous grant active.
-                    SystemInfo.Instance.Authority = constant.AuthorityType.USER;
+                    SystemInfo.Instance.Authority = constant.AuthorityType.user;
                     this.label_pawError.Visibility = Visibility.Visible;
                     this.text_password.Focus();
                     SystemInfo.Instance.AuthorityProofOutTime = null;

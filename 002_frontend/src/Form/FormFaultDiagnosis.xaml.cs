@@ -537,7 +537,7 @@ namespace frontend.Form
                 var checkIfSystemPipelinesInconsistent = this.faultDiagnosisServiceImpl.CheckIfSystemPipelinesInconsistent(this.oduInformation, this.iduInformation, this.specialInformation);
                 if (checkIfSystemPipelinesInconsistent.AlarmStatus.ToBool())
                 {
-                    AddListView("faultDiagnosis_checkIfSystemPipelinesInconsistent", oduCount, checkIfSystemPipelinesInconsistent.AlarmStatus.ToBool(), null, DeviceTypeEnum.SYSTEM);
+                    AddListView("faultDiagnosis_checkIfSystemPipelinesInconsistent", oduCount, checkIfSystemPipelinesInconsistent.AlarmStatus.ToBool(), null, DeviceTypeEnum.SYS);
                     return true;
                 }
                 if (TaskCancel()) return true;

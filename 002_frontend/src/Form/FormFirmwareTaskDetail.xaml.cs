@@ -50,7 +50,7 @@ namespace frontend.Form
         /// </summary>
         private void Button_queryStatus_Click(object sender, RoutedEventArgs e)
         {
-            if (firmwareUpgradeTaskStatusEnumCN == FirmwareUpgradeTaskStatusEnum.UnderWay)
+            if (firmwareUpgradeTaskStatusEnumCN == FirmwareUpgradeTaskStatusEnum.正在执行)
             {
                 MsgBox.ShowWarning(this.TryFindResource("firmwareTask_msg_hint")?.ToString(), false, 3, null);
                 return;
@@ -67,7 +67,7 @@ namespace frontend.Form
                 deviceInfo.SystemAddress = item.SystemAddress;
                 deviceInfo.DeviceAddress = item.DeviceAddress;
 
-                FirmwareUpgradeStatusEnum firmwareUpgradeStatusEnum = FirmwareUpgradeStatusEnum.FailWait;
+                FirmwareUpgradeStatusEnum firmwareUpgradeStatusEnum = FirmwareUpgradeStatusEnum.升级失败;
                 bool status = firmwareUpgradeHandler.UpgradeStatusQuery(deviceInfo, firInfo, ref firmwareUpgradeStatusEnum);
                 if (status) { firmwareUpgradeTaskDetail_DAL.UpdateStatus(item.BUid, Convert.ToInt32(firmwareUpgradeStatusEnum)); }
             }
@@ -115,7 +115,7 @@ namespace frontend.Form
         /// </summary>
         private void Button_terminate_Click(object sender, RoutedEventArgs e)
         {
-            if (firmwareUpgradeTaskStatusEnumCN != FirmwareUpgradeTaskStatusEnum.UnderWay)
+            if (firmwareUpgradeTaskStatusEnumCN != FirmwareUpgradeTaskStatusEnum.正在执行)
             {
                 return;
             }

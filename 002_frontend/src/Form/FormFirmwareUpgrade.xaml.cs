@@ -287,7 +287,7 @@ namespace frontend.Form
                     FirmwareUpgradeTaskEntity firmwareUpgradeTask = firmwareUpgradeTask_DAL.QueryData(JsonUtil.ToJson(new { uid = firmwareUpgradeTask1.Uid }));
                     // The status is read fresh from the store because the grid row may still show
                     // an older status.
-                    if ((FirmwareUpgradeTaskStatusEnum)firmwareUpgradeTask.TaskStatus == FirmwareUpgradeTaskStatusEnum.Enabled)
+                    if ((FirmwareUpgradeTaskStatusEnum)firmwareUpgradeTask.TaskStatus == FirmwareUpgradeTaskStatusEnum.正在执行)
                     {
                         MsgBox.ShowWarning("任务升级中，不可以重复运行。");
                         return;
@@ -297,7 +297,7 @@ namespace frontend.Form
                     List<FirmwareUpgradeTaskEntity> list = firmwareUpgradeTask_DAL.QueryDatas();
                     // Only one task may be in the Enabled (running) state at a time, checked
                     // across all stored tasks.
-                    var enumerable = list.Where(w => (FirmwareUpgradeTaskStatusEnum)w.TaskStatus == FirmwareUpgradeTaskStatusEnum.Enabled);
+                    var enumerable = list.Where(w => (FirmwareUpgradeTaskStatusEnum)w.TaskStatus == FirmwareUpgradeTaskStatusEnum.正在执行);
                     if (enumerable.Count() > 0)
                     {
                         MsgBox.ShowWarning("其它任务升级中，不可以重复运行。");

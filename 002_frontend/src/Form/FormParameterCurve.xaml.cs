@@ -540,7 +540,7 @@ namespace frontend.Form
                 };
             }
 
-            if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V10)
+            if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
             {
                 // Under V10 the device tree is forced closed, and the intermediate-variable panel
                 // opens first.
@@ -549,13 +549,13 @@ namespace frontend.Form
             }
 
             // A Modbus RTU panel takes priority over Modbus TCP when both have points.
-            if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V10 && backend.dal.modbus.ModbusPointDataDAL.Instance.IsExistModbusPoint(HistoricalDataServiceImpl.Instance.HistoricalDataService.GetSystemLoadDataTag()))
+            if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus && backend.dal.modbus.ModbusPointDataDAL.Instance.IsExistModbusPoint(HistoricalDataServiceImpl.Instance.HistoricalDataService.GetSystemLoadDataTag()))
             {
                 Sp1_MouseDown(true);
                 chartProperty.MBus_header_MouseUp(null, null);
 
             }
-            else if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V10 && modbus.ModbusTcpPointDataDAL.Instance.IsExistModbusPoint(HistoricalDataServiceImpl.Instance.HistoricalDataService.GetSystemLoadDataTag()))
+            else if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus && modbus.ModbusTcpPointDataDAL.Instance.IsExistModbusPoint(HistoricalDataServiceImpl.Instance.HistoricalDataService.GetSystemLoadDataTag()))
             {
                 Sp1_MouseDown(true);
                 chartProperty.MBus_tcp_header_MouseUp(null, null);
@@ -563,20 +563,20 @@ namespace frontend.Form
 
             if (MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetMsOnLineLists_Practical().Count > 0)
             {
-                chartProperty.MiddlewareIsVisible(DeviceTypeEnum.MS, true);
+                chartProperty.MiddlewareIsVisible(DeviceTypeEnum.Ms, true);
             }
             else
             {
-                chartProperty.MiddlewareIsVisible(DeviceTypeEnum.MS, false);
+                chartProperty.MiddlewareIsVisible(DeviceTypeEnum.Ms, false);
             }
 
             if (MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetCDOnLineLists_Practical().Count > 0)
             {
-                chartProperty.MiddlewareIsVisible(DeviceTypeEnum.CD, true);
+                chartProperty.MiddlewareIsVisible(DeviceTypeEnum.ChoppingDevice, true);
             }
             else
             {
-                chartProperty.MiddlewareIsVisible(DeviceTypeEnum.CD, false);
+                chartProperty.MiddlewareIsVisible(DeviceTypeEnum.ChoppingDevice, false);
             }
         }
 
@@ -602,7 +602,7 @@ namespace frontend.Form
                 else
                 {
                     _chart.Margin = new Thickness(9, 0, 13, 0);
-                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V10)
+                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
                     {
                         _chart.Margin = new Thickness(0, 0, 13, 0);
                     }
@@ -620,7 +620,7 @@ namespace frontend.Form
                 else
                 {
                     _chart.Margin = new Thickness(9, 0, 233, 0);
-                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V10)
+                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
                     {
                         _chart.Margin = new Thickness(0, 0, 233, 0);
                     }
@@ -641,7 +641,7 @@ namespace frontend.Form
                 if (property.Visibility == Visibility.Visible)
                 {
                     _chart.Margin = new Thickness(9, 0, 233, 0);
-                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V10)
+                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
                     {
                         _chart.Margin = new Thickness(0, 0, 233, 0);
                     }
@@ -649,7 +649,7 @@ namespace frontend.Form
                 else
                 {
                     _chart.Margin = new Thickness(9, 0, 4, 0);
-                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V10)
+                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
                     {
                         _chart.Margin = new Thickness(0, 0, 4, 0);
                     }
@@ -663,7 +663,7 @@ namespace frontend.Form
                 if (property.Visibility == Visibility.Visible)
                 {
                     _chart.Margin = new Thickness(160, 0, 233, 0);
-                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V10)
+                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
                     {
                         _chart.Margin = new Thickness(0, 0, 233, 0);
                     }
@@ -671,7 +671,7 @@ namespace frontend.Form
                 else
                 {
                     _chart.Margin = new Thickness(160, 0, 4, 0);
-                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V10)
+                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
                     {
                         _chart.Margin = new Thickness(0, 0, 4, 0);
                     }
@@ -680,7 +680,7 @@ namespace frontend.Form
             }
             // Under V10 the tree and its splitter are always hidden, whatever the branch above
             // decided.
-            if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V10)
+            if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
             {
                 tree.Visibility = Visibility.Collapsed;
                 sp1_img.Visibility = Visibility.Collapsed;
@@ -839,10 +839,10 @@ namespace frontend.Form
                             case DeviceTypeEnum.IDU:
                                 iduChartPropertyEntity.Add(propertyEntity);
                                 break;
-                            case DeviceTypeEnum.MS:
+                            case DeviceTypeEnum.Ms:
                                 msChartPropertyEntity.Add(propertyEntity);
                                 break;
-                            case DeviceTypeEnum.CD:
+                            case DeviceTypeEnum.ChoppingDevice:
                                 cdChartPropertyEntity.Add(propertyEntity);
                                 break;
                             case DeviceTypeEnum.SYS:
@@ -854,10 +854,10 @@ namespace frontend.Form
                             case DeviceTypeEnum.EXP:
                                 expChartPropertyEntity.Add(propertyEntity);
                                 break;
-                            case DeviceTypeEnum.modbus_dev://MODBUS设备
+                            case DeviceTypeEnum.Modbus://MODBUS设备
                                 mBusChartPropertyEntity.Add(propertyEntity);
                                 break;
-                            case DeviceTypeEnum.modbus_tcp://MODBUSTCP
+                            case DeviceTypeEnum.Modbus_TCP://MODBUSTCP
                                 mBusTcpChartPropertyEntity.Add(propertyEntity);
                                 break;
                         }
@@ -885,10 +885,10 @@ namespace frontend.Form
                             case DeviceTypeEnum.IDU:
                                 iduChartPropertyEntity.Remove(iduChartPropertyEntity.Where(w => w.Value.Equals(propertyEntity.Value)).First());
                                 break;
-                            case DeviceTypeEnum.MS:
+                            case DeviceTypeEnum.Ms:
                                 msChartPropertyEntity.Remove(msChartPropertyEntity.Where(w => w.Value.Equals(propertyEntity.Value)).First());
                                 break;
-                            case DeviceTypeEnum.CD:
+                            case DeviceTypeEnum.ChoppingDevice:
                                 cdChartPropertyEntity.Remove(cdChartPropertyEntity.Where(w => w.Value.Equals(propertyEntity.Value)).First());
                                 break;
                             case DeviceTypeEnum.SYS:
@@ -900,10 +900,10 @@ namespace frontend.Form
                             case DeviceTypeEnum.EXP:
                                 expChartPropertyEntity.Remove(expChartPropertyEntity.Where(w => w.Value.Equals(propertyEntity.Value)).First());
                                 break;
-                            case DeviceTypeEnum.modbus_dev://MODBUS设备
+                            case DeviceTypeEnum.Modbus://MODBUS设备
                                 mBusChartPropertyEntity.Remove(mBusChartPropertyEntity.Where(w => w.Value.Equals(propertyEntity.Value)).First());
                                 break;
-                            case DeviceTypeEnum.modbus_tcp://MODBUS_TCP
+                            case DeviceTypeEnum.Modbus_TCP://MODBUS_TCP
                                 mBusTcpChartPropertyEntity.Remove(mBusTcpChartPropertyEntity.Where(w => w.Value.Equals(propertyEntity.Value)).First());
                                 break;
                         }
@@ -1102,7 +1102,7 @@ namespace frontend.Form
                         }
                     }
                     break;
-                case DeviceTypeEnum.MS:
+                case DeviceTypeEnum.Ms:
                     if (check)
                     {
                         msQueryList.Add(address);
@@ -1119,7 +1119,7 @@ namespace frontend.Form
                         }
                     }
                     break;
-                case DeviceTypeEnum.CD:
+                case DeviceTypeEnum.ChoppingDevice:
                     if (check)
                     {
                         cdQueryList.Add(address);
@@ -1317,7 +1317,7 @@ namespace frontend.Form
                         {
                             foreach (int address in msQueryList)
                             {
-                                LoadPointData(entity, new CommonInfo { Address = address }, DeviceTypeEnum.MS);
+                                LoadPointData(entity, new CommonInfo { Address = address }, DeviceTypeEnum.Ms);
                             }
                         }
                     }
@@ -1328,7 +1328,7 @@ namespace frontend.Form
                         {
                             foreach (int address in cdQueryList)
                             {
-                                LoadPointData(entity, new CommonInfo { Address = address }, DeviceTypeEnum.CD);
+                                LoadPointData(entity, new CommonInfo { Address = address }, DeviceTypeEnum.ChoppingDevice);
                             }
                         }
                     }
@@ -1347,7 +1347,7 @@ namespace frontend.Form
                     {
                         foreach (ChartPropertyEntity entity in mBusChartPropertyEntity)
                         {
-                            LoadPointData(entity, new CommonInfo { Address = 0 }, DeviceTypeEnum.modbus_dev);
+                            LoadPointData(entity, new CommonInfo { Address = 0 }, DeviceTypeEnum.Modbus);
                         }
                     }
                     //更新MODBUS_TCP设备数据
@@ -1355,7 +1355,7 @@ namespace frontend.Form
                     {
                         foreach (ChartPropertyEntity entity in mBusTcpChartPropertyEntity)
                         {
-                            LoadPointData(entity, new CommonInfo { Address = 0 }, DeviceTypeEnum.modbus_tcp);
+                            LoadPointData(entity, new CommonInfo { Address = 0 }, DeviceTypeEnum.Modbus_TCP);
                         }
                     }
                     //扩展参数
@@ -1415,7 +1415,7 @@ namespace frontend.Form
                         {
                             foreach (int address in msQueryList)
                             {
-                                LoadPointData(entity, new CommonInfo { Address = address }, DeviceTypeEnum.MS);
+                                LoadPointData(entity, new CommonInfo { Address = address }, DeviceTypeEnum.Ms);
                             }
                         }
                         //更新CD数据
@@ -1423,7 +1423,7 @@ namespace frontend.Form
                         {
                             foreach (int address in cdQueryList)
                             {
-                                LoadPointData(entity, new CommonInfo { Address = address }, DeviceTypeEnum.CD);
+                                LoadPointData(entity, new CommonInfo { Address = address }, DeviceTypeEnum.ChoppingDevice);
                             }
                         }
                         //更新ODU数据
@@ -1447,12 +1447,12 @@ namespace frontend.Form
                         //MODBUS
                         foreach (ChartPropertyEntity entity in mBusChartPropertyEntity)
                         {
-                            LoadPointData(entity, new CommonInfo { Address = 0 }, DeviceTypeEnum.modbus_dev);
+                            LoadPointData(entity, new CommonInfo { Address = 0 }, DeviceTypeEnum.Modbus);
                         }
                         //MODBUSTCP
                         foreach (ChartPropertyEntity entity in mBusTcpChartPropertyEntity)
                         {
-                            LoadPointData(entity, new CommonInfo { Address = 0 }, DeviceTypeEnum.modbus_tcp);
+                            LoadPointData(entity, new CommonInfo { Address = 0 }, DeviceTypeEnum.Modbus_TCP);
                         }
                     }
                 }
@@ -1478,11 +1478,11 @@ namespace frontend.Form
                 switch (SystemInfo.Instance.ProtocolVersion)
                 {
                     //当前协议版本
-                    case ProtocolVersionEnum.V0:
+                    case ProtocolVersionEnum.V8:
                         //老协议
                         Original_address = "Original_device_address";
                         break;
-                    case ProtocolVersionEnum.V1:
+                    case ProtocolVersionEnum.V6:
                         //新协议
                         Original_address = "Original_low_address";
                         break;
@@ -1549,14 +1549,14 @@ namespace frontend.Form
                     if (model.DeviceTypeEnum.SYS == deviceType)
                     {
                         //1.0
-                        if (model.SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V1)
+                        if (model.SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6)
                         {
                             // System rows are matched by original address 128 plus the device
                             // address. For example, system 2 is selected with the value 130.
                             rows = sYS_E0_DAL.QueryHistoricalData(JsonUtil.ToJson(systemInfo))?.Select(string.Format("{0}='{1}'", Original_address, 128 + commonInfo.Address));
                         }
                         //0.0
-                        if (model.SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V0)
+                        if (model.SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8)
                         {
                             rows = odu_70_0_DAL.QueryHistoricalData(JsonUtil.ToJson(systemInfo))?.Select(string.Format("{0}='{1}'", Original_address, 128 + commonInfo.Address));
                         }
@@ -1565,14 +1565,14 @@ namespace frontend.Form
                     if (model.DeviceTypeEnum.ODU == deviceType)
                     {
                         //1.0
-                        if (model.SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V1)
+                        if (model.SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6)
                         {
                             // Outdoor units are offset by 129 instead of 128. For example, ODU 0
                             // is selected with the value 129.
                             rows = oDU_E1_DAL.QueryHistoricalData(JsonUtil.ToJson(systemInfo))?.Select(string.Format("{0}='{1}'", Original_address, 129 + commonInfo.Address));
                         }
                         //0.0
-                        if (model.SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V0)
+                        if (model.SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8)
                         {
                             rows = odu_71_DAL.QueryHistoricalData(JsonUtil.ToJson(systemInfo))?.Select(string.Format("{0}='{1}'", Original_address, 129 + commonInfo.Address));
                         }
@@ -1588,9 +1588,9 @@ namespace frontend.Form
                     if (model.DeviceTypeEnum.IDU == deviceType)
                     {
                         //0.0
-                        if (model.SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V0)
+                        if (model.SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8)
                         {
-                            if (model.IduTypeEnum.FULLHEATING_IDU.Equals(((IduInfo)commonInfo).IduType))
+                            if (model.IduTypeEnum.全热交换器.Equals(((IduInfo)commonInfo).IduType))
                             {
                                 rows = fullHeat_IDU_20_0_DAL.QueryHistoricalData(JsonUtil.ToJson(systemInfo))?.Select(string.Format("{0}='{1}'", Original_address, commonInfo.Address));
                             }
@@ -1600,15 +1600,15 @@ namespace frontend.Form
                             }
                         }
                         //1.0
-                        if (model.SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V1)
+                        if (model.SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6)
                         {
 
                             switch (((IduInfo)commonInfo).IduType)
                             {
-                                case model.IduTypeEnum.CX_IDU_HUMIDIFY:
+                                case model.IduTypeEnum.加湿器:
                                     rows = iDU_C1_Humidify_DAL.QueryHistoricalData(JsonUtil.ToJson(systemInfo))?.Select(string.Format("{0}='{1}'", Original_address, commonInfo.Address));
                                     break;
-                                case model.IduTypeEnum.CX_IDU_Hydraulic:
+                                case model.IduTypeEnum.高温水力模块:
                                     rows = iDU_C1_Hydraulic_DAL.QueryHistoricalData(JsonUtil.ToJson(systemInfo))?.Select(string.Format("{0}='{1}'", Original_address, commonInfo.Address));
                                     break;
                                 default:
@@ -1629,7 +1629,7 @@ namespace frontend.Form
 
 
                     //MODBUS     -     数据查询
-                    if (model.DeviceTypeEnum.modbus_dev == deviceType)
+                    if (model.DeviceTypeEnum.Modbus == deviceType)
                     {
                         var records = backend.dal.modbus.ModbusPointDataDAL.Instance.QueryHistoricalData(chartProperty.Value);
                         if (records != null)
@@ -1668,7 +1668,7 @@ namespace frontend.Form
 
 
                     //MODBUS_TCP     -     数据查询
-                    if (model.DeviceTypeEnum.modbus_tcp == deviceType)
+                    if (model.DeviceTypeEnum.Modbus_TCP == deviceType)
                     {
                         var records = modbus.ModbusTcpPointDataDAL.Instance.QueryHistoricalData(chartProperty.Value);
                         if (records != null)
@@ -1704,19 +1704,19 @@ namespace frontend.Form
 
 
                     //MS     -     数据查询
-                    if (model.DeviceTypeEnum.MS == deviceType)
+                    if (model.DeviceTypeEnum.Ms == deviceType)
                     {
                         //0.0
-                        if (model.SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V0)
+                        if (model.SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8)
                         {
                             rows = ms_20_1_DAL.QueryHistoricalData(JsonUtil.ToJson(systemInfo))?.Select(string.Format("{0}='{1}'", Original_address, commonInfo.Address));
                         }
                     }
                     //CD     -      数据查询
-                    if (model.DeviceTypeEnum.CD == deviceType)
+                    if (model.DeviceTypeEnum.ChoppingDevice == deviceType)
                     {
                         //0.0
-                        if (model.SystemInfo.Instance.ProtocolVersion == model.ProtocolVersionEnum.V0)
+                        if (model.SystemInfo.Instance.ProtocolVersion == model.ProtocolVersionEnum.V8)
                         {
                             rows = cd_20_1_DAL.QueryHistoricalData(JsonUtil.ToJson(systemInfo))?.Select(string.Format("{0}='{1}'", Original_address, commonInfo.Address));
                         }
@@ -1806,16 +1806,16 @@ namespace frontend.Form
                         case model.DeviceTypeEnum.IDU:
                             row = iduTalbe.Select(string.Format("idu='{0}'", commonInfo.Address))?.FirstOrDefault();
                             break;
-                        case model.DeviceTypeEnum.MS:
+                        case model.DeviceTypeEnum.Ms:
                             row = msTalbe.Select(string.Format("address='{0}'", commonInfo.Address))?.FirstOrDefault();
                             break;
-                        case model.DeviceTypeEnum.CD:
+                        case model.DeviceTypeEnum.ChoppingDevice:
                             row = cdTalbe.Select(string.Format("address='{0}'", commonInfo.Address))?.FirstOrDefault();
                             break;
                         case model.DeviceTypeEnum.VAR:
                             row = varTalbe.Select()?.FirstOrDefault();
                             break;
-                        case model.DeviceTypeEnum.modbus_dev:
+                        case model.DeviceTypeEnum.Modbus:
                             // Modbus points take their value from the point list loaded once in
                             // the constructor. They return early because they have no table row.
                             var modbusPoint = modbusDevicePoints.FirstOrDefault(f => f.Id.Equals(chartProperty.Value));
@@ -1830,7 +1830,7 @@ namespace frontend.Form
                             this.pointLineSeries.ValueString = value.ToString() + chartProperty.Unit;
                             this.pointLineSeries.ValueNum = value;
                             return;
-                        case model.DeviceTypeEnum.modbus_tcp:
+                        case model.DeviceTypeEnum.Modbus_TCP:
                             var modbusTcpPoint = modbusTcpDevicePoints.FirstOrDefault(f => f.Id.Equals(chartProperty.Value));
                             if (modbusTcpPoint == null)
                             {
@@ -1933,10 +1933,10 @@ namespace frontend.Form
                     case model.DeviceTypeEnum.IDU:
                         enlish = "IDU-" + address + ":" + entity.Name;
                         break;
-                    case model.DeviceTypeEnum.MS:
+                    case model.DeviceTypeEnum.Ms:
                         enlish = "MS-" + address + ":" + entity.Name;
                         break;
-                    case model.DeviceTypeEnum.CD:
+                    case model.DeviceTypeEnum.ChoppingDevice:
                         enlish = "Device-" + address + ":" + entity.Name;
                         break;
                     case model.DeviceTypeEnum.SYS:
@@ -1945,10 +1945,10 @@ namespace frontend.Form
                     case model.DeviceTypeEnum.VAR:
                         enlish = "中间变量-" + entity.Name;
                         break;
-                    case DeviceTypeEnum.modbus_dev:
+                    case DeviceTypeEnum.Modbus:
                         enlish = entity.Name ?? "";
                         break;
-                    case DeviceTypeEnum.modbus_tcp:
+                    case DeviceTypeEnum.Modbus_TCP:
                         enlish = entity.Name ?? "";
                         break;
                     case DeviceTypeEnum.TEMPERATURESENSOR:
@@ -2089,7 +2089,7 @@ namespace frontend.Form
                                     }
                                 }
                                 break;
-                            case DeviceTypeEnum.modbus_dev:
+                            case DeviceTypeEnum.Modbus:
                                 foreach (var item in chartProperty.mBus_panel.Children)
                                 {
                                     ChartPropertyItem item2 = (ChartPropertyItem)item;
@@ -2099,7 +2099,7 @@ namespace frontend.Form
                                     }
                                 }
                                 break;
-                            case DeviceTypeEnum.modbus_tcp:
+                            case DeviceTypeEnum.Modbus_TCP:
                                 foreach (var item in chartProperty.mBus_tcp_panel.Children)
                                 {
                                     ChartPropertyItem item2 = (ChartPropertyItem)item;

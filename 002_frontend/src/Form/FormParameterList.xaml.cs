@@ -457,7 +457,7 @@ namespace frontend.Form
                     if (stackPanel.GetType() == typeof(DataGrid))
                     {
                         DataGrid dataGrid = (DataGrid)stackPanel;
-                        // Only grids built for DeviceTypeEnum.Outdoor carry Tag = true; Modbus
+                        // Only grids built for DeviceTypeEnum.ODU carry Tag = true; Modbus
                         // grids have a null Tag and are left alone.
                         if (dataGrid.Tag != null && dataGrid.Tag.Equals(true))
                         {
@@ -928,7 +928,7 @@ namespace frontend.Form
 
                     switch (levelType)
                     {
-                        case LevelType.Advanced:
+                        case LevelType.advanced:
                             // One control is kept for each level and created on first use. Later
                             // calls only switch which one is visible.
                             if (deviceControlAdvanced == null)
@@ -938,7 +938,7 @@ namespace frontend.Form
                                 controll.Children.Add(deviceControlAdvanced);
                             }
                             break;
-                        case LevelType.Developer:
+                        case LevelType.developer:
                             if (deviceControlDeveloper == null)
                             {
                                 deviceControlDeveloper = new DeviceControll(levelType, SystemInfo.Instance.Authority);
@@ -1056,15 +1056,15 @@ namespace frontend.Form
                         switch (SystemInfo.Instance.ProtocolVersion)
                         {
 
-                            case ProtocolVersionEnum.x70:
+                            case ProtocolVersionEnum.V8:
                                 minNum = odu_70_0_DAL.GetMinFrames();
                                 maxNum = odu_70_0_DAL.GetMaxFrames();
                                 break;
-                            case ProtocolVersionEnum.xE0:
+                            case ProtocolVersionEnum.V6:
                                 minNum = sys_E0_DAL.GetMinFrames();
                                 maxNum = sys_E0_DAL.GetMaxFrames();
                                 break;
-                            case ProtocolVersionEnum.xC0:
+                            case ProtocolVersionEnum.V4:
                                 minNum = V4_ODU_C0_DAL.Instance.GetMinFrames();
                                 maxNum = V4_ODU_C0_DAL.Instance.GetMaxFrames();
                                 break;
@@ -1301,7 +1301,7 @@ namespace frontend.Form
                     string timeString = null;
                     // The historical service loads the requested frame and returns its timestamp.
                     // The grids below are then re-read from the data that frame produced.
-                    HistoricalDataServiceImpl.Instance.HistoricalDataService.LoadDataView(frames, out timeString);
+                    HistoricalDataServiceImpl.Instance.HistoricalDataService.LoadDataView(frames, ref timeString);
                     this.Dispatcher.Invoke(() =>
                     {
                         //A2306-24341  回放时间显示异常
@@ -1349,13 +1349,13 @@ namespace frontend.Form
                 odu_group.Children.Clear();
                 foreach (var pair in formParameterListViewModel.OduDataGroup)
                 {
-                    CreateDataGrid(odu_group, pair, 4, DeviceTypeEnum.Outdoor, intermediate);
+                    CreateDataGrid(odu_group, pair, 4, DeviceTypeEnum.ODU, intermediate);
                 }
                 OduColumnsViewSet(formParameterListViewModel.oduQueryList);
                 // Area names come from the history database while a recording is loaded, and from
                 // the configuration database otherwise. This keeps the replayed area names
                 // matching the recording.
-                intermediate = IntermediateVariableAreaDAL.Instance.QueryData(DeviceTypeEnum.ModbusRTUSlave,
+                intermediate = IntermediateVariableAreaDAL.Instance.QueryData(DeviceTypeEnum.Modbus,
                     isHistory ? helper.SQLiteHelper.Db : helper.SQLiteHelper.ConfigDb);
                 mBus_group.Children.Clear();
                 foreach (var pair in formParameterListViewModel.ModbusDataGroup)
@@ -1367,7 +1367,7 @@ namespace frontend.Form
                     { continue; }
                     CreateDataGrid(mBus_group, pair, intermediate);
                 }
-                intermediate = IntermediateVariableAreaDAL.Instance.QueryData(DeviceTypeEnum.ModbusTCPSlave,
+                intermediate = IntermediateVariableAreaDAL.Instance.QueryData(DeviceTypeEnum.Modbus_TCP,
                   isHistory ? helper.SQLiteHelper.Db : helper.SQLiteHelper.ConfigDb);
                 mBus_tcp_group.Children.Clear();
                 foreach (var pair in formParameterListViewModel.ModbusTcpDataGroup)
@@ -1393,7 +1393,7 @@ namespace frontend.Form
             try
             {
                 DataGrid dataGrid = new DataGrid();
-                if (deviceType == DeviceTypeEnum.Outdoor)
+                if (deviceType == DeviceTypeEnum.ODU)
                 {
                     // This tag marks the grid as an outdoor grid so OduColumnsViewSet can tell it
                     // apart from the Modbus grids in other panels.

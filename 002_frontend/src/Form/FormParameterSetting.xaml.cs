@@ -89,7 +89,7 @@ namespace frontend.Form
         /// Tracks which page is shown. Search, area filter and device filter all switch on it to
         /// pick the grid and list to filter.
         /// </summary>
-        private DeviceTypeEnum deviceTypeEnum = DeviceTypeEnum.System;
+        private DeviceTypeEnum deviceTypeEnum = DeviceTypeEnum.SYS;
 
         private bool isSelect = false;
 
@@ -242,7 +242,7 @@ namespace frontend.Form
 
                 switch (this.deviceTypeEnum)
                 {
-                    case DeviceTypeEnum.System:
+                    case DeviceTypeEnum.SYS:
                         this.system_dataGrid.CancelEdit();
                         // Matching is a case-insensitive substring test. An empty condition keeps
                         // every row.
@@ -256,11 +256,11 @@ namespace frontend.Form
                         this.idu_dataGrid.CancelEdit();
                         this.idu_dataGrid.ItemsSource = this.iduParameterList.Where(w => w.ParametersName.Contains(condition, StringComparison.OrdinalIgnoreCase)).ToList();
                         break;
-                    case DeviceTypeEnum.MS:
+                    case DeviceTypeEnum.Ms:
                         this.ms_dataGrid.CancelEdit();
                         this.ms_dataGrid.ItemsSource = this.msParameterList.Where(w => w.ParametersName.Contains(condition, StringComparison.OrdinalIgnoreCase)).ToList();
                         break;
-                    case DeviceTypeEnum.CD:
+                    case DeviceTypeEnum.ChoppingDevice:
                         this.cd_dataGrid.CancelEdit();
                         this.cd_dataGrid.ItemsSource = this.cdParameterList.Where(w => w.ParametersName.Contains(condition, StringComparison.OrdinalIgnoreCase)).ToList();
                         break;
@@ -679,7 +679,7 @@ namespace frontend.Form
 
                 // true selects the import direction. ExportConfig calls the same method without an
                 // argument to copy the other way.
-                ParamConfigDAL.Instance.ExportOrImportConfiig(true);
+                backend.dal.ParamConfigDAL.Instance.ExportOrImportConfiig(true);
 
                 // The protocol version is read from the imported file before the finally block
                 // disposes the export connection.
@@ -797,7 +797,7 @@ namespace frontend.Form
 
                     // No argument means the export direction, which copies data from the working
                     // database into the tables just created.
-                    ParamConfigDAL.Instance.ExportOrImportConfiig();
+                    backend.dal.ParamConfigDAL.Instance.ExportOrImportConfiig();
 
                     MsgBox.ShowInformation("配置表已导出到 " + path);
                 }
@@ -1281,7 +1281,7 @@ namespace frontend.Form
                 this.tabItem_sys.Background = new SolidColorBrush(Color.FromRgb(255, 255, 255));
 
                 // Set last so the filter handlers triggered above still act on the previous page.
-                this.deviceTypeEnum = DeviceTypeEnum.System;
+                this.deviceTypeEnum = DeviceTypeEnum.SYS;
             }
             catch (Exception ex)
             {
@@ -1363,7 +1363,7 @@ namespace frontend.Form
                 this.tabItem_ms.Foreground = new SolidColorBrush(Color.FromRgb(0, 145, 215));
                 this.tabItem_ms.Background = new SolidColorBrush(Color.FromRgb(255, 255, 255));
 
-                this.deviceTypeEnum = DeviceTypeEnum.MS;
+                this.deviceTypeEnum = DeviceTypeEnum.Ms;
             }
             catch (Exception ex)
             {
@@ -1390,7 +1390,7 @@ namespace frontend.Form
                 this.tabItem_cd.Foreground = new SolidColorBrush(Color.FromRgb(0, 145, 215));
                 this.tabItem_cd.Background = new SolidColorBrush(Color.FromRgb(255, 255, 255));
 
-                this.deviceTypeEnum = DeviceTypeEnum.CD;
+                this.deviceTypeEnum = DeviceTypeEnum.ChoppingDevice;
             }
             catch (Exception ex)
             {
@@ -1410,7 +1410,7 @@ namespace frontend.Form
                 this.btn_areaName.Visibility = Visibility.Visible;
                 this.modbusTcpComboBox.Visibility = Visibility.Collapsed;
 
-                this.deviceTypeEnum = DeviceTypeEnum.INTERMEDIATE;
+                this.deviceTypeEnum = DeviceTypeEnum.VAR;
             }
             catch (Exception ex)
             {
@@ -1569,7 +1569,7 @@ namespace frontend.Form
                             this.odu_dataGrid.CancelEdit();
                             this.odu_dataGrid.ItemsSource = this.oduParameterList.Where(w => w.Area.Equals(condition)).ToList();
                             break;
-                        case DeviceTypeEnum.INTERMEDIATE:
+                        case DeviceTypeEnum.VAR:
                             break;
                         case DeviceTypeEnum.RECORDER:
                             break;
@@ -1583,7 +1583,7 @@ namespace frontend.Form
                             break;
                         case DeviceTypeEnum.IDU:
                             break;
-                        case DeviceTypeEnum.System:
+                        case DeviceTypeEnum.SYS:
                             break;
                         default:
                             break;
@@ -1599,7 +1599,7 @@ namespace frontend.Form
                             // page.
                             this.odu_dataGrid.ItemsSource = this.oduParameterList;
                             break;
-                        case DeviceTypeEnum.INTERMEDIATE:
+                        case DeviceTypeEnum.VAR:
                             break;
                         case DeviceTypeEnum.RECORDER:
                             break;
@@ -1611,7 +1611,7 @@ namespace frontend.Form
                             break;
                         case DeviceTypeEnum.IDU:
                             break;
-                        case DeviceTypeEnum.System:
+                        case DeviceTypeEnum.SYS:
                             break;
                         default:
                             break;
@@ -1673,20 +1673,20 @@ namespace frontend.Form
                 bool isLoadHistoryData = HistoricalDataServiceImpl.Instance.HistoricalDataService.GetSystemLoadDataTag();
 
                 // 保存修改数据
-                this.systemParameter_DAL.UpdateVisibleStatus(this.systemParameterList.Where(w => w.IsModify.Equals(true)).ToList(), DeviceTypeEnum.System);
+                this.systemParameter_DAL.UpdateVisibleStatus(this.systemParameterList.Where(w => w.IsModify.Equals(true)).ToList(), DeviceTypeEnum.SYS);
                 this.systemParameter_DAL.UpdateVisibleStatus(this.oduParameterList.Where(w => w.IsModify.Equals(true)).ToList(), DeviceTypeEnum.ODU);
                 this.systemParameter_DAL.UpdateVisibleStatus(this.iduParameterList.Where(w => w.IsModify.Equals(true)).ToList(), DeviceTypeEnum.IDU);
-                this.systemParameter_DAL.UpdateVisibleStatus(this.msParameterList.Where(w => w.IsModify.Equals(true)).ToList(), DeviceTypeEnum.MS);
-                this.systemParameter_DAL.UpdateVisibleStatus(this.cdParameterList.Where(w => w.IsModify.Equals(true)).ToList(), DeviceTypeEnum.CD);
+                this.systemParameter_DAL.UpdateVisibleStatus(this.msParameterList.Where(w => w.IsModify.Equals(true)).ToList(), DeviceTypeEnum.Ms);
+                this.systemParameter_DAL.UpdateVisibleStatus(this.cdParameterList.Where(w => w.IsModify.Equals(true)).ToList(), DeviceTypeEnum.ChoppingDevice);
                 ModbusPointDataDAL.Instance.Update(this.modbusDevicePointList.Where(w => w.IsModify.Equals(true)).ToList(), isLoadHistoryData);
                 ModbusTcpPointDataDAL.Instance.Update(this.modbusTcpDevicePointList.Where(w => w.IsModify.Equals(true)).ToList(), isLoadHistoryData);
 
                 // Under the Modbus-TCP protocol, with no configuration imported, reloading is
                 // quiet. After an import, or under other protocols, the full reload also decides
                 // whether Modbus is in use.
-                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.MODBUS_TCP_DEFAULT && !this.isExportConfig)
+                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus && !this.isExportConfig)
                 {
-                    MonitorDeviceServiceImpl.Instance.MonitorDeviceService.LoadParameter(isContainMsg: false);
+                    MonitorDeviceServiceImpl.Instance.MonitorDeviceService.LoadParameter(false);
                 }
                 else
                 {
@@ -1971,7 +1971,7 @@ namespace frontend.Form
 
                 // Under the Modbus-TCP protocol only the two point tables are loaded. The
                 // parameter lists stay empty, so Button_ok_Click saves nothing for them.
-                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.MODBUS_TCP_DEFAULT)
+                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
                 {
                     await Task.Run(() =>
                     {
@@ -2019,7 +2019,7 @@ namespace frontend.Form
                         {
                             // Display names come from the resource dictionary keyed by Fields. A
                             // missing key gives a null name.
-                            systemParameterList = new ObservableCollection<ParametersInfoEntity>(this.systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.System, false));
+                            systemParameterList = new ObservableCollection<ParametersInfoEntity>(this.systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.SYS, false));
                             if (systemParameterList != null)
                             {
                                 foreach (var info in systemParameterList)
@@ -2074,7 +2074,7 @@ namespace frontend.Form
                     {
                         try
                         {
-                            msParameterList = new ObservableCollection<ParametersInfoEntity>(this.systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.MS, false));
+                            msParameterList = new ObservableCollection<ParametersInfoEntity>(this.systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.Ms, false));
 
                             foreach (var info in msParameterList)
                             {
@@ -2091,7 +2091,7 @@ namespace frontend.Form
                     {
                         try
                         {
-                            cdParameterList = new ObservableCollection<ParametersInfoEntity>(this.systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.CD, false));
+                            cdParameterList = new ObservableCollection<ParametersInfoEntity>(this.systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.ChoppingDevice, false));
 
                             foreach (var info in cdParameterList)
                             {
@@ -2168,7 +2168,7 @@ namespace frontend.Form
 
                         this.TabItem_Odu_SelectionChanged(null, null);
                         break;
-                    case ProtocolVersionEnum.MODBUS_TCP_DEFAULT:
+                    case ProtocolVersionEnum.Modbus:
                         this.bored_modbus.Visibility = Visibility.Visible;
                         this.bored_modbus_tcp.Visibility = Visibility.Visible;
 

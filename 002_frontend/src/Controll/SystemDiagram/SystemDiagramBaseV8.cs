@@ -31,7 +31,7 @@ namespace frontend.Controll.SystemDiagram
         /// Starts at Null, so a first write of Null raises no OduRunEvent. Any other first mode
         /// does.
         /// </summary>
-        private RunModeEnum odu_RunMode = RunModeEnum.Null;
+        private RunModeEnum odu_RunMode = RunModeEnum.None;
         public RunModeEnum Odu_RunMode
         {
             get => odu_RunMode;
@@ -581,7 +581,7 @@ namespace frontend.Controll.SystemDiagram
         /// Diagram states that the cooling layout is drawn for. Callers check membership in this
         /// list, so a state left out here is not drawn as cooling.
         /// </summary>
-        public List<SystemDiagramRunmode> SystemRunmode_cool = new List<SystemDiagramRunmode>() { SystemDiagramRunmode.cool, SystemDiagramRunmode.oduOnly, SystemDiagramRunmode.iduOiliReturn };
+        public List<SystemDiagramRunmode> SystemRunmode_cool = new List<SystemDiagramRunmode>() { SystemDiagramRunmode.制冷, SystemDiagramRunmode.制冷, SystemDiagramRunmode.回油 };
         #endregion
 
         #region 系统和AHU图，内机参数
@@ -617,7 +617,7 @@ namespace frontend.Controll.SystemDiagram
         /// Starts at Unknow, which SetRunMode draws as off. The first defined mode raises
         /// IduRun1Event.
         /// </summary>
-        private RunModeEnum idu_RunMode_1 = RunModeEnum.Unknow;
+        private RunModeEnum idu_RunMode_1 = RunModeEnum.None;
         public RunModeEnum Idu_RunMode_1
         {
             get => idu_RunMode_1;
@@ -755,7 +755,7 @@ namespace frontend.Controll.SystemDiagram
             }
         }
 
-        private RunModeEnum idu_RunMode_2 = RunModeEnum.Unknow;
+        private RunModeEnum idu_RunMode_2 = RunModeEnum.None;
         public RunModeEnum Idu_RunMode_2
         {
             get => idu_RunMode_2;
@@ -883,7 +883,7 @@ namespace frontend.Controll.SystemDiagram
             }
         }
 
-        private RunModeEnum idu_RunMode_3 = RunModeEnum.Unknow;
+        private RunModeEnum idu_RunMode_3 = RunModeEnum.None;
         public RunModeEnum Idu_RunMode_3
         {
             get => idu_RunMode_3;
@@ -1011,7 +1011,7 @@ namespace frontend.Controll.SystemDiagram
             }
         }
 
-        private RunModeEnum idu_RunMode_4 = RunModeEnum.Unknow;
+        private RunModeEnum idu_RunMode_4 = RunModeEnum.None;
         public RunModeEnum Idu_RunMode_4
         {
             get => idu_RunMode_4;
@@ -1139,7 +1139,7 @@ namespace frontend.Controll.SystemDiagram
             }
         }
 
-        private RunModeEnum idu_RunMode_5 = RunModeEnum.Unknow;
+        private RunModeEnum idu_RunMode_5 = RunModeEnum.None;
         public RunModeEnum Idu_RunMode_5
         {
             get => idu_RunMode_5;
@@ -1268,7 +1268,7 @@ namespace frontend.Controll.SystemDiagram
             }
         }
 
-        private RunModeEnum idu_RunMode_6 = RunModeEnum.Unknow;
+        private RunModeEnum idu_RunMode_6 = RunModeEnum.None;
         public RunModeEnum Idu_RunMode_6
         {
             get => idu_RunMode_6;
@@ -1927,7 +1927,7 @@ namespace frontend.Controll.SystemDiagram
                 if (sys_enthalpy != value)
                 {
                     sys_enthalpy = value;
-                    Sys_EnthalpyEvent?.Invoke(value == model.CommonEnum.CommonOpenEnum.Open);
+                    Sys_EnthalpyEvent?.Invoke(value == model.CommonEnum.CommonOpenEnum.ON);
                 }
                 sys_enthalpy = value;
                 OnPropertyChanged(nameof(Sys_Enthalpy));
@@ -2258,41 +2258,41 @@ namespace frontend.Controll.SystemDiagram
             {
                 switch (newRunMode)
                 {
-                    case RunModeEnum.Null:
-                        action?.Invoke(SystemDiagramRunmode.Null);
+                    case RunModeEnum.None:
+                        action?.Invoke(SystemDiagramRunmode.无);
                         break;
 
                     // All six modes share one animation. For example, a unit going from cold to
                     // defrost raises nothing new visually, because both report fan. It still
                     // raises a second fan notice, because the two raw modes differ.
-                    case RunModeEnum.fan:
-                    case RunModeEnum.cold:
-                    case RunModeEnum.defrost:
-                    case RunModeEnum.dry:
+                    case RunModeEnum.送风_免费制冷:
+                    case RunModeEnum.制冷_热交换:
+                    case RunModeEnum.Defrost:
+                    case RunModeEnum.除湿_排风:
                     case RunModeEnum.filterDirty:
                     case RunModeEnum.antifreeze:
-                        action?.Invoke(SystemDiagramRunmode.fan);
+                        action?.Invoke(SystemDiagramRunmode.送风);
                         break;
 
-                    case RunModeEnum.heat:
-                        action?.Invoke(SystemDiagramRunmode.heat);
+                    case RunModeEnum.制热_旁通:
+                        action?.Invoke(SystemDiagramRunmode.制热);
                         break;
 
                     case RunModeEnum.hotBack:
-                        action?.Invoke(SystemDiagramRunmode.back);
+                        action?.Invoke(SystemDiagramRunmode.回油);
                         break;
 
                     case RunModeEnum.on:
-                        action?.Invoke(SystemDiagramRunmode.on);
+                        action?.Invoke(SystemDiagramRunmode.开机);
                         break;
 
                     case RunModeEnum.netOffLine:
-                        action?.Invoke(SystemDiagramRunmode.netOffLine);
+                        action?.Invoke(SystemDiagramRunmode.离线);
                         break;
 
                     // Every mode not listed above, including Unknow, is drawn as off.
                     default:
-                        action?.Invoke(SystemDiagramRunmode.off);
+                        action?.Invoke(SystemDiagramRunmode.关机);
                         break;
                 }
             }

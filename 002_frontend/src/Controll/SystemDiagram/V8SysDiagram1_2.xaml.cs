@@ -171,8 +171,8 @@ namespace frontend.Controll.SystemDiagram
             // it already had.
             try
             {
-                List<ParametersInfoEntity> ParameterInfoList_Odu = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.odu);
-                List<ParametersInfoEntity> ParameterInfoList_Idu = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.idu);
+                List<ParametersInfoEntity> ParameterInfoList_Odu = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.ODU);
+                List<ParametersInfoEntity> ParameterInfoList_Idu = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.IDU);
                 foreach (var item in layout.Children)
                 {
                     // This is an exact type test, so a class derived from InfoBox gets no limits.
@@ -290,10 +290,10 @@ namespace frontend.Controll.SystemDiagram
                     img_odu_SV5.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.Solenoid_valve1_on);
                     // SV5 opening lights pipeline2_18 only while the unit runs and Odu_ExvC is
                     // above 17, the same threshold the ExvC handler uses.
-                    if (oduRunmode != SystemDiagramRunmode.Stop && Odu_ExvC > 17)
+                    if (oduRunmode != SystemDiagramRunmode.关机 && Odu_ExvC > 17)
                     {
                         pipeline2_18.SetColor = colorHeat_Shallow;
-                        pipeline2_18.Direction = OrientationEnum.backward;
+                        pipeline2_18.Direction = OrientationEnum.Reverse;
                     }
                 }
                 else
@@ -315,7 +315,7 @@ namespace frontend.Controll.SystemDiagram
                     // The SV7 branch lines light only when the unit is not stopped and at least
                     // one compressor speed is above zero. Otherwise the valve icon changes and the
                     // lines keep their last look.
-                    if (oduRunmode != SystemDiagramRunmode.Stop && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (oduRunmode != SystemDiagramRunmode.关机 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline5_1.Stroke = colorHeat_Deep; // 510E管
                         pipeline5_3.Stroke = colorHeat_Shallow; // 铜管
@@ -384,28 +384,28 @@ namespace frontend.Controll.SystemDiagram
                 if ((value > 17 && Odu_Sv5.Equals("ON") && Odu_Sv8A.Equals("ON") && sv8AIsVisible) || (value > 17 && Odu_Sv5.Equals("ON") && !sv8AIsVisible))
                 {
                     pipeline2_16.SetColor = colorHeat_Shallow;
-                    pipeline2_16.Direction = OrientationEnum.backward;
+                    pipeline2_16.Direction = OrientationEnum.Reverse;
 
                     pipeline2_17.SetColor = colorHeat_Shallow;
-                    pipeline2_17.Direction = OrientationEnum.backward;
+                    pipeline2_17.Direction = OrientationEnum.Reverse;
 
                     pipeline2_18.SetColor = colorHeat_Shallow;
-                    pipeline2_18.Direction = OrientationEnum.backward;
+                    pipeline2_18.Direction = OrientationEnum.Reverse;
 
                     pipeline2_19.SetColor = colorHeat_Shallow;
-                    pipeline2_19.Direction = OrientationEnum.backward;
+                    pipeline2_19.Direction = OrientationEnum.Reverse;
 
                     pipeline2_20.SetColor = colorHeat_Shallow;
-                    pipeline2_20.Direction = OrientationEnum.forward;
+                    pipeline2_20.Direction = OrientationEnum.Forward;
 
                     pipeline2_21.SetColor = colorHeat_Shallow;
-                    pipeline2_21.Direction = OrientationEnum.backward;
+                    pipeline2_21.Direction = OrientationEnum.Reverse;
 
                     pipeline2_22.SetColor = colorHeat_Shallow;
-                    pipeline2_22.Direction = OrientationEnum.backward;
+                    pipeline2_22.Direction = OrientationEnum.Reverse;
 
                     pipeline2_23.SetColor = colorHeat_Shallow;
-                    pipeline2_23.Direction = OrientationEnum.forward;
+                    pipeline2_23.Direction = OrientationEnum.Forward;
                 }
                 // SV5 open but SV8A closed: the part after SV8A (2_20 to 2_23) is stopped.
                 if (value > 17 && Odu_Sv5.Equals("ON") && Odu_Sv8A.Equals("OFF") && sv8AIsVisible)
@@ -420,25 +420,25 @@ namespace frontend.Controll.SystemDiagram
                 if (value > 17 && Odu_Sv5.Equals("OFF") && Odu_Sv8A.Equals("ON") && sv8AIsVisible || (value > 17 && Odu_Sv5.Equals("OFF") && !sv8AIsVisible))
                 {
                     pipeline2_16.SetColor = colorHeat_Shallow;
-                    pipeline2_16.Direction = OrientationEnum.backward;
+                    pipeline2_16.Direction = OrientationEnum.Reverse;
 
                     pipeline2_17.SetColor = colorHeat_Shallow;
-                    pipeline2_17.Direction = OrientationEnum.backward;
+                    pipeline2_17.Direction = OrientationEnum.Reverse;
 
                     pipeline2_19.SetColor = colorHeat_Shallow;
-                    pipeline2_19.Direction = OrientationEnum.backward;
+                    pipeline2_19.Direction = OrientationEnum.Reverse;
 
                     pipeline2_20.SetColor = colorHeat_Shallow;
-                    pipeline2_20.Direction = OrientationEnum.forward;
+                    pipeline2_20.Direction = OrientationEnum.Forward;
 
                     pipeline2_21.SetColor = colorHeat_Shallow;
-                    pipeline2_21.Direction = OrientationEnum.backward;
+                    pipeline2_21.Direction = OrientationEnum.Reverse;
 
                     pipeline2_22.SetColor = colorHeat_Shallow;
-                    pipeline2_22.Direction = OrientationEnum.backward;
+                    pipeline2_22.Direction = OrientationEnum.Reverse;
 
                     pipeline2_23.SetColor = colorHeat_Shallow;
-                    pipeline2_23.Direction = OrientationEnum.forward;
+                    pipeline2_23.Direction = OrientationEnum.Forward;
 
                     pipeline2_18.Stop();
                 }
@@ -505,7 +505,7 @@ namespace frontend.Controll.SystemDiagram
         {
             Dispatcher.Invoke(new Action(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Stop)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_4.Stop();
                     pipeline2_10.Stop();
@@ -513,25 +513,25 @@ namespace frontend.Controll.SystemDiagram
                 }
                 // In Cool, pipeline1_4 runs blue backward, and 2_10 light orange and 2_11 blue run
                 // forward.
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cool)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_4.SetColor = colorCool;
-                    pipeline1_4.Direction = OrientationEnum.backward;
+                    pipeline1_4.Direction = OrientationEnum.Reverse;
                     pipeline2_10.SetColor = colorHeat_Shallow;
-                    pipeline2_10.Direction = OrientationEnum.forward;
+                    pipeline2_10.Direction = OrientationEnum.Forward;
                     pipeline2_11.SetColor = colorCool;
-                    pipeline2_11.Direction = OrientationEnum.forward;
+                    pipeline2_11.Direction = OrientationEnum.Forward;
                 }
                 // In Heat the flow reverses: pipeline1_4 runs deep orange forward, and 2_10 and
                 // 2_11 run light orange backward.
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Heat)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_4.SetColor = colorHeat_Deep;
-                    pipeline1_4.Direction = OrientationEnum.forward;
+                    pipeline1_4.Direction = OrientationEnum.Forward;
                     pipeline2_10.SetColor = colorHeat_Shallow;
-                    pipeline2_10.Direction = OrientationEnum.backward;
+                    pipeline2_10.Direction = OrientationEnum.Reverse;
                     pipeline2_11.SetColor = colorHeat_Shallow;
-                    pipeline2_11.Direction = OrientationEnum.backward;
+                    pipeline2_11.Direction = OrientationEnum.Reverse;
                 }
             }));
         }
@@ -540,29 +540,29 @@ namespace frontend.Controll.SystemDiagram
         {
             Dispatcher.Invoke(new Action(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Stop)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_5.Stop();
                     pipeline2_12.Stop();
                     pipeline2_13.Stop();
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cool)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_5.SetColor = colorCool;
-                    pipeline1_5.Direction = OrientationEnum.backward;
+                    pipeline1_5.Direction = OrientationEnum.Reverse;
                     pipeline2_12.SetColor = colorHeat_Shallow;
-                    pipeline2_12.Direction = OrientationEnum.forward;
+                    pipeline2_12.Direction = OrientationEnum.Forward;
                     pipeline2_13.SetColor = colorCool;
-                    pipeline2_13.Direction = OrientationEnum.forward;
+                    pipeline2_13.Direction = OrientationEnum.Forward;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Heat)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_5.SetColor = colorHeat_Deep;
-                    pipeline1_5.Direction = OrientationEnum.forward;
+                    pipeline1_5.Direction = OrientationEnum.Forward;
                     pipeline2_12.SetColor = colorHeat_Shallow;
-                    pipeline2_12.Direction = OrientationEnum.backward;
+                    pipeline2_12.Direction = OrientationEnum.Reverse;
                     pipeline2_13.SetColor = colorHeat_Shallow;
-                    pipeline2_13.Direction = OrientationEnum.backward;
+                    pipeline2_13.Direction = OrientationEnum.Reverse;
                 }
             }));
         }
@@ -571,29 +571,29 @@ namespace frontend.Controll.SystemDiagram
         {
             Dispatcher.Invoke(new Action(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Stop)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_6.Stop();
                     pipeline2_14.Stop();
                     pipeline2_15.Stop();
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cool)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_6.SetColor = colorCool;
-                    pipeline1_6.Direction = OrientationEnum.backward;
+                    pipeline1_6.Direction = OrientationEnum.Reverse;
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.forward;
+                    pipeline2_14.Direction = OrientationEnum.Forward;
                     pipeline2_15.SetColor = colorCool;
-                    pipeline2_15.Direction = OrientationEnum.forward;
+                    pipeline2_15.Direction = OrientationEnum.Forward;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Heat)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_6.SetColor = colorHeat_Deep;
-                    pipeline1_6.Direction = OrientationEnum.forward;
+                    pipeline1_6.Direction = OrientationEnum.Forward;
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.backward;
+                    pipeline2_14.Direction = OrientationEnum.Reverse;
                     pipeline2_15.SetColor = colorHeat_Shallow;
-                    pipeline2_15.Direction = OrientationEnum.backward;
+                    pipeline2_15.Direction = OrientationEnum.Reverse;
                 }
             }));
         }
@@ -695,7 +695,7 @@ namespace frontend.Controll.SystemDiagram
         /// <param name="speed"></param>
         private void FanSpeedControl(ref Storyboard storyboard, Image img, RunModeEnum runMode, int speed)
         {
-            if (runMode == RunModeEnum.openMachineNotRun || speed == 0)
+            if (runMode == RunModeEnum.关机 || speed == 0)
             {
                 storyboard?.Remove(img);
                 storyboard = null;
@@ -726,13 +726,13 @@ namespace frontend.Controll.SystemDiagram
         {
             switch (runMode)
             {
-                case SystemDiagramRunmode.Stop:
+                case SystemDiagramRunmode.关机:
                     image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.IDU_off);
                     break;
-                case SystemDiagramRunmode.Cool:
+                case SystemDiagramRunmode.制冷:
                     image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.IDU_EVAP);
                     break;
-                case SystemDiagramRunmode.Heat:
+                case SystemDiagramRunmode.制热:
                     image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.IDU_COND);
                     break;
                 default:
@@ -747,14 +747,14 @@ namespace frontend.Controll.SystemDiagram
         private void OduRunMode(SystemDiagramRunmode runMode, Image image)
         {
             oduRunmode = runMode;
-            if (runMode != SystemDiagramRunmode.Stop)
+            if (runMode != SystemDiagramRunmode.关机)
             {
                 img_odu_ESC.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.four_way_valve_on);
                 // When not stopped, the compressor speed decides whether the pipe flows are drawn.
                 // A mode change with the compressor at 0 leaves them as they were.
                 INVRunSttaus(Odu_CompressorSpeed1 > 0);
             }
-            if (runMode == SystemDiagramRunmode.Stop)
+            if (runMode == SystemDiagramRunmode.关机)
             {
                 // Stop greys the outdoor coil and four-way valve and clears every flow. Cool shows
                 // the coil as condenser and Heat as evaporator.
@@ -762,11 +762,11 @@ namespace frontend.Controll.SystemDiagram
                 img_odu_ESC.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.four_way_valve_off);
                 INVRunSttaus(false);
             }
-            if (runMode == SystemDiagramRunmode.Cool)
+            if (runMode == SystemDiagramRunmode.制冷)
             {
                 image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.condenser_cond);
             }
-            if (runMode == SystemDiagramRunmode.Heat)
+            if (runMode == SystemDiagramRunmode.制热)
             {
                 image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.condenser_Evap);
             }
@@ -778,9 +778,9 @@ namespace frontend.Controll.SystemDiagram
         /// <param name="status"></param>
         private void INVRunSttaus(bool status)
         {
-            if (status && oduRunmode != SystemDiagramRunmode.Stop)
+            if (status && oduRunmode != SystemDiagramRunmode.关机)
             {
-                if (oduRunmode != SystemDiagramRunmode.Stop)
+                if (oduRunmode != SystemDiagramRunmode.关机)
                 {
                     // Pipes 2_4 to 2_9 are light orange in both modes. Only their direction
                     // changes below.
@@ -791,33 +791,33 @@ namespace frontend.Controll.SystemDiagram
                     pipeline2_8.SetColor = colorHeat_Shallow;
                     pipeline2_9.SetColor = colorHeat_Shallow;
                     pipeline3_1.SetColor = colorHeat_Deep;
-                    pipeline3_1.Direction = OrientationEnum.backward;
+                    pipeline3_1.Direction = OrientationEnum.Reverse;
                     pipeline3_2.SetColor = colorHeat_Deep;
-                    pipeline3_2.Direction = OrientationEnum.backward;
+                    pipeline3_2.Direction = OrientationEnum.Reverse;
                     pipeline3_3.SetColor = colorHeat_Deep;
-                    pipeline3_3.Direction = OrientationEnum.forward;
+                    pipeline3_3.Direction = OrientationEnum.Forward;
                     pipeline3_4.SetColor = colorHeat_Deep;
-                    pipeline3_4.Direction = OrientationEnum.backward;
+                    pipeline3_4.Direction = OrientationEnum.Reverse;
                     pipeline4_1.SetColor = colorCool;
-                    pipeline4_1.Direction = OrientationEnum.backward;
+                    pipeline4_1.Direction = OrientationEnum.Reverse;
                     pipeline4_2.SetColor = colorCool;
-                    pipeline4_2.Direction = OrientationEnum.forward;
+                    pipeline4_2.Direction = OrientationEnum.Forward;
                     pipeline4_3.SetColor = colorCool;
-                    pipeline4_3.Direction = OrientationEnum.forward;
+                    pipeline4_3.Direction = OrientationEnum.Forward;
                     pipeline4_4.SetColor = colorCool;
-                    pipeline4_4.Direction = OrientationEnum.backward;
+                    pipeline4_4.Direction = OrientationEnum.Reverse;
                     pipeline4_5.SetColor = colorCool;
-                    pipeline4_5.Direction = OrientationEnum.forward;
+                    pipeline4_5.Direction = OrientationEnum.Forward;
                     pipeline4_6.SetColor = colorCool;
-                    pipeline4_6.Direction = OrientationEnum.forward;
+                    pipeline4_6.Direction = OrientationEnum.Forward;
                     pipeline4_7.SetColor = colorCool;
-                    pipeline4_7.Direction = OrientationEnum.backward;
+                    pipeline4_7.Direction = OrientationEnum.Reverse;
                     pipeline4_8.SetColor = colorCool;
-                    pipeline4_8.Direction = OrientationEnum.backward;
+                    pipeline4_8.Direction = OrientationEnum.Reverse;
                     pipeline4_9.SetColor = colorCool;
-                    pipeline4_9.Direction = OrientationEnum.backward;
+                    pipeline4_9.Direction = OrientationEnum.Reverse;
                     pipeline4_10.SetColor = colorCool;
-                    pipeline4_10.Direction = OrientationEnum.forward;
+                    pipeline4_10.Direction = OrientationEnum.Forward;
                     pipeline6_1.Stroke = colorHeat_Deep;
                     pipeline6_2.Stroke = colorHeat_Deep;
                     pipeline6_4.Stroke = colorHeat_Shallow;
@@ -832,50 +832,50 @@ namespace frontend.Controll.SystemDiagram
                 }
                 // In Cool the hot gas (2_1, 2_2) goes out through the outdoor coil and the blue
                 // line 1_x returns. Heat flips the colours and most directions.
-                if (oduRunmode == SystemDiagramRunmode.Cool)
+                if (oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_1.SetColor = colorCool;
-                    pipeline1_1.Direction = OrientationEnum.forward;
+                    pipeline1_1.Direction = OrientationEnum.Forward;
                     pipeline1_2.SetColor = colorCool;
-                    pipeline1_2.Direction = OrientationEnum.backward;
+                    pipeline1_2.Direction = OrientationEnum.Reverse;
                     pipeline1_3.SetColor = colorCool;
-                    pipeline1_3.Direction = OrientationEnum.backward;
+                    pipeline1_3.Direction = OrientationEnum.Reverse;
 
                     pipeline2_1.SetColor = colorHeat_Deep;
-                    pipeline2_1.Direction = OrientationEnum.backward;
+                    pipeline2_1.Direction = OrientationEnum.Reverse;
                     pipeline2_2.SetColor = colorHeat_Deep;
-                    pipeline2_2.Direction = OrientationEnum.forward;
+                    pipeline2_2.Direction = OrientationEnum.Forward;
                     pipeline2_3.SetColor = colorHeat_Shallow;
-                    pipeline2_3.Direction = OrientationEnum.forward;
-                    pipeline2_4.Direction = OrientationEnum.forward;
-                    pipeline2_5.Direction = OrientationEnum.forward;
-                    pipeline2_6.Direction = OrientationEnum.forward;
-                    pipeline2_7.Direction = OrientationEnum.backward;
-                    pipeline2_8.Direction = OrientationEnum.forward;
-                    pipeline2_9.Direction = OrientationEnum.forward;
+                    pipeline2_3.Direction = OrientationEnum.Forward;
+                    pipeline2_4.Direction = OrientationEnum.Forward;
+                    pipeline2_5.Direction = OrientationEnum.Forward;
+                    pipeline2_6.Direction = OrientationEnum.Forward;
+                    pipeline2_7.Direction = OrientationEnum.Reverse;
+                    pipeline2_8.Direction = OrientationEnum.Forward;
+                    pipeline2_9.Direction = OrientationEnum.Forward;
                 }
 
-                if (oduRunmode == SystemDiagramRunmode.Heat)
+                if (oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_1.SetColor = colorHeat_Deep;
-                    pipeline1_1.Direction = OrientationEnum.backward;
+                    pipeline1_1.Direction = OrientationEnum.Reverse;
                     pipeline1_2.SetColor = colorHeat_Deep;
-                    pipeline1_2.Direction = OrientationEnum.forward;
+                    pipeline1_2.Direction = OrientationEnum.Forward;
                     pipeline1_3.SetColor = colorHeat_Deep;
-                    pipeline1_3.Direction = OrientationEnum.forward;
+                    pipeline1_3.Direction = OrientationEnum.Forward;
 
                     pipeline2_1.SetColor = colorCool;
-                    pipeline2_1.Direction = OrientationEnum.forward;
+                    pipeline2_1.Direction = OrientationEnum.Forward;
                     pipeline2_2.SetColor = colorCool;
-                    pipeline2_2.Direction = OrientationEnum.backward;
+                    pipeline2_2.Direction = OrientationEnum.Reverse;
                     pipeline2_3.SetColor = colorCool;
-                    pipeline2_3.Direction = OrientationEnum.backward;
-                    pipeline2_4.Direction = OrientationEnum.backward;
-                    pipeline2_5.Direction = OrientationEnum.backward;
-                    pipeline2_6.Direction = OrientationEnum.backward;
-                    pipeline2_7.Direction = OrientationEnum.forward;
-                    pipeline2_8.Direction = OrientationEnum.backward;
-                    pipeline2_9.Direction = OrientationEnum.backward;
+                    pipeline2_3.Direction = OrientationEnum.Reverse;
+                    pipeline2_4.Direction = OrientationEnum.Reverse;
+                    pipeline2_5.Direction = OrientationEnum.Reverse;
+                    pipeline2_6.Direction = OrientationEnum.Reverse;
+                    pipeline2_7.Direction = OrientationEnum.Forward;
+                    pipeline2_8.Direction = OrientationEnum.Reverse;
+                    pipeline2_9.Direction = OrientationEnum.Reverse;
                 }
             }
             else

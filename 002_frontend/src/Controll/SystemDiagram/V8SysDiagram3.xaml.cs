@@ -34,7 +34,7 @@ namespace frontend.Controll.SystemDiagram
         /// Local copy of the outdoor mode, set only in OduRunMode. The pipe logic reads this field,
         /// while the fan handlers use the Odu_RunMode property from the base class.
         /// </summary>
-        private SystemDiagramRunmode oduRunmode = SystemDiagramRunmode.Off;
+        private SystemDiagramRunmode oduRunmode = SystemDiagramRunmode.关机;
 
         private dal.SystemParameter_DAL systemParameter_DAL = dal.SystemParameter_DAL.Instance;
 
@@ -139,8 +139,8 @@ namespace frontend.Controll.SystemDiagram
             // a parameter field. Any failure is swallowed, and the boxes keep their defaults.
             try
             {
-                List<model.ParametersInfoEntity> oduFileds = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.Odu, false);
-                List<model.ParametersInfoEntity> iduFileds = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.Idu, false);
+                List<model.ParametersInfoEntity> oduFileds = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.ODU, false);
+                List<model.ParametersInfoEntity> iduFileds = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.IDU, false);
                 foreach (var item in layout.Children)
                 {
                     // An exact type check, so subclasses of InfoBox are skipped.
@@ -272,10 +272,10 @@ namespace frontend.Controll.SystemDiagram
                     // The SV5 branch is animated only while the outdoor unit runs and the valve
                     // value is above 17, the same threshold as in the valve handler. Otherwise
                     // only the valve icon changes.
-                    if (oduRunmode != SystemDiagramRunmode.Off && Odu_ExvC > 17)
+                    if (oduRunmode != SystemDiagramRunmode.关机 && Odu_ExvC > 17)
                     {
                         pipeline2_18.SetColor = colorHeat_Shallow;
-                        pipeline2_18.Direction = OrientationEnum.Anticlockwise;
+                        pipeline2_18.Direction = OrientationEnum.Reverse;
                     }
                 }
                 else
@@ -296,7 +296,7 @@ namespace frontend.Controll.SystemDiagram
                     // The capillary line is lit only while the unit runs and at least one
                     // compressor turns. When the valve closes, the line is greyed whatever the
                     // other state is.
-                    if (oduRunmode != SystemDiagramRunmode.Off && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (oduRunmode != SystemDiagramRunmode.关机 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline5_1.Stroke = colorHeat_Deep;
                         pipeline5_3.Stroke = colorHeat_Shallow;
@@ -340,7 +340,7 @@ namespace frontend.Controll.SystemDiagram
                     if (Odu_ExvC > 17)
                     {
                         pipeline2_25.SetColor = colorHeat_Shallow;
-                        pipeline2_25.Direction = OrientationEnum.Anticlockwise;
+                        pipeline2_25.Direction = OrientationEnum.Reverse;
                         pipeline2_26.SetColor = colorHeat_Shallow;
                     }
                 }
@@ -393,27 +393,27 @@ namespace frontend.Controll.SystemDiagram
                 if (value > 17)
                 {
                     pipeline2_16.SetColor = colorHeat_Shallow;
-                    pipeline2_16.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_16.Direction = OrientationEnum.Reverse;
                     pipeline2_17.SetColor = colorHeat_Shallow;
-                    pipeline2_17.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_17.Direction = OrientationEnum.Reverse;
                     pipeline2_18.SetColor = colorHeat_Shallow;
-                    pipeline2_18.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_18.Direction = OrientationEnum.Reverse;
                     pipeline2_19.SetColor = colorHeat_Shallow;
-                    pipeline2_19.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_19.Direction = OrientationEnum.Reverse;
                     pipeline2_20.SetColor = colorHeat_Shallow;
-                    pipeline2_20.Direction = OrientationEnum.Clockwise;
+                    pipeline2_20.Direction = OrientationEnum.Forward;
                     pipeline2_21.SetColor = colorHeat_Shallow;
-                    pipeline2_21.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_21.Direction = OrientationEnum.Reverse;
                     pipeline2_22.SetColor = colorHeat_Shallow;
-                    pipeline2_22.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_22.Direction = OrientationEnum.Reverse;
                     pipeline2_23.SetColor = colorHeat_Shallow;
-                    pipeline2_23.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_23.Direction = OrientationEnum.Reverse;
                     pipeline2_24.SetColor = colorHeat_Shallow;
-                    pipeline2_24.Direction = OrientationEnum.Clockwise;
+                    pipeline2_24.Direction = OrientationEnum.Forward;
                     pipeline2_25.SetColor = colorHeat_Shallow;
-                    pipeline2_25.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_25.Direction = OrientationEnum.Reverse;
                     pipeline2_26.SetColor = colorHeat_Shallow;
-                    pipeline2_26.Direction = OrientationEnum.Clockwise;
+                    pipeline2_26.Direction = OrientationEnum.Forward;
                 }
                 if (value > 17 && Odu_Sv5.Equals("OFF"))
                 {
@@ -498,7 +498,7 @@ namespace frontend.Controll.SystemDiagram
                 // A closed valve or an Off outdoor unit stops this indoor branch. The two blocks
                 // below redraw it for Cool or Heat when the valve is open, so at most one of the
                 // three blocks applies.
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Off)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_4.Stop();
                     pipeline2_10.Stop();
@@ -506,23 +506,23 @@ namespace frontend.Controll.SystemDiagram
                 }
                 // In Cool, 1_4 runs anticlockwise in the cool colour. Heat below reverses every
                 // direction.
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cool)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_4.SetColor = colorCool;
-                    pipeline1_4.Direction = OrientationEnum.Anticlockwise;
+                    pipeline1_4.Direction = OrientationEnum.Reverse;
                     pipeline2_10.SetColor = colorHeat_Shallow;
-                    pipeline2_10.Direction = OrientationEnum.Clockwise;
+                    pipeline2_10.Direction = OrientationEnum.Forward;
                     pipeline2_11.SetColor = colorCool;
-                    pipeline2_11.Direction = OrientationEnum.Clockwise;
+                    pipeline2_11.Direction = OrientationEnum.Forward;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Heat)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_4.SetColor = colorHeat_Deep;
-                    pipeline1_4.Direction = OrientationEnum.Clockwise;
+                    pipeline1_4.Direction = OrientationEnum.Forward;
                     pipeline2_10.SetColor = colorHeat_Shallow;
-                    pipeline2_10.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_10.Direction = OrientationEnum.Reverse;
                     pipeline2_11.SetColor = colorHeat_Shallow;
-                    pipeline2_11.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_11.Direction = OrientationEnum.Reverse;
                 }
             }));
         }
@@ -532,29 +532,29 @@ namespace frontend.Controll.SystemDiagram
             Dispatcher.Invoke(new Action(() =>
             {
                 // Same rules as indoor unit 1, applied to the pipes of unit 2.
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Off)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_5.Stop();
                     pipeline2_12.Stop();
                     pipeline2_13.Stop();
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cool)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_5.SetColor = colorCool;
-                    pipeline1_5.Direction = OrientationEnum.Anticlockwise;
+                    pipeline1_5.Direction = OrientationEnum.Reverse;
                     pipeline2_12.SetColor = colorHeat_Shallow;
-                    pipeline2_12.Direction = OrientationEnum.Clockwise;
+                    pipeline2_12.Direction = OrientationEnum.Forward;
                     pipeline2_13.SetColor = colorCool;
-                    pipeline2_13.Direction = OrientationEnum.Clockwise;
+                    pipeline2_13.Direction = OrientationEnum.Forward;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Heat)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_5.SetColor = colorHeat_Deep;
-                    pipeline1_5.Direction = OrientationEnum.Clockwise;
+                    pipeline1_5.Direction = OrientationEnum.Forward;
                     pipeline2_12.SetColor = colorHeat_Shallow;
-                    pipeline2_12.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_12.Direction = OrientationEnum.Reverse;
                     pipeline2_13.SetColor = colorHeat_Shallow;
-                    pipeline2_13.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_13.Direction = OrientationEnum.Reverse;
                 }
             }));
         }
@@ -564,29 +564,29 @@ namespace frontend.Controll.SystemDiagram
             Dispatcher.Invoke(new Action(() =>
             {
                 // Same rules as indoor unit 1, applied to the pipes of unit 3.
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Off)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_6.Stop();
                     pipeline2_14.Stop();
                     pipeline2_15.Stop();
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cool)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_6.SetColor = colorCool;
-                    pipeline1_6.Direction = OrientationEnum.Anticlockwise;
+                    pipeline1_6.Direction = OrientationEnum.Reverse;
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.Clockwise;
+                    pipeline2_14.Direction = OrientationEnum.Forward;
                     pipeline2_15.SetColor = colorCool;
-                    pipeline2_15.Direction = OrientationEnum.Clockwise;
+                    pipeline2_15.Direction = OrientationEnum.Forward;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Heat)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_6.SetColor = colorHeat_Deep;
-                    pipeline1_6.Direction = OrientationEnum.Clockwise;
+                    pipeline1_6.Direction = OrientationEnum.Forward;
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_14.Direction = OrientationEnum.Reverse;
                     pipeline2_15.SetColor = colorHeat_Shallow;
-                    pipeline2_15.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_15.Direction = OrientationEnum.Reverse;
                 }
             }));
         }
@@ -693,7 +693,7 @@ namespace frontend.Controll.SystemDiagram
         {
             // Either an Off run mode or a zero speed stops the fan. Removing the storyboard and
             // clearing the reference makes the next non-zero speed build a fresh animation.
-            if (runMode == RunModeEnum.Off || speed == 0)
+            if (runMode == RunModeEnum.关机 || speed == 0)
             {
                 storyboard?.Remove(img);
                 storyboard = null;
@@ -724,13 +724,13 @@ namespace frontend.Controll.SystemDiagram
         {
             switch (runMode)
             {
-                case SystemDiagramRunmode.Off:
+                case SystemDiagramRunmode.关机:
                     image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.IDU_off);
                     break;
-                case SystemDiagramRunmode.Cool:
+                case SystemDiagramRunmode.制冷:
                     image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.IDU_EVAP);
                     break;
-                case SystemDiagramRunmode.Heat:
+                case SystemDiagramRunmode.制热:
                     image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.IDU_COND);
                     break;
             }
@@ -743,13 +743,13 @@ namespace frontend.Controll.SystemDiagram
         private void OduRunMode(SystemDiagramRunmode runMode, Image image)
         {
             oduRunmode = runMode;
-            if (runMode != SystemDiagramRunmode.Off)
+            if (runMode != SystemDiagramRunmode.关机)
             {
                 img_odu_ESC.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.four_way_valve_on);
                 // Redraws the flow for the new mode using the last known compressor speeds.
                 INVRunSttaus(Odu_CompressorSpeed1 > 0, Odu_CompressorSpeed2 > 0);
             }
-            if (runMode == SystemDiagramRunmode.Off)
+            if (runMode == SystemDiagramRunmode.关机)
             {
                 image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.condenser_off);
                 img_odu_ESC.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.four_way_valve_off);
@@ -757,11 +757,11 @@ namespace frontend.Controll.SystemDiagram
                 // are.
                 this.INVRunSttaus(false, false);
             }
-            if (runMode == SystemDiagramRunmode.Cool)
+            if (runMode == SystemDiagramRunmode.制冷)
             {
                 image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.condenser_cond);
             }
-            if (runMode == SystemDiagramRunmode.Heat)
+            if (runMode == SystemDiagramRunmode.制热)
             {
                 image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.condenser_Evap);
             }
@@ -775,9 +775,9 @@ namespace frontend.Controll.SystemDiagram
         /// </summary>
         private void INVRunSttaus(bool status1, bool status2)
         {
-            if ((status1 || status2) && !(oduRunmode == SystemDiagramRunmode.Off))
+            if ((status1 || status2) && !(oduRunmode == SystemDiagramRunmode.关机))
             {
-                if (oduRunmode != SystemDiagramRunmode.Off)
+                if (oduRunmode != SystemDiagramRunmode.关机)
                 {
                     pipeline2_4.SetColor = colorHeat_Shallow;
                     pipeline2_5.SetColor = colorHeat_Shallow;
@@ -786,61 +786,61 @@ namespace frontend.Controll.SystemDiagram
                     pipeline2_8.SetColor = colorHeat_Shallow;
                     pipeline2_9.SetColor = colorHeat_Shallow;
                     pipeline3_1.SetColor = colorHeat_Deep;
-                    pipeline3_1.Direction = OrientationEnum.Anticlockwise;
+                    pipeline3_1.Direction = OrientationEnum.Reverse;
                     pipeline3_2.SetColor = colorHeat_Deep;
-                    pipeline3_2.Direction = OrientationEnum.Anticlockwise;
+                    pipeline3_2.Direction = OrientationEnum.Reverse;
                     pipeline3_3.SetColor = colorHeat_Deep;
-                    pipeline3_3.Direction = OrientationEnum.Clockwise;
+                    pipeline3_3.Direction = OrientationEnum.Forward;
                     pipeline3_4.SetColor = colorHeat_Deep;
-                    pipeline3_4.Direction = OrientationEnum.Anticlockwise;
+                    pipeline3_4.Direction = OrientationEnum.Reverse;
                     pipeline3_5.SetColor = colorHeat_Deep;
-                    pipeline3_5.Direction = OrientationEnum.Clockwise;
+                    pipeline3_5.Direction = OrientationEnum.Forward;
                     pipeline3_6.SetColor = colorHeat_Deep;
-                    pipeline3_6.Direction = OrientationEnum.Anticlockwise;
+                    pipeline3_6.Direction = OrientationEnum.Reverse;
                     pipeline3_7.SetColor = colorHeat_Deep;
-                    pipeline3_7.Direction = OrientationEnum.Anticlockwise;
+                    pipeline3_7.Direction = OrientationEnum.Reverse;
                     pipeline3_8.SetColor = colorHeat_Deep;
-                    pipeline3_8.Direction = OrientationEnum.Anticlockwise;
+                    pipeline3_8.Direction = OrientationEnum.Reverse;
                     pipeline3_9.SetColor = colorHeat_Deep;
-                    pipeline3_9.Direction = OrientationEnum.Clockwise;
+                    pipeline3_9.Direction = OrientationEnum.Forward;
                     pipeline3_10.SetColor = colorHeat_Deep;
-                    pipeline3_10.Direction = OrientationEnum.Anticlockwise;
+                    pipeline3_10.Direction = OrientationEnum.Reverse;
                     pipeline3_11.SetColor = colorHeat_Deep;
-                    pipeline3_11.Direction = OrientationEnum.Anticlockwise;
+                    pipeline3_11.Direction = OrientationEnum.Reverse;
                     pipeline4_1.SetColor = colorCool;
-                    pipeline4_1.Direction = OrientationEnum.Anticlockwise;
+                    pipeline4_1.Direction = OrientationEnum.Reverse;
                     pipeline4_2.SetColor = colorCool;
-                    pipeline4_2.Direction = OrientationEnum.Clockwise;
+                    pipeline4_2.Direction = OrientationEnum.Forward;
                     pipeline4_3.SetColor = colorCool;
-                    pipeline4_3.Direction = OrientationEnum.Clockwise;
+                    pipeline4_3.Direction = OrientationEnum.Forward;
                     pipeline4_4.SetColor = colorCool;
-                    pipeline4_4.Direction = OrientationEnum.Anticlockwise;
+                    pipeline4_4.Direction = OrientationEnum.Reverse;
                     pipeline4_5.SetColor = colorCool;
-                    pipeline4_5.Direction = OrientationEnum.Clockwise;
+                    pipeline4_5.Direction = OrientationEnum.Forward;
                     pipeline4_6.SetColor = colorCool;
-                    pipeline4_6.Direction = OrientationEnum.Clockwise;
+                    pipeline4_6.Direction = OrientationEnum.Forward;
                     pipeline4_7.SetColor = colorCool;
-                    pipeline4_7.Direction = OrientationEnum.Anticlockwise;
+                    pipeline4_7.Direction = OrientationEnum.Reverse;
                     pipeline4_8.SetColor = colorCool;
-                    pipeline4_8.Direction = OrientationEnum.Anticlockwise;
+                    pipeline4_8.Direction = OrientationEnum.Reverse;
                     pipeline4_9.SetColor = colorCool;
-                    pipeline4_9.Direction = OrientationEnum.Anticlockwise;
+                    pipeline4_9.Direction = OrientationEnum.Reverse;
                     pipeline4_10.SetColor = colorCool;
-                    pipeline4_10.Direction = OrientationEnum.Clockwise;
+                    pipeline4_10.Direction = OrientationEnum.Forward;
                     pipeline4_11.SetColor = colorCool;
-                    pipeline4_11.Direction = OrientationEnum.Anticlockwise;
+                    pipeline4_11.Direction = OrientationEnum.Reverse;
                     pipeline4_12.SetColor = colorCool;
-                    pipeline4_12.Direction = OrientationEnum.Anticlockwise;
+                    pipeline4_12.Direction = OrientationEnum.Reverse;
                     pipeline4_13.SetColor = colorCool;
-                    pipeline4_13.Direction = OrientationEnum.Clockwise;
+                    pipeline4_13.Direction = OrientationEnum.Forward;
                     pipeline4_14.SetColor = colorCool;
-                    pipeline4_14.Direction = OrientationEnum.Anticlockwise;
+                    pipeline4_14.Direction = OrientationEnum.Reverse;
                     pipeline4_15.SetColor = colorCool;
-                    pipeline4_15.Direction = OrientationEnum.Anticlockwise;
+                    pipeline4_15.Direction = OrientationEnum.Reverse;
                     pipeline4_16.SetColor = colorCool;
-                    pipeline4_16.Direction = OrientationEnum.Anticlockwise;
+                    pipeline4_16.Direction = OrientationEnum.Reverse;
                     pipeline4_17.SetColor = colorCool;
-                    pipeline4_17.Direction = OrientationEnum.Clockwise;
+                    pipeline4_17.Direction = OrientationEnum.Forward;
 
                     pipeline6_1.Stroke = colorHeat_Deep;
                     pipeline6_2.Stroke = colorHeat_Deep;
@@ -861,49 +861,49 @@ namespace frontend.Controll.SystemDiagram
                 }
                 // Cool and Heat swap colour and direction on the 1_x and 2_1..2_9 pipes. The
                 // 2_4..2_9 colours were set above, so here only their direction changes.
-                if (oduRunmode == SystemDiagramRunmode.Cool)
+                if (oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_1.SetColor = colorCool;
-                    pipeline1_1.Direction = OrientationEnum.Clockwise;
+                    pipeline1_1.Direction = OrientationEnum.Forward;
                     pipeline1_2.SetColor = colorCool;
-                    pipeline1_2.Direction = OrientationEnum.Anticlockwise;
+                    pipeline1_2.Direction = OrientationEnum.Reverse;
                     pipeline1_3.SetColor = colorCool;
-                    pipeline1_3.Direction = OrientationEnum.Anticlockwise;
+                    pipeline1_3.Direction = OrientationEnum.Reverse;
 
                     pipeline2_1.SetColor = colorHeat_Deep;
-                    pipeline2_1.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_1.Direction = OrientationEnum.Reverse;
                     pipeline2_2.SetColor = colorHeat_Deep;
-                    pipeline2_2.Direction = OrientationEnum.Clockwise;
+                    pipeline2_2.Direction = OrientationEnum.Forward;
                     pipeline2_3.SetColor = colorHeat_Shallow;
-                    pipeline2_3.Direction = OrientationEnum.Clockwise;
-                    pipeline2_4.Direction = OrientationEnum.Clockwise;
-                    pipeline2_5.Direction = OrientationEnum.Clockwise;
-                    pipeline2_6.Direction = OrientationEnum.Clockwise;
-                    pipeline2_7.Direction = OrientationEnum.Anticlockwise;
-                    pipeline2_8.Direction = OrientationEnum.Clockwise;
-                    pipeline2_9.Direction = OrientationEnum.Clockwise;
+                    pipeline2_3.Direction = OrientationEnum.Forward;
+                    pipeline2_4.Direction = OrientationEnum.Forward;
+                    pipeline2_5.Direction = OrientationEnum.Forward;
+                    pipeline2_6.Direction = OrientationEnum.Forward;
+                    pipeline2_7.Direction = OrientationEnum.Reverse;
+                    pipeline2_8.Direction = OrientationEnum.Forward;
+                    pipeline2_9.Direction = OrientationEnum.Forward;
                 }
-                if (oduRunmode == SystemDiagramRunmode.Heat)
+                if (oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_1.SetColor = colorHeat_Deep;
-                    pipeline1_1.Direction = OrientationEnum.Anticlockwise;
+                    pipeline1_1.Direction = OrientationEnum.Reverse;
                     pipeline1_2.SetColor = colorHeat_Deep;
-                    pipeline1_2.Direction = OrientationEnum.Clockwise;
+                    pipeline1_2.Direction = OrientationEnum.Forward;
                     pipeline1_3.SetColor = colorHeat_Deep;
-                    pipeline1_3.Direction = OrientationEnum.Clockwise;
+                    pipeline1_3.Direction = OrientationEnum.Forward;
 
                     pipeline2_1.SetColor = colorCool;
-                    pipeline2_1.Direction = OrientationEnum.Clockwise;
+                    pipeline2_1.Direction = OrientationEnum.Forward;
                     pipeline2_2.SetColor = colorCool;
-                    pipeline2_2.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_2.Direction = OrientationEnum.Reverse;
                     pipeline2_3.SetColor = colorCool;
-                    pipeline2_3.Direction = OrientationEnum.Anticlockwise;
-                    pipeline2_4.Direction = OrientationEnum.Anticlockwise;
-                    pipeline2_5.Direction = OrientationEnum.Anticlockwise;
-                    pipeline2_6.Direction = OrientationEnum.Anticlockwise;
-                    pipeline2_7.Direction = OrientationEnum.Clockwise;
-                    pipeline2_8.Direction = OrientationEnum.Anticlockwise;
-                    pipeline2_9.Direction = OrientationEnum.Anticlockwise;
+                    pipeline2_3.Direction = OrientationEnum.Reverse;
+                    pipeline2_4.Direction = OrientationEnum.Reverse;
+                    pipeline2_5.Direction = OrientationEnum.Reverse;
+                    pipeline2_6.Direction = OrientationEnum.Reverse;
+                    pipeline2_7.Direction = OrientationEnum.Forward;
+                    pipeline2_8.Direction = OrientationEnum.Reverse;
+                    pipeline2_9.Direction = OrientationEnum.Reverse;
                 }
             }
             // Runs even when the drawing block above ran, so the pipes belonging only to

@@ -272,20 +272,20 @@ namespace frontend.Controll.SystemDiagram
             {
                 if (on)
                 {
-                    img_odu_SV5.Source = ImageTransition.BitmapToBitmapSource(Resources.Solenoid_valve1_on);
+                    img_odu_SV5.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.Solenoid_valve1_on);
 
                     // The SV5 leg is animated only while the unit runs and the ExvC opening is
                     // above 17. With the valve on but those conditions false, the icon changes and
                     // the pipe is left as it was.
-                    if (oduRunmode != SystemDiagramRunmode.Stop && Odu_ExvC > 17)
+                    if (oduRunmode != SystemDiagramRunmode.关机 && Odu_ExvC > 17)
                     {
                         pipeline2_18.SetColor = colorHeat_Shallow;
-                        pipeline2_18.Direction = OrientationEnum.Right;
+                        pipeline2_18.Direction = OrientationEnum.Forward;
                     }
                 }
                 else
                 {
-                    img_odu_SV5.Source = ImageTransition.BitmapToBitmapSource(Resources.Solenoid_valve1_off);
+                    img_odu_SV5.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.Solenoid_valve1_off);
                     pipeline2_18.Stop();
                 }
             });
@@ -299,38 +299,38 @@ namespace frontend.Controll.SystemDiagram
                 if (infoBox_Odu_SV6.Visibility != Visibility.Visible) return;
                 if (on)
                 {
-                    img_odu_SV6.Source = ImageTransition.BitmapToBitmapSource(Resources.Solenoid_valve2_on);
+                    img_odu_SV6.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.Solenoid_valve2_on);
 
                     // The SV6 legs move only while the unit runs and at least one compressor
                     // turns. EVAP and COND reverse legs 2_31 to 2_34 and switch 2_31/2_32 between
                     // the shallow-heat and cool colours.
-                    if (oduRunmode == SystemDiagramRunmode.EVAP && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (oduRunmode == SystemDiagramRunmode.制冷 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline2_31.SetColor = colorHeat_Shallow;
-                        pipeline2_31.Direction = OrientationEnum.Left;
+                        pipeline2_31.Direction = OrientationEnum.Reverse;
                         pipeline2_32.SetColor = colorHeat_Shallow;
-                        pipeline2_32.Direction = OrientationEnum.Left;
+                        pipeline2_32.Direction = OrientationEnum.Reverse;
                         pipeline2_33.SetColor = colorHeat_Shallow;
-                        pipeline2_33.Direction = OrientationEnum.Left;
+                        pipeline2_33.Direction = OrientationEnum.Reverse;
                         pipeline2_34.SetColor = colorHeat_Shallow;
-                        pipeline2_34.Direction = OrientationEnum.Right;
+                        pipeline2_34.Direction = OrientationEnum.Forward;
                     }
 
-                    if (oduRunmode == SystemDiagramRunmode.COND && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (oduRunmode == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline2_31.SetColor = colorCool;
-                        pipeline2_31.Direction = OrientationEnum.Right;
+                        pipeline2_31.Direction = OrientationEnum.Forward;
                         pipeline2_32.SetColor = colorCool;
-                        pipeline2_32.Direction = OrientationEnum.Right;
+                        pipeline2_32.Direction = OrientationEnum.Forward;
                         pipeline2_33.SetColor = colorHeat_Shallow;
-                        pipeline2_33.Direction = OrientationEnum.Right;
+                        pipeline2_33.Direction = OrientationEnum.Forward;
                         pipeline2_34.SetColor = colorHeat_Shallow;
-                        pipeline2_34.Direction = OrientationEnum.Left;
+                        pipeline2_34.Direction = OrientationEnum.Reverse;
                     }
                 }
                 else
                 {
-                    img_odu_SV6.Source = ImageTransition.BitmapToBitmapSource(Resources.Solenoid_valve2_off);
+                    img_odu_SV6.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.Solenoid_valve2_off);
                     pipeline2_31.Stop();
                     pipeline2_32.Stop();
                     pipeline2_33.Stop();
@@ -344,22 +344,22 @@ namespace frontend.Controll.SystemDiagram
             {
                 if (on)
                 {
-                    img_odu_SV7.Source = ImageTransition.BitmapToBitmapSource(Resources.Solenoid_valve2_on);
+                    img_odu_SV7.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.Solenoid_valve2_on);
                     // The SV7 capillary lights only while the unit is not stopped and a compressor
                     // turns. Turning SV7 off always greys it out.
-                    if (oduRunmode != SystemDiagramRunmode.Stop && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (oduRunmode != SystemDiagramRunmode.关机 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline5_1.Stroke = colorHeat_Deep;
                         pipeline5_3.Stroke = colorHeat_Shallow;
-                        pipeline5_2.Source = ImageTransition.BitmapToBitmapSource(Resources.capillary_on);
+                        pipeline5_2.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.capillary_on);
                     }
                 }
                 else
                 {
-                    img_odu_SV7.Source = ImageTransition.BitmapToBitmapSource(Resources.Solenoid_valve2_off);
+                    img_odu_SV7.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.Solenoid_valve2_off);
                     pipeline5_1.Stroke = colorOff;
                     pipeline5_3.Stroke = colorOff;
-                    pipeline5_2.Source = ImageTransition.BitmapToBitmapSource(Resources.capillary_off);
+                    pipeline5_2.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.capillary_off);
                 }
             });
         }
@@ -371,9 +371,9 @@ namespace frontend.Controll.SystemDiagram
             Dispatcher.Invoke(() =>
             {
                 if (on)
-                    img_odu_SV8A.Source = ImageTransition.BitmapToBitmapSource(Resources.Solenoid_valve3_on);
+                    img_odu_SV8A.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.Solenoid_valve3_on);
                 else
-                    img_odu_SV8A.Source = ImageTransition.BitmapToBitmapSource(Resources.Solenoid_valve3_off);
+                    img_odu_SV8A.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.Solenoid_valve3_off);
             });
         }
         private void V8SysDiagram4_5_OduSv8B(bool on)
@@ -382,19 +382,19 @@ namespace frontend.Controll.SystemDiagram
             {
                 if (on)
                 {
-                    img_odu_SV8B.Source = ImageTransition.BitmapToBitmapSource(Resources.Solenoid_valve3_on);
+                    img_odu_SV8B.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.Solenoid_valve3_on);
                     // Unlike SV5, this leg depends only on the ExvC opening and not on the run
                     // mode. 2_26 gets a colour here but keeps whatever direction it already had.
                     if (Odu_ExvC > 17)
                     {
                         pipeline2_25.SetColor = colorHeat_Shallow;
-                        pipeline2_25.Direction = OrientationEnum.Right;
+                        pipeline2_25.Direction = OrientationEnum.Forward;
                         pipeline2_26.SetColor = colorHeat_Shallow;
                     }
                 }
                 else
                 {
-                    img_odu_SV8B.Source = ImageTransition.BitmapToBitmapSource(Resources.Solenoid_valve3_off);
+                    img_odu_SV8B.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.Solenoid_valve3_off);
                     pipeline2_25.Stop();
                     pipeline2_26.Stop();
                 }
@@ -409,13 +409,13 @@ namespace frontend.Controll.SystemDiagram
             {
                 if (on)
                 {
-                    img_odu_HPS1.Source = ImageTransition.BitmapToBitmapSource(Resources.HPS_on);
-                    img_odu_HPS2.Source = ImageTransition.BitmapToBitmapSource(Resources.HPS_on);
+                    img_odu_HPS1.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.HPS_on);
+                    img_odu_HPS2.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.HPS_on);
                 }
                 else
                 {
-                    img_odu_HPS1.Source = ImageTransition.BitmapToBitmapSource(Resources.HPS_off);
-                    img_odu_HPS2.Source = ImageTransition.BitmapToBitmapSource(Resources.HPS_off);
+                    img_odu_HPS1.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.HPS_off);
+                    img_odu_HPS2.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.HPS_off);
                 }
             });
         }
@@ -427,7 +427,7 @@ namespace frontend.Controll.SystemDiagram
                 // opening is 17 or less, or when SV5, SV8A and SV8B all read "OFF". The steps
                 // below colour the branch first and then stop the legs behind closed valves. That
                 // order is needed because the colouring step restarts every leg.
-                if (!(oduRunmode != SystemDiagramRunmode.Stop && value > 17) || (value > 17 && Odu_Sv5.Equals("OFF") && Odu_Sv8A.Equals("OFF") && Odu_Sv8B.Equals("OFF")))
+                if (!(oduRunmode != SystemDiagramRunmode.关机 && value > 17) || (value > 17 && Odu_Sv5.Equals("OFF") && Odu_Sv8A.Equals("OFF") && Odu_Sv8B.Equals("OFF")))
                 {
                     pipeline2_16.Stop();
                     pipeline2_17.Stop();
@@ -446,27 +446,27 @@ namespace frontend.Controll.SystemDiagram
                 if (value > 17)
                 {
                     pipeline2_16.SetColor = colorHeat_Shallow;
-                    pipeline2_16.Direction = OrientationEnum.Right;
+                    pipeline2_16.Direction = OrientationEnum.Forward;
                     pipeline2_17.SetColor = colorHeat_Shallow;
-                    pipeline2_17.Direction = OrientationEnum.Right;
+                    pipeline2_17.Direction = OrientationEnum.Forward;
                     pipeline2_18.SetColor = colorHeat_Shallow;
-                    pipeline2_18.Direction = OrientationEnum.Right;
+                    pipeline2_18.Direction = OrientationEnum.Forward;
                     pipeline2_19.SetColor = colorHeat_Shallow;
-                    pipeline2_19.Direction = OrientationEnum.Right;
+                    pipeline2_19.Direction = OrientationEnum.Forward;
                     pipeline2_20.SetColor = colorHeat_Shallow;
-                    pipeline2_20.Direction = OrientationEnum.Left;
+                    pipeline2_20.Direction = OrientationEnum.Reverse;
                     pipeline2_21.SetColor = colorHeat_Shallow;
-                    pipeline2_21.Direction = OrientationEnum.Right;
+                    pipeline2_21.Direction = OrientationEnum.Forward;
                     pipeline2_22.SetColor = colorHeat_Shallow;
-                    pipeline2_22.Direction = OrientationEnum.Right;
+                    pipeline2_22.Direction = OrientationEnum.Forward;
                     pipeline2_23.SetColor = colorHeat_Shallow;
-                    pipeline2_23.Direction = OrientationEnum.Right;
+                    pipeline2_23.Direction = OrientationEnum.Forward;
                     pipeline2_24.SetColor = colorHeat_Shallow;
-                    pipeline2_24.Direction = OrientationEnum.Left;
+                    pipeline2_24.Direction = OrientationEnum.Reverse;
                     pipeline2_25.SetColor = colorHeat_Shallow;
-                    pipeline2_25.Direction = OrientationEnum.Right;
+                    pipeline2_25.Direction = OrientationEnum.Forward;
                     pipeline2_26.SetColor = colorHeat_Shallow;
-                    pipeline2_26.Direction = OrientationEnum.Left;
+                    pipeline2_26.Direction = OrientationEnum.Reverse;
                 }
 
                 // The valve states are compared as the strings "OFF" and "ON" from the base class.
@@ -550,7 +550,7 @@ namespace frontend.Controll.SystemDiagram
                 // Stops this indoor unit's three legs first, so that a closed valve or a stopped
                 // unit leaves them still. The blocks below then re-colour them only if the valve
                 // is open.
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Stop)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_4.Stop();
                     pipeline2_10.Stop();
@@ -559,28 +559,28 @@ namespace frontend.Controll.SystemDiagram
 
                 // The indoor legs are animated only with the valve open, the unit in EVAP or COND,
                 // and a compressor turning. EVAP and COND reverse every leg.
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.EVAP && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline1_4.SetColor = colorCool;
-                    pipeline1_4.Direction = OrientationEnum.Right;
+                    pipeline1_4.Direction = OrientationEnum.Forward;
 
                     pipeline2_10.SetColor = colorHeat_Shallow;
-                    pipeline2_10.Direction = OrientationEnum.Left;
+                    pipeline2_10.Direction = OrientationEnum.Reverse;
 
                     pipeline2_11.SetColor = colorCool;
-                    pipeline2_11.Direction = OrientationEnum.Left;
+                    pipeline2_11.Direction = OrientationEnum.Reverse;
                 }
 
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.COND && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline1_4.SetColor = colorHeat_Deep;
-                    pipeline1_4.Direction = OrientationEnum.Left;
+                    pipeline1_4.Direction = OrientationEnum.Reverse;
 
                     pipeline2_10.SetColor = colorHeat_Shallow;
-                    pipeline2_10.Direction = OrientationEnum.Right;
+                    pipeline2_10.Direction = OrientationEnum.Forward;
 
                     pipeline2_11.SetColor = colorHeat_Shallow;
-                    pipeline2_11.Direction = OrientationEnum.Right;
+                    pipeline2_11.Direction = OrientationEnum.Forward;
                 }
             });
         }
@@ -588,7 +588,7 @@ namespace frontend.Controll.SystemDiagram
         {
             Dispatcher.Invoke(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Stop)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_5.Stop();
                     pipeline2_12.Stop();
@@ -597,28 +597,28 @@ namespace frontend.Controll.SystemDiagram
 
                 // Indoor unit 2 checks only the valve opening and the run mode, with no
                 // compressor-speed condition.
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.EVAP)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_5.SetColor = colorCool;
-                    pipeline1_5.Direction = OrientationEnum.Right;
+                    pipeline1_5.Direction = OrientationEnum.Forward;
 
                     pipeline2_12.SetColor = colorHeat_Shallow;
-                    pipeline2_12.Direction = OrientationEnum.Left;
+                    pipeline2_12.Direction = OrientationEnum.Reverse;
 
                     pipeline2_13.SetColor = colorCool;
-                    pipeline2_13.Direction = OrientationEnum.Left;
+                    pipeline2_13.Direction = OrientationEnum.Reverse;
                 }
 
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.COND)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_5.SetColor = colorHeat_Deep;
-                    pipeline1_5.Direction = OrientationEnum.Left;
+                    pipeline1_5.Direction = OrientationEnum.Reverse;
 
                     pipeline2_12.SetColor = colorHeat_Shallow;
-                    pipeline2_12.Direction = OrientationEnum.Right;
+                    pipeline2_12.Direction = OrientationEnum.Forward;
 
                     pipeline2_13.SetColor = colorHeat_Shallow;
-                    pipeline2_13.Direction = OrientationEnum.Right;
+                    pipeline2_13.Direction = OrientationEnum.Forward;
                 }
             });
         }
@@ -626,7 +626,7 @@ namespace frontend.Controll.SystemDiagram
         {
             Dispatcher.Invoke(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Stop)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_6.Stop();
                     pipeline2_14.Stop();
@@ -635,28 +635,28 @@ namespace frontend.Controll.SystemDiagram
 
                 // Indoor unit 3 checks only the valve opening and the run mode, with no
                 // compressor-speed condition.
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.EVAP)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_6.SetColor = colorCool;
-                    pipeline1_6.Direction = OrientationEnum.Right;
+                    pipeline1_6.Direction = OrientationEnum.Forward;
 
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.Left;
+                    pipeline2_14.Direction = OrientationEnum.Reverse;
 
                     pipeline2_15.SetColor = colorCool;
-                    pipeline2_15.Direction = OrientationEnum.Left;
+                    pipeline2_15.Direction = OrientationEnum.Reverse;
                 }
 
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.COND)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_6.SetColor = colorHeat_Deep;
-                    pipeline1_6.Direction = OrientationEnum.Left;
+                    pipeline1_6.Direction = OrientationEnum.Reverse;
 
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.Right;
+                    pipeline2_14.Direction = OrientationEnum.Forward;
 
                     pipeline2_15.SetColor = colorHeat_Shallow;
-                    pipeline2_15.Direction = OrientationEnum.Right;
+                    pipeline2_15.Direction = OrientationEnum.Forward;
                 }
             });
         }
@@ -757,7 +757,7 @@ namespace frontend.Controll.SystemDiagram
         {
             // A stopped run mode or zero speed removes the animation from the image and drops the
             // storyboard. This lets the next nonzero speed build a fresh one.
-            if (runMode == RunModeEnum.Stop || speed == 0)
+            if (runMode == RunModeEnum.关机 || speed == 0)
             {
                 storyboard?.Remove(img);
                 storyboard = null;
@@ -789,14 +789,14 @@ namespace frontend.Controll.SystemDiagram
         {
             switch (runMode)
             {
-                case SystemDiagramRunmode.Stop:
-                    image.Source = ImageTransition.BitmapToBitmapSource(Resources.IDU_off);
+                case SystemDiagramRunmode.关机:
+                    image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.IDU_off);
                     break;
-                case SystemDiagramRunmode.EVAP:
-                    image.Source = ImageTransition.BitmapToBitmapSource(Resources.IDU_EVAP);
+                case SystemDiagramRunmode.制冷:
+                    image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.IDU_EVAP);
                     break;
-                case SystemDiagramRunmode.COND:
-                    image.Source = ImageTransition.BitmapToBitmapSource(Resources.IDU_COND);
+                case SystemDiagramRunmode.制热:
+                    image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.IDU_COND);
                     break;
             }
 
@@ -811,33 +811,33 @@ namespace frontend.Controll.SystemDiagram
             // decide from oduRunmode.
             oduRunmode = runMode;
 
-            if (runMode != SystemDiagramRunmode.Stop)
+            if (runMode != SystemDiagramRunmode.关机)
             {
-                img_odu_ESC.Source = ImageTransition.BitmapToBitmapSource(Resources.four_way_valve_on);
+                img_odu_ESC.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.four_way_valve_on);
                 // Any non-stop mode re-evaluates the pipes from the current compressor speeds, so
                 // a mode change alone redraws the flow.
                 INVRunSttaus(Odu_CompressorSpeed1 > 0, Odu_CompressorSpeed2 > 0);
             }
 
-            if (runMode == SystemDiagramRunmode.Stop)
+            if (runMode == SystemDiagramRunmode.关机)
             {
-                image.Source = ImageTransition.BitmapToBitmapSource(Resources.condenser_off);
-                img_odu_ESC.Source = ImageTransition.BitmapToBitmapSource(Resources.four_way_valve_off);
+                image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.condenser_off);
+                img_odu_ESC.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.four_way_valve_off);
                 // Stop forces both compressors to count as idle, so every compressor-driven pipe
                 // stops even if a speed has not yet dropped to 0.
                 INVRunSttaus(false, false);
             }
 
-            if (runMode == SystemDiagramRunmode.EVAP)
+            if (runMode == SystemDiagramRunmode.制冷)
             {
                 // EVAP selects the outdoor coil image named cond, and COND selects the one named
                 // Evap.
-                image.Source = ImageTransition.BitmapToBitmapSource(Resources.condenser_cond);
+                image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.condenser_cond);
                 
             }
-            if (runMode == SystemDiagramRunmode.COND)
+            if (runMode == SystemDiagramRunmode.制热)
             {
-                image.Source = ImageTransition.BitmapToBitmapSource(Resources.condenser_Evap);
+                image.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.condenser_Evap);
             }
         }
         /// <summary>
@@ -850,9 +850,9 @@ namespace frontend.Controll.SystemDiagram
             #region run control
             // Flow is drawn only when at least one compressor turns and the unit is not stopped.
             // Otherwise only the stop block below acts.
-            if ((status1 || status2) && oduRunmode != SystemDiagramRunmode.Stop)
+            if ((status1 || status2) && oduRunmode != SystemDiagramRunmode.关机)
             {
-                if (oduRunmode != SystemDiagramRunmode.Stop)
+                if (oduRunmode != SystemDiagramRunmode.关机)
                 {
                     pipeline2_4.SetColor = colorHeat_Shallow;
                     pipeline2_5.SetColor = colorHeat_Shallow;
@@ -863,110 +863,110 @@ namespace frontend.Controll.SystemDiagram
                     pipeline2_29.SetColor = colorHeat_Shallow;
                     pipeline2_30.SetColor = colorHeat_Shallow;
                     pipeline3_1.SetColor = colorHeat_Deep;
-                    pipeline3_1.Direction = OrientationEnum.Right;
+                    pipeline3_1.Direction = OrientationEnum.Forward;
 
                     pipeline3_2.SetColor = colorHeat_Deep;
-                    pipeline3_2.Direction = OrientationEnum.Right;
+                    pipeline3_2.Direction = OrientationEnum.Forward;
 
                     pipeline3_3.SetColor = colorHeat_Deep;
-                    pipeline3_3.Direction = OrientationEnum.Left;
+                    pipeline3_3.Direction = OrientationEnum.Reverse;
 
                     pipeline3_4.SetColor = colorHeat_Deep;
-                    pipeline3_4.Direction = OrientationEnum.Right;
+                    pipeline3_4.Direction = OrientationEnum.Forward;
 
                     pipeline3_5.SetColor = colorHeat_Deep;
-                    pipeline3_5.Direction = OrientationEnum.Left;
+                    pipeline3_5.Direction = OrientationEnum.Reverse;
 
                     pipeline3_6.SetColor = colorHeat_Deep;
-                    pipeline3_6.Direction = OrientationEnum.Right;
+                    pipeline3_6.Direction = OrientationEnum.Forward;
 
                     pipeline3_7.SetColor = colorHeat_Deep;
-                    pipeline3_7.Direction = OrientationEnum.Right;
+                    pipeline3_7.Direction = OrientationEnum.Forward;
 
                     pipeline3_8.SetColor = colorHeat_Deep;
-                    pipeline3_8.Direction = OrientationEnum.Right;
+                    pipeline3_8.Direction = OrientationEnum.Forward;
 
                     pipeline3_9.SetColor = colorHeat_Deep;
-                    pipeline3_9.Direction = OrientationEnum.Left;
+                    pipeline3_9.Direction = OrientationEnum.Reverse;
 
                     pipeline3_10.SetColor = colorHeat_Deep;
-                    pipeline3_10.Direction = OrientationEnum.Right;
+                    pipeline3_10.Direction = OrientationEnum.Forward;
 
                     pipeline3_11.SetColor = colorHeat_Deep;
-                    pipeline3_11.Direction = OrientationEnum.Right;
+                    pipeline3_11.Direction = OrientationEnum.Forward;
 
                     pipeline4_1.SetColor = colorCool;
-                    pipeline4_1.Direction = OrientationEnum.Right;
+                    pipeline4_1.Direction = OrientationEnum.Forward;
 
                     pipeline4_2.SetColor = colorCool;
-                    pipeline4_2.Direction = OrientationEnum.Left;
+                    pipeline4_2.Direction = OrientationEnum.Reverse;
 
                     pipeline4_3.SetColor = colorCool;
-                    pipeline4_3.Direction = OrientationEnum.Left;
+                    pipeline4_3.Direction = OrientationEnum.Reverse;
 
                     pipeline4_4.SetColor = colorCool;
-                    pipeline4_4.Direction = OrientationEnum.Right;
+                    pipeline4_4.Direction = OrientationEnum.Forward;
 
                     pipeline4_5.SetColor = colorCool;
-                    pipeline4_5.Direction = OrientationEnum.Right;
+                    pipeline4_5.Direction = OrientationEnum.Forward;
 
                     pipeline4_6.SetColor = colorCool;
-                    pipeline4_6.Direction = OrientationEnum.Left;
+                    pipeline4_6.Direction = OrientationEnum.Reverse;
 
                     pipeline4_7.SetColor = colorCool;
-                    pipeline4_7.Direction = OrientationEnum.Right;
+                    pipeline4_7.Direction = OrientationEnum.Forward;
 
                     pipeline4_8.SetColor = colorCool;
-                    pipeline4_8.Direction = OrientationEnum.Right;
+                    pipeline4_8.Direction = OrientationEnum.Forward;
 
                     pipeline4_9.SetColor = colorCool;
-                    pipeline4_9.Direction = OrientationEnum.Right;
+                    pipeline4_9.Direction = OrientationEnum.Forward;
 
                     pipeline4_10.SetColor = colorCool;
-                    pipeline4_10.Direction = OrientationEnum.Left;
+                    pipeline4_10.Direction = OrientationEnum.Reverse;
 
                     pipeline4_11.SetColor = colorCool;
-                    pipeline4_11.Direction = OrientationEnum.Right;
+                    pipeline4_11.Direction = OrientationEnum.Forward;
 
                     pipeline4_12.SetColor = colorCool;
-                    pipeline4_12.Direction = OrientationEnum.Left;
+                    pipeline4_12.Direction = OrientationEnum.Reverse;
 
                     pipeline4_13.SetColor = colorCool;
-                    pipeline4_13.Direction = OrientationEnum.Left;
+                    pipeline4_13.Direction = OrientationEnum.Reverse;
 
                     pipeline4_14.SetColor = colorCool;
-                    pipeline4_14.Direction = OrientationEnum.Right;
+                    pipeline4_14.Direction = OrientationEnum.Forward;
 
                     pipeline4_15.SetColor = colorCool;
-                    pipeline4_15.Direction = OrientationEnum.Right;
+                    pipeline4_15.Direction = OrientationEnum.Forward;
 
                     pipeline4_16.SetColor = colorCool;
-                    pipeline4_16.Direction = OrientationEnum.Right;
+                    pipeline4_16.Direction = OrientationEnum.Forward;
 
                     pipeline4_17.SetColor = colorCool;
-                    pipeline4_17.Direction = OrientationEnum.Left;
+                    pipeline4_17.Direction = OrientationEnum.Reverse;
 
                     pipeline4_18.SetColor = colorCool;
-                    pipeline4_18.Direction = OrientationEnum.Left;
+                    pipeline4_18.Direction = OrientationEnum.Reverse;
 
                     pipeline4_19.SetColor = colorCool;
-                    pipeline4_19.Direction = OrientationEnum.Left;
+                    pipeline4_19.Direction = OrientationEnum.Reverse;
 
                     pipeline4_20.SetColor = colorCool;
-                    pipeline4_20.Direction = OrientationEnum.Right;
+                    pipeline4_20.Direction = OrientationEnum.Forward;
 
                     pipeline4_21.SetColor = colorCool;
-                    pipeline4_21.Direction = OrientationEnum.Left;
+                    pipeline4_21.Direction = OrientationEnum.Reverse;
 
                     pipeline6_1.Stroke = colorHeat_Deep;
                     pipeline6_2.Stroke = colorHeat_Deep;
                     pipeline6_4.Stroke = colorHeat_Shallow;
-                    pipeline6_3.Source = ImageTransition.BitmapToBitmapSource(Resources.capillary_on);
+                    pipeline6_3.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.capillary_on);
 
                     pipeline7_1.Stroke = colorHeat_Deep;
                     pipeline7_2.Stroke = colorHeat_Deep;
                     pipeline7_4.Stroke = colorHeat_Shallow;
-                    pipeline7_3.Source = ImageTransition.BitmapToBitmapSource(Resources.capillary_on);
+                    pipeline7_3.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.capillary_on);
 
                     // Indoor-unit legs depend on compressor state, so they are recomputed from the
                     // last valve openings whenever the compressors change.
@@ -976,31 +976,31 @@ namespace frontend.Controll.SystemDiagram
                 }
 
 
-                if (oduRunmode == SystemDiagramRunmode.EVAP)
+                if (oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_1.SetColor = colorCool;
-                    pipeline1_1.Direction = OrientationEnum.Left;
+                    pipeline1_1.Direction = OrientationEnum.Reverse;
 
                     pipeline1_2.SetColor = colorCool;
-                    pipeline1_2.Direction = OrientationEnum.Right;
+                    pipeline1_2.Direction = OrientationEnum.Forward;
 
                     pipeline1_3.SetColor = colorCool;
-                    pipeline1_3.Direction = OrientationEnum.Right;
+                    pipeline1_3.Direction = OrientationEnum.Forward;
 
                     pipeline2_1.SetColor = colorHeat_Deep;
-                    pipeline2_1.Direction = OrientationEnum.Right;
+                    pipeline2_1.Direction = OrientationEnum.Forward;
 
                     pipeline2_2.SetColor = colorHeat_Deep;
-                    pipeline2_2.Direction = OrientationEnum.Left;
+                    pipeline2_2.Direction = OrientationEnum.Reverse;
 
                     pipeline2_3.SetColor = colorHeat_Shallow;
-                    pipeline2_3.Direction = OrientationEnum.Left;
+                    pipeline2_3.Direction = OrientationEnum.Reverse;
 
                     pipeline2_27.SetColor = colorHeat_Shallow;
-                    pipeline2_27.Direction = OrientationEnum.Right;
+                    pipeline2_27.Direction = OrientationEnum.Forward;
 
                     pipeline2_28.SetColor = colorHeat_Shallow;
-                    pipeline2_28.Direction = OrientationEnum.Left;
+                    pipeline2_28.Direction = OrientationEnum.Reverse;
 
 
                     // In the EXVB layout, legs 2_31 and 2_32 always flow in EVAP. Without EXVB
@@ -1009,88 +1009,88 @@ namespace frontend.Controll.SystemDiagram
                     if (isEXVBVisible)
                     {
                         pipeline2_31.SetColor = colorHeat_Shallow;
-                        pipeline2_31.Direction = OrientationEnum.Right;
+                        pipeline2_31.Direction = OrientationEnum.Forward;
                         pipeline2_32.SetColor = colorHeat_Shallow;
-                        pipeline2_32.Direction = OrientationEnum.Left;
+                        pipeline2_32.Direction = OrientationEnum.Reverse;
                     }
                     if (!isEXVBVisible && Odu_Sv6 != null && Odu_Sv6.Equals("ON"))
                     {
                         pipeline2_31.SetColor = colorHeat_Shallow;
-                        pipeline2_31.Direction = OrientationEnum.Left;
+                        pipeline2_31.Direction = OrientationEnum.Reverse;
                         pipeline2_32.SetColor = colorHeat_Shallow;
-                        pipeline2_32.Direction = OrientationEnum.Left;
+                        pipeline2_32.Direction = OrientationEnum.Reverse;
                         pipeline2_33.SetColor = colorHeat_Shallow;
-                        pipeline2_33.Direction = OrientationEnum.Left;
+                        pipeline2_33.Direction = OrientationEnum.Reverse;
                         pipeline2_34.SetColor = colorHeat_Shallow;
-                        pipeline2_34.Direction = OrientationEnum.Right;
+                        pipeline2_34.Direction = OrientationEnum.Forward;
                     }
 
                     // Legs 2_4 to 2_9, 2_29 and 2_30 are coloured in the run block but get their
                     // direction only here, per mode.
-                    pipeline2_4.Direction = OrientationEnum.Left;
-                    pipeline2_5.Direction = OrientationEnum.Left;
-                    pipeline2_6.Direction = OrientationEnum.Left;
-                    pipeline2_7.Direction = OrientationEnum.Right;
-                    pipeline2_8.Direction = OrientationEnum.Left;
-                    pipeline2_9.Direction = OrientationEnum.Left;
-                    pipeline2_29.Direction = OrientationEnum.Left;
-                    pipeline2_30.Direction = OrientationEnum.Left;
+                    pipeline2_4.Direction = OrientationEnum.Reverse;
+                    pipeline2_5.Direction = OrientationEnum.Reverse;
+                    pipeline2_6.Direction = OrientationEnum.Reverse;
+                    pipeline2_7.Direction = OrientationEnum.Forward;
+                    pipeline2_8.Direction = OrientationEnum.Reverse;
+                    pipeline2_9.Direction = OrientationEnum.Reverse;
+                    pipeline2_29.Direction = OrientationEnum.Reverse;
+                    pipeline2_30.Direction = OrientationEnum.Reverse;
                 }
-                if (oduRunmode == SystemDiagramRunmode.COND)
+                if (oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_1.SetColor = colorHeat_Deep;
-                    pipeline1_1.Direction = OrientationEnum.Right;
+                    pipeline1_1.Direction = OrientationEnum.Forward;
 
                     pipeline1_2.SetColor = colorHeat_Deep;
-                    pipeline1_2.Direction = OrientationEnum.Left;
+                    pipeline1_2.Direction = OrientationEnum.Reverse;
 
                     pipeline1_3.SetColor = colorHeat_Deep;
-                    pipeline1_3.Direction = OrientationEnum.Left;
+                    pipeline1_3.Direction = OrientationEnum.Reverse;
 
                     pipeline2_1.SetColor = colorCool;
-                    pipeline2_1.Direction = OrientationEnum.Left;
+                    pipeline2_1.Direction = OrientationEnum.Reverse;
 
                     pipeline2_2.SetColor = colorCool;
-                    pipeline2_2.Direction = OrientationEnum.Right;
+                    pipeline2_2.Direction = OrientationEnum.Forward;
 
                     pipeline2_3.SetColor = colorCool;
-                    pipeline2_3.Direction = OrientationEnum.Right;
+                    pipeline2_3.Direction = OrientationEnum.Forward;
 
                     pipeline2_27.SetColor = colorCool;
-                    pipeline2_27.Direction = OrientationEnum.Left;
+                    pipeline2_27.Direction = OrientationEnum.Reverse;
 
                     pipeline2_28.SetColor = colorCool;
-                    pipeline2_28.Direction = OrientationEnum.Right;
+                    pipeline2_28.Direction = OrientationEnum.Forward;
 
                     // COND mirrors EVAP for legs 2_31 to 2_34: same valve conditions, opposite
                     // directions, cool colour on 2_31/2_32.
                     if (isEXVBVisible)
                     {
                         pipeline2_31.SetColor = colorCool;
-                        pipeline2_31.Direction = OrientationEnum.Left;
+                        pipeline2_31.Direction = OrientationEnum.Reverse;
                         pipeline2_32.SetColor = colorCool;
-                        pipeline2_32.Direction = OrientationEnum.Right;
+                        pipeline2_32.Direction = OrientationEnum.Forward;
                     }
                     if (!isEXVBVisible && Odu_Sv6 != null && Odu_Sv6.Equals("ON"))
                     {
                         pipeline2_31.SetColor = colorCool;
-                        pipeline2_31.Direction = OrientationEnum.Right;
+                        pipeline2_31.Direction = OrientationEnum.Forward;
                         pipeline2_32.SetColor = colorCool;
-                        pipeline2_32.Direction = OrientationEnum.Right;
+                        pipeline2_32.Direction = OrientationEnum.Forward;
                         pipeline2_33.SetColor = colorHeat_Shallow;
-                        pipeline2_33.Direction = OrientationEnum.Right;
+                        pipeline2_33.Direction = OrientationEnum.Forward;
                         pipeline2_34.SetColor = colorHeat_Shallow;
-                        pipeline2_34.Direction = OrientationEnum.Left;
+                        pipeline2_34.Direction = OrientationEnum.Reverse;
                     }
 
-                    pipeline2_4.Direction = OrientationEnum.Right;
-                    pipeline2_5.Direction = OrientationEnum.Right;
-                    pipeline2_6.Direction = OrientationEnum.Right;
-                    pipeline2_7.Direction = OrientationEnum.Left;
-                    pipeline2_8.Direction = OrientationEnum.Right;
-                    pipeline2_9.Direction = OrientationEnum.Right;
-                    pipeline2_29.Direction = OrientationEnum.Right;
-                    pipeline2_30.Direction = OrientationEnum.Right;
+                    pipeline2_4.Direction = OrientationEnum.Forward;
+                    pipeline2_5.Direction = OrientationEnum.Forward;
+                    pipeline2_6.Direction = OrientationEnum.Forward;
+                    pipeline2_7.Direction = OrientationEnum.Reverse;
+                    pipeline2_8.Direction = OrientationEnum.Forward;
+                    pipeline2_9.Direction = OrientationEnum.Forward;
+                    pipeline2_29.Direction = OrientationEnum.Forward;
+                    pipeline2_30.Direction = OrientationEnum.Forward;
                 }
             }
 
@@ -1121,7 +1121,7 @@ namespace frontend.Controll.SystemDiagram
                 pipeline6_1.Stroke = colorOff;
                 pipeline6_2.Stroke = colorOff;
                 pipeline6_4.Stroke = colorOff;
-                pipeline6_3.Source = ImageTransition.BitmapToBitmapSource(Resources.capillary_off);
+                pipeline6_3.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.capillary_off);
             }
             // Compressor 2 alone feeds 3_7 to 3_11, 4_11 to 4_17, the SV8B legs and the pipeline7
             // capillary.
@@ -1145,7 +1145,7 @@ namespace frontend.Controll.SystemDiagram
                 pipeline7_1.Stroke = colorOff;
                 pipeline7_2.Stroke = colorOff;
                 pipeline7_4.Stroke = colorOff;
-                pipeline7_3.Source = ImageTransition.BitmapToBitmapSource(Resources.capillary_off);
+                pipeline7_3.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.capillary_off);
             }
             // Shared and indoor pipes, the SV7 capillary and both outdoor fans stop only when
             // neither compressor turns.
@@ -1198,12 +1198,12 @@ namespace frontend.Controll.SystemDiagram
 
                 pipeline5_1.Stroke = colorOff;
                 pipeline5_3.Stroke = colorOff;
-                pipeline5_2.Source = ImageTransition.BitmapToBitmapSource(Resources.capillary_off);
+                pipeline5_2.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.capillary_off);
 
                 pipeline6_1.Stroke = colorOff;
                 pipeline6_2.Stroke = colorOff;
                 pipeline6_4.Stroke = colorOff;
-                pipeline6_3.Source = ImageTransition.BitmapToBitmapSource(Resources.capillary_off);
+                pipeline6_3.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.capillary_off);
 
                 // The outdoor fan storyboards are removed and nulled, so a later fan-speed event
                 // rebuilds them from angle 0.

@@ -122,8 +122,8 @@ namespace frontend.Controll.SystemDiagram
             try
             {
                 // The false argument is passed the same way for both device types.
-                var outdataParameters = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.OutDoor, false);
-                var indataParameters = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.InDoor, false);
+                var outdataParameters = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.ODU, false);
+                var indataParameters = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.IDU, false);
 
                 // Only direct children of the layout grid whose type is exactly InfoBox are
                 // checked. A subclass of InfoBox, or a box nested in another panel, is skipped.
@@ -283,7 +283,7 @@ namespace frontend.Controll.SystemDiagram
                 // unit is off. It gets colour and direction only for a positive value in Cool or
                 // Heat mode. For any other mode, or a negative value, the pipes are left as they
                 // were.
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Off)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_4.Stop();
                     pipeline2_10.Stop();
@@ -293,23 +293,23 @@ namespace frontend.Controll.SystemDiagram
                 // In Cool mode the liquid line and the last branch segment show cool, and the gas
                 // segment shows shallow heat. Cool flows Right on pipeline1_4 and Left on the
                 // pipeline2 segments. Heat mode reverses every direction.
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cool)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_4.SetColor = colorCool;
-                    pipeline1_4.Direction = OrientationEnum.Right;
+                    pipeline1_4.Direction = OrientationEnum.Forward;
                     pipeline2_10.SetColor = colorHeat_Shallow;
-                    pipeline2_10.Direction = OrientationEnum.Left;
+                    pipeline2_10.Direction = OrientationEnum.Reverse;
                     pipeline2_11.SetColor = colorCool;
-                    pipeline2_11.Direction = OrientationEnum.Left;
+                    pipeline2_11.Direction = OrientationEnum.Reverse;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Heat)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_4.SetColor = colorHeat_Deep;
-                    pipeline1_4.Direction = OrientationEnum.Left;
+                    pipeline1_4.Direction = OrientationEnum.Reverse;
                     pipeline2_10.SetColor = colorHeat_Shallow;
-                    pipeline2_10.Direction = OrientationEnum.Right;
+                    pipeline2_10.Direction = OrientationEnum.Forward;
                     pipeline2_11.SetColor = colorHeat_Shallow;
-                    pipeline2_11.Direction = OrientationEnum.Right;
+                    pipeline2_11.Direction = OrientationEnum.Forward;
                 }
             });
         }
@@ -317,30 +317,30 @@ namespace frontend.Controll.SystemDiagram
         {
             this.Dispatcher.Invoke(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Off)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_5.Stop();
                     pipeline2_12.Stop();
                     pipeline2_13.Stop();
                 }
 
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cool)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_5.SetColor = colorCool;
-                    pipeline1_5.Direction = OrientationEnum.Right;
+                    pipeline1_5.Direction = OrientationEnum.Forward;
                     pipeline2_12.SetColor = colorHeat_Shallow;
-                    pipeline2_12.Direction = OrientationEnum.Left;
+                    pipeline2_12.Direction = OrientationEnum.Reverse;
                     pipeline2_13.SetColor = colorCool;
-                    pipeline2_13.Direction = OrientationEnum.Left;
+                    pipeline2_13.Direction = OrientationEnum.Reverse;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Heat)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_5.SetColor = colorHeat_Deep;
-                    pipeline1_5.Direction = OrientationEnum.Left;
+                    pipeline1_5.Direction = OrientationEnum.Reverse;
                     pipeline2_12.SetColor = colorHeat_Shallow;
-                    pipeline2_12.Direction = OrientationEnum.Right;
+                    pipeline2_12.Direction = OrientationEnum.Forward;
                     pipeline2_13.SetColor = colorHeat_Shallow;
-                    pipeline2_13.Direction = OrientationEnum.Right;
+                    pipeline2_13.Direction = OrientationEnum.Forward;
                 }
             });
         }
@@ -348,30 +348,30 @@ namespace frontend.Controll.SystemDiagram
         {
             this.Dispatcher.Invoke(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Off)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_6.Stop();
                     pipeline2_14.Stop();
                     pipeline2_15.Stop();
                 }
 
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cool)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_6.SetColor = colorCool;
-                    pipeline1_6.Direction = OrientationEnum.Right;
+                    pipeline1_6.Direction = OrientationEnum.Forward;
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.Left;
+                    pipeline2_14.Direction = OrientationEnum.Reverse;
                     pipeline2_15.SetColor = colorCool;
-                    pipeline2_15.Direction = OrientationEnum.Left;
+                    pipeline2_15.Direction = OrientationEnum.Reverse;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Heat)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_6.SetColor = colorHeat_Deep;
-                    pipeline1_6.Direction = OrientationEnum.Left;
+                    pipeline1_6.Direction = OrientationEnum.Reverse;
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.Right;
+                    pipeline2_14.Direction = OrientationEnum.Forward;
                     pipeline2_15.SetColor = colorHeat_Shallow;
-                    pipeline2_15.Direction = OrientationEnum.Right;
+                    pipeline2_15.Direction = OrientationEnum.Forward;
                 }
             });
         }
@@ -474,7 +474,7 @@ namespace frontend.Controll.SystemDiagram
         /// </summary>
         private void FanSpeedControl(ref Storyboard storyboard, Image img, RunModeEnum runMode, int speed)
         {
-            if (runMode == RunModeEnum.Stop || speed == 0)
+            if (runMode == RunModeEnum.关机 || speed == 0)
             {
                 if (storyboard != null)
                 {
@@ -512,13 +512,13 @@ namespace frontend.Controll.SystemDiagram
         {
             switch (runMode)
             {
-                case SystemDiagramRunmode.Off:
+                case SystemDiagramRunmode.关机:
                     image.Source = Properties.Resources.IDU_off.BitmapToBitmapSource();
                     break;
-                case SystemDiagramRunmode.Cool:
+                case SystemDiagramRunmode.制冷:
                     image.Source = Properties.Resources.IDU_EVAP.BitmapToBitmapSource();
                     break;
-                case SystemDiagramRunmode.Heat:
+                case SystemDiagramRunmode.制热:
                     image.Source = Properties.Resources.IDU_COND.BitmapToBitmapSource();
                     break;
             }
@@ -531,7 +531,7 @@ namespace frontend.Controll.SystemDiagram
         private void OduRunMode(SystemDiagramRunmode runMode, Image image)
         {
             oduRunmode = runMode;
-            if (runMode != SystemDiagramRunmode.Off)
+            if (runMode != SystemDiagramRunmode.关机)
             {
                
                 // Any mode other than Off shows the four-way valve as on. Whether pipes animate
@@ -541,7 +541,7 @@ namespace frontend.Controll.SystemDiagram
             }
             // Off resets the condenser and valve images and stops all pipe animation, whatever the
             // compressor speed is.
-            if (runMode == SystemDiagramRunmode.Off)
+            if (runMode == SystemDiagramRunmode.关机)
             {
                 image.Source = Properties.Resources.condenser_off.BitmapToBitmapSource();
                 img_odu_ESC.Source = Properties.Resources.four_way_valve_off.BitmapToBitmapSource();
@@ -549,11 +549,11 @@ namespace frontend.Controll.SystemDiagram
             }
             // Cool shows the outdoor coil as a condenser and Heat shows it as an evaporator. For
             // the indoor units, IduRunMode uses the opposite images.
-            if (runMode == SystemDiagramRunmode.Cool)
+            if (runMode == SystemDiagramRunmode.制冷)
             {
                 image.Source = Properties.Resources.condenser_cond.BitmapToBitmapSource();
             }
-            if (runMode == SystemDiagramRunmode.Heat)
+            if (runMode == SystemDiagramRunmode.制热)
             {
                 image.Source = Properties.Resources.condenser_Evap.BitmapToBitmapSource();
             }
@@ -565,34 +565,34 @@ namespace frontend.Controll.SystemDiagram
         /// </summary>
         private void INVRunSttaus(bool status)
         {
-            if (status && oduRunmode != SystemDiagramRunmode.Off)
+            if (status && oduRunmode != SystemDiagramRunmode.关机)
             {
-                if (oduRunmode != SystemDiagramRunmode.Off)
+                if (oduRunmode != SystemDiagramRunmode.关机)
                 {
                     // pipeline2_4 and pipeline2_9 keep the shallow heat colour in both modes. Only
                     // their direction is set below, according to the mode.
                     pipeline2_4.SetColor = colorHeat_Shallow;
                     pipeline2_9.SetColor = colorHeat_Shallow;
                     pipeline3_1.SetColor = colorHeat_Deep;
-                    pipeline3_1.Direction = OrientationEnum.Right;
+                    pipeline3_1.Direction = OrientationEnum.Forward;
                     pipeline3_2.SetColor = colorHeat_Deep;
-                    pipeline3_2.Direction = OrientationEnum.Right;
+                    pipeline3_2.Direction = OrientationEnum.Forward;
                     pipeline4_1.SetColor = colorCool;
-                    pipeline4_1.Direction = OrientationEnum.Right;
+                    pipeline4_1.Direction = OrientationEnum.Forward;
                     pipeline4_2.SetColor = colorCool;
-                    pipeline4_2.Direction = OrientationEnum.Left;
+                    pipeline4_2.Direction = OrientationEnum.Reverse;
                     pipeline4_3.SetColor = colorCool;
-                    pipeline4_3.Direction = OrientationEnum.Left;
+                    pipeline4_3.Direction = OrientationEnum.Reverse;
                     pipeline4_4.SetColor = colorCool;
-                    pipeline4_4.Direction = OrientationEnum.Right;
+                    pipeline4_4.Direction = OrientationEnum.Forward;
                     pipeline4_5.SetColor = colorCool;
-                    pipeline4_5.Direction = OrientationEnum.Left;
+                    pipeline4_5.Direction = OrientationEnum.Reverse;
                     pipeline4_6.SetColor = colorCool;
-                    pipeline4_6.Direction = OrientationEnum.Right;
+                    pipeline4_6.Direction = OrientationEnum.Forward;
                     pipeline4_9.SetColor = colorCool;
-                    pipeline4_9.Direction = OrientationEnum.Right;
+                    pipeline4_9.Direction = OrientationEnum.Forward;
                     pipeline4_10.SetColor = colorCool;
-                    pipeline4_10.Direction = OrientationEnum.Left;
+                    pipeline4_10.Direction = OrientationEnum.Reverse;
                     // The indoor branches are redrawn from the latest valve values so that they
                     // follow a change in compressor state or mode. These handlers call
                     // Dispatcher.Invoke, which runs at once on the UI thread that is already
@@ -604,39 +604,39 @@ namespace frontend.Controll.SystemDiagram
                 // Cool and Heat give opposite colours and directions for the pipeline1 and
                 // pipeline2 trunk lines. Cool shows the pipeline1 lines as cool and pipeline2_1
                 // and pipeline2_2 as deep heat, and Heat swaps them.
-                if (oduRunmode == SystemDiagramRunmode.Cool)
+                if (oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_1.SetColor = colorCool;
-                    pipeline1_1.Direction = OrientationEnum.Left;
+                    pipeline1_1.Direction = OrientationEnum.Reverse;
                     pipeline1_2.SetColor = colorCool;
-                    pipeline1_2.Direction = OrientationEnum.Right;
+                    pipeline1_2.Direction = OrientationEnum.Forward;
                     pipeline1_3.SetColor = colorCool;
-                    pipeline1_3.Direction = OrientationEnum.Right;
+                    pipeline1_3.Direction = OrientationEnum.Forward;
                     pipeline2_1.SetColor = colorHeat_Deep;
-                    pipeline2_1.Direction = OrientationEnum.Right;
+                    pipeline2_1.Direction = OrientationEnum.Forward;
                     pipeline2_2.SetColor = colorHeat_Deep;
-                    pipeline2_2.Direction = OrientationEnum.Left;
+                    pipeline2_2.Direction = OrientationEnum.Reverse;
                     pipeline2_3.SetColor = colorHeat_Shallow;
-                    pipeline2_3.Direction = OrientationEnum.Left;
-                    pipeline2_4.Direction = OrientationEnum.Left;
-                    pipeline2_9.Direction = OrientationEnum.Left;
+                    pipeline2_3.Direction = OrientationEnum.Reverse;
+                    pipeline2_4.Direction = OrientationEnum.Reverse;
+                    pipeline2_9.Direction = OrientationEnum.Reverse;
                 }
-                if (oduRunmode == SystemDiagramRunmode.Heat)
+                if (oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_1.SetColor = colorHeat_Deep;
-                    pipeline1_1.Direction = OrientationEnum.Right;
+                    pipeline1_1.Direction = OrientationEnum.Forward;
                     pipeline1_2.SetColor = colorHeat_Deep;
-                    pipeline1_2.Direction = OrientationEnum.Left;
+                    pipeline1_2.Direction = OrientationEnum.Reverse;
                     pipeline1_3.SetColor = colorHeat_Deep;
-                    pipeline1_3.Direction = OrientationEnum.Left;
+                    pipeline1_3.Direction = OrientationEnum.Reverse;
                     pipeline2_1.SetColor = colorCool;
-                    pipeline2_1.Direction = OrientationEnum.Left;
+                    pipeline2_1.Direction = OrientationEnum.Reverse;
                     pipeline2_2.SetColor = colorCool;
-                    pipeline2_2.Direction = OrientationEnum.Right;
+                    pipeline2_2.Direction = OrientationEnum.Forward;
                     pipeline2_3.SetColor = colorCool;
-                    pipeline2_3.Direction = OrientationEnum.Right;
-                    pipeline2_4.Direction = OrientationEnum.Right;
-                    pipeline2_9.Direction = OrientationEnum.Right;
+                    pipeline2_3.Direction = OrientationEnum.Forward;
+                    pipeline2_4.Direction = OrientationEnum.Forward;
+                    pipeline2_9.Direction = OrientationEnum.Forward;
                 }
 
             }

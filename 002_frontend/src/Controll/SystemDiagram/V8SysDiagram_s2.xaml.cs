@@ -371,7 +371,7 @@ namespace frontend.Controll.SystemDiagram
                 // Stopping and painting are separate checks rather than an else chain. With value
                 // > 0 and an ODU mode other than OFF, Cooling or Heating, neither branch runs and
                 // the three pipes keep their previous state.
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.OFF)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_4.Stop();
                     pipeline2_10.Stop();
@@ -380,23 +380,23 @@ namespace frontend.Controll.SystemDiagram
                 // Each indoor unit's branch flows only while both its valve value is positive and
                 // the ODU is cooling or heating. The direction flips between the two modes, and
                 // pipeline2_10 stays shallow orange in both.
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cooling)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_4.SetColor = colorCool;
-                    pipeline1_4.Direction = OrientationEnum.Left;
+                    pipeline1_4.Direction = OrientationEnum.Reverse;
                     pipeline2_10.SetColor = colorHeat_Shallow;
-                    pipeline2_10.Direction = OrientationEnum.Right;
+                    pipeline2_10.Direction = OrientationEnum.Forward;
                     pipeline2_11.SetColor = colorCool;
-                    pipeline2_11.Direction = OrientationEnum.Right;
+                    pipeline2_11.Direction = OrientationEnum.Forward;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Heating)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_4.SetColor = colorHeat_Deep;
-                    pipeline1_4.Direction = OrientationEnum.Right;
+                    pipeline1_4.Direction = OrientationEnum.Forward;
                     pipeline2_10.SetColor = colorHeat_Shallow;
-                    pipeline2_10.Direction = OrientationEnum.Left;
+                    pipeline2_10.Direction = OrientationEnum.Reverse;
                     pipeline2_11.SetColor = colorHeat_Shallow;
-                    pipeline2_11.Direction = OrientationEnum.Left;
+                    pipeline2_11.Direction = OrientationEnum.Reverse;
                 }
             });
         }
@@ -404,29 +404,29 @@ namespace frontend.Controll.SystemDiagram
         {
             Dispatcher.Invoke(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.OFF)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_5.Stop();
                     pipeline2_12.Stop();
                     pipeline2_13.Stop();
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cooling)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_5.SetColor = colorCool;
-                    pipeline1_5.Direction = OrientationEnum.Left;
+                    pipeline1_5.Direction = OrientationEnum.Reverse;
                     pipeline2_12.SetColor = colorHeat_Shallow;
-                    pipeline2_12.Direction = OrientationEnum.Right;
+                    pipeline2_12.Direction = OrientationEnum.Forward;
                     pipeline2_13.SetColor = colorCool;
-                    pipeline2_13.Direction = OrientationEnum.Right;
+                    pipeline2_13.Direction = OrientationEnum.Forward;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Heating)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_5.SetColor = colorHeat_Deep;
-                    pipeline1_5.Direction = OrientationEnum.Right;
+                    pipeline1_5.Direction = OrientationEnum.Forward;
                     pipeline2_12.SetColor = colorHeat_Shallow;
-                    pipeline2_12.Direction = OrientationEnum.Left;
+                    pipeline2_12.Direction = OrientationEnum.Reverse;
                     pipeline2_13.SetColor = colorHeat_Shallow;
-                    pipeline2_13.Direction = OrientationEnum.Left;
+                    pipeline2_13.Direction = OrientationEnum.Reverse;
                 }
             });
         }
@@ -434,29 +434,29 @@ namespace frontend.Controll.SystemDiagram
         {
             Dispatcher.Invoke(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.OFF)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_6.Stop();
                     pipeline2_14.Stop();
                     pipeline2_15.Stop();
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cooling)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_6.SetColor = colorCool;
-                    pipeline1_6.Direction = OrientationEnum.Left;
+                    pipeline1_6.Direction = OrientationEnum.Reverse;
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.Right;
+                    pipeline2_14.Direction = OrientationEnum.Forward;
                     pipeline2_15.SetColor = colorCool;
-                    pipeline2_15.Direction = OrientationEnum.Right;
+                    pipeline2_15.Direction = OrientationEnum.Forward;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Heating)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_6.SetColor = colorHeat_Deep;
-                    pipeline1_6.Direction = OrientationEnum.Right;
+                    pipeline1_6.Direction = OrientationEnum.Forward;
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.Left;
+                    pipeline2_14.Direction = OrientationEnum.Reverse;
                     pipeline2_15.SetColor = colorHeat_Shallow;
-                    pipeline2_15.Direction = OrientationEnum.Left;
+                    pipeline2_15.Direction = OrientationEnum.Reverse;
                 }
             });
         }
@@ -550,7 +550,7 @@ namespace frontend.Controll.SystemDiagram
             // The fan animates only when the mode is not OFF and the speed is non-zero. On OFF or
             // zero the storyboard is taken off the image and cleared to null, so the next non-zero
             // speed builds a fresh one through the IsEmpty branch.
-            if (runMode == RunModeEnum.OFF || speed == 0)
+            if (runMode == RunModeEnum.关机 || speed == 0)
             {
                 storyboard?.Remove(img);
                 storyboard = null;
@@ -578,15 +578,15 @@ namespace frontend.Controll.SystemDiagram
         {
             switch (runMode)
             {
-                case SystemDiagramRunmode.OFF:
+                case SystemDiagramRunmode.关机:
                     image.Source = Properties.Resources.IDU_off.BitmapToBitmapSource();
                     break;
 
-                case SystemDiagramRunmode.Cooling:
+                case SystemDiagramRunmode.制冷:
                     image.Source = Properties.Resources.IDU_EVAP.BitmapToBitmapSource();
                     break;
 
-                case SystemDiagramRunmode.Heating:
+                case SystemDiagramRunmode.制热:
                     image.Source = Properties.Resources.IDU_COND.BitmapToBitmapSource();
                     break;
             }
@@ -596,7 +596,7 @@ namespace frontend.Controll.SystemDiagram
             // The mode is stored before INVRunSttaus is called, because INVRunSttaus and the valve
             // handlers read oduRunmode rather than taking the mode as an argument.
             oduRunmode = runMode;
-            if (runMode != SystemDiagramRunmode.OFF)
+            if (runMode != SystemDiagramRunmode.关机)
             {
                 img_odu_ESC.Source = Properties.Resources.four_way_valve_on.BitmapToBitmapSource();
                 // The compressor state is re-evaluated from the last known speed, so switching
@@ -606,7 +606,7 @@ namespace frontend.Controll.SystemDiagram
             }
             // The OFF case resets the condenser and four-way valve images and stops all pipes. The
             // image parameter is the condenser image passed by the caller.
-            if (runMode == SystemDiagramRunmode.OFF)
+            if (runMode == SystemDiagramRunmode.关机)
             {
                 image.Source = Properties.Resources.condenser_off.BitmapToBitmapSource();
                 img_odu_ESC.Source = Properties.Resources.four_way_valve_off.BitmapToBitmapSource();
@@ -614,13 +614,13 @@ namespace frontend.Controll.SystemDiagram
             }
 
             //制冷
-            if (runMode == SystemDiagramRunmode.Cooling)
+            if (runMode == SystemDiagramRunmode.制冷)
             {
                 image.Source = Properties.Resources.condenser_cond.BitmapToBitmapSource();
             }
 
             //制热
-            if (runMode == SystemDiagramRunmode.Heating)
+            if (runMode == SystemDiagramRunmode.制热)
             {
                 image.Source = Properties.Resources.condenser_Evap.BitmapToBitmapSource();
             }
@@ -630,35 +630,35 @@ namespace frontend.Controll.SystemDiagram
             // Pipes animate only when the compressor is reported running and the ODU mode is not
             // OFF. Either condition alone falls to the else branch, which stops every pipe,
             // including the indoor branches.
-            if (status && oduRunmode != SystemDiagramRunmode.OFF)
+            if (status && oduRunmode != SystemDiagramRunmode.关机)
             {
                 // This inner check repeats the outer one, so it always holds here. The shared
                 // pipes (compressor loop 3_x, SV4 loop 4_x, capillary 6_x) get the same colours in
                 // cooling and heating, and only the 1_x and 2_x groups differ by mode below.
-                if (oduRunmode != SystemDiagramRunmode.OFF)
+                if (oduRunmode != SystemDiagramRunmode.关机)
                 {
                     pipeline2_4.SetColor = colorHeat_Shallow;
                     pipeline2_9.SetColor = colorHeat_Shallow;
                     pipeline3_1.SetColor = colorHeat_Deep;
-                    pipeline3_1.Direction = OrientationEnum.Left;
+                    pipeline3_1.Direction = OrientationEnum.Reverse;
                     pipeline3_2.SetColor = colorHeat_Deep;
-                    pipeline3_2.Direction = OrientationEnum.Left;
+                    pipeline3_2.Direction = OrientationEnum.Reverse;
                     pipeline3_3.SetColor = colorHeat_Deep;
-                    pipeline3_3.Direction = OrientationEnum.Right;
+                    pipeline3_3.Direction = OrientationEnum.Forward;
                     pipeline3_4.SetColor = colorHeat_Deep;
-                    pipeline3_4.Direction = OrientationEnum.Left;
+                    pipeline3_4.Direction = OrientationEnum.Reverse;
                     pipeline4_1.SetColor = colorCool;
-                    pipeline4_1.Direction = OrientationEnum.Left;
+                    pipeline4_1.Direction = OrientationEnum.Reverse;
                     pipeline4_2.SetColor = colorCool;
-                    pipeline4_2.Direction = OrientationEnum.Right;
+                    pipeline4_2.Direction = OrientationEnum.Forward;
                     pipeline4_3.SetColor = colorCool;
-                    pipeline4_3.Direction = OrientationEnum.Right;
+                    pipeline4_3.Direction = OrientationEnum.Forward;
                     pipeline4_4.SetColor = colorCool;
-                    pipeline4_4.Direction = OrientationEnum.Left;
+                    pipeline4_4.Direction = OrientationEnum.Reverse;
                     pipeline4_5.SetColor = colorCool;
-                    pipeline4_5.Direction = OrientationEnum.Left;
+                    pipeline4_5.Direction = OrientationEnum.Reverse;
                     pipeline4_10.SetColor = colorCool;
-                    pipeline4_10.Direction = OrientationEnum.Right;
+                    pipeline4_10.Direction = OrientationEnum.Forward;
                     pipeline6_1.Stroke = colorHeat_Deep;
                     pipeline6_2.Stroke = colorHeat_Deep;
                     pipeline6_3.Source = Properties.Resources.capillary_on.BitmapToBitmapSource();
@@ -669,41 +669,41 @@ namespace frontend.Controll.SystemDiagram
                     V8SysDiagram_s2_IduExv2(Idu_Exv_2);
                     V8SysDiagram_s2_IduExv3(Idu_Exv_3);
                 }
-                if (oduRunmode == SystemDiagramRunmode.Cooling)
+                if (oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_1.SetColor = colorCool;
-                    pipeline1_1.Direction = OrientationEnum.Right;
+                    pipeline1_1.Direction = OrientationEnum.Forward;
                     pipeline1_2.SetColor = colorCool;
-                    pipeline1_2.Direction = OrientationEnum.Left;
+                    pipeline1_2.Direction = OrientationEnum.Reverse;
                     pipeline1_3.SetColor = colorCool;
-                    pipeline1_3.Direction = OrientationEnum.Left;
+                    pipeline1_3.Direction = OrientationEnum.Reverse;
                     pipeline2_1.SetColor = colorHeat_Deep;
-                    pipeline2_1.Direction = OrientationEnum.Left;
+                    pipeline2_1.Direction = OrientationEnum.Reverse;
                     pipeline2_2.SetColor = colorHeat_Deep;
-                    pipeline2_2.Direction = OrientationEnum.Right;
+                    pipeline2_2.Direction = OrientationEnum.Forward;
                     pipeline2_3.SetColor = colorHeat_Shallow;
-                    pipeline2_3.Direction = OrientationEnum.Right;
+                    pipeline2_3.Direction = OrientationEnum.Forward;
                     // pipeline2_4 and pipeline2_9 have their colour set above for both modes. Only
                     // their direction depends on the mode.
-                    pipeline2_4.Direction = OrientationEnum.Right;
-                    pipeline2_9.Direction = OrientationEnum.Right;
+                    pipeline2_4.Direction = OrientationEnum.Forward;
+                    pipeline2_9.Direction = OrientationEnum.Forward;
                 }
-                if (oduRunmode == SystemDiagramRunmode.Heating)
+                if (oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_1.SetColor = colorHeat_Deep;
-                    pipeline1_1.Direction = OrientationEnum.Left;
+                    pipeline1_1.Direction = OrientationEnum.Reverse;
                     pipeline1_2.SetColor = colorHeat_Deep;
-                    pipeline1_2.Direction = OrientationEnum.Right;
+                    pipeline1_2.Direction = OrientationEnum.Forward;
                     pipeline1_3.SetColor = colorHeat_Deep;
-                    pipeline1_3.Direction = OrientationEnum.Right;
+                    pipeline1_3.Direction = OrientationEnum.Forward;
                     pipeline2_1.SetColor = colorCool;
-                    pipeline2_1.Direction = OrientationEnum.Right;
+                    pipeline2_1.Direction = OrientationEnum.Forward;
                     pipeline2_2.SetColor = colorCool;
-                    pipeline2_2.Direction = OrientationEnum.Left;
+                    pipeline2_2.Direction = OrientationEnum.Reverse;
                     pipeline2_3.SetColor = colorCool;
-                    pipeline2_3.Direction = OrientationEnum.Left;
-                    pipeline2_4.Direction = OrientationEnum.Left;
-                    pipeline2_9.Direction = OrientationEnum.Left;
+                    pipeline2_3.Direction = OrientationEnum.Reverse;
+                    pipeline2_4.Direction = OrientationEnum.Reverse;
+                    pipeline2_9.Direction = OrientationEnum.Reverse;
                 }
             }
             else

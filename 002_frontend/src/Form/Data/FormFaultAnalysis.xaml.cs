@@ -695,11 +695,11 @@ namespace frontend.Form.Data
                 {
                     // Start-up run mode adds the 70_200 parameters as extra rows on top of the
                     // 70_0 set.
-                    sysParameters = systemParameter_DAL.QuerySystemAllData(model.DeviceTypeEnum.Ordinary_IDU, false).Where(w => w.Command.Equals("70_0") || w.Command.Equals("70_200")).ToList();
+                    sysParameters = systemParameter_DAL.QuerySystemAllData(model.DeviceTypeEnum.IDU, false).Where(w => w.Command.Equals("70_0") || w.Command.Equals("70_200")).ToList();
                 }
                 else
                 {
-                    sysParameters = systemParameter_DAL.QuerySystemAllData(model.DeviceTypeEnum.Ordinary_IDU, false).Where(w => w.Command.Equals("70_0")).ToList();
+                    sysParameters = systemParameter_DAL.QuerySystemAllData(model.DeviceTypeEnum.IDU, false).Where(w => w.Command.Equals("70_0")).ToList();
                 }
 
                 // 系統 Data

@@ -99,7 +99,7 @@ namespace frontend.Form.Monitor
 
 					break;
 				}
-				case DeviceTypeEnum.MS:
+				case DeviceTypeEnum.Ms:
 				{
 					List<int> msOnLineLists_Practical = handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetMsOnLineLists_Practical();
 					List<int> msAddresses = ((msOnLineLists_Practical != null) ? msOnLineLists_Practical.Select((int s) => s).ToList() : null) ?? new List<int>();

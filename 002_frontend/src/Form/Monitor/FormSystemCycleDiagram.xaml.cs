@@ -436,9 +436,9 @@ namespace frontend.Form.Monitor
                     bool conditionOne = false;
                     bool conditionTwo = false;
                     bool conditionThree = false;
-                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 8 && horses <= 18) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.DC);
-                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 8 && horses <= 22) && oduSerialType == OduSerialTypeEnum.HRL12 && windWay == DeviceWindTypeEnum.DC);
-                    conditionThree = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 8 && horses <= 16) && oduSerialType == OduSerialTypeEnum.E9 && windWay == DeviceWindTypeEnum.DC);
+                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 8 && horses <= 18) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.顶出风);
+                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 8 && horses <= 22) && oduSerialType == OduSerialTypeEnum.HRL12 && windWay == DeviceWindTypeEnum.顶出风);
+                    conditionThree = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 8 && horses <= 16) && oduSerialType == OduSerialTypeEnum.E9 && windWay == DeviceWindTypeEnum.顶出风);
                     if (conditionOne || conditionTwo || conditionThree)
                     {
                         // First argument false means the single-compressor variant of the 1/2
@@ -447,18 +447,18 @@ namespace frontend.Form.Monitor
                     }
                     // The mid-capacity DAIKIN band splits on odu_compressor_fit: 1 selects the 1_2
                     // layout with true, 0 selects V8SysDiagram3. Any other value matches neither.
-                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 20 && horses <= 26) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.DC && compressor == 1);
-                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 24 && horses <= 30) && oduSerialType == OduSerialTypeEnum.HRL12 && windWay == DeviceWindTypeEnum.DC && compressor == 1);
-                    conditionThree = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 18 && horses <= 24) && oduSerialType == OduSerialTypeEnum.E9 && windWay == DeviceWindTypeEnum.DC && compressor == 1);
+                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 20 && horses <= 26) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.顶出风 && compressor == 1);
+                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 24 && horses <= 30) && oduSerialType == OduSerialTypeEnum.HRL12 && windWay == DeviceWindTypeEnum.顶出风 && compressor == 1);
+                    conditionThree = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 18 && horses <= 24) && oduSerialType == OduSerialTypeEnum.E9 && windWay == DeviceWindTypeEnum.顶出风 && compressor == 1);
 
                     if (conditionOne || conditionTwo || conditionThree)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram1_2(true,true);
                     }
 
-                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 20 && horses <= 26) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.DC && compressor == 0);
-                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 24 && horses <= 30) && oduSerialType == OduSerialTypeEnum.HRL12 && windWay == DeviceWindTypeEnum.DC && compressor == 0);
-                    conditionThree = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 18 && horses <= 24) && oduSerialType == OduSerialTypeEnum.E9 && windWay == DeviceWindTypeEnum.DC && compressor == 0);
+                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 20 && horses <= 26) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.顶出风 && compressor == 0);
+                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 24 && horses <= 30) && oduSerialType == OduSerialTypeEnum.HRL12 && windWay == DeviceWindTypeEnum.顶出风 && compressor == 0);
+                    conditionThree = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 18 && horses <= 24) && oduSerialType == OduSerialTypeEnum.E9 && windWay == DeviceWindTypeEnum.顶出风 && compressor == 0);
 
                     if (conditionOne || conditionTwo || conditionThree)
                     {
@@ -467,59 +467,59 @@ namespace frontend.Form.Monitor
 
                     // Large DAIKIN DC units use the 4/5 layout with false. There is no
                     // compressor-fit split in this band.
-                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 28 && horses <= 36) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.DC);
-                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 32 && horses <= 38) && oduSerialType == OduSerialTypeEnum.HRL12 && windWay == DeviceWindTypeEnum.DC);
-                    conditionThree = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 26 && horses <= 32) && oduSerialType == OduSerialTypeEnum.E9 && windWay == DeviceWindTypeEnum.DC);
+                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 28 && horses <= 36) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.顶出风);
+                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 32 && horses <= 38) && oduSerialType == OduSerialTypeEnum.HRL12 && windWay == DeviceWindTypeEnum.顶出风);
+                    conditionThree = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 26 && horses <= 32) && oduSerialType == OduSerialTypeEnum.E9 && windWay == DeviceWindTypeEnum.顶出风);
                     if (conditionOne || conditionTwo || conditionThree)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram4_5(false);
                     }
                     // GmCool and _3DspGmCool share the same capacity bands. HRL12 has no rule for
                     // these brands.
-                    conditionOne = (compressorBrand == CompressorBrandEnum.GmCool || compressorBrand == CompressorBrandEnum._3DspGmCool) && (horses >= 8 && horses <= 18) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.DC;
-                    conditionThree = (compressorBrand == CompressorBrandEnum.GmCool || compressorBrand == CompressorBrandEnum._3DspGmCool) && (horses >= 8 && horses <= 16 && oduSerialType == OduSerialTypeEnum.E9) && windWay == DeviceWindTypeEnum.DC;
+                    conditionOne = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.美芝) && (horses >= 8 && horses <= 18) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.顶出风;
+                    conditionThree = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.美芝) && (horses >= 8 && horses <= 16 && oduSerialType == OduSerialTypeEnum.E9) && windWay == DeviceWindTypeEnum.顶出风;
                     if (conditionOne || conditionThree)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram1_2(false,true);
                     }
 
-                    conditionOne = (compressorBrand == CompressorBrandEnum.GmCool || compressorBrand == CompressorBrandEnum._3DspGmCool) && (horses >= 20 && horses <= 24) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.DC;
-                    conditionThree = (compressorBrand == CompressorBrandEnum.GmCool || compressorBrand == CompressorBrandEnum._3DspGmCool) && (horses >= 18 && horses <= 24 && oduSerialType == OduSerialTypeEnum.E9) && windWay == DeviceWindTypeEnum.DC;
+                    conditionOne = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.美芝) && (horses >= 20 && horses <= 24) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.顶出风;
+                    conditionThree = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.美芝) && (horses >= 18 && horses <= 24 && oduSerialType == OduSerialTypeEnum.E9) && windWay == DeviceWindTypeEnum.顶出风;
                     if (conditionOne || conditionThree)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram1_2(true,true);
                     }
 
-                    conditionOne = (compressorBrand == CompressorBrandEnum.GmCool || compressorBrand == CompressorBrandEnum._3DspGmCool) && (horses >= 26 && horses <= 36) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.DC;
-                    conditionThree = (compressorBrand == CompressorBrandEnum.GmCool || compressorBrand == CompressorBrandEnum._3DspGmCool) && (horses >= 26 && horses <= 32 && oduSerialType == OduSerialTypeEnum.E9) && windWay == DeviceWindTypeEnum.DC;
+                    conditionOne = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.美芝) && (horses >= 26 && horses <= 36) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.顶出风;
+                    conditionThree = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.美芝) && (horses >= 26 && horses <= 32 && oduSerialType == OduSerialTypeEnum.E9) && windWay == DeviceWindTypeEnum.顶出风;
                     if (conditionOne || conditionThree)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram4_5(false);
                     }
                     // The 38-40 rule is inside the 38-42 rule, so both select the same layout.
-                    conditionOne = (compressorBrand == CompressorBrandEnum.GmCool || compressorBrand == CompressorBrandEnum._3DspGmCool) && (horses >= 38 && horses <= 40 && oduSerialType == OduSerialTypeEnum.HRS6) && windWay == DeviceWindTypeEnum.DC;
-                    conditionTwo = (compressorBrand == CompressorBrandEnum.GmCool || compressorBrand == CompressorBrandEnum._3DspGmCool) && (horses >= 38 && horses <= 42 && oduSerialType == OduSerialTypeEnum.HRS6) && windWay == DeviceWindTypeEnum.DC;
+                    conditionOne = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.美芝) && (horses >= 38 && horses <= 40 && oduSerialType == OduSerialTypeEnum.HRS6) && windWay == DeviceWindTypeEnum.顶出风;
+                    conditionTwo = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.美芝) && (horses >= 38 && horses <= 42 && oduSerialType == OduSerialTypeEnum.HRS6) && windWay == DeviceWindTypeEnum.顶出风;
                     if (conditionOne || conditionTwo)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram4_5(true);
                     }
                     // Fixed-output (FO) fan units. The IDSA series matches only at exactly 15 or
                     // 20 HP.
-                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 8 && horses <= 16) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.FO);
-                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && horses == 15 && oduSerialType == OduSerialTypeEnum.IDSA && windWay == DeviceWindTypeEnum.FO);
+                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 8 && horses <= 16) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.侧出风);
+                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && horses == 15 && oduSerialType == OduSerialTypeEnum.IDSA && windWay == DeviceWindTypeEnum.侧出风);
                     if (conditionOne || conditionTwo)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram1_2(true, true);
                     }
                     // 16 HP DAIKIN HRS FO units match both this rule and the one above; this later
                     // rule wins, giving (true, false).
-                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 16 && horses <= 18) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.FO);
-                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && horses == 20 && oduSerialType == OduSerialTypeEnum.IDSA && windWay == DeviceWindTypeEnum.FO);
+                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 16 && horses <= 18) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.侧出风);
+                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && horses == 20 && oduSerialType == OduSerialTypeEnum.IDSA && windWay == DeviceWindTypeEnum.侧出风);
                     if (conditionOne || conditionTwo)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram1_2(true, false);
                     }
-                    conditionOne = (compressorBrand == CompressorBrandEnum.GmCool && (horses >= 20 && horses <= 24) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.FO);
+                    conditionOne = (compressorBrand == CompressorBrandEnum.美芝 && (horses >= 20 && horses <= 24) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.侧出风);
                     if (conditionOne)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram1_2(true, false);
@@ -527,10 +527,10 @@ namespace frontend.Form.Monitor
 
                     // Small single-cooling R410A units on link way 1. These rules come after the
                     // large-unit ones, so they override any earlier match.
-                    conditionOne = (multiType == MultiTypeEnum.more && windWay == DeviceWindTypeEnum.FO
-                                    && waterModel == CommonYesEnum.no
-                                    && modelWay == RecyclingTypeEnum.only_make_cold
-                                    && refrigerantType == RefrigerantTypeEnum.R_410A && busWay == 1);
+                    conditionOne = (multiType == MultiTypeEnum.大多联 && windWay == DeviceWindTypeEnum.侧出风
+                                    && waterModel == CommonYesEnum.NO
+                                    && modelWay == RecyclingTypeEnum.单冷
+                                    && refrigerantType == RefrigerantTypeEnum.R410A && busWay == 1);
 
                     // Bands: under 3 HP uses s1, 3 to under 4.9 uses s2(false), 4.9 and above uses
                     // s2(true).
@@ -553,7 +553,7 @@ namespace frontend.Form.Monitor
                     // Heat-recovery layouts apply only when a branch box is online, so existMs
                     // from Loaded must be set first. These rules run last and override every
                     // earlier match.
-                    if (recyclingType == RecyclingTypeEnum.R410A_Compress && existMs)
+                    if (recyclingType == RecyclingTypeEnum.热回收 && existMs)
                     {
                         if (horses >= 8 && horses < 10 && standbyAddress.Equals(0))
                         {
@@ -907,11 +907,11 @@ namespace frontend.Form.Monitor
                                 OduRunModelEnum specialMode = (OduRunModelEnum)util.Extensions.ToInt(sysRow["Special_mode"]);
                                 int startUpStage = util.Extensions.ToInt(sysRow["Start_up_stage"]);
                                 RecyclingTypeEnum model = (RecyclingTypeEnum)util.Extensions.ToInt(oduRow["Odu_model_way"]);
-                                RunModeEnum runMode = RunModeEnum.OFF;
+                                RunModeEnum runMode = RunModeEnum.关机;
                                 // Defrost is shown only for heat-recovery (R410A_Compress) units
                                 // in start-up stages 6 to 8. Otherwise the reported real run mode
                                 // is used. DefrostingState is never set back to false here.
-                                if (specialMode.Equals(OduRunModelEnum.defrost) && startUpStage >= 6 && startUpStage <= 8 && model.Equals(RecyclingTypeEnum.R410A_Compress))
+                                if (specialMode.Equals(OduRunModelEnum.Defrost) && startUpStage >= 6 && startUpStage <= 8 && model.Equals(RecyclingTypeEnum.热回收))
                                 {
                                     runMode = RunModeEnum.Defrost;
                                     control_SystemDiagramV8.DefrostingState = true;
@@ -1240,14 +1240,14 @@ namespace frontend.Form.Monitor
         /// </summary>
         private model.SystemDiagramRunmode GetIduRunMode(string strValue)
         {
-            model.SystemDiagramRunmode runMode = model.SystemDiagramRunmode.Cold;
+            model.SystemDiagramRunmode runMode = model.SystemDiagramRunmode.制冷;
             if (strValue.Contains("热") || strValue.Contains("采暖") || strValue.Contains("Heat") || strValue.Contains("熱"))
             {
-                runMode = model.SystemDiagramRunmode.Heat;
+                runMode = model.SystemDiagramRunmode.制热;
             }
             if (strValue.Contains("关机") || strValue.Contains("OFF") || strValue.Contains("Shutdown") || strValue.Contains("關"))
             {
-                runMode = model.SystemDiagramRunmode.Close;
+                runMode = model.SystemDiagramRunmode.关机;
             }
             return runMode;
         }

@@ -366,7 +366,7 @@ namespace frontend.Form.Setting
             if (grid.CurrentColumn != null)
             {
                 UnitEntity rowSelectedItem = (UnitEntity)grid.CurrentItem;
-                rowSelectedItem.ModifyState = model.EditStatusEnum.Modified;
+                rowSelectedItem.ModifyState = model.EditStatusEnum.Modify;
             }
         }
     }

@@ -328,7 +328,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // In OFF mode an enthalpy change redraws nothing. Otherwise the run state is
                 // re-evaluated from the stored compressor speed, so a speed of 0 counts as not
                 // running.
-                if (oduRunmode != SystemDiagramRunmode.OFF)
+                if (oduRunmode != SystemDiagramRunmode.关机)
                 {
                     INVRunSttaus(oduRunmode, Odu_CompressorSpeed1 > 0);
                 }
@@ -391,13 +391,13 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 // SV5 is drawn open only while the unit is not OFF. If an open signal arrives in
                 // OFF mode, it takes the closed branch.
-                if (off_on && oduRunmode != SystemDiagramRunmode.OFF)
+                if (off_on && oduRunmode != SystemDiagramRunmode.关机)
                 {
                     img_odu_SV5.Source = ImageTransition.BitmapToBitmapSource(frontend.Properties.Resources.Solenoid_valve2_on);
                     pipeline3_33.SetColor = colorHeat_Shallow;
-                    pipeline3_33.Direction = OrientationEnum.T2B;
+                    pipeline3_33.Direction = OrientationEnum.Forward;
                     pipeline3_34.SetColor = colorHeat_Shallow;
-                    pipeline3_34.Direction = OrientationEnum.T2B;
+                    pipeline3_34.Direction = OrientationEnum.Forward;
                 }
                 else
                 {
@@ -407,9 +407,9 @@ namespace frontend.Controll.SystemDiagram.HR
                     // When SV5 closes, pipeline3_33 always stops. pipeline3_34 stops only in OFF,
                     // Heating or CoolingMain; in any other mode it keeps its current animation.
                     // This covers the case where only pipeline3_33 should stop.
-                    if ((oduRunmode == SystemDiagramRunmode.OFF ||
-                        oduRunmode == SystemDiagramRunmode.Heating)
-                         || oduRunmode == SystemDiagramRunmode.CoolingMain)
+                    if ((oduRunmode == SystemDiagramRunmode.关机 ||
+                        oduRunmode == SystemDiagramRunmode.制热)
+                         || oduRunmode == SystemDiagramRunmode.主制冷)
                     {
                         pipeline3_34.Stop();
                     }
@@ -514,7 +514,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 // Opening 0 or below, or OFF mode, stops all four pipes first. The colour branches
                 // below then run only for a positive opening.
-                if (oduRunmode == SystemDiagramRunmode.OFF || value <= 0)
+                if (oduRunmode == SystemDiagramRunmode.关机 || value <= 0)
                 {
                     pipeline3_14.Stop();
                     pipeline3_15.Stop();
@@ -526,20 +526,20 @@ namespace frontend.Controll.SystemDiagram.HR
                 // the Heating and CoolingMain branch below does. The stop block above and the two
                 // colour branches cover mutually exclusive cases, so at most one set of colours is
                 // applied per call.
-                if ((value > 0) && (oduRunmode == SystemDiagramRunmode.HeatRecovered
-                    || oduRunmode == SystemDiagramRunmode.Defrost))
+                if ((value > 0) && (oduRunmode == SystemDiagramRunmode.主制热
+                    || oduRunmode == SystemDiagramRunmode.除霜))
                 {
                     pipeline3_14.SetColor = colorCool;
-                    pipeline3_14.Direction = OrientationEnum.L2R;
+                    pipeline3_14.Direction = OrientationEnum.Forward;
                     // 焓差灰色
                     if (Sys_Enthalpy == CommonOpenEnum.ON)
                     {
                         pipeline3_15.SetColor = colorHeat_Shallow;
                         pipeline3_16.SetColor = colorHeat_Shallow;
                         pipeline3_17.SetColor = colorHeat_Shallow;
-                        pipeline3_15.Direction = OrientationEnum.L2R;
-                        pipeline3_16.Direction = OrientationEnum.L2R;
-                        pipeline3_17.Direction = OrientationEnum.T2B;
+                        pipeline3_15.Direction = OrientationEnum.Forward;
+                        pipeline3_16.Direction = OrientationEnum.Forward;
+                        pipeline3_17.Direction = OrientationEnum.Forward;
                     }
                     // 焓差蓝色
                     else
@@ -547,23 +547,23 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline3_15.SetColor = colorCool;
                         pipeline3_16.SetColor = colorCool;
                         pipeline3_17.SetColor = colorCool;
-                        pipeline3_15.Direction = OrientationEnum.L2R;
-                        pipeline3_16.Direction = OrientationEnum.L2R;
-                        pipeline3_17.Direction = OrientationEnum.T2B;
+                        pipeline3_15.Direction = OrientationEnum.Forward;
+                        pipeline3_16.Direction = OrientationEnum.Forward;
+                        pipeline3_17.Direction = OrientationEnum.Forward;
                     }
                 }
 
-                if ((value > 0) && (oduRunmode == SystemDiagramRunmode.Heating
-                    || oduRunmode == SystemDiagramRunmode.CoolingMain) && Odu_CompressorSpeed1 > 0)
+                if ((value > 0) && (oduRunmode == SystemDiagramRunmode.制热
+                    || oduRunmode == SystemDiagramRunmode.主制冷) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline3_14.SetColor = colorHeat_Shallow;
                     pipeline3_15.SetColor = colorHeat_Shallow;
                     pipeline3_16.SetColor = colorHeat_Shallow;
                     pipeline3_17.SetColor = colorHeat_Shallow;
-                    pipeline3_14.Direction = OrientationEnum.T2B;
-                    pipeline3_15.Direction = OrientationEnum.T2B;
-                    pipeline3_16.Direction = OrientationEnum.T2B;
-                    pipeline3_17.Direction = OrientationEnum.L2R;
+                    pipeline3_14.Direction = OrientationEnum.Forward;
+                    pipeline3_15.Direction = OrientationEnum.Forward;
+                    pipeline3_16.Direction = OrientationEnum.Forward;
+                    pipeline3_17.Direction = OrientationEnum.Forward;
                 }
 
             }));
@@ -573,7 +573,7 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             this.Dispatcher.Invoke(new Action(() =>
             {
-                if (oduRunmode == SystemDiagramRunmode.OFF || value <= 0)
+                if (oduRunmode == SystemDiagramRunmode.关机 || value <= 0)
                 {
                     pipeline3_27.Stop();
                     pipeline3_28.Stop();
@@ -586,53 +586,53 @@ namespace frontend.Controll.SystemDiagram.HR
                 // Unlike ExvA, this branch also needs the compressor to be running. In
                 // HeatRecovered or Defrost with speed 0 and a positive opening, the evaporator
                 // image and pipes keep their earlier state.
-                if ((value > 0) && (oduRunmode == SystemDiagramRunmode.HeatRecovered
-                    || oduRunmode == SystemDiagramRunmode.Defrost) && Odu_CompressorSpeed1 > 0)
+                if ((value > 0) && (oduRunmode == SystemDiagramRunmode.主制热
+                    || oduRunmode == SystemDiagramRunmode.除霜) && Odu_CompressorSpeed1 > 0)
                 {
                     img_odu_evap_2.Source = ImageTransition.BitmapToBitmapSource(frontend.Properties.Resources.condenser_Evap);
 
                     pipeline3_27.SetColor = colorCool;
                     pipeline3_28.SetColor = colorCool;
                     pipeline3_29.SetColor = colorCool;
-                    pipeline3_27.Direction = OrientationEnum.T2B;
-                    pipeline3_28.Direction = OrientationEnum.L2R;
-                    pipeline3_29.Direction = OrientationEnum.L2R;
+                    pipeline3_27.Direction = OrientationEnum.Forward;
+                    pipeline3_28.Direction = OrientationEnum.Forward;
+                    pipeline3_29.Direction = OrientationEnum.Forward;
 
                     if (Sys_Enthalpy == CommonOpenEnum.ON)
                     {
                         pipeline3_30.SetColor = colorHeat_Shallow;
                         pipeline3_31.SetColor = colorHeat_Shallow;
-                        pipeline3_30.Direction = OrientationEnum.L2R;
-                        pipeline3_31.Direction = OrientationEnum.T2B;
+                        pipeline3_30.Direction = OrientationEnum.Forward;
+                        pipeline3_31.Direction = OrientationEnum.Forward;
                     }
                     else
                     {
                         pipeline3_30.SetColor = colorCool;
                         pipeline3_31.SetColor = colorCool;
-                        pipeline3_30.Direction = OrientationEnum.L2R;
-                        pipeline3_31.Direction = OrientationEnum.T2B;
+                        pipeline3_30.Direction = OrientationEnum.Forward;
+                        pipeline3_31.Direction = OrientationEnum.Forward;
                     }
                 }
 
                 // A non-zero opening with the compressor stopped matches neither branch in Heating
                 // or CoolingMain. In that case nothing is stopped or recoloured, so the pipes keep
                 // whatever state they had before.
-                if ((value > 0) && (oduRunmode == SystemDiagramRunmode.Heating
-                    || oduRunmode == SystemDiagramRunmode.CoolingMain) && Odu_CompressorSpeed1 > 0)
+                if ((value > 0) && (oduRunmode == SystemDiagramRunmode.制热
+                    || oduRunmode == SystemDiagramRunmode.主制冷) && Odu_CompressorSpeed1 > 0)
                 {
                     img_odu_evap_2.Source = ImageTransition.BitmapToBitmapSource(frontend.Properties.Resources.condenser_cond);
 
                     pipeline3_27.SetColor = colorHeat_Deep;
                     pipeline3_28.SetColor = colorHeat_Deep;
                     pipeline3_29.SetColor = colorHeat_Shallow;
-                    pipeline3_27.Direction = OrientationEnum.L2R;
-                    pipeline3_28.Direction = OrientationEnum.T2B;
-                    pipeline3_29.Direction = OrientationEnum.T2B;
+                    pipeline3_27.Direction = OrientationEnum.Forward;
+                    pipeline3_28.Direction = OrientationEnum.Forward;
+                    pipeline3_29.Direction = OrientationEnum.Forward;
 
                     pipeline3_30.SetColor = colorHeat_Shallow;
                     pipeline3_31.SetColor = colorHeat_Shallow;
-                    pipeline3_30.Direction = OrientationEnum.T2B;
-                    pipeline3_31.Direction = OrientationEnum.L2R;
+                    pipeline3_30.Direction = OrientationEnum.Forward;
+                    pipeline3_31.Direction = OrientationEnum.Forward;
                 }
 
             }));

@@ -29,7 +29,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 // The stop test uses the opening and the outdoor run mode but ignores compressor
                 // speed.
-                if (value <= 0 || oduRunmode == SystemDiagramRunmode.NoStart || oduRunmode == SystemDiagramRunmode.Defrost || oduRunmode == SystemDiagramRunmode.Cool)
+                if (value <= 0 || oduRunmode == SystemDiagramRunmode.无 || oduRunmode == SystemDiagramRunmode.除霜 || oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline3_19.Stop();
                     pipeline3_20.Stop();
@@ -55,14 +55,14 @@ namespace frontend.Controll.SystemDiagram.HR
                     pipeline3_24.SetColor = colorCool;
                     pipeline3_25.SetColor = colorCool;
                     pipeline3_26.SetColor = colorCool;
-                    pipeline3_19.Direction = OrientationEnum.Clockwise;
-                    pipeline3_20.Direction = OrientationEnum.Clockwise;
-                    pipeline3_21.Direction = OrientationEnum.Clockwise;
-                    pipeline3_22.Direction = OrientationEnum.Clockwise;
-                    pipeline3_23.Direction = OrientationEnum.Clockwise;
-                    pipeline3_24.Direction = OrientationEnum.Counterclockwise;
-                    pipeline3_25.Direction = OrientationEnum.Counterclockwise;
-                    pipeline3_26.Direction = OrientationEnum.Clockwise;
+                    pipeline3_19.Direction = OrientationEnum.Forward;
+                    pipeline3_20.Direction = OrientationEnum.Forward;
+                    pipeline3_21.Direction = OrientationEnum.Forward;
+                    pipeline3_22.Direction = OrientationEnum.Forward;
+                    pipeline3_23.Direction = OrientationEnum.Forward;
+                    pipeline3_24.Direction = OrientationEnum.Reverse;
+                    pipeline3_25.Direction = OrientationEnum.Reverse;
+                    pipeline3_26.Direction = OrientationEnum.Forward;
                 }
             }));
         }
@@ -78,37 +78,37 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 // NoStart stops segments 35 and 36 whatever the opening. Segment 34 is stopped
                 // only by the closed-valve Heat/Maintain branch below.
-                if (oduRunmode == SystemDiagramRunmode.NoStart)
+                if (oduRunmode == SystemDiagramRunmode.无)
                 {
                     pipeline3_35.Stop();
                     pipeline3_36.Stop();
                 }
-                if (value <= 0 && (oduRunmode == SystemDiagramRunmode.Heat || oduRunmode == SystemDiagramRunmode.Maintain))
+                if (value <= 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.主制热))
                 {
                     pipeline3_34.Stop();
                 }
-                if (value <= 0 && (oduRunmode == SystemDiagramRunmode.Defrost || oduRunmode == SystemDiagramRunmode.Cool))
+                if (value <= 0 && (oduRunmode == SystemDiagramRunmode.除霜 || oduRunmode == SystemDiagramRunmode.制冷))
                 {
                     pipeline3_35.Stop();
                     pipeline3_36.Stop();
                 }
                 // In Heat or Maintain, segments 35 and 36 are recoloured cool. In Defrost or Cool,
                 // the branch below colours the same two segments shallow heat.
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.Heat || oduRunmode == SystemDiagramRunmode.Maintain) && Odu_CompressorSpeed1 > 0)
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.主制热) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline3_34.SetColor = colorHeat_Shallow;
-                    pipeline3_34.Direction = OrientationEnum.Clockwise;
+                    pipeline3_34.Direction = OrientationEnum.Forward;
                     pipeline3_35.SetColor = colorCool;
-                    pipeline3_35.Direction = OrientationEnum.Clockwise;
+                    pipeline3_35.Direction = OrientationEnum.Forward;
                     pipeline3_36.SetColor = colorCool;
-                    pipeline3_36.Direction = OrientationEnum.Counterclockwise;
+                    pipeline3_36.Direction = OrientationEnum.Reverse;
                 }
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.Defrost || oduRunmode == SystemDiagramRunmode.Cool) && Odu_CompressorSpeed1 > 0)
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.除霜 || oduRunmode == SystemDiagramRunmode.制冷) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline3_35.SetColor = colorHeat_Shallow;
-                    pipeline3_35.Direction = OrientationEnum.Clockwise;
+                    pipeline3_35.Direction = OrientationEnum.Forward;
                     pipeline3_36.SetColor = colorHeat_Shallow;
-                    pipeline3_36.Direction = OrientationEnum.Counterclockwise;
+                    pipeline3_36.Direction = OrientationEnum.Reverse;
                 }
             }));
         }
@@ -124,29 +124,29 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 // A zero or negative opening stops the segments regardless of mode or compressor
                 // speed.
-                if (oduRunmode == SystemDiagramRunmode.NoStart || value <= 0)
+                if (oduRunmode == SystemDiagramRunmode.无 || value <= 0)
                 {
                     pipeline3_11.Stop();
                     pipeline3_12.Stop();
                     pipeline3_13.Stop();
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Maintain && Odu_CompressorSpeed1 > 0)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.主制热 && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline3_11.SetColor = colorCool;
                     pipeline3_12.SetColor = colorCool;
                     pipeline3_13.SetColor = colorCool;
-                    pipeline3_11.Direction = OrientationEnum.Counterclockwise;
-                    pipeline3_12.Direction = OrientationEnum.Counterclockwise;
-                    pipeline3_13.Direction = OrientationEnum.Counterclockwise;
+                    pipeline3_11.Direction = OrientationEnum.Reverse;
+                    pipeline3_12.Direction = OrientationEnum.Reverse;
+                    pipeline3_13.Direction = OrientationEnum.Reverse;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cool && Odu_CompressorSpeed1 > 0)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷 && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline3_11.SetColor = colorHeat_Deep;
                     pipeline3_12.SetColor = colorHeat_Deep;
                     pipeline3_13.SetColor = colorHeat_Deep;
-                    pipeline3_11.Direction = OrientationEnum.Clockwise;
-                    pipeline3_12.Direction = OrientationEnum.Clockwise;
-                    pipeline3_13.Direction = OrientationEnum.Clockwise;
+                    pipeline3_11.Direction = OrientationEnum.Forward;
+                    pipeline3_12.Direction = OrientationEnum.Forward;
+                    pipeline3_13.Direction = OrientationEnum.Forward;
                 }
             }));
         }
@@ -242,7 +242,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_1 = SystemDiagramRunmode.Defrost;
+                    iduRunmode_1 = SystemDiagramRunmode.除霜;
                 }
                 else
                 {
@@ -264,7 +264,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_2 = SystemDiagramRunmode.Defrost;
+                    iduRunmode_2 = SystemDiagramRunmode.除霜;
                 }
                 else
                 {
@@ -284,7 +284,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_3 = SystemDiagramRunmode.Defrost;
+                    iduRunmode_3 = SystemDiagramRunmode.除霜;
                 }
                 else
                 {
@@ -304,7 +304,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_4 = SystemDiagramRunmode.Defrost;
+                    iduRunmode_4 = SystemDiagramRunmode.除霜;
                 }
                 else
                 {
@@ -324,7 +324,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_5 = SystemDiagramRunmode.Defrost;
+                    iduRunmode_5 = SystemDiagramRunmode.除霜;
                 }
                 else
                 {
@@ -344,7 +344,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_6 = SystemDiagramRunmode.Defrost;
+                    iduRunmode_6 = SystemDiagramRunmode.除霜;
                 }
                 else
                 {
@@ -368,7 +368,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 // A unit that is not started, or a compressor at zero, stops every pipe of this
                 // unit, including the merged ones, whatever the opening.
-                if (iduRunmode_1 == SystemDiagramRunmode.NoStart || Odu_CompressorSpeed1 <= 0)
+                if (iduRunmode_1 == SystemDiagramRunmode.无 || Odu_CompressorSpeed1 <= 0)
                 {
                     pipeline9_11.Stop();
                     pipeline9_12.Stop();
@@ -384,7 +384,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     pipeline9_12.Stop();
                 }
-                if (value <= 17 && iduRunmode_1 == SystemDiagramRunmode.Heat)
+                if (value <= 17 && iduRunmode_1 == SystemDiagramRunmode.制热)
                 {
                     pipeline9_11.Stop();
                 }
@@ -393,27 +393,27 @@ namespace frontend.Controll.SystemDiagram.HR
                 if (value > 17 && SystemRunmode_cool.Contains(iduRunmode_1) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline9_12.SetColor = colorCool;
-                    pipeline9_12.Direction = OrientationEnum.Clockwise;
+                    pipeline9_12.Direction = OrientationEnum.Forward;
                     if (Ms_Merge_1)
                     {
                         pipeline10_11.SetColor = colorHeat_Shallow;
-                        pipeline10_11.Direction = OrientationEnum.Clockwise;
+                        pipeline10_11.Direction = OrientationEnum.Forward;
                     }
                 }
                 // Heating reverses segments 11 and 12 to counterclockwise and colours them shallow
                 // heat.
-                if (value > 17 && iduRunmode_1 == SystemDiagramRunmode.Heat && Odu_CompressorSpeed1 > 0)
+                if (value > 17 && iduRunmode_1 == SystemDiagramRunmode.制热 && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline9_11.SetColor = colorHeat_Shallow;
                     pipeline9_12.SetColor = colorHeat_Shallow;
-                    pipeline9_11.Direction = OrientationEnum.Counterclockwise;
-                    pipeline9_12.Direction = OrientationEnum.Counterclockwise;
+                    pipeline9_11.Direction = OrientationEnum.Reverse;
+                    pipeline9_12.Direction = OrientationEnum.Reverse;
                     if (Ms_Merge_1)
                     {
                         pipeline10_11.SetColor = colorHeat_Shallow;
-                        pipeline10_11.Direction = OrientationEnum.Counterclockwise;
+                        pipeline10_11.Direction = OrientationEnum.Reverse;
                         pipeline10_13.SetColor = colorHeat_Shallow;
-                        pipeline10_13.Direction = OrientationEnum.Clockwise;
+                        pipeline10_13.Direction = OrientationEnum.Forward;
                     }
                 }
             }));
@@ -428,7 +428,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 // Stopping here can undo animation of segment 10_11 that unit 1 set up through its
                 // merge branch.
-                if (iduRunmode_2 == SystemDiagramRunmode.NoStart || Odu_CompressorSpeed1 <= 0)
+                if (iduRunmode_2 == SystemDiagramRunmode.无 || Odu_CompressorSpeed1 <= 0)
                 {
                     pipeline10_11.Stop();
                     pipeline10_12.Stop();
@@ -442,32 +442,32 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     pipeline10_12.Stop();
                 }
-                if (value <= 17 && iduRunmode_2 == SystemDiagramRunmode.Heat)
+                if (value <= 17 && iduRunmode_2 == SystemDiagramRunmode.制热)
                 {
                     pipeline10_11.Stop();
                 }
                 if (value > 17 && SystemRunmode_cool.Contains(iduRunmode_2) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline10_12.SetColor = colorCool;
-                    pipeline10_12.Direction = OrientationEnum.Clockwise;
+                    pipeline10_12.Direction = OrientationEnum.Forward;
                     if (Ms_Merge_2)
                     {
                         pipeline11_11.SetColor = colorHeat_Shallow;
-                        pipeline11_11.Direction = OrientationEnum.Clockwise;
+                        pipeline11_11.Direction = OrientationEnum.Forward;
                     }
                 }
-                if (value > 17 && iduRunmode_2 == SystemDiagramRunmode.Heat && Odu_CompressorSpeed1 > 0)
+                if (value > 17 && iduRunmode_2 == SystemDiagramRunmode.制热 && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline10_11.SetColor = colorHeat_Shallow;
                     pipeline10_12.SetColor = colorHeat_Shallow;
-                    pipeline10_11.Direction = OrientationEnum.Counterclockwise;
-                    pipeline10_12.Direction = OrientationEnum.Counterclockwise;
+                    pipeline10_11.Direction = OrientationEnum.Reverse;
+                    pipeline10_12.Direction = OrientationEnum.Reverse;
                     if (Ms_Merge_2)
                     {
                         pipeline11_11.SetColor = colorHeat_Shallow;
-                        pipeline11_11.Direction = OrientationEnum.Counterclockwise;
+                        pipeline11_11.Direction = OrientationEnum.Reverse;
                         pipeline11_13.SetColor = colorHeat_Shallow;
-                        pipeline11_13.Direction = OrientationEnum.Clockwise;
+                        pipeline11_13.Direction = OrientationEnum.Forward;
                     }
                 }
             }));
@@ -479,7 +479,7 @@ namespace frontend.Controll.SystemDiagram.HR
             // which the unit 4 handler also stops and animates.
             this.Dispatcher.Invoke(new Action(() =>
             {
-                if (iduRunmode_3 == SystemDiagramRunmode.NoStart || Odu_CompressorSpeed1 <= 0)
+                if (iduRunmode_3 == SystemDiagramRunmode.无 || Odu_CompressorSpeed1 <= 0)
                 {
                     pipeline11_11.Stop();
                     pipeline11_12.Stop();
@@ -493,32 +493,32 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     pipeline11_12.Stop();
                 }
-                if (value <= 17 && iduRunmode_3 == SystemDiagramRunmode.Heat)
+                if (value <= 17 && iduRunmode_3 == SystemDiagramRunmode.制热)
                 {
                     pipeline11_11.Stop();
                 }
                 if (value > 17 && SystemRunmode_cool.Contains(iduRunmode_3) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline11_12.SetColor = colorCool;
-                    pipeline11_12.Direction = OrientationEnum.Clockwise;
+                    pipeline11_12.Direction = OrientationEnum.Forward;
                     if (Ms_Merge_3)
                     {
                         pipeline12_11.SetColor = colorHeat_Shallow;
-                        pipeline12_11.Direction = OrientationEnum.Clockwise;
+                        pipeline12_11.Direction = OrientationEnum.Forward;
                     }
                 }
-                if (value > 17 && iduRunmode_3 == SystemDiagramRunmode.Heat && Odu_CompressorSpeed1 > 0)
+                if (value > 17 && iduRunmode_3 == SystemDiagramRunmode.制热 && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline11_11.SetColor = colorHeat_Shallow;
                     pipeline11_12.SetColor = colorHeat_Shallow;
-                    pipeline11_11.Direction = OrientationEnum.Counterclockwise;
-                    pipeline11_12.Direction = OrientationEnum.Counterclockwise;
+                    pipeline11_11.Direction = OrientationEnum.Reverse;
+                    pipeline11_12.Direction = OrientationEnum.Reverse;
                     if (Ms_Merge_3)
                     {
                         pipeline12_11.SetColor = colorHeat_Shallow;
-                        pipeline12_11.Direction = OrientationEnum.Counterclockwise;
+                        pipeline12_11.Direction = OrientationEnum.Reverse;
                         pipeline12_13.SetColor = colorHeat_Shallow;
-                        pipeline12_13.Direction = OrientationEnum.Clockwise;
+                        pipeline12_13.Direction = OrientationEnum.Forward;
                     }
                 }
             }));
@@ -531,7 +531,7 @@ namespace frontend.Controll.SystemDiagram.HR
             // only in Heat with the merge.
             this.Dispatcher.Invoke(new Action(() =>
             {
-                if (iduRunmode_4 == SystemDiagramRunmode.NoStart || Odu_CompressorSpeed1 <= 0)
+                if (iduRunmode_4 == SystemDiagramRunmode.无 || Odu_CompressorSpeed1 <= 0)
                 {
                     pipeline12_11.Stop();
                     pipeline12_12.Stop();
@@ -541,7 +541,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     pipeline12_12.Stop();
                 }
-                if (value <= 17 && iduRunmode_4 == SystemDiagramRunmode.Heat)
+                if (value <= 17 && iduRunmode_4 == SystemDiagramRunmode.制热)
                 {
                     pipeline12_11.Stop();
                 }
@@ -549,18 +549,18 @@ namespace frontend.Controll.SystemDiagram.HR
                 if (value > 17 && SystemRunmode_cool.Contains(iduRunmode_4) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline12_12.SetColor = colorCool;
-                    pipeline12_12.Direction = OrientationEnum.Clockwise;
+                    pipeline12_12.Direction = OrientationEnum.Forward;
                 }
-                if (value > 17 && iduRunmode_4 == SystemDiagramRunmode.Heat && Odu_CompressorSpeed1 > 0)
+                if (value > 17 && iduRunmode_4 == SystemDiagramRunmode.制热 && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline12_11.SetColor = colorHeat_Shallow;
                     pipeline12_12.SetColor = colorHeat_Shallow;
-                    pipeline12_11.Direction = OrientationEnum.Counterclockwise;
-                    pipeline12_12.Direction = OrientationEnum.Counterclockwise;
+                    pipeline12_11.Direction = OrientationEnum.Reverse;
+                    pipeline12_12.Direction = OrientationEnum.Reverse;
                     if (Ms_Merge_4)
                     {
                         pipeline12_15.SetColor = colorHeat_Shallow;
-                        pipeline12_15.Direction = OrientationEnum.Clockwise;
+                        pipeline12_15.Direction = OrientationEnum.Forward;
                     }
                 }
             }));
@@ -573,7 +573,7 @@ namespace frontend.Controll.SystemDiagram.HR
             // segments.
             this.Dispatcher.Invoke(new Action(() =>
             {
-                if (iduRunmode_5 == SystemDiagramRunmode.NoStart || Odu_CompressorSpeed1 <= 0)
+                if (iduRunmode_5 == SystemDiagramRunmode.无 || Odu_CompressorSpeed1 <= 0)
                 {
                     pipeline14_11.Stop();
                     pipeline14_12.Stop();
@@ -587,32 +587,32 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     pipeline14_12.Stop();
                 }
-                if (value <= 17 && iduRunmode_5 == SystemDiagramRunmode.Heat)
+                if (value <= 17 && iduRunmode_5 == SystemDiagramRunmode.制热)
                 {
                     pipeline14_11.Stop();
                 }
                 if (value > 17 && SystemRunmode_cool.Contains(iduRunmode_5) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline14_12.SetColor = colorCool;
-                    pipeline14_12.Direction = OrientationEnum.Clockwise;
+                    pipeline14_12.Direction = OrientationEnum.Forward;
                     if (Ms_Merge_5)
                     {
                         pipeline15_11.SetColor = colorHeat_Shallow;
-                        pipeline15_11.Direction = OrientationEnum.Clockwise;
+                        pipeline15_11.Direction = OrientationEnum.Forward;
                     }
                 }
-                if (value > 17 && iduRunmode_5 == SystemDiagramRunmode.Heat && Odu_CompressorSpeed1 > 0)
+                if (value > 17 && iduRunmode_5 == SystemDiagramRunmode.制热 && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline14_11.SetColor = colorHeat_Shallow;
                     pipeline14_12.SetColor = colorHeat_Shallow;
-                    pipeline14_11.Direction = OrientationEnum.Counterclockwise;
-                    pipeline14_12.Direction = OrientationEnum.Counterclockwise;
+                    pipeline14_11.Direction = OrientationEnum.Reverse;
+                    pipeline14_12.Direction = OrientationEnum.Reverse;
                     if (Ms_Merge_5)
                     {
                         pipeline15_11.SetColor = colorHeat_Shallow;
-                        pipeline15_11.Direction = OrientationEnum.Counterclockwise;
+                        pipeline15_11.Direction = OrientationEnum.Reverse;
                         pipeline15_13.SetColor = colorHeat_Shallow;
-                        pipeline15_13.Direction = OrientationEnum.Clockwise;
+                        pipeline15_13.Direction = OrientationEnum.Forward;
                     }
                 }
             }));
@@ -624,7 +624,7 @@ namespace frontend.Controll.SystemDiagram.HR
             // started only when heating with Ms_Merge_6 set.
             this.Dispatcher.Invoke(new Action(() =>
             {
-                if (iduRunmode_6 == SystemDiagramRunmode.NoStart || Odu_CompressorSpeed1 <= 0)
+                if (iduRunmode_6 == SystemDiagramRunmode.无 || Odu_CompressorSpeed1 <= 0)
                 {
                     pipeline15_11.Stop();
                     pipeline15_12.Stop();
@@ -634,25 +634,25 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     pipeline15_12.Stop();
                 }
-                if (value <= 17 && iduRunmode_6 == SystemDiagramRunmode.Heat)
+                if (value <= 17 && iduRunmode_6 == SystemDiagramRunmode.制热)
                 {
                     pipeline15_11.Stop();
                 }
                 if (value > 17 && SystemRunmode_cool.Contains(iduRunmode_6) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline15_12.SetColor = colorCool;
-                    pipeline15_12.Direction = OrientationEnum.Clockwise;
+                    pipeline15_12.Direction = OrientationEnum.Forward;
                 }
-                if (value > 17 && iduRunmode_6 == SystemDiagramRunmode.Heat && Odu_CompressorSpeed1 > 0)
+                if (value > 17 && iduRunmode_6 == SystemDiagramRunmode.制热 && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline15_11.SetColor = colorHeat_Shallow;
                     pipeline15_12.SetColor = colorHeat_Shallow;
-                    pipeline15_11.Direction = OrientationEnum.Counterclockwise;
-                    pipeline15_12.Direction = OrientationEnum.Counterclockwise;
+                    pipeline15_11.Direction = OrientationEnum.Reverse;
+                    pipeline15_12.Direction = OrientationEnum.Reverse;
                     if (Ms_Merge_6)
                     {
                         pipeline15_15.SetColor = colorHeat_Shallow;
-                        pipeline15_15.Direction = OrientationEnum.Clockwise;
+                        pipeline15_15.Direction = OrientationEnum.Forward;
                     }
                 }
             }));
@@ -709,11 +709,11 @@ namespace frontend.Controll.SystemDiagram.HR
                     pipeline13_4.SetColor = colorHeat_Shallow;
                     pipeline13_5.SetColor = colorHeat_Shallow;
                     pipeline13_6.SetColor = colorHeat_Shallow;
-                    pipeline13_3.Direction = OrientationEnum.Counterclockwise;
-                    pipeline13_4.Direction = OrientationEnum.Counterclockwise;
-                    pipeline13_5.Direction = OrientationEnum.Counterclockwise;
+                    pipeline13_3.Direction = OrientationEnum.Reverse;
+                    pipeline13_4.Direction = OrientationEnum.Reverse;
+                    pipeline13_5.Direction = OrientationEnum.Reverse;
                     // Segment 13_6 runs clockwise, opposite to 13_3 through 13_5.
-                    pipeline13_6.Direction = OrientationEnum.Clockwise;
+                    pipeline13_6.Direction = OrientationEnum.Forward;
                 }
             }));
         }

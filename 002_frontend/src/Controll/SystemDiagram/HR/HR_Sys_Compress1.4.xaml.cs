@@ -1,3 +1,4 @@
+using model;
 using System;
 using System.Linq;
 using System.Windows;
@@ -345,18 +346,18 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 // Stops both pipes when the outdoor unit is off, the opening is zero or negative,
                 // or compressor 1 is not turning. Only compressor 1 is consulted.
-                if (!(oduRunmode != SystemDiagramRunmode.Off && value > 0) || !(Odu_CompressorSpeed1 > 0))
+                if (!(oduRunmode != SystemDiagramRunmode.关机 && value > 0) || !(Odu_CompressorSpeed1 > 0))
                 {
                     pipeline5_1.Stop();
                     pipeline5_5.Stop();
                 }
                 
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.Cool || oduRunmode == SystemDiagramRunmode.DefrostCool) && Odu_CompressorSpeed1 > 0)
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.除霜) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline5_1.SetColor = colorHeat_Shallow;
                     pipeline5_5.SetColor = colorHeat_Shallow;
-                    pipeline5_1.Direction = model.OrientationEnum.Direct;
-                    pipeline5_5.Direction = model.OrientationEnum.Direct;
+                    pipeline5_1.Direction = model.OrientationEnum.Forward;
+                    pipeline5_5.Direction = model.OrientationEnum.Forward;
                 }
             });
         }
@@ -369,22 +370,22 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             this.Dispatcher.Invoke(() =>
             {
-                if (!(oduRunmode != SystemDiagramRunmode.Off && value > 0) || !(Odu_CompressorSpeed1 > 0))
+                if (!(oduRunmode != SystemDiagramRunmode.关机 && value > 0) || !(Odu_CompressorSpeed1 > 0))
                 {
                     pipeline5_13.Stop();
                     pipeline5_13_2.Stop();
                 }
 
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.Heat || oduRunmode == SystemDiagramRunmode.DefrostHeat) && Odu_CompressorSpeed1 > 0)
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.除霜) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline5_13.SetColor = colorHeat_Shallow;
                     pipeline5_13_2.SetColor = colorCool;
-                    pipeline5_13.Direction = model.OrientationEnum.Opposite;
-                    pipeline5_13_2.Direction = model.OrientationEnum.Opposite;
+                    pipeline5_13.Direction = model.OrientationEnum.Reverse;
+                    pipeline5_13_2.Direction = model.OrientationEnum.Reverse;
                     // With Sys_Enthalpy on, the heat colour replaces the cool colour just set on
                     // 5_13_2. This must stay after the assignment above, or the cool colour would
                     // win.
-                    if (Sys_Enthalpy == CommonEnum.CommonOpenEnum.On)
+                    if (Sys_Enthalpy == CommonEnum.CommonOpenEnum.ON)
                     {
                         pipeline5_13_2.SetColor = colorHeat_Shallow;
                     }
@@ -393,12 +394,12 @@ namespace frontend.Controll.SystemDiagram.HR
                 // Cooling sets the same colours and directions as heating, minus the enthalpy
                 // override. The two conditions exclude each other, so at most one of these blocks
                 // runs.
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.Cool || oduRunmode == SystemDiagramRunmode.DefrostCool) && Odu_CompressorSpeed1 > 0)
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.除霜) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline5_13.SetColor = colorHeat_Shallow;
                     pipeline5_13_2.SetColor = colorCool;
-                    pipeline5_13.Direction = model.OrientationEnum.Opposite;
-                    pipeline5_13_2.Direction = model.OrientationEnum.Opposite;
+                    pipeline5_13.Direction = model.OrientationEnum.Reverse;
+                    pipeline5_13_2.Direction = model.OrientationEnum.Reverse;
                 }
             });
         }
@@ -411,23 +412,23 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             this.Dispatcher.Invoke(() =>
             {
-                if (!(oduRunmode != SystemDiagramRunmode.Off && value > 0) || !(Odu_CompressorSpeed1 > 0))
+                if (!(oduRunmode != SystemDiagramRunmode.关机 && value > 0) || !(Odu_CompressorSpeed1 > 0))
                 {
                     pipeline5_14.Stop();
                     pipeline5_15.Stop();
                 }
 
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.Heat || oduRunmode == SystemDiagramRunmode.DefrostHeat) && Odu_CompressorSpeed1 > 0)
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.除霜) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline5_14.SetColor = colorCool;
                     pipeline5_15.SetColor = colorCool;
-                    pipeline5_14.Direction = model.OrientationEnum.Direct;
+                    pipeline5_14.Direction = model.OrientationEnum.Forward;
                     // The two pipes are drawn in opposite directions, 5_14 Direct and 5_15
                     // Opposite.
-                    pipeline5_15.Direction = model.OrientationEnum.Opposite;
+                    pipeline5_15.Direction = model.OrientationEnum.Reverse;
                     // Enthalpy on switches both pipes to the heat colour, overriding the cool
                     // colour set just above.
-                    if (Sys_Enthalpy == CommonEnum.CommonOpenEnum.On)
+                    if (Sys_Enthalpy == CommonEnum.CommonOpenEnum.ON)
                     {
                         pipeline5_14.SetColor = colorHeat_Shallow;
                         pipeline5_15.SetColor = colorHeat_Shallow;
@@ -446,16 +447,16 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             this.Dispatcher.Invoke(() =>
             {
-                if (off_on && (oduRunmode == SystemDiagramRunmode.Cool || oduRunmode == SystemDiagramRunmode.DefrostCool) && Odu_CompressorSpeed1 > 0)
+                if (off_on && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.除霜) && Odu_CompressorSpeed1 > 0)
                 {
                     img_ms_SVMC1.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.Solenoid_valve4_on);
                     pipeline5_2.SetColor = colorHeat_Shallow;
                     pipeline5_3.SetColor = colorHeat_Shallow;
                     pipeline5_4.SetColor = colorHeat_Shallow;
-                    pipeline5_2.Direction = model.OrientationEnum.Direct;
-                    pipeline5_3.Direction = model.OrientationEnum.Direct;
+                    pipeline5_2.Direction = model.OrientationEnum.Forward;
+                    pipeline5_3.Direction = model.OrientationEnum.Forward;
                     // pipeline5_4 runs Opposite to 5_2 and 5_3.
-                    pipeline5_4.Direction = model.OrientationEnum.Opposite;
+                    pipeline5_4.Direction = model.OrientationEnum.Reverse;
                 }
                 else
                 {
@@ -484,8 +485,8 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     pipeline13_1.SetColor = colorCool;
                     pipeline13_2.SetColor = colorCool;
-                    pipeline13_1.Direction = model.OrientationEnum.Direct;
-                    pipeline13_2.Direction = model.OrientationEnum.Opposite;
+                    pipeline13_1.Direction = model.OrientationEnum.Forward;
+                    pipeline13_2.Direction = model.OrientationEnum.Reverse;
                 }
                 else
                 {
@@ -509,7 +510,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // Stops the unit's pipes when this indoor unit is off or compressor 1 is idle.
                 // pipeline9_11 is not in this list, so it keeps its last state unless a
                 // cooling-mode block below touches it.
-                if (iduRunmode_1 == SystemDiagramRunmode.Off || !(Odu_CompressorSpeed1 > 0))
+                if (iduRunmode_1 == SystemDiagramRunmode.关机 || !(Odu_CompressorSpeed1 > 0))
                 {
                     pipeline9_4.Stop();
                     pipeline9_5.Stop();
@@ -525,7 +526,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     pipeline9_5.Stop();
                     pipeline9_11.Stop();
                 }
-                if (value == 0 && iduRunmode_1 == SystemDiagramRunmode.Heat)
+                if (value == 0 && iduRunmode_1 == SystemDiagramRunmode.制热)
                 {
                     pipeline9_4.Stop();
                     pipeline9_5.Stop();
@@ -539,23 +540,23 @@ namespace frontend.Controll.SystemDiagram.HR
                     pipeline9_4.Stop();
                     pipeline9_5.Stop();
                     pipeline9_6.SetColor = colorHeat_Shallow;
-                    pipeline9_6.Direction = model.OrientationEnum.Direct;
+                    pipeline9_6.Direction = model.OrientationEnum.Forward;
                     pipeline9_7.SetColor = colorHeat_Shallow;
-                    pipeline9_7.Direction = model.OrientationEnum.Direct;
+                    pipeline9_7.Direction = model.OrientationEnum.Forward;
                     pipeline9_11.SetColor = colorHeat_Shallow;
-                    pipeline9_11.Direction = model.OrientationEnum.Direct;
+                    pipeline9_11.Direction = model.OrientationEnum.Forward;
                 }
                 // In heating, the flow reverses to Opposite on 9_4, 9_5 and 9_7. pipeline9_6 is
                 // stopped even though 9_7 animates, and 9_11 is left as the earlier blocks set it.
-                if (value != 0 && iduRunmode_1 == SystemDiagramRunmode.Heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value != 0 && iduRunmode_1 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline9_4.SetColor = colorHeat_Shallow;
-                    pipeline9_4.Direction = model.OrientationEnum.Opposite;
+                    pipeline9_4.Direction = model.OrientationEnum.Reverse;
                     pipeline9_5.SetColor = colorHeat_Shallow;
-                    pipeline9_5.Direction = model.OrientationEnum.Opposite;
+                    pipeline9_5.Direction = model.OrientationEnum.Reverse;
                     pipeline9_6.Stop();
                     pipeline9_7.SetColor = colorHeat_Shallow;
-                    pipeline9_7.Direction = model.OrientationEnum.Opposite;
+                    pipeline9_7.Direction = model.OrientationEnum.Reverse;
                 }
             });
         }

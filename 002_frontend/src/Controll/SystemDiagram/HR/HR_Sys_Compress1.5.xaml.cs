@@ -44,18 +44,18 @@ namespace frontend.Controll.SystemDiagram.HR
                     pipeline9_3.Stop();
 
                     pipeline9_2.SetColor = colorCool;
-                    pipeline9_2.Direction = OrientationEnum.left;
+                    pipeline9_2.Direction = OrientationEnum.Reverse;
                 }
 
                 // Heat uses the deep heat colour and flows right, opposite to cool's left, on the
                 // same group of pipes.
-                if (value == 2250 && iduRunmode_1 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value == 2250 && iduRunmode_1 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline9_1.Stop();
                     pipeline9_2.Stop();
 
                     pipeline9_3.SetColor = colorHeat_Deep;
-                    pipeline9_3.Direction = OrientationEnum.right;
+                    pipeline9_3.Direction = OrientationEnum.Forward;
                 }
 
                 // With any value other than 2250, cooling drives two pipes instead of one. For
@@ -65,24 +65,24 @@ namespace frontend.Controll.SystemDiagram.HR
                     pipeline9_3.Stop();
 
                     pipeline9_1.SetColor = colorCool;
-                    pipeline9_1.Direction = OrientationEnum.left;
+                    pipeline9_1.Direction = OrientationEnum.Reverse;
 
                     pipeline9_2.SetColor = colorCool;
-                    pipeline9_2.Direction = OrientationEnum.left;
+                    pipeline9_2.Direction = OrientationEnum.Reverse;
                 }
 
                 // If the mode is neither in the cool set nor the heat mode, no run branch matches.
                 // Only the idle check can change the pipes, and only when the mode is 0 or
                 // compressor 1 is off.
-                if (value != 2250 && iduRunmode_1 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value != 2250 && iduRunmode_1 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline9_1.Stop();
 
                     pipeline9_2.SetColor = colorHeat_Deep;
-                    pipeline9_2.Direction = OrientationEnum.right;
+                    pipeline9_2.Direction = OrientationEnum.Forward;
 
                     pipeline9_3.SetColor = colorHeat_Deep;
-                    pipeline9_3.Direction = OrientationEnum.right;
+                    pipeline9_3.Direction = OrientationEnum.Forward;
                 }
             });
         }
@@ -121,7 +121,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline10_13.Stop();
                     }
 
-                    if (value == 0 && iduRunmode_1 == SystemDiagramRunmode.SystemRunmode_heat)
+                    if (value == 0 && iduRunmode_1 == SystemDiagramRunmode.制热)
                     {
                         pipeline10_4.Stop();
                         pipeline10_5.Stop();
@@ -136,36 +136,36 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline10_5.Stop();
 
                         pipeline10_6.SetColor = colorHeat_Shallow;
-                        pipeline10_6.Direction = OrientationEnum.right;
+                        pipeline10_6.Direction = OrientationEnum.Forward;
 
                         pipeline10_7.SetColor = colorHeat_Shallow;
-                        pipeline10_7.Direction = OrientationEnum.right;
+                        pipeline10_7.Direction = OrientationEnum.Forward;
 
                         pipeline10_11.SetColor = colorHeat_Shallow;
-                        pipeline10_11.Direction = OrientationEnum.right;
+                        pipeline10_11.Direction = OrientationEnum.Forward;
 
                         pipeline10_13.SetColor = colorHeat_Shallow;
-                        pipeline10_13.Direction = OrientationEnum.left;
+                        pipeline10_13.Direction = OrientationEnum.Reverse;
                     }
                     // In heating, the open C valve reverses most pipes to the left and stops 10_6.
                     // Pipe 10_13 is not touched in this branch.
-                    if (value != 0 && iduRunmode_1 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value != 0 && iduRunmode_1 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline10_6.Stop();
 
                         pipeline10_4.SetColor = colorHeat_Shallow;
-                        pipeline10_4.Direction = OrientationEnum.left;
+                        pipeline10_4.Direction = OrientationEnum.Reverse;
 
                         pipeline10_5.SetColor = colorHeat_Shallow;
-                        pipeline10_5.Direction = OrientationEnum.left;
+                        pipeline10_5.Direction = OrientationEnum.Reverse;
 
                         pipeline10_7.SetColor = colorHeat_Shallow;
-                        pipeline10_7.Direction = OrientationEnum.left;
+                        pipeline10_7.Direction = OrientationEnum.Reverse;
 
                         pipeline10_11.SetColor = colorHeat_Shallow;
                         // Pipeline10_11 is also written by SysDiagram_MsExvD3. Whichever of the
                         // two methods runs last decides its colour and direction.
-                        pipeline10_11.Direction = OrientationEnum.left;
+                        pipeline10_11.Direction = OrientationEnum.Reverse;
                     }
                 }
                 else
@@ -184,7 +184,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline10_11.Stop();
                     }
 
-                    if (value == 0 && iduRunmode_2 == SystemDiagramRunmode.SystemRunmode_heat)
+                    if (value == 0 && iduRunmode_2 == SystemDiagramRunmode.制热)
                     {
                         pipeline10_4.Stop();
                         pipeline10_5.Stop();
@@ -197,26 +197,26 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline10_5.Stop();
 
                         pipeline10_6.SetColor = colorHeat_Shallow;
-                        pipeline10_6.Direction = OrientationEnum.right;
+                        pipeline10_6.Direction = OrientationEnum.Forward;
 
                         pipeline10_7.SetColor = colorHeat_Shallow;
-                        pipeline10_7.Direction = OrientationEnum.right;
+                        pipeline10_7.Direction = OrientationEnum.Forward;
 
                         pipeline10_11.SetColor = colorHeat_Shallow;
-                        pipeline10_11.Direction = OrientationEnum.right;
+                        pipeline10_11.Direction = OrientationEnum.Forward;
                     }
-                    if (value != 0 && iduRunmode_2 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value != 0 && iduRunmode_2 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline10_6.Stop();
 
                         pipeline10_4.SetColor = colorHeat_Shallow;
-                        pipeline10_4.Direction = OrientationEnum.left;
+                        pipeline10_4.Direction = OrientationEnum.Reverse;
 
                         pipeline10_5.SetColor = colorHeat_Shallow;
-                        pipeline10_5.Direction = OrientationEnum.left;
+                        pipeline10_5.Direction = OrientationEnum.Reverse;
 
                         pipeline10_7.SetColor = colorHeat_Shallow;
-                        pipeline10_7.Direction = OrientationEnum.left;
+                        pipeline10_7.Direction = OrientationEnum.Reverse;
                     }
                 }
 
@@ -250,16 +250,16 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline10_3.Stop();
 
                         pipeline10_2.SetColor = colorCool;
-                        pipeline10_2.Direction = OrientationEnum.left;
+                        pipeline10_2.Direction = OrientationEnum.Reverse;
                     }
 
-                    if (value == 2250 && iduRunmode_1 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value == 2250 && iduRunmode_1 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline10_1.Stop();
                         pipeline10_2.Stop();
 
                         pipeline10_3.SetColor = colorHeat_Deep;
-                        pipeline10_3.Direction = OrientationEnum.right;
+                        pipeline10_3.Direction = OrientationEnum.Forward;
                     }
 
                     // Besides its own pipes, this branch paints pipeline9_11 from group 9 in the
@@ -269,32 +269,32 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         pipeline10_3.Stop();
                         pipeline10_1.SetColor = colorCool;
-                        pipeline10_1.Direction = OrientationEnum.left;
+                        pipeline10_1.Direction = OrientationEnum.Reverse;
 
                         pipeline10_2.SetColor = colorCool;
-                        pipeline10_2.Direction = OrientationEnum.left;
+                        pipeline10_2.Direction = OrientationEnum.Reverse;
 
                         pipeline10_14.SetColor = colorCool;
-                        pipeline10_14.Direction = OrientationEnum.right;
+                        pipeline10_14.Direction = OrientationEnum.Forward;
 
                         pipeline9_11.SetColor = colorHeat_Shallow;
-                        pipeline9_11.Direction = OrientationEnum.right;
+                        pipeline9_11.Direction = OrientationEnum.Forward;
                     }
 
                     // In heating, 10_14 reverses to the left, but pipeline9_11 is left unchanged
                     // from its previous state.
-                    if (value != 2250 && iduRunmode_1 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value != 2250 && iduRunmode_1 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline10_1.Stop();
 
                         pipeline10_2.SetColor = colorHeat_Deep;
-                        pipeline10_2.Direction = OrientationEnum.right;
+                        pipeline10_2.Direction = OrientationEnum.Forward;
 
                         pipeline10_3.SetColor = colorHeat_Deep;
-                        pipeline10_3.Direction = OrientationEnum.right;
+                        pipeline10_3.Direction = OrientationEnum.Forward;
 
                         pipeline10_14.SetColor = colorHeat_Deep;
-                        pipeline10_14.Direction = OrientationEnum.left;
+                        pipeline10_14.Direction = OrientationEnum.Reverse;
                     }
                 }
                 else
@@ -311,37 +311,37 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline10_3.Stop();
 
                         pipeline10_2.SetColor = colorCool;
-                        pipeline10_2.Direction = OrientationEnum.left;
+                        pipeline10_2.Direction = OrientationEnum.Reverse;
                     }
 
-                    if (value == 2250 && iduRunmode_2 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value == 2250 && iduRunmode_2 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline10_1.Stop();
                         pipeline10_2.Stop();
 
                         pipeline10_3.SetColor = colorHeat_Deep;
-                        pipeline10_3.Direction = OrientationEnum.right;
+                        pipeline10_3.Direction = OrientationEnum.Forward;
                     }
 
                     if (value != 2250 && SystemRunmode_cool.Contains(iduRunmode_2) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline10_3.Stop();
                         pipeline10_1.SetColor = colorCool;
-                        pipeline10_1.Direction = OrientationEnum.left;
+                        pipeline10_1.Direction = OrientationEnum.Reverse;
 
                         pipeline10_2.SetColor = colorCool;
-                        pipeline10_2.Direction = OrientationEnum.left;
+                        pipeline10_2.Direction = OrientationEnum.Reverse;
                     }
 
-                    if (value != 2250 && iduRunmode_2 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value != 2250 && iduRunmode_2 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline10_1.Stop();
 
                         pipeline10_2.SetColor = colorHeat_Deep;
-                        pipeline10_2.Direction = OrientationEnum.right;
+                        pipeline10_2.Direction = OrientationEnum.Forward;
 
                         pipeline10_3.SetColor = colorHeat_Deep;
-                        pipeline10_3.Direction = OrientationEnum.right;
+                        pipeline10_3.Direction = OrientationEnum.Forward;
                     }
                 }
 
@@ -376,7 +376,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline11_11.Stop();
                     }
 
-                    if (value == 0 && iduRunmode_2 == SystemDiagramRunmode.SystemRunmode_heat)
+                    if (value == 0 && iduRunmode_2 == SystemDiagramRunmode.制热)
                     {
                         pipeline11_4.Stop();
                         pipeline11_5.Stop();
@@ -391,29 +391,29 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline11_5.Stop();
 
                         pipeline11_6.SetColor = colorHeat_Shallow;
-                        pipeline11_6.Direction = OrientationEnum.right;
+                        pipeline11_6.Direction = OrientationEnum.Forward;
 
                         pipeline11_7.SetColor = colorHeat_Shallow;
-                        pipeline11_7.Direction = OrientationEnum.right;
+                        pipeline11_7.Direction = OrientationEnum.Forward;
 
                         pipeline11_11.SetColor = colorHeat_Shallow;
-                        pipeline11_11.Direction = OrientationEnum.right;
+                        pipeline11_11.Direction = OrientationEnum.Forward;
 
                         pipeline11_13.SetColor = colorHeat_Shallow;
-                        pipeline11_13.Direction = OrientationEnum.left;
+                        pipeline11_13.Direction = OrientationEnum.Reverse;
                     }
-                    if (value != 0 && iduRunmode_2 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value != 0 && iduRunmode_2 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline11_6.Stop();
 
                         pipeline11_4.SetColor = colorHeat_Shallow;
-                        pipeline11_4.Direction = OrientationEnum.left;
+                        pipeline11_4.Direction = OrientationEnum.Reverse;
 
                         pipeline11_5.SetColor = colorHeat_Shallow;
-                        pipeline11_5.Direction = OrientationEnum.left;
+                        pipeline11_5.Direction = OrientationEnum.Reverse;
 
                         pipeline11_7.SetColor = colorHeat_Shallow;
-                        pipeline11_7.Direction = OrientationEnum.left;
+                        pipeline11_7.Direction = OrientationEnum.Reverse;
                     }
                 }
                 else
@@ -432,7 +432,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline11_11.Stop();
                     }
 
-                    if (value == 0 && iduRunmode_3 == SystemDiagramRunmode.SystemRunmode_heat)
+                    if (value == 0 && iduRunmode_3 == SystemDiagramRunmode.制热)
                     {
                         pipeline11_4.Stop();
                         pipeline11_5.Stop();
@@ -445,26 +445,26 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline11_5.Stop();
 
                         pipeline11_6.SetColor = colorHeat_Shallow;
-                        pipeline11_6.Direction = OrientationEnum.right;
+                        pipeline11_6.Direction = OrientationEnum.Forward;
 
                         pipeline11_7.SetColor = colorHeat_Shallow;
-                        pipeline11_7.Direction = OrientationEnum.right;
+                        pipeline11_7.Direction = OrientationEnum.Forward;
 
                         pipeline11_11.SetColor = colorHeat_Shallow;
-                        pipeline11_11.Direction = OrientationEnum.right;
+                        pipeline11_11.Direction = OrientationEnum.Forward;
                     }
-                    if (value != 0 && iduRunmode_3 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value != 0 && iduRunmode_3 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline11_6.Stop();
 
                         pipeline11_4.SetColor = colorHeat_Shallow;
-                        pipeline11_4.Direction = OrientationEnum.left;
+                        pipeline11_4.Direction = OrientationEnum.Reverse;
 
                         pipeline11_5.SetColor = colorHeat_Shallow;
-                        pipeline11_5.Direction = OrientationEnum.left;
+                        pipeline11_5.Direction = OrientationEnum.Reverse;
 
                         pipeline11_7.SetColor = colorHeat_Shallow;
-                        pipeline11_7.Direction = OrientationEnum.left;
+                        pipeline11_7.Direction = OrientationEnum.Reverse;
                     }
                 }
 
@@ -496,16 +496,16 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline11_3.Stop();
 
                         pipeline11_2.SetColor = colorCool;
-                        pipeline11_2.Direction = OrientationEnum.left;
+                        pipeline11_2.Direction = OrientationEnum.Reverse;
                     }
 
-                    if (value == 2250 && iduRunmode_2 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value == 2250 && iduRunmode_2 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline11_1.Stop();
                         pipeline11_2.Stop();
 
                         pipeline11_3.SetColor = colorHeat_Deep;
-                        pipeline11_3.Direction = OrientationEnum.right;
+                        pipeline11_3.Direction = OrientationEnum.Forward;
                     }
 
                     // This branch sets pipeline10_11 to the shallow heat colour flowing right, the
@@ -515,30 +515,30 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         pipeline11_3.Stop();
                         pipeline11_1.SetColor = colorCool;
-                        pipeline11_1.Direction = OrientationEnum.left;
+                        pipeline11_1.Direction = OrientationEnum.Reverse;
 
                         pipeline11_2.SetColor = colorCool;
-                        pipeline11_2.Direction = OrientationEnum.left;
+                        pipeline11_2.Direction = OrientationEnum.Reverse;
 
                         pipeline11_14.SetColor = colorCool;
-                        pipeline11_14.Direction = OrientationEnum.right;
+                        pipeline11_14.Direction = OrientationEnum.Forward;
 
                         pipeline10_11.SetColor = colorHeat_Shallow;
-                        pipeline10_11.Direction = OrientationEnum.right;
+                        pipeline10_11.Direction = OrientationEnum.Forward;
                     }
 
                     // Heating reverses 11_14 to the left and leaves pipeline10_11 as it was.
-                    if (value != 2250 && iduRunmode_2 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value != 2250 && iduRunmode_2 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline11_1.Stop();
 
                         pipeline11_2.SetColor = colorHeat_Deep;
-                        pipeline11_2.Direction = OrientationEnum.right;
+                        pipeline11_2.Direction = OrientationEnum.Forward;
 
                         pipeline11_3.SetColor = colorHeat_Deep;
-                        pipeline11_3.Direction = OrientationEnum.right;
+                        pipeline11_3.Direction = OrientationEnum.Forward;
                         pipeline11_14.SetColor = colorHeat_Deep;
-                        pipeline11_14.Direction = OrientationEnum.left;
+                        pipeline11_14.Direction = OrientationEnum.Reverse;
                     }
                 }
                 else
@@ -555,37 +555,37 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline11_3.Stop();
 
                         pipeline11_2.SetColor = colorCool;
-                        pipeline11_2.Direction = OrientationEnum.left;
+                        pipeline11_2.Direction = OrientationEnum.Reverse;
                     }
 
-                    if (value == 2250 && iduRunmode_3 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value == 2250 && iduRunmode_3 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline11_1.Stop();
                         pipeline11_2.Stop();
 
                         pipeline11_3.SetColor = colorHeat_Deep;
-                        pipeline11_3.Direction = OrientationEnum.right;
+                        pipeline11_3.Direction = OrientationEnum.Forward;
                     }
 
                     if (value != 2250 && SystemRunmode_cool.Contains(iduRunmode_3) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline11_3.Stop();
                         pipeline11_1.SetColor = colorCool;
-                        pipeline11_1.Direction = OrientationEnum.left;
+                        pipeline11_1.Direction = OrientationEnum.Reverse;
 
                         pipeline11_2.SetColor = colorCool;
-                        pipeline11_2.Direction = OrientationEnum.left;
+                        pipeline11_2.Direction = OrientationEnum.Reverse;
                     }
 
-                    if (value != 2250 && iduRunmode_3 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value != 2250 && iduRunmode_3 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline11_1.Stop();
 
                         pipeline11_2.SetColor = colorHeat_Deep;
-                        pipeline11_2.Direction = OrientationEnum.right;
+                        pipeline11_2.Direction = OrientationEnum.Forward;
 
                         pipeline11_3.SetColor = colorHeat_Deep;
-                        pipeline11_3.Direction = OrientationEnum.right;
+                        pipeline11_3.Direction = OrientationEnum.Forward;
                     }
                 }
 
@@ -619,7 +619,7 @@ namespace frontend.Controll.SystemDiagram.HR
 
                     // The stop order of 12_7 and 12_6 differs from the other methods. It has no
                     // effect, because each Stop acts on its own pipe.
-                    if (value == 0 && iduRunmode_3 == SystemDiagramRunmode.SystemRunmode_heat)
+                    if (value == 0 && iduRunmode_3 == SystemDiagramRunmode.制热)
                     {
                         pipeline12_4.Stop();
                         pipeline12_5.Stop();
@@ -632,29 +632,29 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline12_5.Stop();
 
                         pipeline12_6.SetColor = colorHeat_Shallow;
-                        pipeline12_6.Direction = OrientationEnum.right;
+                        pipeline12_6.Direction = OrientationEnum.Forward;
 
                         pipeline12_7.SetColor = colorHeat_Shallow;
-                        pipeline12_7.Direction = OrientationEnum.right;
+                        pipeline12_7.Direction = OrientationEnum.Forward;
 
                         pipeline12_11.SetColor = colorHeat_Shallow;
-                        pipeline12_11.Direction = OrientationEnum.right;
+                        pipeline12_11.Direction = OrientationEnum.Forward;
 
                         pipeline12_13.SetColor = colorHeat_Shallow;
-                        pipeline12_13.Direction = OrientationEnum.left;
+                        pipeline12_13.Direction = OrientationEnum.Reverse;
                     }
-                    if (value != 0 && iduRunmode_3 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value != 0 && iduRunmode_3 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline12_6.Stop();
 
                         pipeline12_4.SetColor = colorHeat_Shallow;
-                        pipeline12_4.Direction = OrientationEnum.left;
+                        pipeline12_4.Direction = OrientationEnum.Reverse;
 
                         pipeline12_5.SetColor = colorHeat_Shallow;
-                        pipeline12_5.Direction = OrientationEnum.left;
+                        pipeline12_5.Direction = OrientationEnum.Reverse;
 
                         pipeline12_7.SetColor = colorHeat_Shallow;
-                        pipeline12_7.Direction = OrientationEnum.left;
+                        pipeline12_7.Direction = OrientationEnum.Reverse;
                     }
                 }
                 else
@@ -673,7 +673,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline12_11.Stop();
                     }
 
-                    if (value == 0 && iduRunmode_4 == SystemDiagramRunmode.SystemRunmode_heat)
+                    if (value == 0 && iduRunmode_4 == SystemDiagramRunmode.制热)
                     {
                         pipeline12_4.Stop();
                         pipeline12_5.Stop();
@@ -686,34 +686,34 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline12_5.Stop();
 
                         pipeline12_6.SetColor = colorHeat_Shallow;
-                        pipeline12_6.Direction = OrientationEnum.right;
+                        pipeline12_6.Direction = OrientationEnum.Forward;
 
                         pipeline12_7.SetColor = colorHeat_Shallow;
-                        pipeline12_7.Direction = OrientationEnum.right;
+                        pipeline12_7.Direction = OrientationEnum.Forward;
 
                         pipeline12_11.SetColor = colorHeat_Shallow;
-                        pipeline12_11.Direction = OrientationEnum.right;
+                        pipeline12_11.Direction = OrientationEnum.Forward;
 
                         // When Ms_Merge_4 is false, pipeline12_15 is not written at all. It keeps
                         // any state left from when the flag was true.
                         if (Ms_Merge_4)
                         {
                             pipeline12_15.SetColor = colorHeat_Shallow;
-                            pipeline12_15.Direction = OrientationEnum.left;
+                            pipeline12_15.Direction = OrientationEnum.Reverse;
                         }
                     }
-                    if (value != 0 && iduRunmode_4 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value != 0 && iduRunmode_4 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline12_6.Stop();
 
                         pipeline12_4.SetColor = colorHeat_Shallow;
-                        pipeline12_4.Direction = OrientationEnum.left;
+                        pipeline12_4.Direction = OrientationEnum.Reverse;
 
                         pipeline12_5.SetColor = colorHeat_Shallow;
-                        pipeline12_5.Direction = OrientationEnum.left;
+                        pipeline12_5.Direction = OrientationEnum.Reverse;
 
                         pipeline12_7.SetColor = colorHeat_Shallow;
-                        pipeline12_7.Direction = OrientationEnum.left;
+                        pipeline12_7.Direction = OrientationEnum.Reverse;
                     }
                 }
 
@@ -743,16 +743,16 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline12_3.Stop();
 
                         pipeline12_2.SetColor = colorCool;
-                        pipeline12_2.Direction = OrientationEnum.left;
+                        pipeline12_2.Direction = OrientationEnum.Reverse;
                     }
 
-                    if (value == 2250 && iduRunmode_3 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value == 2250 && iduRunmode_3 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline12_1.Stop();
                         pipeline12_2.Stop();
 
                         pipeline12_3.SetColor = colorHeat_Deep;
-                        pipeline12_3.Direction = OrientationEnum.right;
+                        pipeline12_3.Direction = OrientationEnum.Forward;
                     }
 
                     // Pipeline11_11 is shared with SysDiagram_MsExvC3, so the later of the two
@@ -761,29 +761,29 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         pipeline12_3.Stop();
                         pipeline12_1.SetColor = colorCool;
-                        pipeline12_1.Direction = OrientationEnum.left;
+                        pipeline12_1.Direction = OrientationEnum.Reverse;
 
                         pipeline12_2.SetColor = colorCool;
-                        pipeline12_2.Direction = OrientationEnum.left;
+                        pipeline12_2.Direction = OrientationEnum.Reverse;
 
                         pipeline12_14.SetColor = colorCool;
-                        pipeline12_14.Direction = OrientationEnum.right;
+                        pipeline12_14.Direction = OrientationEnum.Forward;
 
                         pipeline11_11.SetColor = colorHeat_Shallow;
-                        pipeline11_11.Direction = OrientationEnum.right;
+                        pipeline11_11.Direction = OrientationEnum.Forward;
                     }
 
-                    if (value != 2250 && iduRunmode_3 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value != 2250 && iduRunmode_3 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline12_1.Stop();
 
                         pipeline12_2.SetColor = colorHeat_Deep;
-                        pipeline12_2.Direction = OrientationEnum.right;
+                        pipeline12_2.Direction = OrientationEnum.Forward;
 
                         pipeline12_3.SetColor = colorHeat_Deep;
-                        pipeline12_3.Direction = OrientationEnum.right;
+                        pipeline12_3.Direction = OrientationEnum.Forward;
                         pipeline12_14.SetColor = colorHeat_Deep;
-                        pipeline12_14.Direction = OrientationEnum.left;
+                        pipeline12_14.Direction = OrientationEnum.Reverse;
                     }
                 }
                 else
@@ -800,49 +800,49 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline12_3.Stop();
 
                         pipeline12_2.SetColor = colorCool;
-                        pipeline12_2.Direction = OrientationEnum.left;
+                        pipeline12_2.Direction = OrientationEnum.Reverse;
                     }
 
-                    if (value == 2250 && iduRunmode_4 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value == 2250 && iduRunmode_4 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline12_1.Stop();
                         pipeline12_2.Stop();
 
                         pipeline12_3.SetColor = colorHeat_Deep;
-                        pipeline12_3.Direction = OrientationEnum.right;
+                        pipeline12_3.Direction = OrientationEnum.Forward;
                     }
 
                     if (value != 2250 && SystemRunmode_cool.Contains(iduRunmode_4) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline12_3.Stop();
                         pipeline12_1.SetColor = colorCool;
-                        pipeline12_1.Direction = OrientationEnum.left;
+                        pipeline12_1.Direction = OrientationEnum.Reverse;
 
                         pipeline12_2.SetColor = colorCool;
-                        pipeline12_2.Direction = OrientationEnum.left;
+                        pipeline12_2.Direction = OrientationEnum.Reverse;
                         // Ms_Merge_4 gates pipeline12_16 in both cooling, where it flows right in
                         // the cool colour, and heating, where it flows left in the deep heat
                         // colour. With the flag false, the pipe keeps its last state.
                         if (Ms_Merge_4)
                         {
                             pipeline12_16.SetColor = colorCool;
-                            pipeline12_16.Direction = OrientationEnum.right;
+                            pipeline12_16.Direction = OrientationEnum.Forward;
                         }
                     }
 
-                    if (value != 2250 && iduRunmode_4 == SystemDiagramRunmode.SystemRunmode_heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (value != 2250 && iduRunmode_4 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline12_1.Stop();
 
                         pipeline12_2.SetColor = colorHeat_Deep;
-                        pipeline12_2.Direction = OrientationEnum.right;
+                        pipeline12_2.Direction = OrientationEnum.Forward;
 
                         pipeline12_3.SetColor = colorHeat_Deep;
-                        pipeline12_3.Direction = OrientationEnum.right;
+                        pipeline12_3.Direction = OrientationEnum.Forward;
                         if (Ms_Merge_4)
                         {
                             pipeline12_16.SetColor = colorHeat_Deep;
-                            pipeline12_16.Direction = OrientationEnum.left;
+                            pipeline12_16.Direction = OrientationEnum.Reverse;
                         }
                     }
                 }

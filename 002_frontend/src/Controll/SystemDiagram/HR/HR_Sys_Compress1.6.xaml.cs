@@ -25,7 +25,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // This check looks only at compressor 1, while the branches below also accept
                 // compressor 2. If compressor 1 is at zero and compressor 2 is running, the pipes
                 // are stopped here and then set moving again further down in the same call.
-                if (iduRunmode_5 == SystemDiagramRunmode.STOP || Odu_CompressorSpeed1 <= 0)
+                if (iduRunmode_5 == SystemDiagramRunmode.关机 || Odu_CompressorSpeed1 <= 0)
                 {
                     pipeline14_4.Stop();
                     pipeline14_5.Stop();
@@ -44,7 +44,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline14_5.Stop();
                         pipeline14_11.Stop();
                     }
-                    else if (iduRunmode_5 == SystemDiagramRunmode.HEAT)
+                    else if (iduRunmode_5 == SystemDiagramRunmode.制热)
                     {
                         pipeline14_4.Stop();
                         pipeline14_5.Stop();
@@ -62,21 +62,21 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline14_4.Stop();
                         pipeline14_5.Stop();
                         pipeline14_6.SetColor = colorHeat_Shallow;
-                        pipeline14_6.Direction = OrientationEnum.RIGHT;
+                        pipeline14_6.Direction = OrientationEnum.Forward;
                         pipeline14_7.SetColor = colorHeat_Shallow;
-                        pipeline14_7.Direction = OrientationEnum.RIGHT;
+                        pipeline14_7.Direction = OrientationEnum.Forward;
                         pipeline14_11.SetColor = colorHeat_Shallow;
-                        pipeline14_11.Direction = OrientationEnum.RIGHT;
+                        pipeline14_11.Direction = OrientationEnum.Forward;
                     }
-                    else if (iduRunmode_5 == SystemDiagramRunmode.HEAT && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    else if (iduRunmode_5 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline14_6.Stop();
                         pipeline14_4.SetColor = colorHeat_Shallow;
-                        pipeline14_4.Direction = OrientationEnum.LEFT;
+                        pipeline14_4.Direction = OrientationEnum.Reverse;
                         pipeline14_5.SetColor = colorHeat_Shallow;
-                        pipeline14_5.Direction = OrientationEnum.LEFT;
+                        pipeline14_5.Direction = OrientationEnum.Reverse;
                         pipeline14_7.SetColor = colorHeat_Shallow;
-                        pipeline14_7.Direction = OrientationEnum.LEFT;
+                        pipeline14_7.Direction = OrientationEnum.Reverse;
                     }
                 }
             });
@@ -90,7 +90,7 @@ namespace frontend.Controll.SystemDiagram.HR
             //界面呈現開度與管道流向
             this.Dispatcher.Invoke(delegate ()
             {
-                if (iduRunmode_5 == SystemDiagramRunmode.STOP || Odu_CompressorSpeed1 <= 0)
+                if (iduRunmode_5 == SystemDiagramRunmode.关机 || Odu_CompressorSpeed1 <= 0)
                 {
                     pipeline14_1.Stop();
                     pipeline14_2.Stop();
@@ -109,14 +109,14 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline14_1.Stop();
                         pipeline14_3.Stop();
                         pipeline14_2.SetColor = colorCool;
-                        pipeline14_2.Direction = OrientationEnum.LEFT;
+                        pipeline14_2.Direction = OrientationEnum.Reverse;
                     }
-                    else if (iduRunmode_5 == SystemDiagramRunmode.HEAT && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    else if (iduRunmode_5 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline14_1.Stop();
                         pipeline14_2.Stop();
                         pipeline14_3.SetColor = colorHeat_Deep;
-                        pipeline14_3.Direction = OrientationEnum.RIGHT;
+                        pipeline14_3.Direction = OrientationEnum.Forward;
                     }
                 }
                 else
@@ -125,17 +125,17 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         pipeline14_3.Stop();
                         pipeline14_1.SetColor = colorCool;
-                        pipeline14_1.Direction = OrientationEnum.LEFT;
+                        pipeline14_1.Direction = OrientationEnum.Reverse;
                         pipeline14_2.SetColor = colorCool;
-                        pipeline14_2.Direction = OrientationEnum.LEFT;
+                        pipeline14_2.Direction = OrientationEnum.Reverse;
                     }
-                    else if (iduRunmode_5 == SystemDiagramRunmode.HEAT && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    else if (iduRunmode_5 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline14_1.Stop();
                         pipeline14_2.SetColor = colorHeat_Deep;
-                        pipeline14_2.Direction = OrientationEnum.RIGHT;
+                        pipeline14_2.Direction = OrientationEnum.Forward;
                         pipeline14_3.SetColor = colorHeat_Deep;
-                        pipeline14_3.Direction = OrientationEnum.RIGHT;
+                        pipeline14_3.Direction = OrientationEnum.Forward;
                     }
                 }
             });
@@ -154,7 +154,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // the extra segments each one touches.
                 if (Ms_Merge_5)
                 {
-                    if (iduRunmode_5 == SystemDiagramRunmode.STOP || Odu_CompressorSpeed1 <= 0)
+                    if (iduRunmode_5 == SystemDiagramRunmode.关机 || Odu_CompressorSpeed1 <= 0)
                     {
                         pipeline15_4.Stop();
                         pipeline15_5.Stop();
@@ -170,7 +170,7 @@ namespace frontend.Controll.SystemDiagram.HR
                             pipeline15_5.Stop();
                             pipeline15_11.Stop();
                         }
-                        else if (iduRunmode_5 == SystemDiagramRunmode.HEAT)
+                        else if (iduRunmode_5 == SystemDiagramRunmode.制热)
                         {
                             pipeline15_4.Stop();
                             pipeline15_5.Stop();
@@ -185,32 +185,32 @@ namespace frontend.Controll.SystemDiagram.HR
                             pipeline15_4.Stop();
                             pipeline15_5.Stop();
                             pipeline15_6.SetColor = colorHeat_Shallow;
-                            pipeline15_6.Direction = OrientationEnum.RIGHT;
+                            pipeline15_6.Direction = OrientationEnum.Forward;
                             pipeline15_7.SetColor = colorHeat_Shallow;
-                            pipeline15_7.Direction = OrientationEnum.RIGHT;
+                            pipeline15_7.Direction = OrientationEnum.Forward;
                             pipeline15_11.SetColor = colorHeat_Shallow;
-                            pipeline15_11.Direction = OrientationEnum.RIGHT;
+                            pipeline15_11.Direction = OrientationEnum.Forward;
                             // Segment 15_13 is only ever started in the merged unit-5 path. No
                             // branch in this method stops it, so it keeps running after the mode
                             // or valve value changes.
                             pipeline15_13.SetColor = colorHeat_Shallow;
-                            pipeline15_13.Direction = OrientationEnum.LEFT;
+                            pipeline15_13.Direction = OrientationEnum.Reverse;
                         }
-                        else if (iduRunmode_5 == SystemDiagramRunmode.HEAT && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                        else if (iduRunmode_5 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                         {
                             pipeline15_6.Stop();
                             pipeline15_4.SetColor = colorHeat_Shallow;
-                            pipeline15_4.Direction = OrientationEnum.LEFT;
+                            pipeline15_4.Direction = OrientationEnum.Reverse;
                             pipeline15_5.SetColor = colorHeat_Shallow;
-                            pipeline15_5.Direction = OrientationEnum.LEFT;
+                            pipeline15_5.Direction = OrientationEnum.Reverse;
                             pipeline15_7.SetColor = colorHeat_Shallow;
-                            pipeline15_7.Direction = OrientationEnum.LEFT;
+                            pipeline15_7.Direction = OrientationEnum.Reverse;
                         }
                     }
                 }
                 else
                 {
-                    if (iduRunmode_6 == SystemDiagramRunmode.STOP || Odu_CompressorSpeed1 <= 0)
+                    if (iduRunmode_6 == SystemDiagramRunmode.关机 || Odu_CompressorSpeed1 <= 0)
                     {
                         pipeline15_4.Stop();
                         pipeline15_5.Stop();
@@ -226,7 +226,7 @@ namespace frontend.Controll.SystemDiagram.HR
                             pipeline15_5.Stop();
                             pipeline15_11.Stop();
                         }
-                        else if (iduRunmode_6 == SystemDiagramRunmode.HEAT)
+                        else if (iduRunmode_6 == SystemDiagramRunmode.制热)
                         {
                             pipeline15_4.Stop();
                             pipeline15_5.Stop();
@@ -241,29 +241,29 @@ namespace frontend.Controll.SystemDiagram.HR
                             pipeline15_4.Stop();
                             pipeline15_5.Stop();
                             pipeline15_6.SetColor = colorHeat_Shallow;
-                            pipeline15_6.Direction = OrientationEnum.RIGHT;
+                            pipeline15_6.Direction = OrientationEnum.Forward;
                             pipeline15_7.SetColor = colorHeat_Shallow;
-                            pipeline15_7.Direction = OrientationEnum.RIGHT;
+                            pipeline15_7.Direction = OrientationEnum.Forward;
                             pipeline15_11.SetColor = colorHeat_Shallow;
-                            pipeline15_11.Direction = OrientationEnum.RIGHT;
+                            pipeline15_11.Direction = OrientationEnum.Forward;
                             // Segment 15_15 is only animated when unit 6 is itself merged. As with
                             // 15_13, nothing here stops it afterwards.
                             if (Ms_Merge_6)
                             {
                                 pipeline15_15.SetColor = colorHeat_Shallow;
-                                pipeline15_15.Direction = OrientationEnum.LEFT;
+                                pipeline15_15.Direction = OrientationEnum.Reverse;
                             }
 
                         }
-                        else if (iduRunmode_6 == SystemDiagramRunmode.HEAT && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                        else if (iduRunmode_6 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                         {
                             pipeline15_6.Stop();
                             pipeline15_4.SetColor = colorHeat_Shallow;
-                            pipeline15_4.Direction = OrientationEnum.LEFT;
+                            pipeline15_4.Direction = OrientationEnum.Reverse;
                             pipeline15_5.SetColor = colorHeat_Shallow;
-                            pipeline15_5.Direction = OrientationEnum.LEFT;
+                            pipeline15_5.Direction = OrientationEnum.Reverse;
                             pipeline15_7.SetColor = colorHeat_Shallow;
-                            pipeline15_7.Direction = OrientationEnum.LEFT;
+                            pipeline15_7.Direction = OrientationEnum.Reverse;
                         }
 
                     }
@@ -283,7 +283,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 if (Ms_Merge_5)
                 {
 
-                    if (iduRunmode_5 == SystemDiagramRunmode.STOP || Odu_CompressorSpeed1 <= 0)
+                    if (iduRunmode_5 == SystemDiagramRunmode.关机 || Odu_CompressorSpeed1 <= 0)
                     {
                         pipeline15_1.Stop();
                         pipeline15_2.Stop();
@@ -299,14 +299,14 @@ namespace frontend.Controll.SystemDiagram.HR
                             pipeline15_1.Stop();
                             pipeline15_3.Stop();
                             pipeline15_2.SetColor = colorCool;
-                            pipeline15_2.Direction = OrientationEnum.LEFT;
+                            pipeline15_2.Direction = OrientationEnum.Reverse;
                         }
-                        else if (iduRunmode_5 == SystemDiagramRunmode.HEAT && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                        else if (iduRunmode_5 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                         {
                             pipeline15_1.Stop();
                             pipeline15_2.Stop();
                             pipeline15_3.SetColor = colorHeat_Deep;
-                            pipeline15_3.Direction = OrientationEnum.RIGHT;
+                            pipeline15_3.Direction = OrientationEnum.Forward;
                         }
                     }
                     else
@@ -315,34 +315,34 @@ namespace frontend.Controll.SystemDiagram.HR
                         {
                             pipeline15_3.Stop();
                             pipeline15_1.SetColor = colorCool;
-                            pipeline15_1.Direction = OrientationEnum.LEFT;
+                            pipeline15_1.Direction = OrientationEnum.Reverse;
                             pipeline15_2.SetColor = colorCool;
-                            pipeline15_2.Direction = OrientationEnum.LEFT;
+                            pipeline15_2.Direction = OrientationEnum.Reverse;
 
                             // In the merged unit-5 path with the valve not at 2250, segments 15_14
                             // and 15_11 are also driven. 15_11 uses the shallow heat colour even
                             // though this branch handles cooling.
                             pipeline15_14.SetColor = colorCool;
-                            pipeline15_14.Direction = OrientationEnum.RIGHT;
+                            pipeline15_14.Direction = OrientationEnum.Forward;
                             pipeline15_11.SetColor = colorHeat_Shallow;
-                            pipeline15_11.Direction = OrientationEnum.RIGHT;
+                            pipeline15_11.Direction = OrientationEnum.Forward;
                         }
-                        else if (iduRunmode_5 == SystemDiagramRunmode.HEAT && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                        else if (iduRunmode_5 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                         {
                             pipeline15_1.Stop();
                             pipeline15_2.SetColor = colorHeat_Deep;
-                            pipeline15_2.Direction = OrientationEnum.RIGHT;
+                            pipeline15_2.Direction = OrientationEnum.Forward;
                             pipeline15_3.SetColor = colorHeat_Deep;
-                            pipeline15_3.Direction = OrientationEnum.RIGHT;
+                            pipeline15_3.Direction = OrientationEnum.Forward;
 
                             pipeline15_14.SetColor = colorHeat_Deep;
-                            pipeline15_14.Direction = OrientationEnum.LEFT;
+                            pipeline15_14.Direction = OrientationEnum.Reverse;
                         }
                     }
                 }
                 else
                 {
-                    if (iduRunmode_6 == SystemDiagramRunmode.STOP || Odu_CompressorSpeed1 <= 0)
+                    if (iduRunmode_6 == SystemDiagramRunmode.关机 || Odu_CompressorSpeed1 <= 0)
                     {
                         pipeline15_1.Stop();
                         pipeline15_2.Stop();
@@ -358,14 +358,14 @@ namespace frontend.Controll.SystemDiagram.HR
                             pipeline15_1.Stop();
                             pipeline15_3.Stop();
                             pipeline15_2.SetColor = colorCool;
-                            pipeline15_2.Direction = OrientationEnum.LEFT;
+                            pipeline15_2.Direction = OrientationEnum.Reverse;
                         }
-                        else if (iduRunmode_6 == SystemDiagramRunmode.HEAT && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                        else if (iduRunmode_6 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                         {
                             pipeline15_1.Stop();
                             pipeline15_2.Stop();
                             pipeline15_3.SetColor = colorHeat_Deep;
-                            pipeline15_3.Direction = OrientationEnum.RIGHT;
+                            pipeline15_3.Direction = OrientationEnum.Forward;
                         }
                     }
                     else
@@ -374,29 +374,29 @@ namespace frontend.Controll.SystemDiagram.HR
                         {
                             pipeline15_3.Stop();
                             pipeline15_1.SetColor = colorCool;
-                            pipeline15_1.Direction = OrientationEnum.LEFT;
+                            pipeline15_1.Direction = OrientationEnum.Reverse;
                             pipeline15_2.SetColor = colorCool;
-                            pipeline15_2.Direction = OrientationEnum.LEFT;
+                            pipeline15_2.Direction = OrientationEnum.Reverse;
                             // Segment 15_16 is set in cool and heat only when unit 6 is merged. It
                             // is never stopped here, so clearing Ms_Merge_6 leaves its last
                             // animation running.
                             if (Ms_Merge_6)
                             {
                                 pipeline15_16.SetColor = colorCool;
-                                pipeline15_16.Direction = OrientationEnum.RIGHT;
+                                pipeline15_16.Direction = OrientationEnum.Forward;
                             }
                         }
-                        else if (iduRunmode_6 == SystemDiagramRunmode.HEAT && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                        else if (iduRunmode_6 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                         {
                             pipeline15_1.Stop();
                             pipeline15_2.SetColor = colorHeat_Deep;
-                            pipeline15_2.Direction = OrientationEnum.RIGHT;
+                            pipeline15_2.Direction = OrientationEnum.Forward;
                             pipeline15_3.SetColor = colorHeat_Deep;
-                            pipeline15_3.Direction = OrientationEnum.RIGHT;
+                            pipeline15_3.Direction = OrientationEnum.Forward;
                             if (Ms_Merge_6)
                             {
                                 pipeline15_16.SetColor = colorHeat_Deep;
-                                pipeline15_16.Direction = OrientationEnum.LEFT;
+                                pipeline15_16.Direction = OrientationEnum.Reverse;
                             }
                         }
                     }
@@ -413,7 +413,7 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             // OFF or a speed of zero tears down the animation and nulls the field, so the next
             // nonzero speed builds a fresh storyboard.
-            if (runMode == RunModeEnum.OFF || speed == 0)
+            if (runMode == RunModeEnum.关机 || speed == 0)
             {
                 storyboard?.Remove(img);
                 storyboard = null;
@@ -446,29 +446,29 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             switch (runMode)
             {
-                case SystemDiagramRunmode.STOP:
+                case SystemDiagramRunmode.关机:
                     {
-                        image.Source = Resources.IDU_off.BitmapToBitmapSource();
+                        image.Source = Properties.Resources.IDU_off.BitmapToBitmapSource();
                     }
                     break;
-                case SystemDiagramRunmode.COOL:
+                case SystemDiagramRunmode.制冷:
                     {
-                        image.Source = Resources.IDU_EVAP.BitmapToBitmapSource();
+                        image.Source = Properties.Resources.IDU_EVAP.BitmapToBitmapSource();
                     }
                     break;
-                case SystemDiagramRunmode.HEAT:
+                case SystemDiagramRunmode.制热:
                     {
-                        image.Source = Resources.IDU_COND.BitmapToBitmapSource();
+                        image.Source = Properties.Resources.IDU_COND.BitmapToBitmapSource();
                     }
                     break;
-                case SystemDiagramRunmode.FAN:
+                case SystemDiagramRunmode.送风:
                     {
-                        image.Source = Resources.IDU_Fan.BitmapToBitmapSource();
+                        image.Source = Properties.Resources.IDU_Fan.BitmapToBitmapSource();
                     }
                     break;
-                case SystemDiagramRunmode.Dry:
+                case SystemDiagramRunmode.除湿:
                     {
-                        image.Source = Resources.IDU_Dry.BitmapToBitmapSource();
+                        image.Source = Properties.Resources.IDU_Dry.BitmapToBitmapSource();
                     }
                     break;
             }
@@ -485,41 +485,41 @@ namespace frontend.Controll.SystemDiagram.HR
 
             // For any mode other than STOP the valves are drawn on. The inverter is shown running
             // only while compressor 1 is above zero; compressor 2 is not considered here.
-            if (runMode != SystemDiagramRunmode.STOP)
+            if (runMode != SystemDiagramRunmode.关机)
             {
-                img_odu_ESC_1.Source = Resources.four_way_valve_on.BitmapToBitmapSource();
-                img_odu_ESC_2.Source = Resources.four_way_valve_on.BitmapToBitmapSource();
+                img_odu_ESC_1.Source = Properties.Resources.four_way_valve_on.BitmapToBitmapSource();
+                img_odu_ESC_2.Source = Properties.Resources.four_way_valve_on.BitmapToBitmapSource();
                 INVRunSttaus(runMode, Odu_CompressorSpeed1 > 0);
             }
 
 
 
-            if (runMode == SystemDiagramRunmode.STOP)
+            if (runMode == SystemDiagramRunmode.关机)
             {
-                img_odu_evap_1.Source = Resources.condenser_off.BitmapToBitmapSource();
-                img_odu_evap_2.Source = Resources.condenser_off.BitmapToBitmapSource();
-                img_odu_evap_3.Source = Resources.condenser_off.BitmapToBitmapSource();
+                img_odu_evap_1.Source = Properties.Resources.condenser_off.BitmapToBitmapSource();
+                img_odu_evap_2.Source = Properties.Resources.condenser_off.BitmapToBitmapSource();
+                img_odu_evap_3.Source = Properties.Resources.condenser_off.BitmapToBitmapSource();
 
 
 
-                img_odu_ESC_1.Source = Resources.four_way_valve_off.BitmapToBitmapSource();
-                img_odu_ESC_2.Source = Resources.four_way_valve_off.BitmapToBitmapSource();
+                img_odu_ESC_1.Source = Properties.Resources.four_way_valve_off.BitmapToBitmapSource();
+                img_odu_ESC_2.Source = Properties.Resources.four_way_valve_off.BitmapToBitmapSource();
                 INVRunSttaus(runMode, false);
             }
             // Coil 2 is only redrawn in the STOP case. In cool or heat it keeps its previous
             // image.
-            if (runMode == SystemDiagramRunmode.COOL || runMode == SystemDiagramRunmode.AUTO_COOL)
+            if (runMode == SystemDiagramRunmode.制冷 || runMode == SystemDiagramRunmode.制冷)
             {
-                img_odu_evap_1.Source = Resources.condenser_cond.BitmapToBitmapSource();
-                img_odu_evap_3.Source = Resources.condenser_cond.BitmapToBitmapSource();
+                img_odu_evap_1.Source = Properties.Resources.condenser_cond.BitmapToBitmapSource();
+                img_odu_evap_3.Source = Properties.Resources.condenser_cond.BitmapToBitmapSource();
             }
 
             // Dry_Cool uses the same coil pictures as HEAT, not the ones for COOL. Coil 1 shows
             // evaporating while coil 3 still shows condensing.
-            if (runMode == SystemDiagramRunmode.HEAT || runMode == SystemDiagramRunmode.Dry_Cool)
+            if (runMode == SystemDiagramRunmode.制热 || runMode == SystemDiagramRunmode.除湿)
             {
-                img_odu_evap_1.Source = Resources.condenser_Evap.BitmapToBitmapSource();
-                img_odu_evap_3.Source = Resources.condenser_cond.BitmapToBitmapSource();
+                img_odu_evap_1.Source = Properties.Resources.condenser_Evap.BitmapToBitmapSource();
+                img_odu_evap_3.Source = Properties.Resources.condenser_cond.BitmapToBitmapSource();
             }
 
         }

@@ -22,22 +22,22 @@ namespace frontend.Controll.SystemDiagram.HR
 
                 // With the compressor running but mode Off, no path is set here. The stop block at
                 // the end then halts everything.
-                if (oduRunmode != SystemDiagramRunmode.Off)
+                if (oduRunmode != SystemDiagramRunmode.关机)
                 {
                     // Cooling 경로
-                    if (oduRunmode == SystemDiagramRunmode.Cooling)
+                    if (oduRunmode == SystemDiagramRunmode.制冷)
                     {
                         // Cooling shows 4_1 and 4_2 in shallow heat and stops the 4_6 to 4_9
                         // branch. Heating below runs that branch in deep heat instead.
                         pipeline4_1.SetColor = colorHeat_Shallow;
                         pipeline4_2.SetColor = colorHeat_Shallow;
 
-                        pipeline4_1.Direction = OrientationEnum.Inverse;
-                        pipeline4_2.Direction = OrientationEnum.Inverse;
+                        pipeline4_1.Direction = OrientationEnum.Reverse;
+                        pipeline4_2.Direction = OrientationEnum.Reverse;
 
                         // This direction is replaced later in the same call when the oil block
                         // sets 2_12.
-                        pipeline2_12.Direction = OrientationEnum.Inverse;
+                        pipeline2_12.Direction = OrientationEnum.Reverse;
 
                         pipeline4_6.Stop();
                         pipeline4_7.Stop();
@@ -46,7 +46,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
 
                     // Heating 경로
-                    if (oduRunmode == SystemDiagramRunmode.Heating)
+                    if (oduRunmode == SystemDiagramRunmode.制热)
                     {
                         pipeline4_1.SetColor = colorHeat_Deep;
                         pipeline4_2.SetColor = colorHeat_Deep;
@@ -55,20 +55,20 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline4_8.SetColor = colorHeat_Deep;
                         pipeline4_9.SetColor = colorHeat_Deep;
 
-                        pipeline4_1.Direction = OrientationEnum.Inverse;
-                        pipeline4_2.Direction = OrientationEnum.Inverse;
+                        pipeline4_1.Direction = OrientationEnum.Reverse;
+                        pipeline4_2.Direction = OrientationEnum.Reverse;
                         // In the 4_6 to 4_9 group only 4_6 runs Normal. The dry-mode block uses
                         // the same pattern.
-                        pipeline4_6.Direction = OrientationEnum.Normal;
-                        pipeline4_7.Direction = OrientationEnum.Inverse;
-                        pipeline4_8.Direction = OrientationEnum.Inverse;
-                        pipeline4_9.Direction = OrientationEnum.Inverse;
+                        pipeline4_6.Direction = OrientationEnum.Forward;
+                        pipeline4_7.Direction = OrientationEnum.Reverse;
+                        pipeline4_8.Direction = OrientationEnum.Reverse;
+                        pipeline4_9.Direction = OrientationEnum.Reverse;
 
-                        pipeline2_12.Direction = OrientationEnum.Inverse;
+                        pipeline2_12.Direction = OrientationEnum.Reverse;
                     }
 
                     // Cooling & Heating 경로
-                    if (oduRunmode == SystemDiagramRunmode.Cooling || oduRunmode == SystemDiagramRunmode.Heating)
+                    if (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.制热)
                     {
                         // 2_7 is included here but 2_5 and 2_6 are stopped. The dry modes instead
                         // drive 2_5 in the else branch and 2_6 and 2_7 under the enthalpy check.
@@ -78,19 +78,19 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline2_4.SetColor = colorCool;
                         pipeline2_7.SetColor = colorCool;
 
-                        pipeline2_1.Direction = OrientationEnum.Inverse;
-                        pipeline2_2.Direction = OrientationEnum.Inverse;
-                        pipeline2_3.Direction = OrientationEnum.Normal;
-                        pipeline2_4.Direction = OrientationEnum.Normal;
-                        pipeline2_7.Direction = OrientationEnum.Normal;
+                        pipeline2_1.Direction = OrientationEnum.Reverse;
+                        pipeline2_2.Direction = OrientationEnum.Reverse;
+                        pipeline2_3.Direction = OrientationEnum.Forward;
+                        pipeline2_4.Direction = OrientationEnum.Forward;
+                        pipeline2_7.Direction = OrientationEnum.Forward;
 
                         // 3_18 and 5_0 flow only in Cooling and Heating. The dry modes stop them,
                         // together with 5_1 and 5_5.
                         pipeline3_18.SetColor = colorHeat_Shallow;
-                        pipeline3_18.Direction = OrientationEnum.Inverse;
+                        pipeline3_18.Direction = OrientationEnum.Reverse;
 
                         pipeline5_0.SetColor = colorHeat_Shallow;
-                        pipeline5_0.Direction = OrientationEnum.Inverse;
+                        pipeline5_0.Direction = OrientationEnum.Reverse;
 
                         pipeline2_5.Stop();
                         pipeline2_6.Stop();
@@ -107,11 +107,11 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline2_4.SetColor = colorHeat_Deep;
                         pipeline2_5.SetColor = colorHeat_Deep;
 
-                        pipeline2_1.Direction = OrientationEnum.Normal;
-                        pipeline2_2.Direction = OrientationEnum.Normal;
-                        pipeline2_3.Direction = OrientationEnum.Inverse;
-                        pipeline2_4.Direction = OrientationEnum.Inverse;
-                        pipeline2_5.Direction = OrientationEnum.Normal;
+                        pipeline2_1.Direction = OrientationEnum.Forward;
+                        pipeline2_2.Direction = OrientationEnum.Forward;
+                        pipeline2_3.Direction = OrientationEnum.Reverse;
+                        pipeline2_4.Direction = OrientationEnum.Reverse;
+                        pipeline2_5.Direction = OrientationEnum.Forward;
 
                         // 5_1 and 5_5 are stopped only here and in no other branch, so in Cooling
                         // and Heating they keep their reset state.
@@ -123,7 +123,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
 
                     // Oil Process R22(cooling)
-                    if (oduRunmode != SystemDiagramRunmode.DryCooling)
+                    if (oduRunmode != SystemDiagramRunmode.除湿)
                     {
                         // The oil path runs in Cooling, Heating and DryHeating. Only DryCooling
                         // leaves pipes 2_8 to 2_12 as the reset left them.
@@ -133,13 +133,13 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline2_11.SetColor = colorCool;
                         pipeline2_12.SetColor = colorCool;
 
-                        pipeline2_8.Direction = OrientationEnum.Normal;
-                        pipeline2_9.Direction = OrientationEnum.Inverse;
-                        pipeline2_10.Direction = OrientationEnum.Normal;
-                        pipeline2_11.Direction = OrientationEnum.Normal;
+                        pipeline2_8.Direction = OrientationEnum.Forward;
+                        pipeline2_9.Direction = OrientationEnum.Reverse;
+                        pipeline2_10.Direction = OrientationEnum.Forward;
+                        pipeline2_11.Direction = OrientationEnum.Forward;
                         // This runs after the Cooling and Heating blocks, so 2_12 always ends up
                         // Normal in those modes, whatever they set earlier.
-                        pipeline2_12.Direction = OrientationEnum.Normal;
+                        pipeline2_12.Direction = OrientationEnum.Forward;
                     }
 
                     //  INV1,INV2 압축기 운전 시
@@ -156,18 +156,18 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline1_11.SetColor = colorCool;
                         pipeline1_12.SetColor = colorCool;
 
-                        pipeline1_6.Direction = OrientationEnum.Normal;
-                        pipeline1_7.Direction = OrientationEnum.Normal;
-                        pipeline1_8.Direction = OrientationEnum.Inverse;
-                        pipeline1_9.Direction = OrientationEnum.Normal;
-                        pipeline1_10.Direction = OrientationEnum.Normal;
-                        pipeline1_11.Direction = OrientationEnum.Normal;
-                        pipeline1_12.Direction = OrientationEnum.Inverse;
+                        pipeline1_6.Direction = OrientationEnum.Forward;
+                        pipeline1_7.Direction = OrientationEnum.Forward;
+                        pipeline1_8.Direction = OrientationEnum.Reverse;
+                        pipeline1_9.Direction = OrientationEnum.Forward;
+                        pipeline1_10.Direction = OrientationEnum.Forward;
+                        pipeline1_11.Direction = OrientationEnum.Forward;
+                        pipeline1_12.Direction = OrientationEnum.Reverse;
 
                     }
 
                     // Cooling & Heating 경로
-                    if (oduRunmode == SystemDiagramRunmode.Cooling || oduRunmode == SystemDiagramRunmode.Heating)
+                    if (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.制热)
                     {
                         // 압축기 >> 어숙냉유분리기 <<오일쿨러
                         pipeline1_1.SetColor = colorCool;
@@ -180,13 +180,13 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline1_13.SetColor = colorCool;
                         pipeline1_14.SetColor = colorCool;
 
-                        pipeline1_1.Direction = OrientationEnum.Normal;
-                        pipeline1_2.Direction = OrientationEnum.Normal;
-                        pipeline1_3.Direction = OrientationEnum.Inverse;
-                        pipeline1_4.Direction = OrientationEnum.Inverse;
-                        pipeline1_5.Direction = OrientationEnum.Inverse;
-                        pipeline1_13.Direction = OrientationEnum.Normal;
-                        pipeline1_14.Direction = OrientationEnum.Normal;
+                        pipeline1_1.Direction = OrientationEnum.Forward;
+                        pipeline1_2.Direction = OrientationEnum.Forward;
+                        pipeline1_3.Direction = OrientationEnum.Reverse;
+                        pipeline1_4.Direction = OrientationEnum.Reverse;
+                        pipeline1_5.Direction = OrientationEnum.Reverse;
+                        pipeline1_13.Direction = OrientationEnum.Forward;
+                        pipeline1_14.Direction = OrientationEnum.Forward;
 
                         // 실외기>>액분리기>>소용량멀팁밸브>>필터드라이어>>인젝션가열기>>EEV>>압축기
 
@@ -199,12 +199,12 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline3_5.SetColor = colorHeat_Deep;
                         pipeline3_6.SetColor = colorHeat_Deep;
 
-                        pipeline3_1.Direction = OrientationEnum.Normal;
-                        pipeline3_2.Direction = OrientationEnum.Normal;
-                        pipeline3_3.Direction = OrientationEnum.Inverse;
-                        pipeline3_4.Direction = OrientationEnum.Normal;
-                        pipeline3_5.Direction = OrientationEnum.Normal;
-                        pipeline3_6.Direction = OrientationEnum.Normal;
+                        pipeline3_1.Direction = OrientationEnum.Forward;
+                        pipeline3_2.Direction = OrientationEnum.Forward;
+                        pipeline3_3.Direction = OrientationEnum.Reverse;
+                        pipeline3_4.Direction = OrientationEnum.Forward;
+                        pipeline3_5.Direction = OrientationEnum.Forward;
+                        pipeline3_6.Direction = OrientationEnum.Forward;
 
                         pipeline3_7.SetColor = colorHeat_Deep;
                         pipeline3_8.SetColor = colorHeat_Deep;
@@ -212,11 +212,11 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline3_10.SetColor = colorHeat_Deep;
                         pipeline3_32.SetColor = colorHeat_Deep;
 
-                        pipeline3_7.Direction = OrientationEnum.Normal;
-                        pipeline3_8.Direction = OrientationEnum.Inverse;
-                        pipeline3_9.Direction = OrientationEnum.Inverse;
-                        pipeline3_10.Direction = OrientationEnum.Inverse;
-                        pipeline3_32.Direction = OrientationEnum.Inverse;
+                        pipeline3_7.Direction = OrientationEnum.Forward;
+                        pipeline3_8.Direction = OrientationEnum.Reverse;
+                        pipeline3_9.Direction = OrientationEnum.Reverse;
+                        pipeline3_10.Direction = OrientationEnum.Reverse;
+                        pipeline3_32.Direction = OrientationEnum.Reverse;
 
                         // 인젝션압력할출관
                         pipeline5_6.SetColor = colorHeat_Shallow;
@@ -233,17 +233,17 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline5_18.SetColor = colorHeat_Shallow;
                         pipeline5_19.SetColor = colorHeat_Shallow;
 
-                        pipeline5_6.Direction = OrientationEnum.Inverse;
-                        pipeline5_7.Direction = OrientationEnum.Inverse;
-                        pipeline5_8.Direction = OrientationEnum.Normal;
-                        pipeline5_9.Direction = OrientationEnum.Inverse;
-                        pipeline5_10.Direction = OrientationEnum.Inverse;
-                        pipeline5_11.Direction = OrientationEnum.Inverse;
-                        pipeline5_12.Direction = OrientationEnum.Normal;
-                        pipeline5_16.Direction = OrientationEnum.Normal;
-                        pipeline5_17.Direction = OrientationEnum.Normal;
-                        pipeline5_18.Direction = OrientationEnum.Inverse;
-                        pipeline5_19.Direction = OrientationEnum.Normal;
+                        pipeline5_6.Direction = OrientationEnum.Reverse;
+                        pipeline5_7.Direction = OrientationEnum.Reverse;
+                        pipeline5_8.Direction = OrientationEnum.Forward;
+                        pipeline5_9.Direction = OrientationEnum.Reverse;
+                        pipeline5_10.Direction = OrientationEnum.Reverse;
+                        pipeline5_11.Direction = OrientationEnum.Reverse;
+                        pipeline5_12.Direction = OrientationEnum.Forward;
+                        pipeline5_16.Direction = OrientationEnum.Forward;
+                        pipeline5_17.Direction = OrientationEnum.Forward;
+                        pipeline5_18.Direction = OrientationEnum.Reverse;
+                        pipeline5_19.Direction = OrientationEnum.Forward;
 
 
                         // The 7_x segments take a Stroke brush only and have no direction. They
@@ -253,7 +253,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
 
                     // V-INJ(DryCooling&DryHeating)
-                    if (oduRunmode == SystemDiagramRunmode.DryCooling || oduRunmode == SystemDiagramRunmode.DryHeating)
+                    if (oduRunmode == SystemDiagramRunmode.除湿 || oduRunmode == SystemDiagramRunmode.除湿)
                     {
                         // 압축기 >> 어숙냉유분리기 <<오일쿨러
                         pipeline1_1.SetColor = colorCool;
@@ -264,13 +264,13 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline1_13.SetColor = colorCool;
                         pipeline1_14.SetColor = colorCool;
 
-                        pipeline1_1.Direction = OrientationEnum.Normal;
-                        pipeline1_2.Direction = OrientationEnum.Normal;
-                        pipeline1_3.Direction = OrientationEnum.Inverse;
-                        pipeline1_4.Direction = OrientationEnum.Inverse;
-                        pipeline1_5.Direction = OrientationEnum.Inverse;
-                        pipeline1_13.Direction = OrientationEnum.Normal;
-                        pipeline1_14.Direction = OrientationEnum.Normal;
+                        pipeline1_1.Direction = OrientationEnum.Forward;
+                        pipeline1_2.Direction = OrientationEnum.Forward;
+                        pipeline1_3.Direction = OrientationEnum.Reverse;
+                        pipeline1_4.Direction = OrientationEnum.Reverse;
+                        pipeline1_5.Direction = OrientationEnum.Reverse;
+                        pipeline1_13.Direction = OrientationEnum.Forward;
+                        pipeline1_14.Direction = OrientationEnum.Forward;
 
                         // 실외기>>액분리기>>소용량멀팁밸브>>필터드라이어>>인젝션가열기>>EEV>>압축기
 
@@ -281,12 +281,12 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline3_5.SetColor = colorHeat_Deep;
                         pipeline3_6.SetColor = colorHeat_Deep;
 
-                        pipeline3_1.Direction = OrientationEnum.Normal;
-                        pipeline3_2.Direction = OrientationEnum.Normal;
-                        pipeline3_3.Direction = OrientationEnum.Inverse;
-                        pipeline3_4.Direction = OrientationEnum.Normal;
-                        pipeline3_5.Direction = OrientationEnum.Normal;
-                        pipeline3_6.Direction = OrientationEnum.Normal;
+                        pipeline3_1.Direction = OrientationEnum.Forward;
+                        pipeline3_2.Direction = OrientationEnum.Forward;
+                        pipeline3_3.Direction = OrientationEnum.Reverse;
+                        pipeline3_4.Direction = OrientationEnum.Forward;
+                        pipeline3_5.Direction = OrientationEnum.Forward;
+                        pipeline3_6.Direction = OrientationEnum.Forward;
 
                         // In the dry modes 3_7 to 3_10 turn cool, and their directions are the
                         // reverse of the Cooling/Heating case. 3_32 keeps deep heat and Inverse in
@@ -297,11 +297,11 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline3_10.SetColor = colorCool;
                         pipeline3_32.SetColor = colorHeat_Deep;
 
-                        pipeline3_7.Direction = OrientationEnum.Inverse;
-                        pipeline3_8.Direction = OrientationEnum.Normal;
-                        pipeline3_9.Direction = OrientationEnum.Normal;
-                        pipeline3_10.Direction = OrientationEnum.Normal;
-                        pipeline3_32.Direction = OrientationEnum.Inverse;
+                        pipeline3_7.Direction = OrientationEnum.Reverse;
+                        pipeline3_8.Direction = OrientationEnum.Forward;
+                        pipeline3_9.Direction = OrientationEnum.Forward;
+                        pipeline3_10.Direction = OrientationEnum.Forward;
+                        pipeline3_32.Direction = OrientationEnum.Reverse;
 
                         // 4_1 is left out here because its colour and direction come from the
                         // enthalpy state below.
@@ -311,11 +311,11 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline4_8.SetColor = colorHeat_Deep;
                         pipeline4_9.SetColor = colorHeat_Deep;
 
-                        pipeline4_2.Direction = OrientationEnum.Inverse;
-                        pipeline4_6.Direction = OrientationEnum.Normal;
-                        pipeline4_7.Direction = OrientationEnum.Inverse;
-                        pipeline4_8.Direction = OrientationEnum.Inverse;
-                        pipeline4_9.Direction = OrientationEnum.Inverse;
+                        pipeline4_2.Direction = OrientationEnum.Reverse;
+                        pipeline4_6.Direction = OrientationEnum.Forward;
+                        pipeline4_7.Direction = OrientationEnum.Reverse;
+                        pipeline4_8.Direction = OrientationEnum.Reverse;
+                        pipeline4_9.Direction = OrientationEnum.Reverse;
 
                         // 인젝션압력할출관
                         pipeline5_6.SetColor = colorHeat_Shallow;
@@ -331,16 +331,16 @@ namespace frontend.Controll.SystemDiagram.HR
 
                         // The directions of 5_7 to 5_11 are the reverse of the Cooling/Heating
                         // injection path. 5_6 and 5_16 to 5_19 keep the same directions.
-                        pipeline5_6.Direction = OrientationEnum.Inverse;
-                        pipeline5_7.Direction = OrientationEnum.Normal;
-                        pipeline5_8.Direction = OrientationEnum.Inverse;
-                        pipeline5_9.Direction = OrientationEnum.Normal;
-                        pipeline5_10.Direction = OrientationEnum.Normal;
-                        pipeline5_11.Direction = OrientationEnum.Normal;
-                        pipeline5_16.Direction = OrientationEnum.Normal;
-                        pipeline5_17.Direction = OrientationEnum.Normal;
-                        pipeline5_18.Direction = OrientationEnum.Inverse;
-                        pipeline5_19.Direction = OrientationEnum.Normal;
+                        pipeline5_6.Direction = OrientationEnum.Reverse;
+                        pipeline5_7.Direction = OrientationEnum.Forward;
+                        pipeline5_8.Direction = OrientationEnum.Reverse;
+                        pipeline5_9.Direction = OrientationEnum.Forward;
+                        pipeline5_10.Direction = OrientationEnum.Forward;
+                        pipeline5_11.Direction = OrientationEnum.Forward;
+                        pipeline5_16.Direction = OrientationEnum.Forward;
+                        pipeline5_17.Direction = OrientationEnum.Forward;
+                        pipeline5_18.Direction = OrientationEnum.Reverse;
+                        pipeline5_19.Direction = OrientationEnum.Forward;
 
                         pipeline7_1.Stroke = colorHeat_Deep;
                         pipeline7_2.Stroke = colorHeat_Deep;
@@ -348,17 +348,17 @@ namespace frontend.Controll.SystemDiagram.HR
                         // The open and closed enthalpy states give the same directions. Only the
                         // colour of 2_6, 2_7, 4_1 and 5_12 changes: shallow heat when open, cool
                         // otherwise.
-                        if (Sys_Enthalpy == CommonEnum.CommonOpenEnum.Open)
+                        if (Sys_Enthalpy == CommonEnum.CommonOpenEnum.ON)
                         {
                             pipeline2_6.SetColor = colorHeat_Shallow;
                             pipeline2_7.SetColor = colorHeat_Shallow;
                             pipeline4_1.SetColor = colorHeat_Shallow;
                             pipeline5_12.SetColor = colorHeat_Shallow;
 
-                            pipeline2_6.Direction = OrientationEnum.Normal;
-                            pipeline2_7.Direction = OrientationEnum.Normal;
-                            pipeline4_1.Direction = OrientationEnum.Normal;
-                            pipeline5_12.Direction = OrientationEnum.Normal;
+                            pipeline2_6.Direction = OrientationEnum.Forward;
+                            pipeline2_7.Direction = OrientationEnum.Forward;
+                            pipeline4_1.Direction = OrientationEnum.Forward;
+                            pipeline5_12.Direction = OrientationEnum.Forward;
                         }
                         else
                         {
@@ -367,10 +367,10 @@ namespace frontend.Controll.SystemDiagram.HR
                             pipeline4_1.SetColor = colorCool;
                             pipeline5_12.SetColor = colorCool;
 
-                            pipeline2_6.Direction = OrientationEnum.Normal;
-                            pipeline2_7.Direction = OrientationEnum.Normal;
-                            pipeline4_1.Direction = OrientationEnum.Normal;
-                            pipeline5_12.Direction = OrientationEnum.Normal;
+                            pipeline2_6.Direction = OrientationEnum.Forward;
+                            pipeline2_7.Direction = OrientationEnum.Forward;
+                            pipeline4_1.Direction = OrientationEnum.Forward;
+                            pipeline5_12.Direction = OrientationEnum.Forward;
                         }
                     }
                 }
@@ -380,7 +380,7 @@ namespace frontend.Controll.SystemDiagram.HR
             // and a running compressor with mode Off. When the compressor is stopped, nothing
             // above ran, so every segment listed here is stopped with no colour or direction
             // applied first.
-            if (oduRunmode == SystemDiagramRunmode.Off || !status1)  //2) 압축기 전체 미가동
+            if (oduRunmode == SystemDiagramRunmode.关机 || !status1)  //2) 압축기 전체 미가동
             {
                 // Stop is applied one segment at a time. A segment added to the diagram has to be
                 // listed here, or it keeps animating after the unit goes idle.

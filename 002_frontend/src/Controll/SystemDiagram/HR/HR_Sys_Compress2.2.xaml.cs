@@ -467,7 +467,7 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             this.Dispatcher.Invoke(new Action(() =>
             {
-                if (oduRunmode != SystemDiagramRunmode.Off)
+                if (oduRunmode != SystemDiagramRunmode.关机)
                 {
                     INVRunSttaus(oduRunmode, Odu_CompressorSpeed1 > 0, Odu_CompressorSpeed2 > 0);
                 }
@@ -548,10 +548,10 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     img_odu_SV5.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.Solenoid_valve2_on);
                     pipeline3_33.SetColor = colorHeat_Shallow;
-                    pipeline3_33.Direction = OrientationEnum.Positive;
+                    pipeline3_33.Direction = OrientationEnum.Forward;
 
                     pipeline3_34.SetColor = colorHeat_Shallow;
-                    pipeline3_34.Direction = OrientationEnum.Positive;
+                    pipeline3_34.Direction = OrientationEnum.Forward;
                 }
                 else
                 {
@@ -559,7 +559,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     pipeline3_33.Stop();
                     // The check uses oduRunmode, so the result depends on the order of events. A
                     // run-mode event that arrives after this one is not applied back to this pipe.
-                    if (oduRunmode == SystemDiagramRunmode.Cool || oduRunmode == SystemDiagramRunmode.Duel)
+                    if (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.主制冷)
                     {
                         pipeline3_34.Stop();
                     }

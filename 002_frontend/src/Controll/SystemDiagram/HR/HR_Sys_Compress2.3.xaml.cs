@@ -29,9 +29,9 @@ namespace frontend.Controll.SystemDiagram.HR
                     img_odu_SV3.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.Solenoid_valve4_on);
                     // The two pipe segments are given opposite directions so the animation reads
                     // as one continuous run through the valve.
-                    pipeline2_13.Direction = OrientationEnum.LeftToRight;
+                    pipeline2_13.Direction = OrientationEnum.Forward;
                     pipeline2_13.SetColor = colorCool;
-                    pipeline2_14.Direction = OrientationEnum.RightToLeft;
+                    pipeline2_14.Direction = OrientationEnum.Reverse;
                     pipeline2_14.SetColor = colorCool;
                 }
                 else
@@ -141,7 +141,7 @@ namespace frontend.Controll.SystemDiagram.HR
             this.Dispatcher.Invoke(new Action(() =>
             {
                 //停机
-                if (oduRunmode == SystemDiagramRunmode.Stop || value <= 0 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                if (oduRunmode == SystemDiagramRunmode.关机 || value <= 0 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                 {
                     pipeline3_14.Stop();
                     pipeline3_15.Stop();
@@ -149,42 +149,42 @@ namespace frontend.Controll.SystemDiagram.HR
                     pipeline3_17.Stop();
                 }
                 //制冷
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.Cool || oduRunmode == SystemDiagramRunmode.InternalHeat))
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.主制冷))
                 {
                     pipeline3_14.SetColor = colorCool;
-                    pipeline3_14.Direction = OrientationEnum.RightToLeft;
+                    pipeline3_14.Direction = OrientationEnum.Reverse;
                     // With enthalpy injection open, the downstream segments carry the shallow heat
                     // colour instead of the cool colour; the directions are the same either way.
-                    if (Sys_Enthalpy == CommonOpenEnum.Open)
+                    if (Sys_Enthalpy == CommonOpenEnum.ON)
                     {
                         pipeline3_15.SetColor = colorHeat_Shallow;
                         pipeline3_16.SetColor = colorHeat_Shallow;
                         pipeline3_17.SetColor = colorHeat_Shallow;
-                        pipeline3_15.Direction = OrientationEnum.RightToLeft;
-                        pipeline3_16.Direction = OrientationEnum.RightToLeft;
-                        pipeline3_17.Direction = OrientationEnum.LeftToRight;
+                        pipeline3_15.Direction = OrientationEnum.Reverse;
+                        pipeline3_16.Direction = OrientationEnum.Reverse;
+                        pipeline3_17.Direction = OrientationEnum.Forward;
                     }
                     else
                     {
                         pipeline3_15.SetColor = colorCool;
                         pipeline3_16.SetColor = colorCool;
                         pipeline3_17.SetColor = colorCool;
-                        pipeline3_15.Direction = OrientationEnum.RightToLeft;
-                        pipeline3_16.Direction = OrientationEnum.RightToLeft;
-                        pipeline3_17.Direction = OrientationEnum.LeftToRight;
+                        pipeline3_15.Direction = OrientationEnum.Reverse;
+                        pipeline3_16.Direction = OrientationEnum.Reverse;
+                        pipeline3_17.Direction = OrientationEnum.Forward;
                     }
                 }
                 //制热
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.Heat || oduRunmode == SystemDiagramRunmode.Defrost) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.除霜) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline3_14.SetColor = colorHeat_Shallow;
                     pipeline3_15.SetColor = colorHeat_Shallow;
                     pipeline3_16.SetColor = colorHeat_Shallow;
                     pipeline3_17.SetColor = colorHeat_Shallow;
-                    pipeline3_14.Direction = OrientationEnum.LeftToRight;
-                    pipeline3_15.Direction = OrientationEnum.LeftToRight;
-                    pipeline3_16.Direction = OrientationEnum.LeftToRight;
-                    pipeline3_17.Direction = OrientationEnum.RightToLeft;
+                    pipeline3_14.Direction = OrientationEnum.Forward;
+                    pipeline3_15.Direction = OrientationEnum.Forward;
+                    pipeline3_16.Direction = OrientationEnum.Forward;
+                    pipeline3_17.Direction = OrientationEnum.Reverse;
                 }
             }));
         }
@@ -198,7 +198,7 @@ namespace frontend.Controll.SystemDiagram.HR
             this.Dispatcher.Invoke(new Action(() =>
             {
                 //停机
-                if (oduRunmode == SystemDiagramRunmode.Stop || value <= 0)
+                if (oduRunmode == SystemDiagramRunmode.关机 || value <= 0)
                 {
                     pipeline3_27.Stop();
                     pipeline3_28.Stop();
@@ -210,34 +210,34 @@ namespace frontend.Controll.SystemDiagram.HR
                     img_odu_evap_2.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.condenser_off);
                 }
                 //制冷
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.Cool || oduRunmode == SystemDiagramRunmode.InternalHeat) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.主制冷) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     img_odu_evap_2.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.condenser_Evap);
                     pipeline3_27.SetColor = colorCool;
                     pipeline3_28.SetColor = colorCool;
                     pipeline3_29.SetColor = colorCool;
-                    pipeline3_27.Direction = OrientationEnum.LeftToRight;
-                    pipeline3_28.Direction = OrientationEnum.RightToLeft;
-                    pipeline3_29.Direction = OrientationEnum.RightToLeft;
+                    pipeline3_27.Direction = OrientationEnum.Forward;
+                    pipeline3_28.Direction = OrientationEnum.Reverse;
+                    pipeline3_29.Direction = OrientationEnum.Reverse;
                     // Only segments 3_30 and 3_31 depend on enthalpy injection; 3_27 to 3_29 are
                     // cool in both cases.
-                    if (Sys_Enthalpy == CommonOpenEnum.Open)
+                    if (Sys_Enthalpy == CommonOpenEnum.ON)
                     {
                         pipeline3_30.SetColor = colorHeat_Shallow;
                         pipeline3_31.SetColor = colorHeat_Shallow;
-                        pipeline3_30.Direction = OrientationEnum.RightToLeft;
-                        pipeline3_31.Direction = OrientationEnum.LeftToRight;
+                        pipeline3_30.Direction = OrientationEnum.Reverse;
+                        pipeline3_31.Direction = OrientationEnum.Forward;
                     }
                     else
                     {
                         pipeline3_30.SetColor = colorCool;
                         pipeline3_31.SetColor = colorCool;
-                        pipeline3_30.Direction = OrientationEnum.RightToLeft;
-                        pipeline3_31.Direction = OrientationEnum.LeftToRight;
+                        pipeline3_30.Direction = OrientationEnum.Reverse;
+                        pipeline3_31.Direction = OrientationEnum.Forward;
                     }
                 }
                 //制热
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.Heat || oduRunmode == SystemDiagramRunmode.Defrost) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.除霜) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     img_odu_evap_2.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.condenser_cond);
                     // In heating the first two segments are deep heat and the rest shallow heat,
@@ -245,13 +245,13 @@ namespace frontend.Controll.SystemDiagram.HR
                     pipeline3_27.SetColor = colorHeat_Deep;
                     pipeline3_28.SetColor = colorHeat_Deep;
                     pipeline3_29.SetColor = colorHeat_Shallow;
-                    pipeline3_27.Direction = OrientationEnum.RightToLeft;
-                    pipeline3_28.Direction = OrientationEnum.LeftToRight;
-                    pipeline3_29.Direction = OrientationEnum.LeftToRight;
+                    pipeline3_27.Direction = OrientationEnum.Reverse;
+                    pipeline3_28.Direction = OrientationEnum.Forward;
+                    pipeline3_29.Direction = OrientationEnum.Forward;
                     pipeline3_30.SetColor = colorHeat_Shallow;
                     pipeline3_31.SetColor = colorHeat_Shallow;
-                    pipeline3_30.Direction = OrientationEnum.LeftToRight;
-                    pipeline3_31.Direction = OrientationEnum.RightToLeft;
+                    pipeline3_30.Direction = OrientationEnum.Forward;
+                    pipeline3_31.Direction = OrientationEnum.Reverse;
                 }
             }));
         }
@@ -265,7 +265,7 @@ namespace frontend.Controll.SystemDiagram.HR
             this.Dispatcher.Invoke(new Action(() =>
             {
                 //停机
-                if(oduRunmode == SystemDiagramRunmode.Stop || oduRunmode == SystemDiagramRunmode.Heat || value <= 0 || oduRunmode == SystemDiagramRunmode.Defrost)
+                if(oduRunmode == SystemDiagramRunmode.关机 || oduRunmode == SystemDiagramRunmode.制热 || value <= 0 || oduRunmode == SystemDiagramRunmode.除霜)
                 {
                     pipeline3_19.Stop();
                     pipeline3_20.Stop();
@@ -294,16 +294,16 @@ namespace frontend.Controll.SystemDiagram.HR
                     pipeline3_26.SetColor = colorCool;
                     pipeline3_42.SetColor = colorCool;
                     pipeline3_43.SetColor = colorCool;
-                    pipeline3_19.Direction = OrientationEnum.LeftToRight;
-                    pipeline3_20.Direction= OrientationEnum.LeftToRight;
-                    pipeline3_21.Direction = OrientationEnum.LeftToRight;
-                    pipeline3_22.Direction = OrientationEnum.LeftToRight;
-                    pipeline3_23.Direction = OrientationEnum.LeftToRight;
-                    pipeline3_24.Direction = OrientationEnum.RightToLeft;
-                    pipeline3_25.Direction = OrientationEnum.RightToLeft;
-                    pipeline3_26.Direction = OrientationEnum.LeftToRight;
-                    pipeline3_42.Direction = OrientationEnum.LeftToRight;
-                    pipeline3_43.Direction = OrientationEnum.RightToLeft;
+                    pipeline3_19.Direction = OrientationEnum.Forward;
+                    pipeline3_20.Direction= OrientationEnum.Forward;
+                    pipeline3_21.Direction = OrientationEnum.Forward;
+                    pipeline3_22.Direction = OrientationEnum.Forward;
+                    pipeline3_23.Direction = OrientationEnum.Forward;
+                    pipeline3_24.Direction = OrientationEnum.Reverse;
+                    pipeline3_25.Direction = OrientationEnum.Reverse;
+                    pipeline3_26.Direction = OrientationEnum.Forward;
+                    pipeline3_42.Direction = OrientationEnum.Forward;
+                    pipeline3_43.Direction = OrientationEnum.Reverse;
                 }
             }));
         }
@@ -317,52 +317,52 @@ namespace frontend.Controll.SystemDiagram.HR
             this.Dispatcher.Invoke(new Action(() =>
             {
                 //停机
-                if(oduRunmode == SystemDiagramRunmode.Stop)
+                if(oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline3_34.Stop();
                     pipeline3_35.Stop();
                     pipeline3_36.Stop();
                 }
                 //制冷
-                if (value <= 0 && (oduRunmode == SystemDiagramRunmode.Cool || oduRunmode == SystemDiagramRunmode.InternalHeat))
+                if (value <= 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.主制冷))
                 {
                     pipeline3_34.Stop();
                 }
                 //制热
-                if (value <= 0 && (oduRunmode == SystemDiagramRunmode.Heat || oduRunmode == SystemDiagramRunmode.Defrost))
+                if (value <= 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.除霜))
                 {
                     pipeline3_35.Stop();
                     pipeline3_36.Stop();
                 }
                 //制冷
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.Cool || oduRunmode == SystemDiagramRunmode.InternalHeat) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0)) 
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.主制冷) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0)) 
                 {
                     // Segment 3_34 is used only in cooling. Enthalpy injection decides the colour
                     // of 3_35 and 3_36 but not their direction.
                     pipeline3_34.SetColor = colorHeat_Shallow;
-                    pipeline3_34.Direction = OrientationEnum.LeftToRight;
-                    if (Sys_Enthalpy == CommonOpenEnum.Open)
+                    pipeline3_34.Direction = OrientationEnum.Forward;
+                    if (Sys_Enthalpy == CommonOpenEnum.ON)
                     {
                         pipeline3_35.SetColor = colorHeat_Shallow;
                         pipeline3_36.SetColor = colorHeat_Shallow;
-                        pipeline3_35.Direction = OrientationEnum.LeftToRight;
-                        pipeline3_36.Direction = OrientationEnum.RightToLeft;
+                        pipeline3_35.Direction = OrientationEnum.Forward;
+                        pipeline3_36.Direction = OrientationEnum.Reverse;
                     }
                     else
                     {
                         pipeline3_35.SetColor = colorCool;
                         pipeline3_36.SetColor = colorCool;
-                        pipeline3_35.Direction = OrientationEnum.LeftToRight;
-                        pipeline3_36.Direction = OrientationEnum.RightToLeft;
+                        pipeline3_35.Direction = OrientationEnum.Forward;
+                        pipeline3_36.Direction = OrientationEnum.Reverse;
                     }
                 }
                 //制热
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.Heat || oduRunmode == SystemDiagramRunmode.Defrost) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.除霜) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline3_35.SetColor = colorHeat_Shallow;
-                    pipeline3_35.Direction = OrientationEnum.LeftToRight;
+                    pipeline3_35.Direction = OrientationEnum.Forward;
                     pipeline3_36.SetColor = colorHeat_Shallow;
-                    pipeline3_36.Direction = OrientationEnum.RightToLeft;
+                    pipeline3_36.Direction = OrientationEnum.Reverse;
                 }
             }));
         }
@@ -376,7 +376,7 @@ namespace frontend.Controll.SystemDiagram.HR
             this.Dispatcher.Invoke(new Action(() =>
             {
                 //停机
-                if(oduRunmode == SystemDiagramRunmode.Stop || value <= 0)
+                if(oduRunmode == SystemDiagramRunmode.关机 || value <= 0)
                 {
                     pipeline3_11.Stop();
                     pipeline3_12.Stop();
@@ -384,27 +384,27 @@ namespace frontend.Controll.SystemDiagram.HR
                 }
 
                 //制冷
-                if(value > 0 && oduRunmode ==SystemDiagramRunmode.InternalHeat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if(value > 0 && oduRunmode ==SystemDiagramRunmode.主制冷 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline3_11.SetColor = colorCool;
                     pipeline3_12.SetColor = colorCool;
                     pipeline3_13.SetColor = colorCool;
                     // In InternalHeat all three segments flow right to left in the cool colour.
-                    pipeline3_11.Direction = OrientationEnum.RightToLeft;
-                    pipeline3_12.Direction = OrientationEnum.RightToLeft;
-                    pipeline3_13.Direction = OrientationEnum.RightToLeft;
+                    pipeline3_11.Direction = OrientationEnum.Reverse;
+                    pipeline3_12.Direction = OrientationEnum.Reverse;
+                    pipeline3_13.Direction = OrientationEnum.Reverse;
                 }
 
                 //制热
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Defrost && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.除霜 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline3_11.SetColor = colorHeat_Deep;
                     pipeline3_12.SetColor = colorHeat_Deep;
                     pipeline3_13.SetColor = colorHeat_Deep;
                     // In Defrost the flow reverses and shows as deep heat.
-                    pipeline3_11.Direction = OrientationEnum.LeftToRight;
-                    pipeline3_12.Direction = OrientationEnum.LeftToRight;
-                    pipeline3_13.Direction = OrientationEnum.LeftToRight;
+                    pipeline3_11.Direction = OrientationEnum.Forward;
+                    pipeline3_12.Direction = OrientationEnum.Forward;
+                    pipeline3_13.Direction = OrientationEnum.Forward;
                 }
             }));
         }
@@ -493,7 +493,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // so the EXV pipes are drawn as heating for the whole defrost.
                 if (DefrostingState)
                 {
-                    iduRunmode_1 = SystemDiagramRunmode.Heat;
+                    iduRunmode_1 = SystemDiagramRunmode.制热;
                 }
                 else
                 {
@@ -515,7 +515,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_2 = SystemDiagramRunmode.Heat;
+                    iduRunmode_2 = SystemDiagramRunmode.制热;
                 }
                 else
                 {
@@ -534,7 +534,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_3 = SystemDiagramRunmode.Heat;
+                    iduRunmode_3 = SystemDiagramRunmode.制热;
                 }
                 else
                 {
@@ -553,7 +553,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_4 = SystemDiagramRunmode.Heat;
+                    iduRunmode_4 = SystemDiagramRunmode.制热;
                 }
                 else
                 {
@@ -572,7 +572,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_5 = SystemDiagramRunmode.Heat;
+                    iduRunmode_5 = SystemDiagramRunmode.制热;
                 }
                 else
                 {
@@ -591,7 +591,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_6 = SystemDiagramRunmode.Heat;
+                    iduRunmode_6 = SystemDiagramRunmode.制热;
                 }
                 else
                 {
@@ -610,7 +610,7 @@ namespace frontend.Controll.SystemDiagram.HR
             this.Dispatcher.Invoke(new Action(() =>
             {
                 //停机
-                if (iduRunmode_1 == SystemDiagramRunmode.Stop || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                if (iduRunmode_1 == SystemDiagramRunmode.关机 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                 {
                     pipeline9_11.Stop();
                     pipeline9_12.Stop();
@@ -626,7 +626,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     pipeline9_12.Stop();
                 }
-                if (value <= 17 && iduRunmode_1 == SystemDiagramRunmode.Cool)
+                if (value <= 17 && iduRunmode_1 == SystemDiagramRunmode.制冷)
                 {
                     pipeline9_11.Stop();
                 }
@@ -634,30 +634,30 @@ namespace frontend.Controll.SystemDiagram.HR
                 if (value > 17 && SystemRunmode_cool.Contains(iduRunmode_1) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline9_12.SetColor = colorCool;
-                    pipeline9_12.Direction = OrientationEnum.LeftToRight;
+                    pipeline9_12.Direction = OrientationEnum.Forward;
                     // When merged, unit 2's pipe 10_11 is coloured from here too, so it depends on
                     // both handlers and whichever runs last sets it.
                     if (Ms_Merge_1)
                     {
                         pipeline10_11.SetColor = colorHeat_Shallow;
-                        pipeline10_11.Direction = OrientationEnum.LeftToRight;
+                        pipeline10_11.Direction = OrientationEnum.Forward;
                     }
                 }
                 //制热
-                if (value > 17 && iduRunmode_1 == SystemDiagramRunmode.Cool && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 17 && iduRunmode_1 == SystemDiagramRunmode.制冷 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline9_11.SetColor = colorHeat_Shallow;
                     pipeline9_12.SetColor = colorHeat_Shallow;
-                    pipeline9_11.Direction = OrientationEnum.RightToLeft;
-                    pipeline9_12.Direction = OrientationEnum.RightToLeft;
+                    pipeline9_11.Direction = OrientationEnum.Reverse;
+                    pipeline9_12.Direction = OrientationEnum.Reverse;
 
                     // Segment 10_13 is shown only while merged.
                     if (Ms_Merge_1)
                     {
                         pipeline10_11.SetColor = colorHeat_Shallow;
-                        pipeline10_11.Direction = OrientationEnum.RightToLeft;
+                        pipeline10_11.Direction = OrientationEnum.Reverse;
                         pipeline10_13.SetColor = colorHeat_Shallow;
-                        pipeline10_13.Direction = OrientationEnum.LeftToRight;
+                        pipeline10_13.Direction = OrientationEnum.Forward;
                     }
                 }
             }));
@@ -671,7 +671,7 @@ namespace frontend.Controll.SystemDiagram.HR
             this.Dispatcher.Invoke(new Action(() =>
             {
                 //停机
-                if(iduRunmode_2 == SystemDiagramRunmode.Stop || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                if(iduRunmode_2 == SystemDiagramRunmode.关机 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                 {
                     // 10_11 is also set by unit 1's handler when unit 1 is merged.
                     pipeline10_11.Stop();
@@ -688,7 +688,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     pipeline10_12.Stop();
                 }
-                if (value <= 17 && iduRunmode_2 == SystemDiagramRunmode.Cool)
+                if (value <= 17 && iduRunmode_2 == SystemDiagramRunmode.制冷)
                 {
                     pipeline10_11.Stop();
                 }
@@ -696,27 +696,27 @@ namespace frontend.Controll.SystemDiagram.HR
                 if (value > 17 && SystemRunmode_cool.Contains(iduRunmode_2) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline10_12.SetColor = colorCool;
-                    pipeline10_12.Direction = OrientationEnum.LeftToRight;
+                    pipeline10_12.Direction = OrientationEnum.Forward;
                     if (Ms_Merge_2)
                     {
                         pipeline11_11.SetColor = colorHeat_Shallow;
-                        pipeline11_11.Direction = OrientationEnum.LeftToRight;
+                        pipeline11_11.Direction = OrientationEnum.Forward;
                     }
                 }
                 //制热
-                if (value > 17 && iduRunmode_2 == SystemDiagramRunmode.Cool && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 17 && iduRunmode_2 == SystemDiagramRunmode.制冷 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline10_11.SetColor = colorHeat_Shallow;
                     pipeline10_12.SetColor = colorHeat_Shallow;
-                    pipeline10_11.Direction = OrientationEnum.RightToLeft;
-                    pipeline10_12.Direction = OrientationEnum.RightToLeft;
+                    pipeline10_11.Direction = OrientationEnum.Reverse;
+                    pipeline10_12.Direction = OrientationEnum.Reverse;
 
                     if (Ms_Merge_2)
                     {
                         pipeline11_11.SetColor = colorHeat_Shallow;
-                        pipeline11_11.Direction = OrientationEnum.RightToLeft;
+                        pipeline11_11.Direction = OrientationEnum.Reverse;
                         pipeline11_13.SetColor = colorHeat_Shallow;
-                        pipeline11_13.Direction = OrientationEnum.LeftToRight;
+                        pipeline11_13.Direction = OrientationEnum.Forward;
                     }
                 }
             }));
@@ -731,7 +731,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
 
                 //停机
-                if (iduRunmode_3 == SystemDiagramRunmode.Stop || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                if (iduRunmode_3 == SystemDiagramRunmode.关机 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                 {
                     pipeline11_11.Stop();
                     pipeline11_12.Stop();
@@ -747,7 +747,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     pipeline11_12.Stop();
                 }
-                if (value <= 17 && iduRunmode_3 == SystemDiagramRunmode.Cool)
+                if (value <= 17 && iduRunmode_3 == SystemDiagramRunmode.制冷)
                 {
                     pipeline11_11.Stop();
                 }
@@ -755,27 +755,27 @@ namespace frontend.Controll.SystemDiagram.HR
                 if (value > 17 && SystemRunmode_cool.Contains(iduRunmode_3) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline11_12.SetColor = colorCool;
-                    pipeline11_12.Direction = OrientationEnum.LeftToRight;
+                    pipeline11_12.Direction = OrientationEnum.Forward;
                     if (Ms_Merge_3)
                     {
                         pipeline12_11.SetColor = colorHeat_Shallow;
-                        pipeline12_11.Direction = OrientationEnum.LeftToRight;
+                        pipeline12_11.Direction = OrientationEnum.Forward;
                     }
                 }
                 //制热
-                if (value > 17 && iduRunmode_3 == SystemDiagramRunmode.Cool && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 17 && iduRunmode_3 == SystemDiagramRunmode.制冷 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline11_11.SetColor = colorHeat_Shallow;
                     pipeline11_12.SetColor = colorHeat_Shallow;
-                    pipeline11_11.Direction = OrientationEnum.RightToLeft;
-                    pipeline11_12.Direction = OrientationEnum.RightToLeft;
+                    pipeline11_11.Direction = OrientationEnum.Reverse;
+                    pipeline11_12.Direction = OrientationEnum.Reverse;
 
                     if (Ms_Merge_3)
                     {
                         pipeline12_11.SetColor = colorHeat_Shallow;
-                        pipeline12_11.Direction = OrientationEnum.RightToLeft;
+                        pipeline12_11.Direction = OrientationEnum.Reverse;
                         pipeline12_13.SetColor = colorHeat_Shallow;
-                        pipeline12_13.Direction = OrientationEnum.LeftToRight;
+                        pipeline12_13.Direction = OrientationEnum.Forward;
                     }
                 }
             }));
@@ -789,7 +789,7 @@ namespace frontend.Controll.SystemDiagram.HR
             this.Dispatcher.Invoke(new Action(() =>
             {
                 //停机
-                if (iduRunmode_4 == SystemDiagramRunmode.Stop || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                if (iduRunmode_4 == SystemDiagramRunmode.关机 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                 {
                     pipeline12_11.Stop();
                     pipeline12_12.Stop();
@@ -801,7 +801,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     pipeline12_12.Stop();
                 }
-                if (value <= 17 && iduRunmode_4 == SystemDiagramRunmode.Cool)
+                if (value <= 17 && iduRunmode_4 == SystemDiagramRunmode.制冷)
                 {
                     pipeline12_11.Stop();
                 }
@@ -809,19 +809,19 @@ namespace frontend.Controll.SystemDiagram.HR
                 if (value > 17 && SystemRunmode_cool.Contains(iduRunmode_4) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline12_12.SetColor = colorCool;
-                    pipeline12_12.Direction = OrientationEnum.LeftToRight;
+                    pipeline12_12.Direction = OrientationEnum.Forward;
                 }
                 //制热
-                if (value > 17 && iduRunmode_4 == SystemDiagramRunmode.Cool && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 17 && iduRunmode_4 == SystemDiagramRunmode.制冷 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline12_11.SetColor = colorHeat_Shallow;
                     pipeline12_12.SetColor = colorHeat_Shallow;
-                    pipeline12_11.Direction = OrientationEnum.RightToLeft;
-                    pipeline12_12.Direction = OrientationEnum.RightToLeft;
+                    pipeline12_11.Direction = OrientationEnum.Reverse;
+                    pipeline12_12.Direction = OrientationEnum.Reverse;
                     if (Ms_Merge_4)
                     {
                         pipeline12_15.SetColor = colorHeat_Shallow;
-                        pipeline12_15.Direction = OrientationEnum.LeftToRight;
+                        pipeline12_15.Direction = OrientationEnum.Forward;
                     }
                 }
             }));
@@ -835,7 +835,7 @@ namespace frontend.Controll.SystemDiagram.HR
             this.Dispatcher.Invoke(new Action(() =>
             {
                 //停机
-                if (iduRunmode_5 == SystemDiagramRunmode.Stop || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                if (iduRunmode_5 == SystemDiagramRunmode.关机 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                 {
                     pipeline14_11.Stop();
                     pipeline14_12.Stop();
@@ -851,7 +851,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     pipeline14_12.Stop();
                 }
-                if (value <= 17 && iduRunmode_5 == SystemDiagramRunmode.Cool)
+                if (value <= 17 && iduRunmode_5 == SystemDiagramRunmode.制冷)
                 {
                     pipeline14_11.Stop();
                 }
@@ -859,27 +859,27 @@ namespace frontend.Controll.SystemDiagram.HR
                 if (value > 17 && SystemRunmode_cool.Contains(iduRunmode_5) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline14_12.SetColor = colorCool;
-                    pipeline14_12.Direction = OrientationEnum.LeftToRight;
+                    pipeline14_12.Direction = OrientationEnum.Forward;
                     if (Ms_Merge_5)
                     {
                         pipeline15_11.SetColor = colorHeat_Shallow;
-                        pipeline15_11.Direction = OrientationEnum.LeftToRight;
+                        pipeline15_11.Direction = OrientationEnum.Forward;
                     }
                 }
                 //制热
-                if (value > 17 && iduRunmode_5 == SystemDiagramRunmode.Cool && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 17 && iduRunmode_5 == SystemDiagramRunmode.制冷 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline14_11.SetColor = colorHeat_Shallow;
                     pipeline14_12.SetColor = colorHeat_Shallow;
-                    pipeline14_11.Direction = OrientationEnum.RightToLeft;
-                    pipeline14_12.Direction = OrientationEnum.RightToLeft;
+                    pipeline14_11.Direction = OrientationEnum.Reverse;
+                    pipeline14_12.Direction = OrientationEnum.Reverse;
 
                     if (Ms_Merge_5)
                     {
                         pipeline15_11.SetColor = colorHeat_Shallow;
-                        pipeline15_11.Direction = OrientationEnum.RightToLeft;
+                        pipeline15_11.Direction = OrientationEnum.Reverse;
                         pipeline15_13.SetColor = colorHeat_Shallow;
-                        pipeline15_13.Direction = OrientationEnum.LeftToRight;
+                        pipeline15_13.Direction = OrientationEnum.Forward;
                     }
                 }
             }));
@@ -894,7 +894,7 @@ namespace frontend.Controll.SystemDiagram.HR
             this.Dispatcher.Invoke(new Action(() =>
             {
                 //停机
-                if (iduRunmode_6 == SystemDiagramRunmode.Stop || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                if (iduRunmode_6 == SystemDiagramRunmode.关机 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                 {
                     pipeline15_11.Stop();
                     pipeline15_12.Stop();
@@ -905,7 +905,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     pipeline15_12.Stop();
                 }
-                if (value <= 17 && iduRunmode_6 == SystemDiagramRunmode.Cool)
+                if (value <= 17 && iduRunmode_6 == SystemDiagramRunmode.制冷)
                 {
                     pipeline15_11.Stop();
                 }
@@ -913,19 +913,19 @@ namespace frontend.Controll.SystemDiagram.HR
                 if (value > 17 && SystemRunmode_cool.Contains(iduRunmode_6) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline15_12.SetColor = colorCool;
-                    pipeline15_12.Direction = OrientationEnum.LeftToRight;
+                    pipeline15_12.Direction = OrientationEnum.Forward;
                 }
                 //制热
-                if (value > 17 && iduRunmode_6 == SystemDiagramRunmode.Cool && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 17 && iduRunmode_6 == SystemDiagramRunmode.制冷 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline15_11.SetColor = colorHeat_Shallow;
                     pipeline15_12.SetColor = colorHeat_Shallow;
-                    pipeline15_11.Direction = OrientationEnum.RightToLeft;
-                    pipeline15_12.Direction = OrientationEnum.RightToLeft;
+                    pipeline15_11.Direction = OrientationEnum.Reverse;
+                    pipeline15_12.Direction = OrientationEnum.Reverse;
                     if (Ms_Merge_6)
                     {
                         pipeline15_15.SetColor = colorHeat_Shallow;
-                        pipeline15_15.Direction = OrientationEnum.LeftToRight;
+                        pipeline15_15.Direction = OrientationEnum.Forward;
                     }
                 }
             }));

@@ -102,13 +102,13 @@ namespace frontend.Controll.SystemDiagram.HR
                     this.pipeline13_5.SetColor = this.colorHeat_Shallow;
                     this.pipeline13_6.SetColor = this.colorHeat_Shallow;
 
-                    this.pipeline13_3.Direction = model.OrientationEnum.Right;
-                    this.pipeline13_4.Direction = model.OrientationEnum.Right;
-                    this.pipeline13_5.Direction = model.OrientationEnum.Right;
+                    this.pipeline13_3.Direction = model.OrientationEnum.Forward;
+                    this.pipeline13_4.Direction = model.OrientationEnum.Forward;
+                    this.pipeline13_5.Direction = model.OrientationEnum.Forward;
                     // pipeline13_6 runs opposite to 13_3 to 13_5, so flow reads as a return path
                     // on the diagram. Changing it to Right would draw all four segments flowing
                     // the same way.
-                    this.pipeline13_6.Direction = model.OrientationEnum.Left;
+                    this.pipeline13_6.Direction = model.OrientationEnum.Reverse;
                 }
 
 

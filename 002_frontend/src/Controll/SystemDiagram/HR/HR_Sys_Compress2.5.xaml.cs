@@ -40,7 +40,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // opening is zero or negative, or neither compressor is turning. Both compressor
                 // speeds must be zero or less for "no compressor"; one running compressor is
                 // enough to keep the pipes live.
-                if (oduRunmode == SystemDiagramRunmode.Null || value <= 0 || !(Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0)) // л°°лҹ¬ - * Ms_SVMC2 л°ёлёҢ light off мқё мЎ°кұҙ м¶”к°Җн•ҳм—¬ off мІҳлҰ¬н•ҙм•јл§Ё
+                if (oduRunmode == SystemDiagramRunmode.无 || value <= 0 || !(Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0)) // л°°лҹ¬ - * Ms_SVMC2 л°ёлёҢ light off мқё мЎ°кұҙ м¶”к°Җн•ҳм—¬ off мІҳлҰ¬н•ҙм•јл§Ё
                 {
                     pipeline5_1.Stop();
                     pipeline5_5.Stop();
@@ -49,7 +49,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // Only Cool and Dehum outdoor modes animate these two pipes. In Heat or HotGas
                 // with an open valve and a running compressor, neither branch fires, so the pipes
                 // keep whatever colour and direction they already had.
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.Cool || oduRunmode == SystemDiagramRunmode.Dehum) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [м¶”к°Җ] ExvнҢҢмқҙн”„ мғқмғҒ
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.除湿) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [м¶”к°Җ] ExvнҢҢмқҙн”„ мғқмғҒ
                 {
                     pipeline5_1.SetColor = colorHeat_Shallow;
                     pipeline5_5.SetColor = colorHeat_Shallow;
@@ -69,7 +69,7 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             this.Dispatcher.Invoke(new System.Action(() =>
             {
-                if (oduRunmode == SystemDiagramRunmode.Null || value <= 0 || !(Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0)) // л°°лҹ¬ - * Ms_SVMC2 л°ёлёҢ light off мқё мЎ°кұҙ м¶”к°Җн•ҳм—¬ off мІҳлҰ¬н•ҙм•јл§Ё
+                if (oduRunmode == SystemDiagramRunmode.无 || value <= 0 || !(Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0)) // л°°лҹ¬ - * Ms_SVMC2 л°ёлёҢ light off мқё мЎ°кұҙ м¶”к°Җн•ҳм—¬ off мІҳлҰ¬н•ҙм•јл§Ё
                 {
                     pipeline5_13.Stop();
                     pipeline5_13_2.Stop();
@@ -77,7 +77,7 @@ namespace frontend.Controll.SystemDiagram.HR
 
                 // Heating family (Heat or HotGas): the first pipe is drawn hot and the second
                 // cold, and both flow in reverse.
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.Heat || oduRunmode == SystemDiagramRunmode.HotGas) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [м¶”к°Җ] ExvнҢҢмқҙн”„ мғқмғҒ
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.主制热) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [м¶”к°Җ] ExvнҢҢмқҙн”„ мғқмғҒ
                 {
                     pipeline5_13.SetColor = colorHeat_Shallow;  // м• мқҙмҪң м¶©м „(кі мҳЁ)
                     pipeline5_13_2.SetColor = colorCool;    // м• мқҙмҪң л°©м „(мҷ•м “)
@@ -87,7 +87,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     // The enthalpy override must come after the default colours. When Sys_Enthalpy
                     // is Open, 5_13_2 is repainted hot, so both pipes end up hot; moving this
                     // check above the default assignment would lose it.
-                    if (Sys_Enthalpy == CommonOpenEnum.Open)
+                    if (Sys_Enthalpy == CommonOpenEnum.ON)
                     {
                         pipeline5_13_2.SetColor = colorHeat_Shallow;    // м• мқҙмҪң м¶©м „(кі мҳЁ)
                     }
@@ -96,7 +96,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // Cooling family (Cool or Dehum) gives the same colours and reverse direction as
                 // the heating branch but has no enthalpy override. 5_13_2 stays cold here whatever
                 // Sys_Enthalpy is.
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.Cool || oduRunmode == SystemDiagramRunmode.Dehum) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [м¶”к°Җ] ExvнҢҢмқҙн”„ мғқмғҒ
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.除湿) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [м¶”к°Җ] ExvнҢҢмқҙн”„ мғқмғҒ
                 {
                     pipeline5_13.SetColor = colorHeat_Shallow;  // м• мқҙмҪң м¶©м „(кі мҳЁ)
                     pipeline5_13_2.SetColor = colorCool;    // м• мқҙмҪң л°©м „(мҷ•м “)
@@ -116,7 +116,7 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             this.Dispatcher.Invoke(new System.Action(() =>
             {
-                if (oduRunmode == SystemDiagramRunmode.Null || value <= 0 || !(Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0)) // л°°лҹ¬ - * Ms_SVMC2 л°ёлёҢ light off мқё мЎ°кұҙ м¶”к°Җн•ҳм—¬ off мІҳлҰ¬н•ҙм•јл§Ё
+                if (oduRunmode == SystemDiagramRunmode.无 || value <= 0 || !(Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0)) // л°°лҹ¬ - * Ms_SVMC2 л°ёлёҢ light off мқё мЎ°кұҙ м¶”к°Җн•ҳм—¬ off мІҳлҰ¬н•ҙм•јл§Ё
                 {
                     pipeline5_14.Stop();
                     pipeline5_15.Stop();
@@ -124,7 +124,7 @@ namespace frontend.Controll.SystemDiagram.HR
 
                 // The two pipes share a colour but run in opposite directions: 5_14 Forward and
                 // 5_15 Reverse.
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.Heat || oduRunmode == SystemDiagramRunmode.HotGas) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [м¶”к°Җ] ExvнҢҢмқҙн”„ мғқмғҒ
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.主制热) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [м¶”к°Җ] ExvнҢҢмқҙн”„ мғқмғҒ
                 {
                     pipeline5_14.SetColor = colorCool;
                     pipeline5_15.SetColor = colorCool;
@@ -133,7 +133,7 @@ namespace frontend.Controll.SystemDiagram.HR
 
                     // The enthalpy override runs after the default cold colour, turning both pipes
                     // hot. Direction is left unchanged.
-                    if (Sys_Enthalpy == CommonOpenEnum.Open)
+                    if (Sys_Enthalpy == CommonOpenEnum.ON)
                     {
                         pipeline5_14.SetColor = colorHeat_Shallow;
                         pipeline5_15.SetColor = colorHeat_Shallow;
@@ -155,7 +155,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // The "on" state needs all three conditions: the valve is energised, the outdoor
                 // mode is Cool or Dehum, and a compressor is running. Any other combination,
                 // including the valve being on in Heat, falls through to the off branch.
-                if (off_on && (oduRunmode == SystemDiagramRunmode.Cool || oduRunmode == SystemDiagramRunmode.Dehum)
+                if (off_on && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.除湿)
                     && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0)) // кё°лҸҷ мӢң
                 {
                     // The bitmap is converted on every call; the resource image is not cached
@@ -231,7 +231,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 #region вҳ… ZERO MODE
                 // Zero mode stops 9_4 to 9_7 but not 9_11. When the unit goes idle, 9_11 keeps its
                 // last colour unless a later block stops it.
-                if (iduRunmode_1 == SystemDiagramRunmode.Null || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                if (iduRunmode_1 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                 {
                     pipeline9_4.Stop();
                     pipeline9_5.Stop();
@@ -253,7 +253,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 #endregion
                 #region вҳ… Heat Mode
                 // A closed valve in Heat stops the four pipes 9_4 to 9_7. 9_11 is left as it was.
-                if ((value == 0) && (iduRunmode_1 == SystemDiagramRunmode.Heat))
+                if ((value == 0) && (iduRunmode_1 == SystemDiagramRunmode.制热))
                 {
                     // Liquid Pipe
                     pipeline9_4.Stop();      // Liquid Pipe
@@ -282,7 +282,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 #region вҳ… Вя Heat Mode Вя
                 // Heating reverses the path: 9_4, 9_5 and 9_7 flow in Reverse and 9_6 is stopped.
                 // 9_11 is not touched in Heat, so it keeps whatever state cooling left it in.
-                if ((value != 0) && iduRunmode_1 == SystemDiagramRunmode.Heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
+                if ((value != 0) && iduRunmode_1 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
                 {
                     // Liquid Pipe
                     pipeline9_4.SetColor = colorHeat_Shallow;    // Liquid Pipe
@@ -316,7 +316,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // Zero mode needs only the indoor mode to be Null or both compressors to be
                 // stopped. The blocks below all require a running compressor, so none of them can
                 // undo this.
-                if (iduRunmode_1 == SystemDiagramRunmode.Null || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                if (iduRunmode_1 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                 {
                     pipeline9_1.Stop();
                     pipeline9_2.Stop();
@@ -336,7 +336,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 #endregion
                 #region вҳ… Heat Mode
                 // At exactly 2250 in Heat, only 9_3 carries deep-heat flow, running Forward.
-                if ((value == 2250) && iduRunmode_1 == SystemDiagramRunmode.Heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
+                if ((value == 2250) && iduRunmode_1 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
                 {
                     // Liquid Pipe
                     pipeline9_1.Stop();    // Liquid Pipe
@@ -362,7 +362,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 #region вҳ… Вя Heat Mode Вя
                 // For any other opening in Heat, deep-heat flow runs Forward through 9_2 and 9_3,
                 // and 9_1 is stopped.
-                if ((value != 2250) && iduRunmode_1 == SystemDiagramRunmode.Heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
+                if ((value != 2250) && iduRunmode_1 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
                 {
                     // Liquid Pipe
                     pipeline9_1.Stop();    // Liquid Pipe
@@ -396,7 +396,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 if (Ms_Merge_1)
                 {
                     #region вҳ… ZERO MODE
-                    if (iduRunmode_1 == SystemDiagramRunmode.Null || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                    if (iduRunmode_1 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                     {
                         pipeline10_4.Stop();
                         pipeline10_5.Stop();
@@ -416,7 +416,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
                     #endregion
                     #region вҳ… Heat Mode
-                    if ((value == 0) && (iduRunmode_1 == SystemDiagramRunmode.Heat))
+                    if ((value == 0) && (iduRunmode_1 == SystemDiagramRunmode.制热))
                     {
                         // Liquid Pipe
                         pipeline10_4.Stop();    // Liquid Pipe
@@ -447,7 +447,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     #region вҳ… Вя Heat Mode Вя
                     // Merged heating leaves 10_13 untouched, so it keeps whatever state cooling or
                     // the closed-valve block gave it.
-                    if ((value != 0) && iduRunmode_1 == SystemDiagramRunmode.Heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
+                    if ((value != 0) && iduRunmode_1 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
                     {
                         // Liquid Pipe
                         pipeline10_6.Stop();    // Liquid Pipe
@@ -467,7 +467,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     #region вҳ… ZERO MODE
                     // Unmerged zero mode is driven by iduRunmode_2 and stops the same four pipes
                     // as the merged case.
-                    if (iduRunmode_2 == SystemDiagramRunmode.Null || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                    if (iduRunmode_2 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                     {
                         pipeline10_4.Stop();
                         pipeline10_5.Stop();
@@ -488,7 +488,7 @@ namespace frontend.Controll.SystemDiagram.HR
 
                     #endregion
                     #region вҳ… Heat Mode
-                    if ((value == 0) && (iduRunmode_2 == SystemDiagramRunmode.Heat))
+                    if ((value == 0) && (iduRunmode_2 == SystemDiagramRunmode.制热))
                     {
                         // Liquid Pipe
                         pipeline10_4.Stop();    // Liquid Pipe
@@ -513,7 +513,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
                     #endregion
                     #region вҳ… Вя Heat Mode Вя
-                    if ((value != 0) && iduRunmode_2 == SystemDiagramRunmode.Heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
+                    if ((value != 0) && iduRunmode_2 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
                     {
                         // Liquid Pipe
                         pipeline10_6.Stop();    // Liquid Pipe
@@ -546,7 +546,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     #region вҳ… ZERO MODE
                     // Merged zero mode also stops 10_14, which only the merged branch animates.
-                    if (iduRunmode_1 == SystemDiagramRunmode.Null || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                    if (iduRunmode_1 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                     {
                         pipeline10_1.Stop();
                         pipeline10_2.Stop();
@@ -566,7 +566,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
                     #endregion
                     #region вҳ… Heat Mode
-                    if ((value == 2250) && iduRunmode_1 == SystemDiagramRunmode.Heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
+                    if ((value == 2250) && iduRunmode_1 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
                     {
                         // Liquid Pipe
                         pipeline10_1.Stop();   // Liquid Pipe
@@ -597,7 +597,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     #region вҳ… Вя Heat Mode Вя
                     // Merged heating runs 10_14 in Reverse, opposite to its Forward direction in
                     // merged cooling.
-                    if ((value != 2250) && iduRunmode_1 == SystemDiagramRunmode.Heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
+                    if ((value != 2250) && iduRunmode_1 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
                     {
                         // Liquid Pipe
                         pipeline10_1.Stop();   // Liquid Pipe
@@ -616,7 +616,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     #region вҳ… ZERO MODE
                     // The unmerged branch never touches 10_14, so after unmerging it keeps its
                     // last merged state.
-                    if (iduRunmode_2 == SystemDiagramRunmode.Null || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                    if (iduRunmode_2 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                     {
                         pipeline10_1.Stop();
                         pipeline10_2.Stop();
@@ -635,7 +635,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
                     #endregion
                     #region вҳ… Heat Mode
-                    if ((value == 2250) && iduRunmode_2 == SystemDiagramRunmode.Heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if ((value == 2250) && iduRunmode_2 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         // Liquid Pipe
                         pipeline10_1.Stop();   // Liquid Pipe
@@ -657,7 +657,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
                     #endregion
                     #region вҳ… Вя Heat Mode Вя
-                    if ((value != 2250) && iduRunmode_2 == SystemDiagramRunmode.Heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if ((value != 2250) && iduRunmode_2 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         // Liquid Pipe
                         pipeline10_1.Stop();   // Liquid Pipe
@@ -692,7 +692,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     #region вҳ… ZERO MODE
                     // Zero mode stops 11_4 to 11_7 but not 11_11 or 11_13.
-                    if (iduRunmode_2 == SystemDiagramRunmode.Null || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                    if (iduRunmode_2 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                     {
                         pipeline11_4.Stop();
                         pipeline11_5.Stop();
@@ -711,7 +711,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
                     #endregion
                     #region вҳ… Heat Mode
-                    if ((value == 0) && (iduRunmode_2 == SystemDiagramRunmode.Heat))
+                    if ((value == 0) && (iduRunmode_2 == SystemDiagramRunmode.制热))
                     {
                         // Liquid Pipe
                         pipeline11_4.Stop();    // Liquid Pipe
@@ -740,7 +740,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
                     #endregion
                     #region вҳ… Вя Heat Mode Вя
-                    if ((value != 0) && iduRunmode_2 == SystemDiagramRunmode.Heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
+                    if ((value != 0) && iduRunmode_2 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
                     {
                         // Liquid Pipe
                         pipeline11_6.Stop();    // Liquid Pipe
@@ -763,7 +763,7 @@ namespace frontend.Controll.SystemDiagram.HR
 
                     #region вҳ… ZERO MODE
                     // Unmerged: iduRunmode_3 drives these pipes.
-                    if (iduRunmode_3 == SystemDiagramRunmode.Null || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                    if (iduRunmode_3 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                     {
                         pipeline11_4.Stop();
                         pipeline11_5.Stop();
@@ -784,7 +784,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
                     #endregion
                     #region вҳ… Heat Mode
-                    if ((value == 0) && (iduRunmode_3 == SystemDiagramRunmode.Heat))
+                    if ((value == 0) && (iduRunmode_3 == SystemDiagramRunmode.制热))
                     {
                         // Liquid Pipe
                         pipeline11_4.Stop();    // Liquid Pipe
@@ -809,7 +809,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
                     #endregion
                     #region вҳ… Вя Heat Mode Вя
-                    if ((value != 0) && iduRunmode_3 == SystemDiagramRunmode.Heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
+                    if ((value != 0) && iduRunmode_3 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
                     {
                         // Liquid Pipe
                         pipeline11_6.Stop();    // Liquid Pipe
@@ -846,7 +846,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 if (Ms_Merge_2)
                 {
                     #region вҳ… ZERO MODE
-                    if (iduRunmode_2 == SystemDiagramRunmode.Null || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                    if (iduRunmode_2 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                     {
                         pipeline11_1.Stop();
                         pipeline11_2.Stop();
@@ -865,7 +865,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
                     #endregion
                     #region вҳ… Heat Mode
-                    if ((value == 2250) && iduRunmode_2 == SystemDiagramRunmode.Heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
+                    if ((value == 2250) && iduRunmode_2 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
                     {
                         // Liquid Pipe
                         pipeline11_1.Stop();   // Liquid Pipe
@@ -893,7 +893,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
                     #endregion
                     #region вҳ… Вя Heat Mode Вя
-                    if ((value != 2250) && iduRunmode_2 == SystemDiagramRunmode.Heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
+                    if ((value != 2250) && iduRunmode_2 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [мҲҳм • : 4-2]
                     {
                         // Liquid Pipe
                         pipeline11_1.Stop();   // Liquid Pipe
@@ -914,7 +914,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     #region вҳ… ZERO MODE
                     // Unmerged: iduRunmode_3 drives the pipes, and 11_14 is left out of zero mode.
-                    if (iduRunmode_3 == SystemDiagramRunmode.Null || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                    if (iduRunmode_3 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                     {
                         pipeline11_1.Stop();
                         pipeline11_2.Stop();
@@ -933,7 +933,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
                     #endregion
                     #region вҳ… Heat Mode
-                    if ((value == 2250) && iduRunmode_3 == SystemDiagramRunmode.Heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if ((value == 2250) && iduRunmode_3 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         // Liquid Pipe
                         pipeline11_1.Stop();   // Liquid Pipe
@@ -955,7 +955,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
                     #endregion
                     #region вҳ… Вя Heat Mode Вя
-                    if ((value != 2250) && iduRunmode_3 == SystemDiagramRunmode.Heat && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if ((value != 2250) && iduRunmode_3 == SystemDiagramRunmode.制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         // Liquid Pipe
                         pipeline11_1.Stop();   // Liquid Pipe

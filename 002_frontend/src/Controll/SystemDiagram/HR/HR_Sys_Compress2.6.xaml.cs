@@ -34,7 +34,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     // the flow segments are stopped. The blocks below are not exclusive, so later
                     // ones can still set colours afterwards, and their order decides the final
                     // state.
-                    if (iduRunmode_3 == SystemDiagramRunmode.Default || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                    if (iduRunmode_3 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                     {
                         this.pipeline12_4.Stop();
                         this.pipeline12_5.Stop();
@@ -51,7 +51,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline12_7.Stop();
                         this.pipeline12_11.Stop();
                     }
-                    if (value == 0 && iduRunmode_3 == SystemDiagramRunmode.Heating)
+                    if (value == 0 && iduRunmode_3 == SystemDiagramRunmode.制热)
                     {
                         this.pipeline12_4.Stop();
                         this.pipeline12_5.Stop();
@@ -66,20 +66,20 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         this.pipeline12_4.Stop();
                         this.pipeline12_5.Stop();
-                        this.pipeline12_6.SetColor = colorHeat_Shallow; this.pipeline12_6.Direction = OrientationEnum.Left2Right;
-                        this.pipeline12_7.SetColor = colorHeat_Shallow; this.pipeline12_7.Direction = OrientationEnum.Left2Right;
-                        this.pipeline12_11.SetColor = colorHeat_Shallow; this.pipeline12_11.Direction = OrientationEnum.Left2Right;
-                        this.pipeline12_13.SetColor = colorHeat_Shallow; this.pipeline12_13.Direction = OrientationEnum.Right2Left;
+                        this.pipeline12_6.SetColor = colorHeat_Shallow; this.pipeline12_6.Direction = OrientationEnum.Forward;
+                        this.pipeline12_7.SetColor = colorHeat_Shallow; this.pipeline12_7.Direction = OrientationEnum.Forward;
+                        this.pipeline12_11.SetColor = colorHeat_Shallow; this.pipeline12_11.Direction = OrientationEnum.Forward;
+                        this.pipeline12_13.SetColor = colorHeat_Shallow; this.pipeline12_13.Direction = OrientationEnum.Reverse;
                     }
                     // Valve open while heating reverses the path. Segments 4, 5 and 7 flow right
                     // to left and 6 is stopped, so segment 7 is lit in both modes but runs the
                     // other way.
-                    if (value != 0 && iduRunmode_3 == SystemDiagramRunmode.Heating && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
+                    if (value != 0 && iduRunmode_3 == SystemDiagramRunmode.制热 && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
                         this.pipeline12_6.Stop();
-                        this.pipeline12_4.SetColor = colorHeat_Shallow; this.pipeline12_4.Direction = OrientationEnum.Right2Left;
-                        this.pipeline12_5.SetColor = colorHeat_Shallow; this.pipeline12_5.Direction = OrientationEnum.Right2Left;
-                        this.pipeline12_7.SetColor = colorHeat_Shallow; this.pipeline12_7.Direction = OrientationEnum.Right2Left;
+                        this.pipeline12_4.SetColor = colorHeat_Shallow; this.pipeline12_4.Direction = OrientationEnum.Reverse;
+                        this.pipeline12_5.SetColor = colorHeat_Shallow; this.pipeline12_5.Direction = OrientationEnum.Reverse;
+                        this.pipeline12_7.SetColor = colorHeat_Shallow; this.pipeline12_7.Direction = OrientationEnum.Reverse;
                     }
                 }
                 else
@@ -87,7 +87,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     // Same rules as the branch above, keyed on indoor unit 4. The
                     // closed-while-cooling case here leaves segment 7 alone, and the
                     // closed-while-heating case also stops 7.
-                    if (iduRunmode_4 == SystemDiagramRunmode.Default || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                    if (iduRunmode_4 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                     {
                         this.pipeline12_4.Stop();
                         this.pipeline12_5.Stop();
@@ -100,7 +100,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline12_5.Stop();
                         this.pipeline12_11.Stop();
                     }
-                    if (value == 0 && iduRunmode_4 == SystemDiagramRunmode.Heating)
+                    if (value == 0 && iduRunmode_4 == SystemDiagramRunmode.制热)
                     {
                         this.pipeline12_4.Stop();
                         this.pipeline12_5.Stop();
@@ -112,22 +112,22 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         this.pipeline12_4.Stop();
                         this.pipeline12_5.Stop();
-                        this.pipeline12_6.SetColor = colorHeat_Shallow; this.pipeline12_6.Direction = OrientationEnum.Left2Right;
-                        this.pipeline12_7.SetColor = colorHeat_Shallow; this.pipeline12_7.Direction = OrientationEnum.Left2Right;
-                        this.pipeline12_11.SetColor = colorHeat_Shallow; this.pipeline12_11.Direction = OrientationEnum.Left2Right;
+                        this.pipeline12_6.SetColor = colorHeat_Shallow; this.pipeline12_6.Direction = OrientationEnum.Forward;
+                        this.pipeline12_7.SetColor = colorHeat_Shallow; this.pipeline12_7.Direction = OrientationEnum.Forward;
+                        this.pipeline12_11.SetColor = colorHeat_Shallow; this.pipeline12_11.Direction = OrientationEnum.Forward;
                         // Segment 15 is lit only when unit 4 is merged. It is never stopped in
                         // this method, so it keeps its last colour until something else resets it.
                         if (Ms_Merge_4)
                         {
-                            this.pipeline12_15.SetColor = colorHeat_Shallow; this.pipeline12_15.Direction = OrientationEnum.Right2Left;
+                            this.pipeline12_15.SetColor = colorHeat_Shallow; this.pipeline12_15.Direction = OrientationEnum.Reverse;
                         }
                     }
-                    if (value != 0 && iduRunmode_4 == SystemDiagramRunmode.Heating && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
+                    if (value != 0 && iduRunmode_4 == SystemDiagramRunmode.制热 && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
                         this.pipeline12_6.Stop();
-                        this.pipeline12_4.SetColor = colorHeat_Shallow; this.pipeline12_4.Direction = OrientationEnum.Right2Left;
-                        this.pipeline12_5.SetColor = colorHeat_Shallow; this.pipeline12_5.Direction = OrientationEnum.Right2Left;
-                        this.pipeline12_7.SetColor = colorHeat_Shallow; this.pipeline12_7.Direction = OrientationEnum.Right2Left;
+                        this.pipeline12_4.SetColor = colorHeat_Shallow; this.pipeline12_4.Direction = OrientationEnum.Reverse;
+                        this.pipeline12_5.SetColor = colorHeat_Shallow; this.pipeline12_5.Direction = OrientationEnum.Reverse;
+                        this.pipeline12_7.SetColor = colorHeat_Shallow; this.pipeline12_7.Direction = OrientationEnum.Reverse;
                     }
                 }
             }));
@@ -144,7 +144,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (this.Ms_Merge_3)
                 {
-                    if (iduRunmode_3 == SystemDiagramRunmode.Default || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                    if (iduRunmode_3 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                     {
                         this.pipeline12_1.Stop();
                         this.pipeline12_2.Stop();
@@ -156,13 +156,13 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         this.pipeline12_1.Stop();
                         this.pipeline12_3.Stop();
-                        this.pipeline12_2.SetColor = colorCool; this.pipeline12_2.Direction = OrientationEnum.Right2Left;
+                        this.pipeline12_2.SetColor = colorCool; this.pipeline12_2.Direction = OrientationEnum.Reverse;
                     }
-                    if (value == 2250 && iduRunmode_3 == SystemDiagramRunmode.Heating && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
+                    if (value == 2250 && iduRunmode_3 == SystemDiagramRunmode.制热 && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
                         this.pipeline12_1.Stop();
                         this.pipeline12_2.Stop();
-                        this.pipeline12_3.SetColor = colorHeat_Deep; this.pipeline12_3.Direction = OrientationEnum.Left2Right;
+                        this.pipeline12_3.SetColor = colorHeat_Deep; this.pipeline12_3.Direction = OrientationEnum.Forward;
                     }
 
                     // For any opening other than 2250 while cooling, segments 1 and 2 flow right
@@ -171,27 +171,27 @@ namespace frontend.Controll.SystemDiagram.HR
                     if (value != 2250 && SystemRunmode_cool.Contains(iduRunmode_3) && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
                         this.pipeline12_3.Stop();
-                        this.pipeline12_1.SetColor = colorCool; this.pipeline12_1.Direction = OrientationEnum.Right2Left;
-                        this.pipeline12_2.SetColor = colorCool; this.pipeline12_2.Direction = OrientationEnum.Right2Left;
-                        this.pipeline12_14.SetColor = colorCool; this.pipeline12_14.Direction = OrientationEnum.Left2Right;
-                        this.pipeline11_11.SetColor = colorHeat_Shallow; this.pipeline11_11.Direction = OrientationEnum.Left2Right;
+                        this.pipeline12_1.SetColor = colorCool; this.pipeline12_1.Direction = OrientationEnum.Reverse;
+                        this.pipeline12_2.SetColor = colorCool; this.pipeline12_2.Direction = OrientationEnum.Reverse;
+                        this.pipeline12_14.SetColor = colorCool; this.pipeline12_14.Direction = OrientationEnum.Forward;
+                        this.pipeline11_11.SetColor = colorHeat_Shallow; this.pipeline11_11.Direction = OrientationEnum.Forward;
                     }
                     // For any opening other than 2250 while heating, segments 2 and 3 carry the
                     // deep heat colour left to right and segment 14 carries it right to left.
                     // Segment 1 is stopped.
-                    if (value != 2250 && iduRunmode_3 == SystemDiagramRunmode.Heating && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
+                    if (value != 2250 && iduRunmode_3 == SystemDiagramRunmode.制热 && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
                         this.pipeline12_1.Stop();
-                        this.pipeline12_2.SetColor = colorHeat_Deep; this.pipeline12_2.Direction = OrientationEnum.Left2Right;
-                        this.pipeline12_3.SetColor = colorHeat_Deep; this.pipeline12_3.Direction = OrientationEnum.Left2Right;
-                        this.pipeline12_14.SetColor = colorHeat_Deep; this.pipeline12_14.Direction = OrientationEnum.Right2Left;
+                        this.pipeline12_2.SetColor = colorHeat_Deep; this.pipeline12_2.Direction = OrientationEnum.Forward;
+                        this.pipeline12_3.SetColor = colorHeat_Deep; this.pipeline12_3.Direction = OrientationEnum.Forward;
+                        this.pipeline12_14.SetColor = colorHeat_Deep; this.pipeline12_14.Direction = OrientationEnum.Reverse;
                     }
                 }
                 else
                 {
                     // Same rules keyed on indoor unit 4. Here segment 16 replaces 14 and is lit
                     // only when Ms_Merge_4 is set.
-                    if (iduRunmode_4 == SystemDiagramRunmode.Default || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                    if (iduRunmode_4 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                     {
                         this.pipeline12_1.Stop();
                         this.pipeline12_2.Stop();
@@ -201,33 +201,33 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         this.pipeline12_1.Stop();
                         this.pipeline12_3.Stop();
-                        this.pipeline12_2.SetColor = colorCool; this.pipeline12_2.Direction = OrientationEnum.Right2Left;
+                        this.pipeline12_2.SetColor = colorCool; this.pipeline12_2.Direction = OrientationEnum.Reverse;
                     }
-                    if (value == 2250 && iduRunmode_4 == SystemDiagramRunmode.Heating && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
+                    if (value == 2250 && iduRunmode_4 == SystemDiagramRunmode.制热 && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
                         this.pipeline12_1.Stop();
                         this.pipeline12_2.Stop();
-                        this.pipeline12_3.SetColor = colorHeat_Deep; this.pipeline12_3.Direction = OrientationEnum.Left2Right;
+                        this.pipeline12_3.SetColor = colorHeat_Deep; this.pipeline12_3.Direction = OrientationEnum.Forward;
                     }
 
                     if (value != 2250 && SystemRunmode_cool.Contains(iduRunmode_4) && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
                         this.pipeline12_3.Stop();
-                        this.pipeline12_1.SetColor = colorCool; this.pipeline12_1.Direction = OrientationEnum.Right2Left;
-                        this.pipeline12_2.SetColor = colorCool; this.pipeline12_2.Direction = OrientationEnum.Right2Left;
+                        this.pipeline12_1.SetColor = colorCool; this.pipeline12_1.Direction = OrientationEnum.Reverse;
+                        this.pipeline12_2.SetColor = colorCool; this.pipeline12_2.Direction = OrientationEnum.Reverse;
                         if (Ms_Merge_4)
                         {
-                            this.pipeline12_16.SetColor = colorCool; this.pipeline12_16.Direction = OrientationEnum.Left2Right;
+                            this.pipeline12_16.SetColor = colorCool; this.pipeline12_16.Direction = OrientationEnum.Forward;
                         }
                     }
-                    if (value != 2250 && iduRunmode_4 == SystemDiagramRunmode.Heating && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
+                    if (value != 2250 && iduRunmode_4 == SystemDiagramRunmode.制热 && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
                         this.pipeline12_1.Stop();
-                        this.pipeline12_2.SetColor = colorHeat_Deep; this.pipeline12_2.Direction = OrientationEnum.Left2Right;
-                        this.pipeline12_3.SetColor = colorHeat_Deep; this.pipeline12_3.Direction = OrientationEnum.Left2Right;
+                        this.pipeline12_2.SetColor = colorHeat_Deep; this.pipeline12_2.Direction = OrientationEnum.Forward;
+                        this.pipeline12_3.SetColor = colorHeat_Deep; this.pipeline12_3.Direction = OrientationEnum.Forward;
                         if (Ms_Merge_4)
                         {
-                            this.pipeline12_16.SetColor = colorHeat_Deep; this.pipeline12_16.Direction = OrientationEnum.Right2Left;
+                            this.pipeline12_16.SetColor = colorHeat_Deep; this.pipeline12_16.Direction = OrientationEnum.Reverse;
                         }
                     }
                 }
@@ -246,7 +246,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 // Stops segments 4–7 when unit 5 is off or neither compressor has a speed above 0.
                 // The later blocks can still recolour them in the same call.
-                if (iduRunmode_5 == SystemDiagramRunmode.Default || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                if (iduRunmode_5 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                 {
                     this.pipeline14_4.Stop();
                     this.pipeline14_5.Stop();
@@ -261,7 +261,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 }
                 // Valve closed while heating stops all of segments 4–7, unlike the
                 // closed-while-cooling case, which leaves 6 and 7 running.
-                if (value == 0 && iduRunmode_5 == SystemDiagramRunmode.Heating)
+                if (value == 0 && iduRunmode_5 == SystemDiagramRunmode.制热)
                 {
                     this.pipeline14_4.Stop();
                     this.pipeline14_5.Stop();
@@ -273,16 +273,16 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     this.pipeline14_4.Stop();
                     this.pipeline14_5.Stop();
-                    this.pipeline14_6.SetColor = colorHeat_Shallow; this.pipeline14_6.Direction = OrientationEnum.Left2Right;
-                    this.pipeline14_7.SetColor = colorHeat_Shallow; this.pipeline14_7.Direction = OrientationEnum.Left2Right;
-                    this.pipeline14_11.SetColor = colorHeat_Shallow; this.pipeline14_11.Direction = OrientationEnum.Left2Right;
+                    this.pipeline14_6.SetColor = colorHeat_Shallow; this.pipeline14_6.Direction = OrientationEnum.Forward;
+                    this.pipeline14_7.SetColor = colorHeat_Shallow; this.pipeline14_7.Direction = OrientationEnum.Forward;
+                    this.pipeline14_11.SetColor = colorHeat_Shallow; this.pipeline14_11.Direction = OrientationEnum.Forward;
                 }
-                if (value != 0 && iduRunmode_5 == SystemDiagramRunmode.Heating && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
+                if (value != 0 && iduRunmode_5 == SystemDiagramRunmode.制热 && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                 {
                     this.pipeline14_6.Stop();
-                    this.pipeline14_4.SetColor = colorHeat_Shallow; this.pipeline14_4.Direction = OrientationEnum.Right2Left;
-                    this.pipeline14_5.SetColor = colorHeat_Shallow; this.pipeline14_5.Direction = OrientationEnum.Right2Left;
-                    this.pipeline14_7.SetColor = colorHeat_Shallow; this.pipeline14_7.Direction = OrientationEnum.Right2Left;
+                    this.pipeline14_4.SetColor = colorHeat_Shallow; this.pipeline14_4.Direction = OrientationEnum.Reverse;
+                    this.pipeline14_5.SetColor = colorHeat_Shallow; this.pipeline14_5.Direction = OrientationEnum.Reverse;
+                    this.pipeline14_7.SetColor = colorHeat_Shallow; this.pipeline14_7.Direction = OrientationEnum.Reverse;
                 }
             }));
         }
@@ -294,7 +294,7 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             this.Dispatcher.Invoke(new Action(() =>
             {
-                if (iduRunmode_5 == SystemDiagramRunmode.Default || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                if (iduRunmode_5 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                 {
                     this.pipeline14_1.Stop();
                     this.pipeline14_2.Stop();
@@ -304,26 +304,26 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     this.pipeline14_1.Stop();
                     this.pipeline14_3.Stop();
-                    this.pipeline14_2.SetColor = colorCool; this.pipeline14_2.Direction = OrientationEnum.Right2Left;
+                    this.pipeline14_2.SetColor = colorCool; this.pipeline14_2.Direction = OrientationEnum.Reverse;
                 }
-                if (value == 2250 && iduRunmode_5 == SystemDiagramRunmode.Heating && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
+                if (value == 2250 && iduRunmode_5 == SystemDiagramRunmode.制热 && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                 {
                     this.pipeline14_1.Stop();
                     this.pipeline14_2.Stop();
-                    this.pipeline14_3.SetColor = colorHeat_Deep; this.pipeline14_3.Direction = OrientationEnum.Left2Right;
+                    this.pipeline14_3.SetColor = colorHeat_Deep; this.pipeline14_3.Direction = OrientationEnum.Forward;
                 }
 
                 if (value != 2250 && SystemRunmode_cool.Contains(iduRunmode_5) && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                 {
                     this.pipeline14_3.Stop();
-                    this.pipeline14_1.SetColor = colorCool; this.pipeline14_1.Direction = OrientationEnum.Right2Left;
-                    this.pipeline14_2.SetColor = colorCool; this.pipeline14_2.Direction = OrientationEnum.Right2Left;
+                    this.pipeline14_1.SetColor = colorCool; this.pipeline14_1.Direction = OrientationEnum.Reverse;
+                    this.pipeline14_2.SetColor = colorCool; this.pipeline14_2.Direction = OrientationEnum.Reverse;
                 }
-                if (value != 2250 && iduRunmode_5 == SystemDiagramRunmode.Heating && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
+                if (value != 2250 && iduRunmode_5 == SystemDiagramRunmode.制热 && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                 {
                     this.pipeline14_1.Stop();
-                    this.pipeline14_2.SetColor = colorHeat_Deep; this.pipeline14_2.Direction = OrientationEnum.Left2Right;
-                    this.pipeline14_3.SetColor = colorHeat_Deep; this.pipeline14_3.Direction = OrientationEnum.Left2Right;
+                    this.pipeline14_2.SetColor = colorHeat_Deep; this.pipeline14_2.Direction = OrientationEnum.Forward;
+                    this.pipeline14_3.SetColor = colorHeat_Deep; this.pipeline14_3.Direction = OrientationEnum.Forward;
                 }
             }));
         }
@@ -338,7 +338,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (this.Ms_Merge_5)
                 {
-                    if (iduRunmode_5 == SystemDiagramRunmode.Default || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                    if (iduRunmode_5 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                     {
                         this.pipeline15_4.Stop();
                         this.pipeline15_5.Stop();
@@ -351,7 +351,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline15_5.Stop();
                         this.pipeline15_11.Stop();
                     }
-                    if (value == 0 && iduRunmode_5 == SystemDiagramRunmode.Heating)
+                    if (value == 0 && iduRunmode_5 == SystemDiagramRunmode.制热)
                     {
                         this.pipeline15_4.Stop();
                         this.pipeline15_5.Stop();
@@ -363,22 +363,22 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         this.pipeline15_4.Stop();
                         this.pipeline15_5.Stop();
-                        this.pipeline15_6.SetColor = colorHeat_Shallow; this.pipeline15_6.Direction = OrientationEnum.Left2Right;
-                        this.pipeline15_7.SetColor = colorHeat_Shallow; this.pipeline15_7.Direction = OrientationEnum.Left2Right;
-                        this.pipeline15_11.SetColor = colorHeat_Shallow; this.pipeline15_11.Direction = OrientationEnum.Left2Right;
-                        this.pipeline15_13.SetColor = colorHeat_Shallow; this.pipeline15_13.Direction = OrientationEnum.Right2Left;
+                        this.pipeline15_6.SetColor = colorHeat_Shallow; this.pipeline15_6.Direction = OrientationEnum.Forward;
+                        this.pipeline15_7.SetColor = colorHeat_Shallow; this.pipeline15_7.Direction = OrientationEnum.Forward;
+                        this.pipeline15_11.SetColor = colorHeat_Shallow; this.pipeline15_11.Direction = OrientationEnum.Forward;
+                        this.pipeline15_13.SetColor = colorHeat_Shallow; this.pipeline15_13.Direction = OrientationEnum.Reverse;
                     }
-                    if (value != 0 && iduRunmode_5 == SystemDiagramRunmode.Heating && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
+                    if (value != 0 && iduRunmode_5 == SystemDiagramRunmode.制热 && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
                         this.pipeline15_6.Stop();
-                        this.pipeline15_4.SetColor = colorHeat_Shallow; this.pipeline15_4.Direction = OrientationEnum.Right2Left;
-                        this.pipeline15_5.SetColor = colorHeat_Shallow; this.pipeline15_5.Direction = OrientationEnum.Right2Left;
-                        this.pipeline15_7.SetColor = colorHeat_Shallow; this.pipeline15_7.Direction = OrientationEnum.Right2Left;
+                        this.pipeline15_4.SetColor = colorHeat_Shallow; this.pipeline15_4.Direction = OrientationEnum.Reverse;
+                        this.pipeline15_5.SetColor = colorHeat_Shallow; this.pipeline15_5.Direction = OrientationEnum.Reverse;
+                        this.pipeline15_7.SetColor = colorHeat_Shallow; this.pipeline15_7.Direction = OrientationEnum.Reverse;
                     }
                 }
                 else
                 {
-                    if (iduRunmode_6 == SystemDiagramRunmode.Default || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                    if (iduRunmode_6 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                     {
                         this.pipeline15_4.Stop();
                         this.pipeline15_5.Stop();
@@ -391,7 +391,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline15_5.Stop();
                         this.pipeline15_11.Stop();
                     }
-                    if (value == 0 && iduRunmode_6 == SystemDiagramRunmode.Heating)
+                    if (value == 0 && iduRunmode_6 == SystemDiagramRunmode.制热)
                     {
                         this.pipeline15_4.Stop();
                         this.pipeline15_5.Stop();
@@ -403,20 +403,20 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         this.pipeline15_4.Stop();
                         this.pipeline15_5.Stop();
-                        this.pipeline15_6.SetColor = colorHeat_Shallow; this.pipeline15_6.Direction = OrientationEnum.Left2Right;
-                        this.pipeline15_7.SetColor = colorHeat_Shallow; this.pipeline15_7.Direction = OrientationEnum.Left2Right;
-                        this.pipeline15_11.SetColor = colorHeat_Shallow; this.pipeline15_11.Direction = OrientationEnum.Left2Right;
+                        this.pipeline15_6.SetColor = colorHeat_Shallow; this.pipeline15_6.Direction = OrientationEnum.Forward;
+                        this.pipeline15_7.SetColor = colorHeat_Shallow; this.pipeline15_7.Direction = OrientationEnum.Forward;
+                        this.pipeline15_11.SetColor = colorHeat_Shallow; this.pipeline15_11.Direction = OrientationEnum.Forward;
                         if (Ms_Merge_6)
                         {
-                            this.pipeline15_15.SetColor = colorHeat_Shallow; this.pipeline15_15.Direction = OrientationEnum.Right2Left;
+                            this.pipeline15_15.SetColor = colorHeat_Shallow; this.pipeline15_15.Direction = OrientationEnum.Reverse;
                         }
                     }
-                    if (value != 0 && iduRunmode_6 == SystemDiagramRunmode.Heating && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
+                    if (value != 0 && iduRunmode_6 == SystemDiagramRunmode.制热 && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
                         this.pipeline15_6.Stop();
-                        this.pipeline15_4.SetColor = colorHeat_Shallow; this.pipeline15_4.Direction = OrientationEnum.Right2Left;
-                        this.pipeline15_5.SetColor = colorHeat_Shallow; this.pipeline15_5.Direction = OrientationEnum.Right2Left;
-                        this.pipeline15_7.SetColor = colorHeat_Shallow; this.pipeline15_7.Direction = OrientationEnum.Right2Left;
+                        this.pipeline15_4.SetColor = colorHeat_Shallow; this.pipeline15_4.Direction = OrientationEnum.Reverse;
+                        this.pipeline15_5.SetColor = colorHeat_Shallow; this.pipeline15_5.Direction = OrientationEnum.Reverse;
+                        this.pipeline15_7.SetColor = colorHeat_Shallow; this.pipeline15_7.Direction = OrientationEnum.Reverse;
                     }
                 }
             }));
@@ -432,7 +432,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (this.Ms_Merge_5)
                 {
-                    if (iduRunmode_5 == SystemDiagramRunmode.Default || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                    if (iduRunmode_5 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                     {
                         this.pipeline15_1.Stop();
                         this.pipeline15_2.Stop();
@@ -442,34 +442,34 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         this.pipeline15_1.Stop();
                         this.pipeline15_3.Stop();
-                        this.pipeline15_2.SetColor = colorCool; this.pipeline15_2.Direction = OrientationEnum.Right2Left;
+                        this.pipeline15_2.SetColor = colorCool; this.pipeline15_2.Direction = OrientationEnum.Reverse;
                     }
-                    if (value == 2250 && iduRunmode_5 == SystemDiagramRunmode.Heating && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
+                    if (value == 2250 && iduRunmode_5 == SystemDiagramRunmode.制热 && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
                         this.pipeline15_1.Stop();
                         this.pipeline15_2.Stop();
-                        this.pipeline15_3.SetColor = colorHeat_Deep; this.pipeline15_3.Direction = OrientationEnum.Left2Right;
+                        this.pipeline15_3.SetColor = colorHeat_Deep; this.pipeline15_3.Direction = OrientationEnum.Forward;
                     }
 
                     if (value != 2250 && SystemRunmode_cool.Contains(iduRunmode_5) && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
                         this.pipeline15_3.Stop();
-                        this.pipeline15_1.SetColor = colorCool; this.pipeline15_1.Direction = OrientationEnum.Right2Left;
-                        this.pipeline15_2.SetColor = colorCool; this.pipeline15_2.Direction = OrientationEnum.Right2Left;
-                        this.pipeline15_14.SetColor = colorCool; this.pipeline15_14.Direction = OrientationEnum.Left2Right;
-                        this.pipeline15_11.SetColor = colorHeat_Shallow; this.pipeline15_11.Direction = OrientationEnum.Left2Right;
+                        this.pipeline15_1.SetColor = colorCool; this.pipeline15_1.Direction = OrientationEnum.Reverse;
+                        this.pipeline15_2.SetColor = colorCool; this.pipeline15_2.Direction = OrientationEnum.Reverse;
+                        this.pipeline15_14.SetColor = colorCool; this.pipeline15_14.Direction = OrientationEnum.Forward;
+                        this.pipeline15_11.SetColor = colorHeat_Shallow; this.pipeline15_11.Direction = OrientationEnum.Forward;
                     }
-                    if (value != 2250 && iduRunmode_5 == SystemDiagramRunmode.Heating && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
+                    if (value != 2250 && iduRunmode_5 == SystemDiagramRunmode.制热 && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
                         this.pipeline15_1.Stop();
-                        this.pipeline15_2.SetColor = colorHeat_Deep; this.pipeline15_2.Direction = OrientationEnum.Left2Right;
-                        this.pipeline15_3.SetColor = colorHeat_Deep; this.pipeline15_3.Direction = OrientationEnum.Left2Right;
-                        this.pipeline15_14.SetColor = colorHeat_Deep; this.pipeline15_14.Direction = OrientationEnum.Right2Left;
+                        this.pipeline15_2.SetColor = colorHeat_Deep; this.pipeline15_2.Direction = OrientationEnum.Forward;
+                        this.pipeline15_3.SetColor = colorHeat_Deep; this.pipeline15_3.Direction = OrientationEnum.Forward;
+                        this.pipeline15_14.SetColor = colorHeat_Deep; this.pipeline15_14.Direction = OrientationEnum.Reverse;
                     }
                 }
                 else
                 {
-                    if (iduRunmode_6 == SystemDiagramRunmode.Default || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                    if (iduRunmode_6 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                     {
                         this.pipeline15_1.Stop();
                         this.pipeline15_2.Stop();
@@ -479,33 +479,33 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         this.pipeline15_1.Stop();
                         this.pipeline15_3.Stop();
-                        this.pipeline15_2.SetColor = colorCool; this.pipeline15_2.Direction = OrientationEnum.Right2Left;
+                        this.pipeline15_2.SetColor = colorCool; this.pipeline15_2.Direction = OrientationEnum.Reverse;
                     }
-                    if (value == 2250 && iduRunmode_6 == SystemDiagramRunmode.Heating && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
+                    if (value == 2250 && iduRunmode_6 == SystemDiagramRunmode.制热 && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
                         this.pipeline15_1.Stop();
                         this.pipeline15_2.Stop();
-                        this.pipeline15_3.SetColor = colorHeat_Deep; this.pipeline15_3.Direction = OrientationEnum.Left2Right;
+                        this.pipeline15_3.SetColor = colorHeat_Deep; this.pipeline15_3.Direction = OrientationEnum.Forward;
                     }
 
                     if (value != 2250 && SystemRunmode_cool.Contains(iduRunmode_6) && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
                         this.pipeline15_3.Stop();
-                        this.pipeline15_1.SetColor = colorCool; this.pipeline15_1.Direction = OrientationEnum.Right2Left;
-                        this.pipeline15_2.SetColor = colorCool; this.pipeline15_2.Direction = OrientationEnum.Right2Left;
+                        this.pipeline15_1.SetColor = colorCool; this.pipeline15_1.Direction = OrientationEnum.Reverse;
+                        this.pipeline15_2.SetColor = colorCool; this.pipeline15_2.Direction = OrientationEnum.Reverse;
                         if (Ms_Merge_6)
                         {
-                            this.pipeline15_16.SetColor = colorCool; this.pipeline15_16.Direction = OrientationEnum.Left2Right;
+                            this.pipeline15_16.SetColor = colorCool; this.pipeline15_16.Direction = OrientationEnum.Forward;
                         }
                     }
-                    if (value != 2250 && iduRunmode_6 == SystemDiagramRunmode.Heating && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
+                    if (value != 2250 && iduRunmode_6 == SystemDiagramRunmode.制热 && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
                         this.pipeline15_1.Stop();
-                        this.pipeline15_2.SetColor = colorHeat_Deep; this.pipeline15_2.Direction = OrientationEnum.Left2Right;
-                        this.pipeline15_3.SetColor = colorHeat_Deep; this.pipeline15_3.Direction = OrientationEnum.Left2Right;
+                        this.pipeline15_2.SetColor = colorHeat_Deep; this.pipeline15_2.Direction = OrientationEnum.Forward;
+                        this.pipeline15_3.SetColor = colorHeat_Deep; this.pipeline15_3.Direction = OrientationEnum.Forward;
                         if (Ms_Merge_6)
                         {
-                            this.pipeline15_16.SetColor = colorHeat_Deep; this.pipeline15_16.Direction = OrientationEnum.Right2Left;
+                            this.pipeline15_16.SetColor = colorHeat_Deep; this.pipeline15_16.Direction = OrientationEnum.Reverse;
                         }
                     }
                 }
@@ -521,7 +521,7 @@ namespace frontend.Controll.SystemDiagram.HR
         /// </summary>
         private void FanSpeedControl(ref Storyboard storyboard, Image img, RunModeEnum runMode, double speed)
         {
-            if (runMode == RunModeEnum.Init || speed == 0D)
+            if (runMode == RunModeEnum.None || speed == 0D)
             {
                 // The null-conditional operator covers a fan that was never started.
                 storyboard?.Remove(img);
@@ -546,15 +546,15 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             switch (runMode)
             {
-                case SystemDiagramRunmode.Default:
+                case SystemDiagramRunmode.无:
                     image.Source = frontend.Properties.Resources.IDU_off.BitmapToBitmapSource(); break;
-                case SystemDiagramRunmode.Cooling:
+                case SystemDiagramRunmode.制冷:
                     image.Source = frontend.Properties.Resources.IDU_EVAP.BitmapToBitmapSource(); break;
-                case SystemDiagramRunmode.Heating:
+                case SystemDiagramRunmode.制热:
                     image.Source = frontend.Properties.Resources.IDU_COND.BitmapToBitmapSource(); break;
-                case SystemDiagramRunmode.Fan:
+                case SystemDiagramRunmode.送风:
                     image.Source = frontend.Properties.Resources.IDU_Fan.BitmapToBitmapSource(); break;
-                case SystemDiagramRunmode.Dry:
+                case SystemDiagramRunmode.除湿:
                     image.Source = frontend.Properties.Resources.IDU_Dry.BitmapToBitmapSource(); break;
             }
         }
@@ -569,7 +569,7 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             oduRunmode = runMode;
 
-            if (runMode != SystemDiagramRunmode.Default)
+            if (runMode != SystemDiagramRunmode.无)
             {
                 this.img_odu_ESC_1.Source = frontend.Properties.Resources.four_way_valve_on.BitmapToBitmapSource();
                 this.img_odu_ESC_2.Source = frontend.Properties.Resources.four_way_valve_on.BitmapToBitmapSource();
@@ -578,7 +578,7 @@ namespace frontend.Controll.SystemDiagram.HR
             }
             // Off resets all three heat-exchanger images and both four-way valves, and forces both
             // compressors off no matter what speed was last reported.
-            if (runMode == SystemDiagramRunmode.Default)
+            if (runMode == SystemDiagramRunmode.无)
             {
                 this.img_odu_evap_1.Source = frontend.Properties.Resources.condenser_off.BitmapToBitmapSource();
                 this.img_odu_evap_2.Source = frontend.Properties.Resources.condenser_off.BitmapToBitmapSource();
@@ -589,14 +589,14 @@ namespace frontend.Controll.SystemDiagram.HR
             }
             // Cooling shows exchangers 1 and 3 as condensers. Exchanger 2 is left as it was in
             // every mode except Default.
-            if (runMode == SystemDiagramRunmode.Cooling || runMode == SystemDiagramRunmode.OnlyCooling)
+            if (runMode == SystemDiagramRunmode.制冷 || runMode == SystemDiagramRunmode.制冷)
             {
                 this.img_odu_evap_1.Source = frontend.Properties.Resources.condenser_cond.BitmapToBitmapSource();
                 this.img_odu_evap_3.Source = frontend.Properties.Resources.condenser_cond.BitmapToBitmapSource();
             }
             // Heating shows exchanger 1 as an evaporator, while exchanger 3 keeps the condenser
             // image.
-            if (runMode == SystemDiagramRunmode.Heating || runMode == SystemDiagramRunmode.OnlyHeating)
+            if (runMode == SystemDiagramRunmode.制热 || runMode == SystemDiagramRunmode.制热)
             {
                 this.img_odu_evap_1.Source = frontend.Properties.Resources.condenser_Evap.BitmapToBitmapSource();
                 this.img_odu_evap_3.Source = frontend.Properties.Resources.condenser_cond.BitmapToBitmapSource();

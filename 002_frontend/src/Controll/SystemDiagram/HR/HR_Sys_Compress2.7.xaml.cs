@@ -16,21 +16,21 @@ namespace frontend.Controll.SystemDiagram.HR
                 // Mode decisions below read the oduRunmode field, not the runMode argument. With
                 // OduStop, nothing is repainted here, and the shutdown block at the end takes
                 // over.
-                if (oduRunmode != SystemDiagramRunmode.OduStop)
+                if (oduRunmode != SystemDiagramRunmode.关机)
                 {
                     //清除所有数据
                     this.ResetOduData();
                     this.ResetIduData();
                     //制热
-                    if (oduRunmode == SystemDiagramRunmode.OduHeat)
+                    if (oduRunmode == SystemDiagramRunmode.制热)
                     {
                         this.pipeline4_1.SetColor = this.colorHeat_Shallow;
                         this.pipeline4_2.SetColor = this.colorHeat_Shallow;
-                        this.pipeline4_1.Direction = OrientationEnum.right;
-                        this.pipeline4_2.Direction = OrientationEnum.right;
+                        this.pipeline4_1.Direction = OrientationEnum.Forward;
+                        this.pipeline4_2.Direction = OrientationEnum.Forward;
                         // Overwritten later in this pass: the non-OduCool block below sets
                         // pipeline2_12 to left, and OduHeat always enters that block.
-                        this.pipeline2_12.Direction = OrientationEnum.right;
+                        this.pipeline2_12.Direction = OrientationEnum.Forward;
                         // In heat mode the 4_6 to 4_9 branch is shown idle, while 4_1 and 4_2
                         // carry the shallow heat colour.
                         this.pipeline4_6.Stop();
@@ -39,7 +39,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline4_9.Stop();
                     }
                     //制冷（单冷，热回收）
-                    if (oduRunmode == SystemDiagramRunmode.OduCoolSingle)
+                    if (oduRunmode == SystemDiagramRunmode.制冷)
                     {
                         this.pipeline4_1.SetColor = this.colorHeat_Deep;
                         this.pipeline4_2.SetColor = this.colorHeat_Deep;
@@ -47,33 +47,33 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline4_7.SetColor = this.colorHeat_Deep;
                         this.pipeline4_8.SetColor = this.colorHeat_Deep;
                         this.pipeline4_9.SetColor = this.colorHeat_Deep;
-                        this.pipeline4_1.Direction = OrientationEnum.right;
-                        this.pipeline4_2.Direction = OrientationEnum.right;
-                        this.pipeline4_6.Direction = OrientationEnum.left;
-                        this.pipeline4_7.Direction = OrientationEnum.right;
-                        this.pipeline4_8.Direction = OrientationEnum.right;
-                        this.pipeline4_9.Direction = OrientationEnum.right;
+                        this.pipeline4_1.Direction = OrientationEnum.Forward;
+                        this.pipeline4_2.Direction = OrientationEnum.Forward;
+                        this.pipeline4_6.Direction = OrientationEnum.Reverse;
+                        this.pipeline4_7.Direction = OrientationEnum.Forward;
+                        this.pipeline4_8.Direction = OrientationEnum.Forward;
+                        this.pipeline4_9.Direction = OrientationEnum.Forward;
                         // Like the heat block, this direction is replaced by the non-OduCool block
                         // that follows, since OduCoolSingle also enters it.
-                        this.pipeline2_12.Direction = OrientationEnum.right;
+                        this.pipeline2_12.Direction = OrientationEnum.Forward;
                     }
                     //制冷
-                    if (oduRunmode == SystemDiagramRunmode.OduHeat || oduRunmode == SystemDiagramRunmode.OduCoolSingle)
+                    if (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.制冷)
                     {
                         this.pipeline2_1.SetColor = this.colorCool;
                         this.pipeline2_2.SetColor = this.colorCool;
                         this.pipeline2_3.SetColor = this.colorCool;
                         this.pipeline2_4.SetColor = this.colorCool;
                         this.pipeline2_7.SetColor = this.colorCool;
-                        this.pipeline2_1.Direction = OrientationEnum.right;
-                        this.pipeline2_2.Direction = OrientationEnum.right;
-                        this.pipeline2_3.Direction = OrientationEnum.left;
-                        this.pipeline2_4.Direction = OrientationEnum.left;
-                        this.pipeline2_7.Direction = OrientationEnum.left;
+                        this.pipeline2_1.Direction = OrientationEnum.Forward;
+                        this.pipeline2_2.Direction = OrientationEnum.Forward;
+                        this.pipeline2_3.Direction = OrientationEnum.Reverse;
+                        this.pipeline2_4.Direction = OrientationEnum.Reverse;
+                        this.pipeline2_7.Direction = OrientationEnum.Reverse;
                         this.pipeline3_18.SetColor = this.colorHeat_Shallow;
-                        this.pipeline3_18.Direction = OrientationEnum.right;
+                        this.pipeline3_18.Direction = OrientationEnum.Forward;
                         this.pipeline5_0.SetColor = this.colorHeat_Shallow;
-                        this.pipeline5_0.Direction = OrientationEnum.right;
+                        this.pipeline5_0.Direction = OrientationEnum.Forward;
                         // pipeline2_5 and 2_6 are idle in these two modes. In OduCool/OduDefrost,
                         // 2_6 gets its colour from the economizer branch instead.
                         this.pipeline2_5.Stop();
@@ -86,11 +86,11 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline2_3.SetColor = this.colorHeat_Deep;
                         this.pipeline2_4.SetColor = this.colorHeat_Deep;
                         this.pipeline2_5.SetColor = this.colorHeat_Deep;
-                        this.pipeline2_1.Direction = OrientationEnum.left;
-                        this.pipeline2_2.Direction = OrientationEnum.left;
-                        this.pipeline2_3.Direction = OrientationEnum.right;
-                        this.pipeline2_4.Direction = OrientationEnum.right;
-                        this.pipeline2_5.Direction = OrientationEnum.left;
+                        this.pipeline2_1.Direction = OrientationEnum.Reverse;
+                        this.pipeline2_2.Direction = OrientationEnum.Reverse;
+                        this.pipeline2_3.Direction = OrientationEnum.Forward;
+                        this.pipeline2_4.Direction = OrientationEnum.Forward;
+                        this.pipeline2_5.Direction = OrientationEnum.Reverse;
                         this.pipeline3_18.Stop();
                         this.pipeline5_0.Stop();
                         // pipeline5_1 and 5_5 are stopped only here. The shutdown list at the end
@@ -99,18 +99,18 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline5_5.Stop();
                     }
                     //辅热除霜判断
-                    if (oduRunmode != SystemDiagramRunmode.OduCool)
+                    if (oduRunmode != SystemDiagramRunmode.制冷)
                     {
                         this.pipeline2_8.SetColor = this.colorCool;
                         this.pipeline2_9.SetColor = this.colorCool;
                         this.pipeline2_10.SetColor = this.colorCool;
                         this.pipeline2_11.SetColor = this.colorCool;
                         this.pipeline2_12.SetColor = this.colorCool;
-                        this.pipeline2_8.Direction = OrientationEnum.left;
-                        this.pipeline2_9.Direction = OrientationEnum.right;
-                        this.pipeline2_10.Direction = OrientationEnum.left;
-                        this.pipeline2_11.Direction = OrientationEnum.left;
-                        this.pipeline2_12.Direction = OrientationEnum.left;
+                        this.pipeline2_8.Direction = OrientationEnum.Reverse;
+                        this.pipeline2_9.Direction = OrientationEnum.Forward;
+                        this.pipeline2_10.Direction = OrientationEnum.Reverse;
+                        this.pipeline2_11.Direction = OrientationEnum.Reverse;
+                        this.pipeline2_12.Direction = OrientationEnum.Reverse;
                     }
                     //1系统回气
                     if (this.Odu_CompressorSpeed1 > 0)
@@ -122,13 +122,13 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline1_10.SetColor = this.colorCool;
                         this.pipeline1_11.SetColor = this.colorCool;
                         this.pipeline1_12.SetColor = this.colorCool;
-                        this.pipeline1_6.Direction = OrientationEnum.left;
-                        this.pipeline1_7.Direction = OrientationEnum.right;
-                        this.pipeline1_8.Direction = OrientationEnum.right;
-                        this.pipeline1_9.Direction = OrientationEnum.left;
-                        this.pipeline1_10.Direction = OrientationEnum.left;
-                        this.pipeline1_11.Direction = OrientationEnum.left;
-                        this.pipeline1_12.Direction = OrientationEnum.right;
+                        this.pipeline1_6.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_7.Direction = OrientationEnum.Forward;
+                        this.pipeline1_8.Direction = OrientationEnum.Forward;
+                        this.pipeline1_9.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_10.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_11.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_12.Direction = OrientationEnum.Forward;
                     }
                     //2系统回气
                     if (this.Odu_CompressorSpeed2 > 0)
@@ -140,16 +140,16 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline1_19.SetColor = this.colorCool;
                         this.pipeline1_20.SetColor = this.colorCool;
                         this.pipeline1_21.SetColor = this.colorCool;
-                        this.pipeline1_15.Direction = OrientationEnum.left;
-                        this.pipeline1_16.Direction = OrientationEnum.left;
-                        this.pipeline1_17.Direction = OrientationEnum.right;
-                        this.pipeline1_18.Direction = OrientationEnum.left;
-                        this.pipeline1_19.Direction = OrientationEnum.left;
-                        this.pipeline1_20.Direction = OrientationEnum.left;
-                        this.pipeline1_21.Direction = OrientationEnum.right;
+                        this.pipeline1_15.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_16.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_17.Direction = OrientationEnum.Forward;
+                        this.pipeline1_18.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_19.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_20.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_21.Direction = OrientationEnum.Forward;
                     }
                     //输气
-                    if (oduRunmode == SystemDiagramRunmode.OduHeat || oduRunmode == SystemDiagramRunmode.OduCoolSingle)
+                    if (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.制冷)
                     {
                         this.pipeline1_1.SetColor = this.colorCool;
                         this.pipeline1_2.SetColor = this.colorCool;
@@ -161,16 +161,16 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline1_22.SetColor = this.colorCool;
                         this.pipeline1_23.SetColor = this.colorCool;
                         this.pipeline1_24.SetColor = this.colorCool;
-                        this.pipeline1_1.Direction = OrientationEnum.left;
-                        this.pipeline1_2.Direction = OrientationEnum.left;
-                        this.pipeline1_3.Direction = OrientationEnum.right;
-                        this.pipeline1_4.Direction = OrientationEnum.right;
-                        this.pipeline1_5.Direction = OrientationEnum.right;
-                        this.pipeline1_13.Direction = OrientationEnum.left;
-                        this.pipeline1_14.Direction = OrientationEnum.left;
-                        this.pipeline1_22.Direction = OrientationEnum.right;
-                        this.pipeline1_23.Direction = OrientationEnum.left;
-                        this.pipeline1_24.Direction = OrientationEnum.left;
+                        this.pipeline1_1.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_2.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_3.Direction = OrientationEnum.Forward;
+                        this.pipeline1_4.Direction = OrientationEnum.Forward;
+                        this.pipeline1_5.Direction = OrientationEnum.Forward;
+                        this.pipeline1_13.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_14.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_22.Direction = OrientationEnum.Forward;
+                        this.pipeline1_23.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_24.Direction = OrientationEnum.Reverse;
                         //3系统1
                         this.pipeline3_1.SetColor = this.colorHeat_Deep;
                         this.pipeline3_2.SetColor = this.colorHeat_Deep;
@@ -184,18 +184,18 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline3_39.SetColor = this.colorHeat_Deep;
                         this.pipeline3_40.SetColor = this.colorHeat_Deep;
                         this.pipeline3_41.SetColor = this.colorHeat_Deep;
-                        this.pipeline3_1.Direction = OrientationEnum.left;
-                        this.pipeline3_2.Direction = OrientationEnum.left;
-                        this.pipeline3_3.Direction = OrientationEnum.right;
-                        this.pipeline3_4.Direction = OrientationEnum.left;
-                        this.pipeline3_5.Direction = OrientationEnum.left;
-                        this.pipeline3_6.Direction = OrientationEnum.left;
+                        this.pipeline3_1.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_2.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_3.Direction = OrientationEnum.Forward;
+                        this.pipeline3_4.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_5.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_6.Direction = OrientationEnum.Reverse;
                         //3系统2
-                        this.pipeline3_37.Direction = OrientationEnum.left;
-                        this.pipeline3_38.Direction = OrientationEnum.left;
-                        this.pipeline3_39.Direction = OrientationEnum.left;
-                        this.pipeline3_40.Direction = OrientationEnum.right;
-                        this.pipeline3_41.Direction = OrientationEnum.left;
+                        this.pipeline3_37.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_38.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_39.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_40.Direction = OrientationEnum.Forward;
+                        this.pipeline3_41.Direction = OrientationEnum.Reverse;
                         // In these modes, 3_7 to 3_10 carry the deep heat colour. In
                         // OduCool/OduDefrost they switch to the cool colour with reversed
                         // directions.
@@ -204,11 +204,11 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline3_9.SetColor = this.colorHeat_Deep;
                         this.pipeline3_10.SetColor = this.colorHeat_Deep;
                         this.pipeline3_32.SetColor = this.colorHeat_Deep;
-                        this.pipeline3_7.Direction = OrientationEnum.left;
-                        this.pipeline3_8.Direction = OrientationEnum.right;
-                        this.pipeline3_9.Direction = OrientationEnum.right;
-                        this.pipeline3_10.Direction = OrientationEnum.right;
-                        this.pipeline3_32.Direction = OrientationEnum.right;
+                        this.pipeline3_7.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_8.Direction = OrientationEnum.Forward;
+                        this.pipeline3_9.Direction = OrientationEnum.Forward;
+                        this.pipeline3_10.Direction = OrientationEnum.Forward;
+                        this.pipeline3_32.Direction = OrientationEnum.Forward;
                         this.pipeline5_6.SetColor = this.colorHeat_Shallow;
                         this.pipeline5_7.SetColor = this.colorHeat_Shallow;
                         this.pipeline5_8.SetColor = this.colorHeat_Shallow;
@@ -223,18 +223,18 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline5_17.SetColor = this.colorHeat_Shallow;
                         this.pipeline5_18.SetColor = this.colorHeat_Shallow;
                         this.pipeline5_19.SetColor = this.colorHeat_Shallow;
-                        this.pipeline5_6.Direction = OrientationEnum.right;
-                        this.pipeline5_7.Direction = OrientationEnum.right;
-                        this.pipeline5_8.Direction = OrientationEnum.left;
-                        this.pipeline5_9.Direction = OrientationEnum.right;
-                        this.pipeline5_10.Direction = OrientationEnum.right;
-                        this.pipeline5_11.Direction = OrientationEnum.right;
-                        this.pipeline5_12.Direction = OrientationEnum.left;
+                        this.pipeline5_6.Direction = OrientationEnum.Forward;
+                        this.pipeline5_7.Direction = OrientationEnum.Forward;
+                        this.pipeline5_8.Direction = OrientationEnum.Reverse;
+                        this.pipeline5_9.Direction = OrientationEnum.Forward;
+                        this.pipeline5_10.Direction = OrientationEnum.Forward;
+                        this.pipeline5_11.Direction = OrientationEnum.Forward;
+                        this.pipeline5_12.Direction = OrientationEnum.Reverse;
                         //5系统4
-                        this.pipeline5_16.Direction = OrientationEnum.left;
-                        this.pipeline5_17.Direction = OrientationEnum.left;
-                        this.pipeline5_18.Direction = OrientationEnum.right;
-                        this.pipeline5_19.Direction = OrientationEnum.left;
+                        this.pipeline5_16.Direction = OrientationEnum.Reverse;
+                        this.pipeline5_17.Direction = OrientationEnum.Reverse;
+                        this.pipeline5_18.Direction = OrientationEnum.Forward;
+                        this.pipeline5_19.Direction = OrientationEnum.Reverse;
                         // The 7 group is set through Stroke only, with no direction or flow. The
                         // shutdown block sets it back to colorOff.
                         this.pipeline7_1.Stroke = this.colorHeat_Deep;
@@ -245,7 +245,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline7_13.Stroke = this.colorHeat_Deep;
                     }
                     //节能器2
-                    if (oduRunmode == SystemDiagramRunmode.OduCool || oduRunmode == SystemDiagramRunmode.OduDefrost)
+                    if (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.除霜)
                     {
                         this.pipeline1_1.SetColor = this.colorCool;
                         this.pipeline1_2.SetColor = this.colorCool;
@@ -257,16 +257,16 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline1_22.SetColor = this.colorCool;
                         this.pipeline1_23.SetColor = this.colorCool;
                         this.pipeline1_24.SetColor = this.colorCool;
-                        this.pipeline1_1.Direction = OrientationEnum.left;
-                        this.pipeline1_2.Direction = OrientationEnum.left;
-                        this.pipeline1_3.Direction = OrientationEnum.right;
-                        this.pipeline1_4.Direction = OrientationEnum.right;
-                        this.pipeline1_5.Direction = OrientationEnum.right;
-                        this.pipeline1_13.Direction = OrientationEnum.left;
-                        this.pipeline1_14.Direction = OrientationEnum.left;
-                        this.pipeline1_22.Direction = OrientationEnum.right;
-                        this.pipeline1_23.Direction = OrientationEnum.left;
-                        this.pipeline1_24.Direction = OrientationEnum.left;
+                        this.pipeline1_1.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_2.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_3.Direction = OrientationEnum.Forward;
+                        this.pipeline1_4.Direction = OrientationEnum.Forward;
+                        this.pipeline1_5.Direction = OrientationEnum.Forward;
+                        this.pipeline1_13.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_14.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_22.Direction = OrientationEnum.Forward;
+                        this.pipeline1_23.Direction = OrientationEnum.Reverse;
+                        this.pipeline1_24.Direction = OrientationEnum.Reverse;
                         //3系统1
                         this.pipeline3_1.SetColor = this.colorHeat_Deep;
                         this.pipeline3_2.SetColor = this.colorHeat_Deep;
@@ -280,18 +280,18 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline3_39.SetColor = this.colorHeat_Deep;
                         this.pipeline3_40.SetColor = this.colorHeat_Deep;
                         this.pipeline3_41.SetColor = this.colorHeat_Deep;
-                        this.pipeline3_1.Direction = OrientationEnum.left;
-                        this.pipeline3_2.Direction = OrientationEnum.left;
-                        this.pipeline3_3.Direction = OrientationEnum.right;
-                        this.pipeline3_4.Direction = OrientationEnum.left;
-                        this.pipeline3_5.Direction = OrientationEnum.left;
-                        this.pipeline3_6.Direction = OrientationEnum.left;
+                        this.pipeline3_1.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_2.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_3.Direction = OrientationEnum.Forward;
+                        this.pipeline3_4.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_5.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_6.Direction = OrientationEnum.Reverse;
                         //3系统2
-                        this.pipeline3_37.Direction = OrientationEnum.left;
-                        this.pipeline3_38.Direction = OrientationEnum.left;
-                        this.pipeline3_39.Direction = OrientationEnum.left;
-                        this.pipeline3_40.Direction = OrientationEnum.right;
-                        this.pipeline3_41.Direction = OrientationEnum.left;
+                        this.pipeline3_37.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_38.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_39.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_40.Direction = OrientationEnum.Forward;
+                        this.pipeline3_41.Direction = OrientationEnum.Reverse;
                         // Cool colour with the opposite directions to the heat/single-cool block.
                         // pipeline3_32 keeps the deep heat colour and right direction in both.
                         this.pipeline3_7.SetColor = this.colorCool;
@@ -299,22 +299,22 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline3_9.SetColor = this.colorCool;
                         this.pipeline3_10.SetColor = this.colorCool;
                         this.pipeline3_32.SetColor = this.colorHeat_Deep;
-                        this.pipeline3_7.Direction = OrientationEnum.right;
-                        this.pipeline3_8.Direction = OrientationEnum.left;
-                        this.pipeline3_9.Direction = OrientationEnum.left;
-                        this.pipeline3_10.Direction = OrientationEnum.left;
-                        this.pipeline3_32.Direction = OrientationEnum.right;
+                        this.pipeline3_7.Direction = OrientationEnum.Forward;
+                        this.pipeline3_8.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_9.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_10.Direction = OrientationEnum.Reverse;
+                        this.pipeline3_32.Direction = OrientationEnum.Forward;
                         //4系统
                         this.pipeline4_2.SetColor = this.colorHeat_Deep;
                         this.pipeline4_6.SetColor = this.colorHeat_Deep;
                         this.pipeline4_7.SetColor = this.colorHeat_Deep;
                         this.pipeline4_8.SetColor = this.colorHeat_Deep;
                         this.pipeline4_9.SetColor = this.colorHeat_Deep;
-                        this.pipeline4_2.Direction = OrientationEnum.right;
-                        this.pipeline4_6.Direction = OrientationEnum.left;
-                        this.pipeline4_7.Direction = OrientationEnum.right;
-                        this.pipeline4_8.Direction = OrientationEnum.right;
-                        this.pipeline4_9.Direction = OrientationEnum.right;
+                        this.pipeline4_2.Direction = OrientationEnum.Forward;
+                        this.pipeline4_6.Direction = OrientationEnum.Reverse;
+                        this.pipeline4_7.Direction = OrientationEnum.Forward;
+                        this.pipeline4_8.Direction = OrientationEnum.Forward;
+                        this.pipeline4_9.Direction = OrientationEnum.Forward;
                         this.pipeline5_6.SetColor = this.colorHeat_Shallow;
                         this.pipeline5_7.SetColor = this.colorHeat_Shallow;
                         this.pipeline5_8.SetColor = this.colorHeat_Shallow;
@@ -326,19 +326,19 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline5_17.SetColor = this.colorHeat_Shallow;
                         this.pipeline5_18.SetColor = this.colorHeat_Shallow;
                         this.pipeline5_19.SetColor = this.colorHeat_Shallow;
-                        this.pipeline5_6.Direction = OrientationEnum.right;
+                        this.pipeline5_6.Direction = OrientationEnum.Forward;
                         // 5_7 and 5_9 to 5_11 run left here but right in the heat/single-cool
                         // block. pipeline5_6 and 5_8 keep the same directions in both.
-                        this.pipeline5_7.Direction = OrientationEnum.left;
-                        this.pipeline5_8.Direction = OrientationEnum.right;
-                        this.pipeline5_9.Direction = OrientationEnum.left;
-                        this.pipeline5_10.Direction = OrientationEnum.left;
-                        this.pipeline5_11.Direction = OrientationEnum.left;
+                        this.pipeline5_7.Direction = OrientationEnum.Reverse;
+                        this.pipeline5_8.Direction = OrientationEnum.Forward;
+                        this.pipeline5_9.Direction = OrientationEnum.Reverse;
+                        this.pipeline5_10.Direction = OrientationEnum.Reverse;
+                        this.pipeline5_11.Direction = OrientationEnum.Reverse;
                         //5系统4
-                        this.pipeline5_16.Direction = OrientationEnum.left;
-                        this.pipeline5_17.Direction = OrientationEnum.left;
-                        this.pipeline5_18.Direction = OrientationEnum.right;
-                        this.pipeline5_19.Direction = OrientationEnum.left;
+                        this.pipeline5_16.Direction = OrientationEnum.Reverse;
+                        this.pipeline5_17.Direction = OrientationEnum.Reverse;
+                        this.pipeline5_18.Direction = OrientationEnum.Forward;
+                        this.pipeline5_19.Direction = OrientationEnum.Reverse;
                         this.pipeline7_1.Stroke = this.colorHeat_Deep;
                         this.pipeline7_2.Stroke = this.colorHeat_Deep;
                         this.pipeline7_3.Stroke = this.colorHeat_Deep;
@@ -346,16 +346,16 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline7_12.Stroke = this.colorHeat_Deep;
                         this.pipeline7_13.Stroke = this.colorHeat_Deep;
                         //节能器
-                        if (this.Sys_Enthalpy == model.CommonEnum.CommonOpenEnum.Open)
+                        if (this.Sys_Enthalpy == model.CommonEnum.CommonOpenEnum.ON)
                         {
                             this.pipeline2_6.SetColor = this.colorHeat_Shallow;
                             this.pipeline2_7.SetColor = this.colorHeat_Shallow;
                             this.pipeline4_1.SetColor = this.colorHeat_Shallow;
                             this.pipeline5_12.SetColor = this.colorHeat_Shallow;
-                            this.pipeline2_6.Direction = OrientationEnum.left;
-                            this.pipeline2_7.Direction = OrientationEnum.left;
-                            this.pipeline4_1.Direction = OrientationEnum.left;
-                            this.pipeline5_12.Direction = OrientationEnum.left;
+                            this.pipeline2_6.Direction = OrientationEnum.Reverse;
+                            this.pipeline2_7.Direction = OrientationEnum.Reverse;
+                            this.pipeline4_1.Direction = OrientationEnum.Reverse;
+                            this.pipeline5_12.Direction = OrientationEnum.Reverse;
                         }
                         else
                         {
@@ -364,10 +364,10 @@ namespace frontend.Controll.SystemDiagram.HR
                             this.pipeline2_7.SetColor = this.colorCool;
                             this.pipeline4_1.SetColor = this.colorCool;
                             this.pipeline5_12.SetColor = this.colorCool;
-                            this.pipeline2_6.Direction = OrientationEnum.left;
-                            this.pipeline2_7.Direction = OrientationEnum.left;
-                            this.pipeline4_1.Direction = OrientationEnum.left;
-                            this.pipeline5_12.Direction = OrientationEnum.left;
+                            this.pipeline2_6.Direction = OrientationEnum.Reverse;
+                            this.pipeline2_7.Direction = OrientationEnum.Reverse;
+                            this.pipeline4_1.Direction = OrientationEnum.Reverse;
+                            this.pipeline5_12.Direction = OrientationEnum.Reverse;
                         }
                     }
                 }
@@ -408,7 +408,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 this.pipeline1_21.Stop();
             }
             //停机
-            if (oduRunmode == SystemDiagramRunmode.OduStop || (!status1 && !status2))
+            if (oduRunmode == SystemDiagramRunmode.关机 || (!status1 && !status2))
             {
                 this.ResetOduData();
                 //3逻辑1

@@ -109,7 +109,7 @@ namespace frontend.Form.Data.ViewModel
             {
                 // The date range goes to the data layer as one JSON value; unset dates stay null
                 // and are serialized as such.
-                t<string, string> where = new t<string, string>(SDateTime, EDateTime);
+                var where = new { sDateTime = SDateTime, eDateTime = EDateTime };
                 // The collection is replaced, not filled in place, so the setter raises the change
                 // notice and the grid rebinds to the new page.
                 DeviceControlRecordEntity = new ObservableCollection<DeviceControlRecordInfo>(await DeviceControlRecordDAL.Instance.GetAll(Paging, JsonUtil.ToJson(where)));

@@ -159,7 +159,7 @@ namespace frontend.Form.Monitor.ViewModel
                 // Resetting this lets the middleware visibility trigger in RefreshData fire again
                 // after a reload.
                 isLoadMiddleware = false;
-                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus_TCP)
+                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
                 {
                     var list = modbus.ModbusTcpPointDataDAL.Instance.GetParameterData(handler.HistoricalDataServiceImpl.Instance.HistoricalDataService.GetSystemLoadDataTag());
                     // Only visible points (IsVisible == 1) get a table, one for each slave and
@@ -270,8 +270,8 @@ namespace frontend.Form.Monitor.ViewModel
                             }
                         }
                         break;
-                    case DeviceTypeEnum.MS:
-                        s = new FormParameterListSelectAddress(DeviceTypeEnum.MS, msQueryList);
+                    case DeviceTypeEnum.Ms:
+                        s = new FormParameterListSelectAddress(DeviceTypeEnum.Ms, msQueryList);
                         if (s.ShowDialog() == true)
                         {
                             msQueryList.Clear();
@@ -433,8 +433,8 @@ namespace frontend.Form.Monitor.ViewModel
                     }
 
                     if((SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Middleware)
-                    || (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus_TCP)
-                    || (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus_RTU))
+                    || (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
+                    || (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus))
                     {
                         {
                             List<ModbusDevicePointInfo> modbusPointInfo = handler.ModbusMonitorDeviceHandler.Instance.GetModbusDevicePoints();
@@ -505,7 +505,7 @@ namespace frontend.Form.Monitor.ViewModel
                             }
                         }
                     }
-                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus_TCP)
+                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
                     {
                         List<ModbusDevicePointInfo> modbusTcpPointInfo = handler.ModbusTcpMonitorDeviceHandler.Instance.GetModbusTcpDevicePoints();
                         if (modbusTcpPointInfo !=null && modbusTcpPointInfo.Count >0)

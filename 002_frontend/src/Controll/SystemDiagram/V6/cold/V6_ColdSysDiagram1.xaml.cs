@@ -226,7 +226,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                     // The valve icon always follows the signal. Its pipe lines are coloured only
                     // while the unit runs with the compressor turning; otherwise they keep their
                     // previous colours.
-                    if (oduRunmode != SystemDiagramRunmode.OFF && Odu_CompressorSpeed1 > 0)
+                    if (oduRunmode != SystemDiagramRunmode.关机 && Odu_CompressorSpeed1 > 0)
                     {
                         pipeline8_1.Stroke = colorHeat_Shallow;
                         pipeline8_2.Source = Properties.Resources.capillary2_on.BitmapToBitmapSource();
@@ -252,7 +252,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                     img_odu_SV4.Source = Properties.Resources.Solenoid_valve4_on.BitmapToBitmapSource();
                     // This follows the same rule as SV2: the icon always switches, and the lines
                     // light only while running.
-                    if (oduRunmode != SystemDiagramRunmode.OFF && Odu_CompressorSpeed1 > 0)
+                    if (oduRunmode != SystemDiagramRunmode.关机 && Odu_CompressorSpeed1 > 0)
                     {
                         pipeline5_1.Stroke = colorHeat_Deep;
                         pipeline5_2.Stroke = colorHeat_Deep;
@@ -280,7 +280,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                     img_odu_SV7.Source = Properties.Resources.Solenoid_valve4_on.BitmapToBitmapSource();
                     // This follows the same rule as SV2. The pipeline7_3 image is not changed
                     // here.
-                    if (oduRunmode != SystemDiagramRunmode.OFF && Odu_CompressorSpeed1 > 0)
+                    if (oduRunmode != SystemDiagramRunmode.关机 && Odu_CompressorSpeed1 > 0)
                     {
                         pipeline7_1.Stroke = colorHeat_Deep;
                         pipeline7_2.Stroke = colorHeat_Deep;
@@ -370,7 +370,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
             {
                 // Zero opening or an OFF outdoor unit stops the three pipes of this branch. A
                 // negative value meets neither condition and leaves them as they were.
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.OFF)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline2_8.Stop();
                     pipeline2_9.Stop();
@@ -379,14 +379,14 @@ namespace frontend.Controll.SystemDiagram.V6.cold
 
                 // Flow is shown only in COOL. In HEAT, a positive opening leaves the branch in
                 // whatever state it already had.
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.COOL)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline2_8.SetColor = colorHeat_Shallow;
-                    pipeline2_8.Direction = OrientationEnum.W2E;
+                    pipeline2_8.Direction = OrientationEnum.Forward;
                     pipeline2_9.SetColor = colorCool;
-                    pipeline2_9.Direction = OrientationEnum.W2E;
+                    pipeline2_9.Direction = OrientationEnum.Forward;
                     pipeline2_10.SetColor = colorCool;
-                    pipeline2_10.Direction = OrientationEnum.S2N;
+                    pipeline2_10.Direction = OrientationEnum.Reverse;
                 }
             });
         }
@@ -395,21 +395,21 @@ namespace frontend.Controll.SystemDiagram.V6.cold
         {
             Dispatcher.Invoke(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.OFF)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline2_11.Stop();
                     pipeline2_12.Stop();
                     pipeline2_13.Stop();
                 }
 
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.COOL)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline2_11.SetColor = colorHeat_Shallow;
-                    pipeline2_11.Direction = OrientationEnum.W2E;
+                    pipeline2_11.Direction = OrientationEnum.Forward;
                     pipeline2_12.SetColor = colorCool;
-                    pipeline2_12.Direction = OrientationEnum.W2E;
+                    pipeline2_12.Direction = OrientationEnum.Forward;
                     pipeline2_13.SetColor = colorCool;
-                    pipeline2_13.Direction = OrientationEnum.S2N;
+                    pipeline2_13.Direction = OrientationEnum.Reverse;
                 }
             });
         }
@@ -418,21 +418,21 @@ namespace frontend.Controll.SystemDiagram.V6.cold
         {
             Dispatcher.Invoke(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.OFF)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline2_14.Stop();
                     pipeline2_15.Stop();
                     pipeline2_16.Stop();
                 }
 
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.COOL)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.W2E;
+                    pipeline2_14.Direction = OrientationEnum.Forward;
                     pipeline2_15.SetColor = colorCool;
-                    pipeline2_15.Direction = OrientationEnum.W2E;
+                    pipeline2_15.Direction = OrientationEnum.Forward;
                     pipeline2_16.SetColor = colorCool;
-                    pipeline2_16.Direction = OrientationEnum.S2N;
+                    pipeline2_16.Direction = OrientationEnum.Reverse;
                 }
             });
         }
@@ -533,7 +533,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
         {
             // An OFF mode or zero speed removes the animation from the image and drops the
             // storyboard. The next non-zero speed then builds a fresh one.
-            if (runMode == SystemDiagramRunmode.OFF || speed == 0)
+            if (runMode == SystemDiagramRunmode.关机 || speed == 0)
             {
                 // The storyboard may be null here, for example before the first start or after a
                 // stop.
@@ -564,15 +564,15 @@ namespace frontend.Controll.SystemDiagram.V6.cold
         {
             switch (runMode)
             {
-                case SystemDiagramRunmode.OFF:
+                case SystemDiagramRunmode.关机:
                     image.Source = Properties.Resources.IDU_off.BitmapToBitmapSource();
                     break;
 
-                case SystemDiagramRunmode.COOL:
+                case SystemDiagramRunmode.制冷:
                     image.Source = Properties.Resources.IDU_EVAP.BitmapToBitmapSource();
                     break;
 
-                case SystemDiagramRunmode.HEAT:
+                case SystemDiagramRunmode.制热:
                     image.Source = Properties.Resources.IDU_COND.BitmapToBitmapSource();
                     break;
             }
@@ -588,23 +588,23 @@ namespace frontend.Controll.SystemDiagram.V6.cold
             // handlers read oduRunmode, so assigning it later would make them act on the previous
             // mode.
             oduRunmode = runMode;
-            if (runMode != SystemDiagramRunmode.OFF)
+            if (runMode != SystemDiagramRunmode.关机)
             {
                 // When the unit is not OFF, the trunk pipes follow the current compressor speed. A
                 // mode change with the compressor at 0 leaves the pipes stopped.
                 INVRunSttaus(Odu_CompressorSpeed1 > 0);
             }
-            if (runMode == SystemDiagramRunmode.OFF)
+            if (runMode == SystemDiagramRunmode.关机)
             {
                 image.Source = Properties.Resources.condenser_off.BitmapToBitmapSource();
                 // OFF always stops all pipes, whatever the compressor speed.
                 INVRunSttaus(false);
             }
-            if (runMode == SystemDiagramRunmode.COOL)
+            if (runMode == SystemDiagramRunmode.制冷)
             {
                 image.Source = Properties.Resources.condenser_cond.BitmapToBitmapSource();
             }
-            if (runMode == SystemDiagramRunmode.HEAT)
+            if (runMode == SystemDiagramRunmode.制热)
             {
                 image.Source = Properties.Resources.condenser_Evap.BitmapToBitmapSource();
             }
@@ -615,55 +615,55 @@ namespace frontend.Controll.SystemDiagram.V6.cold
             // Pipes flow only when the compressor reports speed and the outdoor unit is not OFF.
             // Otherwise every pipe is stopped and every line is greyed, so one call is enough to
             // bring the whole diagram to rest.
-            if (status && oduRunmode != SystemDiagramRunmode.OFF)
+            if (status && oduRunmode != SystemDiagramRunmode.关机)
             {
-                if (oduRunmode != SystemDiagramRunmode.OFF)
+                if (oduRunmode != SystemDiagramRunmode.关机)
                 {
                     pipeline2_1.SetColor = colorHeat_Deep;
-                    pipeline2_1.Direction = OrientationEnum.S2N;
+                    pipeline2_1.Direction = OrientationEnum.Reverse;
                     pipeline2_2.SetColor = colorHeat_Deep;
-                    pipeline2_2.Direction = OrientationEnum.W2E;
+                    pipeline2_2.Direction = OrientationEnum.Forward;
                     pipeline2_3.SetColor = colorHeat_Shallow;
-                    pipeline2_3.Direction = OrientationEnum.W2E;
+                    pipeline2_3.Direction = OrientationEnum.Forward;
                     pipeline2_4.SetColor = colorHeat_Shallow;
-                    pipeline2_4.Direction = OrientationEnum.S2N;
+                    pipeline2_4.Direction = OrientationEnum.Reverse;
                     pipeline2_5.SetColor = colorHeat_Shallow;
-                    pipeline2_5.Direction = OrientationEnum.W2E;
+                    pipeline2_5.Direction = OrientationEnum.Forward;
                     pipeline2_6.SetColor = colorHeat_Shallow;
-                    pipeline2_6.Direction = OrientationEnum.W2E;
+                    pipeline2_6.Direction = OrientationEnum.Forward;
                     pipeline2_7.SetColor = colorHeat_Shallow;
-                    pipeline2_7.Direction = OrientationEnum.W2E;
+                    pipeline2_7.Direction = OrientationEnum.Forward;
                     pipeline2_17.SetColor = colorCool;
-                    pipeline2_17.Direction = OrientationEnum.S2N;
+                    pipeline2_17.Direction = OrientationEnum.Reverse;
                     pipeline2_18.SetColor = colorCool;
-                    pipeline2_18.Direction = OrientationEnum.S2N;
+                    pipeline2_18.Direction = OrientationEnum.Reverse;
                     pipeline2_19.SetColor = colorCool;
-                    pipeline2_19.Direction = OrientationEnum.W2E;
+                    pipeline2_19.Direction = OrientationEnum.Forward;
                     pipeline2_20.SetColor = colorCool;
-                    pipeline2_20.Direction = OrientationEnum.S2N;
+                    pipeline2_20.Direction = OrientationEnum.Reverse;
                     pipeline2_21.SetColor = colorCool;
-                    pipeline2_21.Direction = OrientationEnum.S2N;
+                    pipeline2_21.Direction = OrientationEnum.Reverse;
                     pipeline2_22.SetColor = colorCool;
-                    pipeline2_22.Direction = OrientationEnum.W2E;
+                    pipeline2_22.Direction = OrientationEnum.Forward;
                     pipeline2_23.SetColor = colorCool;
-                    pipeline2_23.Direction = OrientationEnum.S2N;
+                    pipeline2_23.Direction = OrientationEnum.Reverse;
                     pipeline2_24.SetColor = colorCool;
-                    pipeline2_24.Direction = OrientationEnum.S2N;
+                    pipeline2_24.Direction = OrientationEnum.Reverse;
                     pipeline2_25.SetColor = colorCool;
-                    pipeline2_25.Direction = OrientationEnum.S2N;
+                    pipeline2_25.Direction = OrientationEnum.Reverse;
                     pipeline2_26.SetColor = colorCool;
-                    pipeline2_26.Direction = OrientationEnum.W2E;
+                    pipeline2_26.Direction = OrientationEnum.Forward;
 
                     // The bend is started through Start instead of by setting a colour and
                     // direction.
-                    pipeline2_27.Start(colorHeat_Shallow, OrientationEnum.S2N);
+                    pipeline2_27.Start(colorHeat_Shallow, OrientationEnum.Reverse);
 
                     pipeline3_1.SetColor = colorHeat_Deep;
-                    pipeline3_1.Direction = OrientationEnum.W2E;
+                    pipeline3_1.Direction = OrientationEnum.Forward;
                     pipeline3_2.SetColor = colorHeat_Deep;
-                    pipeline3_2.Direction = OrientationEnum.S2N;
+                    pipeline3_2.Direction = OrientationEnum.Reverse;
                     pipeline3_3.SetColor = colorHeat_Deep;
-                    pipeline3_3.Direction = OrientationEnum.S2N;
+                    pipeline3_3.Direction = OrientationEnum.Reverse;
 
                     pipeline6_1.Stroke = colorHeat_Deep;
                     pipeline6_2.Stroke = colorHeat_Deep;

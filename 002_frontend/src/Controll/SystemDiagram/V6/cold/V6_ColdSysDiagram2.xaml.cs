@@ -21,7 +21,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
         /// <summary>
         /// Every valve, EXV and flow handler checks this mode. Only OduRunMode writes it.
         /// </summary>
-        private SystemDiagramRunmode oduRunmode = SystemDiagramRunmode.Off;// 主机当前运行模式：Off,Cool,Warm
+        private SystemDiagramRunmode oduRunmode = SystemDiagramRunmode.关机;// 主机当前运行模式：Off,Cool,Warm
 
         //风机动画
         private Storyboard storyboardOduFan1 = null;
@@ -146,8 +146,8 @@ namespace frontend.Controll.SystemDiagram.V6.cold
             // processed keep their new limits and the rest keep their defaults.
             try
             {
-                List<ParametersInfoEntity> sps1 = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.OduDevice, false);
-                List<ParametersInfoEntity> sps2 = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.IduDevice, false);
+                List<ParametersInfoEntity> sps1 = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.ODU, false);
+                List<ParametersInfoEntity> sps2 = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.IDU, false);
                 // Only direct children of the layout are scanned. InfoBoxes nested inside other
                 // panels get no limits.
                 foreach (UIElement element in layout.Children)
@@ -275,7 +275,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                     // The valve image always follows the valve state. Its pipes light up only when
                     // the outdoor unit is running and compressor 1 has speed. If the valve opens
                     // while that check fails, the pipe colours are left as they were.
-                    if (oduRunmode != SystemDiagramRunmode.Off && Odu_CompressorSpeed1 > 0)
+                    if (oduRunmode != SystemDiagramRunmode.关机 && Odu_CompressorSpeed1 > 0)
                     {
                         pipeline8_1.Stroke = colorHeat_Shallow;
                         pipeline8_2.Source = ImageTransition.BitmapToBitmapSource(frontend.Properties.Resources.capillary2_on);
@@ -303,7 +303,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                     img_odu_SV4.Source = ImageTransition.BitmapToBitmapSource(frontend.Properties.Resources.Solenoid_valve4_on);
                     // Same gate as the other valves: the outdoor mode plus compressor 1 speed
                     // only.
-                    if (oduRunmode != SystemDiagramRunmode.Off && Odu_CompressorSpeed1 > 0)
+                    if (oduRunmode != SystemDiagramRunmode.关机 && Odu_CompressorSpeed1 > 0)
                     {
                         pipeline5_1.Stroke = colorHeat_Deep;
                         pipeline5_2.Stroke = colorHeat_Deep;
@@ -331,7 +331,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                     img_odu_SV7.Source = ImageTransition.BitmapToBitmapSource(frontend.Properties.Resources.Solenoid_valve4_on);
                     // Same gate as the other valves. This valve has no capillary image to switch
                     // on.
-                    if (oduRunmode != SystemDiagramRunmode.Off && Odu_CompressorSpeed1 > 0)
+                    if (oduRunmode != SystemDiagramRunmode.关机 && Odu_CompressorSpeed1 > 0)
                     {
                         pipeline7_1.Stroke = colorHeat_Deep;
                         pipeline7_2.Stroke = colorHeat_Deep;
@@ -421,7 +421,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
             {
                 // The stop and start checks are separate ifs, not if/else. In Warm mode with an
                 // opening above 0, neither runs and the three pipes keep their previous state.
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Off)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline2_8.Stop();
                     pipeline2_9.Stop();
@@ -430,16 +430,16 @@ namespace frontend.Controll.SystemDiagram.V6.cold
 
                 // Colouring applies only in Cool mode. This sets only colour and direction on the
                 // pipe controls.
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cool)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline2_8.SetColor = colorHeat_Shallow;
-                    pipeline2_8.Direction = OrientationEnum.Positive;
+                    pipeline2_8.Direction = OrientationEnum.Forward;
 
                     pipeline2_9.SetColor = colorCool;
-                    pipeline2_9.Direction = OrientationEnum.Positive;
+                    pipeline2_9.Direction = OrientationEnum.Forward;
 
                     pipeline2_10.SetColor = colorCool;
-                    pipeline2_10.Direction = OrientationEnum.Negative;
+                    pipeline2_10.Direction = OrientationEnum.Reverse;
                 }
             }));
         }
@@ -448,23 +448,23 @@ namespace frontend.Controll.SystemDiagram.V6.cold
         {
             Dispatcher.Invoke(new Action(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Off)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline2_11.Stop();
                     pipeline2_12.Stop();
                     pipeline2_13.Stop();
                 }
 
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cool)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline2_11.SetColor = colorHeat_Shallow;
-                    pipeline2_11.Direction = OrientationEnum.Positive;
+                    pipeline2_11.Direction = OrientationEnum.Forward;
 
                     pipeline2_12.SetColor = colorCool;
-                    pipeline2_12.Direction = OrientationEnum.Positive;
+                    pipeline2_12.Direction = OrientationEnum.Forward;
 
                     pipeline2_13.SetColor = colorCool;
-                    pipeline2_13.Direction = OrientationEnum.Negative;
+                    pipeline2_13.Direction = OrientationEnum.Reverse;
                 }
             }));
         }
@@ -473,23 +473,23 @@ namespace frontend.Controll.SystemDiagram.V6.cold
         {
             Dispatcher.Invoke(new Action(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Off)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline2_14.Stop();
                     pipeline2_15.Stop();
                     pipeline2_16.Stop();
                 }
 
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cool)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.Positive;
+                    pipeline2_14.Direction = OrientationEnum.Forward;
 
                     pipeline2_15.SetColor = colorCool;
-                    pipeline2_15.Direction = OrientationEnum.Positive;
+                    pipeline2_15.Direction = OrientationEnum.Forward;
 
                     pipeline2_16.SetColor = colorCool;
-                    pipeline2_16.Direction = OrientationEnum.Negative;
+                    pipeline2_16.Direction = OrientationEnum.Reverse;
                 }
             }));
         }
@@ -603,7 +603,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
             // The storyboard is taken by ref so that clearing it here also clears the caller's
             // field. The next nonzero speed then builds a new storyboard instead of reusing the
             // removed one.
-            if (runMode == SystemDiagramRunmode.Off || speed == 0)
+            if (runMode == SystemDiagramRunmode.关机 || speed == 0)
             {
                 storyboard?.Remove(img);
                 storyboard = null;
@@ -630,13 +630,13 @@ namespace frontend.Controll.SystemDiagram.V6.cold
         {
             switch (runMode)
             {
-                case SystemDiagramRunmode.Off:
+                case SystemDiagramRunmode.关机:
                     image.Source = ImageTransition.BitmapToBitmapSource(frontend.Properties.Resources.IDU_off);
                     break;
-                case SystemDiagramRunmode.Cool:
+                case SystemDiagramRunmode.制冷:
                     image.Source = ImageTransition.BitmapToBitmapSource(frontend.Properties.Resources.IDU_EVAP);
                     break;
-                case SystemDiagramRunmode.Warm:
+                case SystemDiagramRunmode.制热:
                     image.Source = ImageTransition.BitmapToBitmapSource(frontend.Properties.Resources.IDU_COND);
                     break;
                 default:
@@ -649,25 +649,25 @@ namespace frontend.Controll.SystemDiagram.V6.cold
             // The field is written first because INVRunSttaus reads oduRunmode, not its argument.
             // Moving this line below the calls would make them act on the previous mode.
             oduRunmode = runMode;
-            if (runMode != SystemDiagramRunmode.Off)
+            if (runMode != SystemDiagramRunmode.关机)
             {
                 // Any mode other than Off restarts the flow from the last known speed of
                 // compressor 1. Flows then show at once when the mode changes while the compressor
                 // is already running.
                 INVRunSttaus(Odu_CompressorSpeed1 > 0);
             }
-            if (runMode == SystemDiagramRunmode.Off)
+            if (runMode == SystemDiagramRunmode.关机)
             {
                 image.Source = ImageTransition.BitmapToBitmapSource(frontend.Properties.Resources.condenser_off);
                 // Off always stops every animated pipe and greys the static ones, whatever the
                 // compressor speeds are.
                 INVRunSttaus(false);
             }
-            if (runMode == SystemDiagramRunmode.Cool)
+            if (runMode == SystemDiagramRunmode.制冷)
             {
                 image.Source = ImageTransition.BitmapToBitmapSource(frontend.Properties.Resources.condenser_cond);
             }
-            if (runMode == SystemDiagramRunmode.Warm)
+            if (runMode == SystemDiagramRunmode.制热)
             {
                 image.Source = ImageTransition.BitmapToBitmapSource(frontend.Properties.Resources.condenser_Evap);
             }
@@ -677,98 +677,98 @@ namespace frontend.Controll.SystemDiagram.V6.cold
         {
             // Flow is drawn only when the compressor reports a speed and the outdoor mode is not
             // Off. Every other combination falls to the stop branch below.
-            if (status && oduRunmode != SystemDiagramRunmode.Off)
+            if (status && oduRunmode != SystemDiagramRunmode.关机)
             {
-                if (oduRunmode != SystemDiagramRunmode.Off)
+                if (oduRunmode != SystemDiagramRunmode.关机)
                 {
                     pipeline2_1.SetColor = colorHeat_Deep;
-                    pipeline2_1.Direction = OrientationEnum.Negative;
+                    pipeline2_1.Direction = OrientationEnum.Reverse;
 
                     pipeline2_2.SetColor = colorHeat_Deep;
-                    pipeline2_2.Direction = OrientationEnum.Positive;
+                    pipeline2_2.Direction = OrientationEnum.Forward;
 
                     pipeline2_3.SetColor = colorHeat_Shallow;
-                    pipeline2_3.Direction = OrientationEnum.Positive;
+                    pipeline2_3.Direction = OrientationEnum.Forward;
 
                     pipeline2_4.SetColor = colorHeat_Shallow;
-                    pipeline2_4.Direction = OrientationEnum.Negative;
+                    pipeline2_4.Direction = OrientationEnum.Reverse;
 
                     pipeline2_5.SetColor = colorHeat_Shallow;
-                    pipeline2_5.Direction = OrientationEnum.Positive;
+                    pipeline2_5.Direction = OrientationEnum.Forward;
 
                     pipeline2_6.SetColor = colorHeat_Shallow;
-                    pipeline2_6.Direction = OrientationEnum.Positive;
+                    pipeline2_6.Direction = OrientationEnum.Forward;
 
                     pipeline2_7.SetColor = colorHeat_Shallow;
-                    pipeline2_7.Direction = OrientationEnum.Positive;
+                    pipeline2_7.Direction = OrientationEnum.Forward;
 
                     pipeline2_17.SetColor = colorCool;
-                    pipeline2_17.Direction = OrientationEnum.Negative;
+                    pipeline2_17.Direction = OrientationEnum.Reverse;
 
                     pipeline2_18.SetColor = colorCool;
-                    pipeline2_18.Direction = OrientationEnum.Negative;
+                    pipeline2_18.Direction = OrientationEnum.Reverse;
 
                     pipeline2_19.SetColor = colorCool;
-                    pipeline2_19.Direction = OrientationEnum.Positive;
+                    pipeline2_19.Direction = OrientationEnum.Forward;
 
                     pipeline2_20.SetColor = colorCool;
-                    pipeline2_20.Direction = OrientationEnum.Negative;
+                    pipeline2_20.Direction = OrientationEnum.Reverse;
 
                     pipeline2_21.SetColor = colorCool;
-                    pipeline2_21.Direction = OrientationEnum.Negative;
+                    pipeline2_21.Direction = OrientationEnum.Reverse;
 
                     pipeline2_22.SetColor = colorCool;
-                    pipeline2_22.Direction = OrientationEnum.Positive;
+                    pipeline2_22.Direction = OrientationEnum.Forward;
 
                     pipeline2_23.SetColor = colorCool;
-                    pipeline2_23.Direction = OrientationEnum.Negative;
+                    pipeline2_23.Direction = OrientationEnum.Reverse;
 
                     pipeline2_24.SetColor = colorCool;
-                    pipeline2_24.Direction = OrientationEnum.Negative;
+                    pipeline2_24.Direction = OrientationEnum.Reverse;
 
                     pipeline2_25.SetColor = colorCool;
-                    pipeline2_25.Direction = OrientationEnum.Negative;
+                    pipeline2_25.Direction = OrientationEnum.Reverse;
 
                     pipeline2_26.SetColor = colorCool;
-                    pipeline2_26.Direction = OrientationEnum.Positive;
+                    pipeline2_26.Direction = OrientationEnum.Forward;
 
                     pipeline2_27.SetColor = colorCool;
-                    pipeline2_27.Direction = OrientationEnum.Negative;
+                    pipeline2_27.Direction = OrientationEnum.Reverse;
 
                     pipeline2_28.SetColor = colorCool;
-                    pipeline2_28.Direction = OrientationEnum.Negative;
+                    pipeline2_28.Direction = OrientationEnum.Reverse;
 
                     pipeline2_29.SetColor = colorCool;
-                    pipeline2_29.Direction = OrientationEnum.Positive;
+                    pipeline2_29.Direction = OrientationEnum.Forward;
 
                     // Only this segment gets Start with explicit arguments. The segments above
                     // only receive a colour and a direction.
-                    pipeline2_30.Start(colorHeat_Shallow, OrientationEnum.Negative);
+                    pipeline2_30.Start(colorHeat_Shallow, OrientationEnum.Reverse);
 
 
                     pipeline3_1.SetColor = colorHeat_Deep;
-                    pipeline3_1.Direction = OrientationEnum.Positive;
+                    pipeline3_1.Direction = OrientationEnum.Forward;
 
                     pipeline3_2.SetColor = colorHeat_Deep;
-                    pipeline3_2.Direction = OrientationEnum.Negative;
+                    pipeline3_2.Direction = OrientationEnum.Reverse;
 
                     pipeline3_3.SetColor = colorHeat_Deep;
-                    pipeline3_3.Direction = OrientationEnum.Positive;
+                    pipeline3_3.Direction = OrientationEnum.Forward;
 
                     pipeline3_4.SetColor = colorHeat_Deep;
-                    pipeline3_4.Direction = OrientationEnum.Negative;
+                    pipeline3_4.Direction = OrientationEnum.Reverse;
 
                     pipeline3_5.SetColor = colorHeat_Deep;
-                    pipeline3_5.Direction = OrientationEnum.Negative;
+                    pipeline3_5.Direction = OrientationEnum.Reverse;
 
                     pipeline3_6.SetColor = colorHeat_Deep;
-                    pipeline3_6.Direction = OrientationEnum.Negative;
+                    pipeline3_6.Direction = OrientationEnum.Reverse;
 
                     pipeline3_7.SetColor = colorHeat_Deep;
-                    pipeline3_7.Direction = OrientationEnum.Negative;
+                    pipeline3_7.Direction = OrientationEnum.Reverse;
 
                     pipeline3_8.SetColor = colorHeat_Deep;
-                    pipeline3_8.Direction = OrientationEnum.Negative;
+                    pipeline3_8.Direction = OrientationEnum.Reverse;
                     pipeline6_1.Stroke = colorHeat_Deep;
                     pipeline6_2.Stroke = colorHeat_Deep;
                     pipeline6_4.Stroke = colorHeat_Shallow;

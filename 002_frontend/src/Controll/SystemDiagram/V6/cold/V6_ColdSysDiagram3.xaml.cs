@@ -293,7 +293,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                     // Switching a valve on changes only the valve picture unless the outdoor unit
                     // runs with compressor 1 above 0. In that case the pipes keep whatever colour
                     // they had before.
-                    if (oduRunmode != SystemDiagramRunmode.Stop && Odu_CompressorSpeed1 > 0)
+                    if (oduRunmode != SystemDiagramRunmode.关机 && Odu_CompressorSpeed1 > 0)
                     {
                         pipeline8_1.Stroke = colorHeat_Shallow;
                         pipeline8_2.Source = Properties.Resources.capillary2_on.BitmapToBitmapSource();
@@ -320,7 +320,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                 {
                     img_odu_SV4.Source = Properties.Resources.Solenoid_valve4_on.BitmapToBitmapSource();
 
-                    if (oduRunmode != SystemDiagramRunmode.Stop && Odu_CompressorSpeed1 > 0)
+                    if (oduRunmode != SystemDiagramRunmode.关机 && Odu_CompressorSpeed1 > 0)
                     {
                         pipeline5_1.Stroke = colorHeat_Deep;
                         pipeline5_2.Stroke = colorHeat_Deep;
@@ -347,7 +347,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                 {
                     img_odu_SV7.Source = Properties.Resources.Solenoid_valve4_on.BitmapToBitmapSource();
 
-                    if (oduRunmode != SystemDiagramRunmode.Stop && Odu_CompressorSpeed1 > 0)
+                    if (oduRunmode != SystemDiagramRunmode.关机 && Odu_CompressorSpeed1 > 0)
                     {
                         pipeline7_1.Stroke = colorHeat_Deep;
                         pipeline7_2.Stroke = colorHeat_Deep;
@@ -425,7 +425,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                 // A zero opening, or an outdoor unit in Stop, halts this branch. Flow is drawn
                 // only for a positive opening in Cold mode. In Hot mode with a positive opening,
                 // the pipes keep their previous state.
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Stop)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     //室內機是關的，不流動
                     pipeline2_8.Stop();
@@ -433,14 +433,14 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                     pipeline2_10.Stop();
                 }
 
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cold)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     // In cooling, the liquid enters warm (shallow orange) and leaves cold (blue),
                     // flowing from the right and up the return.
                     pipeline2_8.SetColor = colorHeat_Shallow;
-                    pipeline2_8.Direction = OrientationEnum.Left;
+                    pipeline2_8.Direction = OrientationEnum.Reverse;
                     pipeline2_9.SetColor = colorCool;
-                    pipeline2_9.Direction = OrientationEnum.Left;
+                    pipeline2_9.Direction = OrientationEnum.Reverse;
                     pipeline2_10.SetColor = colorCool;
                     pipeline2_10.Direction = OrientationEnum.Up;
                 }
@@ -451,19 +451,19 @@ namespace frontend.Controll.SystemDiagram.V6.cold
         {
             Dispatcher.Invoke(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Stop)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     //室內機是關的，不流動
                     pipeline2_11.Stop();
                     pipeline2_12.Stop();
                     pipeline2_13.Stop();
                 }
-                else if (value > 0 && oduRunmode == SystemDiagramRunmode.Cold)
+                else if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline2_11.SetColor = colorHeat_Shallow;
-                    pipeline2_11.Direction = OrientationEnum.Left;
+                    pipeline2_11.Direction = OrientationEnum.Reverse;
                     pipeline2_12.SetColor = colorCool;
-                    pipeline2_12.Direction = OrientationEnum.Left;
+                    pipeline2_12.Direction = OrientationEnum.Reverse;
                     pipeline2_13.SetColor = colorCool;
                     pipeline2_13.Direction = OrientationEnum.Up;
                 }
@@ -474,19 +474,19 @@ namespace frontend.Controll.SystemDiagram.V6.cold
         {
             Dispatcher.Invoke(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Stop)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     //室內機是關的，不流動
                     pipeline2_14.Stop();
                     pipeline2_15.Stop();
                     pipeline2_16.Stop();
                 }
-                else if (value > 0 && oduRunmode == SystemDiagramRunmode.Cold)
+                else if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.Left;
+                    pipeline2_14.Direction = OrientationEnum.Reverse;
                     pipeline2_15.SetColor = colorCool;
-                    pipeline2_15.Direction = OrientationEnum.Left;
+                    pipeline2_15.Direction = OrientationEnum.Reverse;
                     pipeline2_16.SetColor = colorCool;
                     pipeline2_16.Direction = OrientationEnum.Up;
                 }
@@ -576,7 +576,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
         /// <param name="img">目標圖片</param>
         private void FanSpeedControl(ref Storyboard storyboard, Image img, SystemDiagramRunmode runMode, int speed)
         {
-            if (runMode == SystemDiagramRunmode.Stop || speed == 0)
+            if (runMode == SystemDiagramRunmode.关机 || speed == 0)
             {
                 // The storyboard is passed by ref so that clearing or creating it here updates the
                 // caller's field for that fan.
@@ -608,15 +608,15 @@ namespace frontend.Controll.SystemDiagram.V6.cold
         {
             switch (runMode)
             {
-                case SystemDiagramRunmode.Stop:
+                case SystemDiagramRunmode.关机:
                     image.Source = Properties.Resources.IDU_off.BitmapToBitmapSource();
                     break;
 
-                case SystemDiagramRunmode.Cold:
+                case SystemDiagramRunmode.制冷:
                     image.Source = Properties.Resources.IDU_EVAP.BitmapToBitmapSource();
                     break;
 
-                case SystemDiagramRunmode.Hot:
+                case SystemDiagramRunmode.制热:
                     image.Source = Properties.Resources.IDU_COND.BitmapToBitmapSource();
                     break;
 
@@ -636,25 +636,25 @@ namespace frontend.Controll.SystemDiagram.V6.cold
 
             // Whenever the unit is running, the pipe animation follows compressor 1 only. With
             // Odu_CompressorSpeed1 at 0, the pipes are stopped even in Cold or Hot mode.
-            if (runMode != SystemDiagramRunmode.Stop)
+            if (runMode != SystemDiagramRunmode.关机)
             {
                 INVRunSttaus(Odu_CompressorSpeed1 > 0);
             }
 
             // Stop always clears the flow with INVRunSttaus(false), whatever the compressor speed
             // still reports. The outdoor picture is switched to the off image.
-            if (runMode == SystemDiagramRunmode.Stop)
+            if (runMode == SystemDiagramRunmode.关机)
             {
                 image.Source = Properties.Resources.condenser_off.BitmapToBitmapSource();
                 INVRunSttaus(false);
             }
 
-            if (runMode == SystemDiagramRunmode.Cold)
+            if (runMode == SystemDiagramRunmode.制冷)
             {
                 image.Source = Properties.Resources.condenser_cond.BitmapToBitmapSource();
             }
 
-            if (runMode == SystemDiagramRunmode.Hot)
+            if (runMode == SystemDiagramRunmode.制热)
             {
                 image.Source = Properties.Resources.condenser_Evap.BitmapToBitmapSource();
             }
@@ -667,9 +667,9 @@ namespace frontend.Controll.SystemDiagram.V6.cold
         /// </summary>
         private void INVRunSttaus(bool status)
         {
-            if (status && oduRunmode != SystemDiagramRunmode.Stop)
+            if (status && oduRunmode != SystemDiagramRunmode.关机)
             {
-                if (oduRunmode != SystemDiagramRunmode.Stop)
+                if (oduRunmode != SystemDiagramRunmode.关机)
                 {
                     // Deep orange marks the hot discharge side, shallow orange the warm liquid
                     // side and blue the cold suction side. Each segment gets both a colour and a
@@ -677,35 +677,35 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                     pipeline2_1.SetColor = colorHeat_Deep;
                     pipeline2_1.Direction = OrientationEnum.Up;
                     pipeline2_2.SetColor = colorHeat_Deep;
-                    pipeline2_2.Direction = OrientationEnum.Left;
+                    pipeline2_2.Direction = OrientationEnum.Reverse;
                     pipeline2_3.SetColor = colorHeat_Shallow;
-                    pipeline2_3.Direction = OrientationEnum.Left;
+                    pipeline2_3.Direction = OrientationEnum.Reverse;
                     pipeline2_4.SetColor = colorHeat_Shallow;
                     pipeline2_4.Direction = OrientationEnum.Up;
                     pipeline2_5.SetColor = colorHeat_Shallow;
-                    pipeline2_5.Direction = OrientationEnum.Left;
+                    pipeline2_5.Direction = OrientationEnum.Reverse;
                     pipeline2_6.SetColor = colorHeat_Shallow;
-                    pipeline2_6.Direction = OrientationEnum.Left;
+                    pipeline2_6.Direction = OrientationEnum.Reverse;
                     pipeline2_7.SetColor = colorHeat_Shallow;
-                    pipeline2_7.Direction = OrientationEnum.Left;
+                    pipeline2_7.Direction = OrientationEnum.Reverse;
                     pipeline2_17.SetColor = colorCool;
                     pipeline2_17.Direction = OrientationEnum.Up;
                     pipeline2_18.SetColor = colorCool;
                     pipeline2_18.Direction = OrientationEnum.Up;
                     pipeline2_19.SetColor = colorCool;
-                    pipeline2_19.Direction = OrientationEnum.Left;
+                    pipeline2_19.Direction = OrientationEnum.Reverse;
                     pipeline2_20.SetColor = colorCool;
                     pipeline2_20.Direction = OrientationEnum.Up;
                     pipeline2_21.SetColor = colorCool;
-                    pipeline2_21.Direction = OrientationEnum.Left;
+                    pipeline2_21.Direction = OrientationEnum.Reverse;
                     pipeline2_22.SetColor = colorCool;
-                    pipeline2_22.Direction = OrientationEnum.Left;
+                    pipeline2_22.Direction = OrientationEnum.Reverse;
                     pipeline2_23.SetColor = colorCool;
-                    pipeline2_23.Direction = OrientationEnum.Left;
+                    pipeline2_23.Direction = OrientationEnum.Reverse;
                     pipeline2_24.SetColor = colorCool;
                     pipeline2_24.Direction = OrientationEnum.Up;
                     pipeline2_25.SetColor = colorCool;
-                    pipeline2_25.Direction = OrientationEnum.Left;
+                    pipeline2_25.Direction = OrientationEnum.Reverse;
                     pipeline2_26.SetColor = colorCool;
                     pipeline2_26.Direction = OrientationEnum.Up;
                     pipeline2_27.SetColor = colorCool;
@@ -715,7 +715,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                     pipeline2_29.SetColor = colorCool;
                     pipeline2_29.Direction = OrientationEnum.Up;
                     pipeline2_30.SetColor = colorCool;
-                    pipeline2_30.Direction = OrientationEnum.Left;
+                    pipeline2_30.Direction = OrientationEnum.Reverse;
                     pipeline2_31.SetColor = colorCool;
                     pipeline2_31.Direction = OrientationEnum.Up;
                     pipeline2_32.SetColor = colorCool;
@@ -723,22 +723,22 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                     pipeline2_33.SetColor = colorCool;
                     pipeline2_33.Direction = OrientationEnum.Up;
                     pipeline2_34.SetColor = colorCool;
-                    pipeline2_34.Direction = OrientationEnum.Left;
+                    pipeline2_34.Direction = OrientationEnum.Reverse;
                     pipeline2_35.SetColor = colorCool;
                     pipeline2_35.Direction = OrientationEnum.Up;
                     pipeline2_36.SetColor = colorCool;
                     pipeline2_36.Direction = OrientationEnum.Up;
                     pipeline2_37.SetColor = colorCool;
-                    pipeline2_37.Direction = OrientationEnum.Left;
+                    pipeline2_37.Direction = OrientationEnum.Reverse;
                     // pipeline2_38 is a bend and is started explicitly with Start. The straight
                     // segments only receive SetColor and Direction.
                     pipeline2_38.Start(colorHeat_Shallow, OrientationEnum.Up);
                     pipeline3_1.SetColor = colorHeat_Deep;
-                    pipeline3_1.Direction = OrientationEnum.Left;
+                    pipeline3_1.Direction = OrientationEnum.Reverse;
                     pipeline3_2.SetColor = colorHeat_Deep;
                     pipeline3_2.Direction = OrientationEnum.Up;
                     pipeline3_3.SetColor = colorHeat_Deep;
-                    pipeline3_3.Direction = OrientationEnum.Left;
+                    pipeline3_3.Direction = OrientationEnum.Reverse;
                     pipeline3_4.SetColor = colorHeat_Deep;
                     pipeline3_4.Direction = OrientationEnum.Up;
                     pipeline3_5.SetColor = colorHeat_Deep;

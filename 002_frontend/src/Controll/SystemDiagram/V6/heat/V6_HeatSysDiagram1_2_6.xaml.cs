@@ -219,8 +219,8 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 // indoor fields match the other way round, when the box name contains the field
                 // text, so that numbered boxes such as IduT1Temperature_1 find their shared indoor
                 // entry. The first match wins, and boxes without a match keep their default range.
-                List<ParametersInfoEntity> entityList = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.Odu, false);
-                List<ParametersInfoEntity> duplexList = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.Idu, false);
+                List<ParametersInfoEntity> entityList = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.ODU, false);
+                List<ParametersInfoEntity> duplexList = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.IDU, false);
                 foreach (Object uiElement in layout.Children)
                 {
                     if (uiElement.GetType() == typeof(InfoBox))
@@ -342,7 +342,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     // The valve icon follows the switch at once, but the capillary line is
                     // coloured only while the unit runs with the compressor turning. Turning the
                     // valve off always greys the line.
-                    if (oduRunmode != SystemDiagramRunmode.Stop && Odu_CompressorSpeed1 > 0)
+                    if (oduRunmode != SystemDiagramRunmode.关机 && Odu_CompressorSpeed1 > 0)
                     {
                         pipeline5_1.Stroke = colorHeat_Deep;
                         pipeline5_2.Stroke = colorHeat_Deep;
@@ -370,10 +370,10 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     img_odu_SV5.Source = Properties.Resources.Solenoid_valve1_on.BitmapToBitmapSource();
                     // SV5 animates its leg only when the unit is running and EXV C is open beyond
                     // 17, matching the sub-cooling rule in the EXV C handler.
-                    if (oduRunmode != SystemDiagramRunmode.Stop && Odu_ExvC > 17)
+                    if (oduRunmode != SystemDiagramRunmode.关机 && Odu_ExvC > 17)
                     {
                         pipeline2_18.SetColor = colorHeat_Shallow;
-                        pipeline2_18.Direction = OrientationEnum.Right;
+                        pipeline2_18.Direction = OrientationEnum.Forward;
                     }
                 }
                 else
@@ -396,16 +396,16 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 if (on && Odu_CompressorSpeed1 > 0)
                 {
                     img_odu_SV6.Source = Properties.Resources.Solenoid_valve2_on.BitmapToBitmapSource();
-                    if (oduRunmode == SystemDiagramRunmode.Evap)
+                    if (oduRunmode == SystemDiagramRunmode.制冷)
                     {
                         pipeline2_28.SetColor = colorHeat_Shallow;
-                        pipeline2_28.Direction = OrientationEnum.Left;
+                        pipeline2_28.Direction = OrientationEnum.Reverse;
 
                         pipeline2_29.SetColor = colorHeat_Shallow;
-                        pipeline2_29.Direction = OrientationEnum.Left;
+                        pipeline2_29.Direction = OrientationEnum.Reverse;
 
                         pipeline2_30.SetColor = colorHeat_Shallow;
-                        pipeline2_30.Direction = OrientationEnum.Right;
+                        pipeline2_30.Direction = OrientationEnum.Forward;
                     }
                 }
                 else
@@ -427,7 +427,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     img_odu_SV7.Source = Properties.Resources.Solenoid_valve4_on.BitmapToBitmapSource();
                     // Like SV4, but line 7 has no capillary image to swap, and line 7 exists only
                     // in figure 2 and 6 layouts.
-                    if (oduRunmode != SystemDiagramRunmode.Stop && Odu_CompressorSpeed1 > 0)
+                    if (oduRunmode != SystemDiagramRunmode.关机 && Odu_CompressorSpeed1 > 0)
                     {
                         pipeline7_1.Stroke = colorHeat_Deep;
                         pipeline7_2.Stroke = colorHeat_Deep;
@@ -491,7 +491,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             // This check runs before the dispatcher call, so oduRunmode is read on the caller's
             // thread. Figure 6 hides pipes 2_24 to 2_27, so they are never animated in that
             // layout.
-            if (oduRunmode == SystemDiagramRunmode.Stop || isFigure6)
+            if (oduRunmode == SystemDiagramRunmode.关机 || isFigure6)
             {
                 return;
             }
@@ -510,29 +510,29 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 }
 
                 //制冷
-                if (value > 0 && Odu_CompressorSpeed1 > 0 && oduRunmode == SystemDiagramRunmode.Evap)
+                if (value > 0 && Odu_CompressorSpeed1 > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline2_24.SetColor = colorHeat_Shallow;
-                    pipeline2_24.Direction = OrientationEnum.Right;
+                    pipeline2_24.Direction = OrientationEnum.Forward;
                     pipeline2_25.SetColor = colorHeat_Shallow;
-                    pipeline2_25.Direction = OrientationEnum.Left;
+                    pipeline2_25.Direction = OrientationEnum.Reverse;
                     pipeline2_26.SetColor = colorHeat_Shallow;
-                    pipeline2_26.Direction = OrientationEnum.Left;
+                    pipeline2_26.Direction = OrientationEnum.Reverse;
                     pipeline2_27.SetColor = colorHeat_Shallow;
-                    pipeline2_27.Direction = OrientationEnum.Left;
+                    pipeline2_27.Direction = OrientationEnum.Reverse;
                 }
 
                 //制热
-                if (value > 0 && Odu_CompressorSpeed1 > 0 && oduRunmode == SystemDiagramRunmode.heat)
+                if (value > 0 && Odu_CompressorSpeed1 > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline2_24.SetColor = colorCool;
-                    pipeline2_24.Direction = OrientationEnum.Left;
+                    pipeline2_24.Direction = OrientationEnum.Reverse;
                     pipeline2_25.SetColor = colorCool;
-                    pipeline2_25.Direction = OrientationEnum.Right;
+                    pipeline2_25.Direction = OrientationEnum.Forward;
                     pipeline2_26.SetColor = colorHeat_Shallow;
-                    pipeline2_26.Direction = OrientationEnum.Right;
+                    pipeline2_26.Direction = OrientationEnum.Forward;
                     pipeline2_27.SetColor = colorHeat_Shallow;
-                    pipeline2_27.Direction = OrientationEnum.Right;
+                    pipeline2_27.Direction = OrientationEnum.Forward;
                 }
             });
         }
@@ -543,7 +543,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
         /// <param name="value"></param>
         private void V6_HeatSysDiagram1_2_6_OduExvC(int value)
         {
-            if (oduRunmode == SystemDiagramRunmode.Stop)
+            if (oduRunmode == SystemDiagramRunmode.关机)
             {
                 return;
             }
@@ -568,28 +568,28 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 {
 
                     pipeline2_16.SetColor = colorHeat_Shallow;
-                    pipeline2_16.Direction = OrientationEnum.Right;
+                    pipeline2_16.Direction = OrientationEnum.Forward;
 
                     pipeline2_17.SetColor = colorHeat_Shallow;
-                    pipeline2_17.Direction = OrientationEnum.Right;
+                    pipeline2_17.Direction = OrientationEnum.Forward;
 
                     pipeline2_18.SetColor = colorHeat_Shallow;
-                    pipeline2_18.Direction = OrientationEnum.Right;
+                    pipeline2_18.Direction = OrientationEnum.Forward;
 
                     pipeline2_19.SetColor = colorHeat_Shallow;
-                    pipeline2_19.Direction = OrientationEnum.Right;
+                    pipeline2_19.Direction = OrientationEnum.Forward;
 
                     pipeline2_20.SetColor = colorHeat_Shallow;
-                    pipeline2_20.Direction = OrientationEnum.Left;
+                    pipeline2_20.Direction = OrientationEnum.Reverse;
 
                     pipeline2_21.SetColor = colorHeat_Shallow;
-                    pipeline2_21.Direction = OrientationEnum.Right;
+                    pipeline2_21.Direction = OrientationEnum.Forward;
 
                     pipeline2_22.SetColor = colorHeat_Shallow;
-                    pipeline2_22.Direction = OrientationEnum.Right;
+                    pipeline2_22.Direction = OrientationEnum.Forward;
 
                     pipeline2_23.SetColor = colorHeat_Shallow;
-                    pipeline2_23.Direction = OrientationEnum.Left;
+                    pipeline2_23.Direction = OrientationEnum.Reverse;
 
                 }
 
@@ -608,25 +608,25 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 if ((value > 17 && Odu_CompressorSpeed1 > 0 && Odu_Sv5.Equals("OFF") && Odu_Sv8A.Equals("ON")) || (value > 17 && Odu_Sv5.Equals("OFF")))
                 {
                     pipeline2_16.SetColor = colorHeat_Shallow;
-                    pipeline2_16.Direction = OrientationEnum.Right;
+                    pipeline2_16.Direction = OrientationEnum.Forward;
 
                     pipeline2_17.SetColor = colorHeat_Shallow;
-                    pipeline2_17.Direction = OrientationEnum.Right;
+                    pipeline2_17.Direction = OrientationEnum.Forward;
 
                     pipeline2_19.SetColor = colorHeat_Shallow;
-                    pipeline2_19.Direction = OrientationEnum.Right;
+                    pipeline2_19.Direction = OrientationEnum.Forward;
 
                     pipeline2_20.SetColor = colorHeat_Shallow;
-                    pipeline2_20.Direction = OrientationEnum.Left;
+                    pipeline2_20.Direction = OrientationEnum.Reverse;
 
                     pipeline2_21.SetColor = colorHeat_Shallow;
-                    pipeline2_21.Direction = OrientationEnum.Right;
+                    pipeline2_21.Direction = OrientationEnum.Forward;
 
                     pipeline2_22.SetColor = colorHeat_Shallow;
-                    pipeline2_22.Direction = OrientationEnum.Right;
+                    pipeline2_22.Direction = OrientationEnum.Forward;
 
                     pipeline2_23.SetColor = colorHeat_Shallow;
-                    pipeline2_23.Direction = OrientationEnum.Left;
+                    pipeline2_23.Direction = OrientationEnum.Reverse;
 
                     pipeline2_18.Stop();
                 }
@@ -702,35 +702,35 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 // A zero opening or an outdoor unit in Stop halts this indoor unit's three pipes.
                 // Evap feeds cool liquid in and sends the return out; heat reverses both
                 // directions.
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Stop)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_4.Stop();
                     pipeline2_10.Stop();
                     pipeline2_11.Stop();
                 }
 
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Evap)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_4.SetColor = colorCool;
-                    pipeline1_4.Direction = OrientationEnum.Right;
+                    pipeline1_4.Direction = OrientationEnum.Forward;
 
                     pipeline2_10.SetColor = colorHeat_Shallow;
-                    pipeline2_10.Direction = OrientationEnum.Left;
+                    pipeline2_10.Direction = OrientationEnum.Reverse;
 
                     pipeline2_11.SetColor = colorCool;
-                    pipeline2_11.Direction = OrientationEnum.Left;
+                    pipeline2_11.Direction = OrientationEnum.Reverse;
 
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.heat)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_4.SetColor = colorHeat_Deep;
-                    pipeline1_4.Direction = OrientationEnum.Left;
+                    pipeline1_4.Direction = OrientationEnum.Reverse;
 
                     pipeline2_10.SetColor = colorHeat_Shallow;
-                    pipeline2_10.Direction = OrientationEnum.Right;
+                    pipeline2_10.Direction = OrientationEnum.Forward;
 
                     pipeline2_11.SetColor = colorHeat_Shallow;
-                    pipeline2_11.Direction = OrientationEnum.Right;
+                    pipeline2_11.Direction = OrientationEnum.Forward;
                 }
             });
         }
@@ -743,35 +743,35 @@ namespace frontend.Controll.SystemDiagram.V6.heat
         {
             this.Dispatcher.Invoke(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Stop)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_5.Stop();
                     pipeline2_12.Stop();
                     pipeline2_13.Stop();
                 }
 
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Evap)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_5.SetColor = colorCool;
-                    pipeline1_5.Direction = OrientationEnum.Right;
+                    pipeline1_5.Direction = OrientationEnum.Forward;
 
                     pipeline2_12.SetColor = colorHeat_Shallow;
-                    pipeline2_12.Direction = OrientationEnum.Left;
+                    pipeline2_12.Direction = OrientationEnum.Reverse;
 
                     pipeline2_13.SetColor = colorCool;
-                    pipeline2_13.Direction = OrientationEnum.Left;
+                    pipeline2_13.Direction = OrientationEnum.Reverse;
 
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.heat)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_5.SetColor = colorHeat_Deep;
-                    pipeline1_5.Direction = OrientationEnum.Left;
+                    pipeline1_5.Direction = OrientationEnum.Reverse;
 
                     pipeline2_12.SetColor = colorHeat_Shallow;
-                    pipeline2_12.Direction = OrientationEnum.Right;
+                    pipeline2_12.Direction = OrientationEnum.Forward;
 
                     pipeline2_13.SetColor = colorHeat_Shallow;
-                    pipeline2_13.Direction = OrientationEnum.Right;
+                    pipeline2_13.Direction = OrientationEnum.Forward;
 
                 }
             });
@@ -785,35 +785,35 @@ namespace frontend.Controll.SystemDiagram.V6.heat
         {
             this.Dispatcher.Invoke(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Stop)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_6.Stop();
                     pipeline2_14.Stop();
                     pipeline2_15.Stop();
                 }
 
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Evap)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_6.SetColor = colorCool;
-                    pipeline1_6.Direction = OrientationEnum.Right;
+                    pipeline1_6.Direction = OrientationEnum.Forward;
 
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.Left;
+                    pipeline2_14.Direction = OrientationEnum.Reverse;
 
                     pipeline2_15.SetColor = colorCool;
-                    pipeline2_15.Direction = OrientationEnum.Left;
+                    pipeline2_15.Direction = OrientationEnum.Reverse;
 
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.heat)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_6.SetColor = colorHeat_Deep;
-                    pipeline1_6.Direction = OrientationEnum.Left;
+                    pipeline1_6.Direction = OrientationEnum.Reverse;
 
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.Right;
+                    pipeline2_14.Direction = OrientationEnum.Forward;
 
                     pipeline2_15.SetColor = colorHeat_Shallow;
-                    pipeline2_15.Direction = OrientationEnum.Right;
+                    pipeline2_15.Direction = OrientationEnum.Forward;
 
                 }
             });
@@ -922,7 +922,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
         {
             // Stop mode or zero speed removes the running animation from the image and drops the
             // storyboard, so the next non-zero speed builds a fresh one.
-            if (runMode == SystemDiagramRunmode.Stop || speed == 0)
+            if (runMode == SystemDiagramRunmode.关机 || speed == 0)
             {
                 storyboard?.Remove(img);
                 storyboard = null;
@@ -952,13 +952,13 @@ namespace frontend.Controll.SystemDiagram.V6.heat
         {
             switch (runMode)
             {
-                case SystemDiagramRunmode.Stop:
+                case SystemDiagramRunmode.关机:
                     image.Source = Properties.Resources.IDU_off.BitmapToBitmapSource();
                     break;
-                case SystemDiagramRunmode.Evap:
+                case SystemDiagramRunmode.制冷:
                     image.Source = Properties.Resources.IDU_EVAP.BitmapToBitmapSource();
                     break;
-                case SystemDiagramRunmode.heat:
+                case SystemDiagramRunmode.制热:
                     image.Source = Properties.Resources.IDU_COND.BitmapToBitmapSource();
                     break;
             }
@@ -975,7 +975,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             // The mode is stored before anything else because INVRunSttaus and every valve handler
             // read oduRunmode to decide colours and directions.
             oduRunmode = runMode;
-            if (runMode != SystemDiagramRunmode.Stop)
+            if (runMode != SystemDiagramRunmode.关机)
             {
                 // Any running mode shows the four-way valve as energised; the compressor pipes
                 // animate only if the last reported speed is above zero.
@@ -983,7 +983,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 INVRunSttaus(Odu_CompressorSpeed1 > 0);
             }
 
-            if (runMode == SystemDiagramRunmode.Stop)
+            if (runMode == SystemDiagramRunmode.关机)
             {
                 image.Source = Properties.Resources.condenser_off.BitmapToBitmapSource();
                 img_odu_ESC.Source = Properties.Resources.four_way_valve_off.BitmapToBitmapSource();
@@ -992,12 +992,12 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 
             // Evap (cooling) shows the outdoor coil as condenser and heat shows it as evaporator;
             // the resource names are reversed relative to the mode names on purpose.
-            if (runMode == SystemDiagramRunmode.Evap)
+            if (runMode == SystemDiagramRunmode.制冷)
             {
                 image.Source = Properties.Resources.condenser_cond.BitmapToBitmapSource();
             }
 
-            if (runMode == SystemDiagramRunmode.heat)
+            if (runMode == SystemDiagramRunmode.制热)
             {
                 image.Source = Properties.Resources.condenser_Evap.BitmapToBitmapSource();
             }
@@ -1013,9 +1013,9 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             // and stops all of them otherwise. The outer check already excludes Stop, so the inner
             // check at the next level always passes; the Evap and heat branches below only set
             // directions and mode-specific colours on top of the colours set first.
-            if (status && oduRunmode != SystemDiagramRunmode.Stop)
+            if (status && oduRunmode != SystemDiagramRunmode.关机)
             {
-                    if (oduRunmode != SystemDiagramRunmode.Stop)
+                    if (oduRunmode != SystemDiagramRunmode.关机)
                     {
                         pipeline2_4.SetColor = colorHeat_Shallow;//室外机-1 -拖拽
                         pipeline2_5.SetColor = colorHeat_Shallow;//室外机-2
@@ -1043,34 +1043,34 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                         }
 
                         pipeline3_1.SetColor = colorHeat_Deep;
-                        pipeline3_1.Direction = OrientationEnum.Right;
+                        pipeline3_1.Direction = OrientationEnum.Forward;
                         pipeline3_2.SetColor = colorHeat_Deep;
-                        pipeline3_2.Direction = OrientationEnum.Right;
+                        pipeline3_2.Direction = OrientationEnum.Forward;
                         pipeline3_3.SetColor = colorHeat_Deep;
-                        pipeline3_3.Direction = OrientationEnum.Left;
+                        pipeline3_3.Direction = OrientationEnum.Reverse;
                         pipeline3_4.SetColor = colorHeat_Deep;
-                        pipeline3_4.Direction = OrientationEnum.Right;
+                        pipeline3_4.Direction = OrientationEnum.Forward;
 
                         pipeline4_1.SetColor = colorCool;
-                        pipeline4_1.Direction = OrientationEnum.Right;
+                        pipeline4_1.Direction = OrientationEnum.Forward;
                         pipeline4_2.SetColor = colorCool;
-                        pipeline4_2.Direction = OrientationEnum.Left;
+                        pipeline4_2.Direction = OrientationEnum.Reverse;
                         pipeline4_3.SetColor = colorCool;
-                        pipeline4_3.Direction = OrientationEnum.Left;
+                        pipeline4_3.Direction = OrientationEnum.Reverse;
                         pipeline4_4.SetColor = colorCool;
-                        pipeline4_4.Direction = OrientationEnum.Right;
+                        pipeline4_4.Direction = OrientationEnum.Forward;
                         pipeline4_5.SetColor = colorCool;
-                        pipeline4_5.Direction = OrientationEnum.Left;
+                        pipeline4_5.Direction = OrientationEnum.Reverse;
                         pipeline4_6.SetColor = colorCool;
-                        pipeline4_6.Direction = OrientationEnum.Left;
+                        pipeline4_6.Direction = OrientationEnum.Reverse;
                         pipeline4_7.SetColor = colorCool;
-                        pipeline4_7.Direction = OrientationEnum.Right;
+                        pipeline4_7.Direction = OrientationEnum.Forward;
                         pipeline4_8.SetColor = colorCool;
-                        pipeline4_8.Direction = OrientationEnum.Right;
+                        pipeline4_8.Direction = OrientationEnum.Forward;
                         pipeline4_9.SetColor = colorCool;
-                        pipeline4_9.Direction = OrientationEnum.Right;
+                        pipeline4_9.Direction = OrientationEnum.Forward;
                         pipeline4_10.SetColor = colorCool;
-                        pipeline4_10.Direction = OrientationEnum.Left;
+                        pipeline4_10.Direction = OrientationEnum.Reverse;
 
                         //室内去室外
                         pipeline6_1.Stroke = colorHeat_Deep;
@@ -1089,99 +1089,99 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                         V6_HeatSysDiagram1_2_6_OduExvB(Odu_ExvB);
                     }
 
-                    if (oduRunmode == SystemDiagramRunmode.Evap)
+                    if (oduRunmode == SystemDiagramRunmode.制冷)
                     {
 
                         pipeline1_1.SetColor = colorCool;
-                        pipeline1_1.Direction = OrientationEnum.Left;
+                        pipeline1_1.Direction = OrientationEnum.Reverse;
                         pipeline1_2.SetColor = colorCool;
-                        pipeline1_2.Direction = OrientationEnum.Right;
+                        pipeline1_2.Direction = OrientationEnum.Forward;
                         pipeline1_3.SetColor = colorCool;
-                        pipeline1_3.Direction = OrientationEnum.Right;
+                        pipeline1_3.Direction = OrientationEnum.Forward;
                         pipeline2_1.SetColor = colorHeat_Deep;
-                        pipeline2_1.Direction = OrientationEnum.Right;
+                        pipeline2_1.Direction = OrientationEnum.Forward;
                         pipeline2_2.SetColor = colorHeat_Deep;
-                        pipeline2_2.Direction = OrientationEnum.Left;
+                        pipeline2_2.Direction = OrientationEnum.Reverse;
                         pipeline2_3.SetColor = colorHeat_Shallow;
-                        pipeline2_3.Direction = OrientationEnum.Left;
+                        pipeline2_3.Direction = OrientationEnum.Reverse;
 
-                        pipeline2_4.Direction = OrientationEnum.Left;
-                        pipeline2_5.Direction = OrientationEnum.Left;
-                        pipeline2_6.Direction = OrientationEnum.Left;
-                        pipeline2_7.Direction = OrientationEnum.Right;
-                        pipeline2_8.Direction = OrientationEnum.Left;
-                        pipeline2_9.Direction = OrientationEnum.Left;
-                        pipeline2_33.Direction = OrientationEnum.Right;
-                        pipeline2_34.Direction = OrientationEnum.Left;
-                        pipeline2_35.Direction = OrientationEnum.Left;
+                        pipeline2_4.Direction = OrientationEnum.Reverse;
+                        pipeline2_5.Direction = OrientationEnum.Reverse;
+                        pipeline2_6.Direction = OrientationEnum.Reverse;
+                        pipeline2_7.Direction = OrientationEnum.Forward;
+                        pipeline2_8.Direction = OrientationEnum.Reverse;
+                        pipeline2_9.Direction = OrientationEnum.Reverse;
+                        pipeline2_33.Direction = OrientationEnum.Forward;
+                        pipeline2_34.Direction = OrientationEnum.Reverse;
+                        pipeline2_35.Direction = OrientationEnum.Reverse;
                         // pipeline2_36 is a bend control started with colour and direction in one
                         // call, unlike the straight pipes, which take SetColor and Direction
                         // separately.
-                        pipeline2_36.Start(colorHeat_Shallow, OrientationEnum.Left);
+                        pipeline2_36.Start(colorHeat_Shallow, OrientationEnum.Reverse);
 
                         if (isFigure2 || isFigure6)
                         {
                             pipeline2_31.SetColor = colorHeat_Shallow;
-                            pipeline2_31.Direction = OrientationEnum.Left;
+                            pipeline2_31.Direction = OrientationEnum.Reverse;
 
-                            pipeline2_32.Direction = OrientationEnum.Left;
+                            pipeline2_32.Direction = OrientationEnum.Reverse;
                         }
                         else
                         {
                             pipeline2_24.SetColor = colorHeat_Shallow;
-                            pipeline2_24.Direction = OrientationEnum.Right;
+                            pipeline2_24.Direction = OrientationEnum.Forward;
                             pipeline2_25.SetColor = colorHeat_Shallow;
-                            pipeline2_25.Direction = OrientationEnum.Left;
+                            pipeline2_25.Direction = OrientationEnum.Reverse;
 
-                            pipeline2_26.Direction = OrientationEnum.Left;
-                            pipeline2_27.Direction = OrientationEnum.Left;
+                            pipeline2_26.Direction = OrientationEnum.Reverse;
+                            pipeline2_27.Direction = OrientationEnum.Reverse;
                         }
 
                     }
 
-                    if (oduRunmode == SystemDiagramRunmode.heat)
+                    if (oduRunmode == SystemDiagramRunmode.制热)
                     {
                         pipeline1_1.SetColor = colorHeat_Deep;
-                        pipeline1_1.Direction = OrientationEnum.Right;
+                        pipeline1_1.Direction = OrientationEnum.Forward;
                         pipeline1_2.SetColor = colorHeat_Deep;
-                        pipeline1_2.Direction = OrientationEnum.Left;
+                        pipeline1_2.Direction = OrientationEnum.Reverse;
                         pipeline1_3.SetColor = colorHeat_Deep;
-                        pipeline1_3.Direction = OrientationEnum.Left;
+                        pipeline1_3.Direction = OrientationEnum.Reverse;
 
                         pipeline2_1.SetColor = colorCool;
-                        pipeline2_1.Direction = OrientationEnum.Left;
+                        pipeline2_1.Direction = OrientationEnum.Reverse;
                         pipeline2_2.SetColor = colorCool;
-                        pipeline2_2.Direction = OrientationEnum.Right;
+                        pipeline2_2.Direction = OrientationEnum.Forward;
                         pipeline2_3.SetColor = colorCool;
-                        pipeline2_3.Direction = OrientationEnum.Right;
+                        pipeline2_3.Direction = OrientationEnum.Forward;
 
-                        pipeline2_4.Direction = OrientationEnum.Right;
-                        pipeline2_5.Direction = OrientationEnum.Right;
-                        pipeline2_6.Direction = OrientationEnum.Right;
-                        pipeline2_7.Direction = OrientationEnum.Left;
-                        pipeline2_8.Direction = OrientationEnum.Right;
-                        pipeline2_9.Direction = OrientationEnum.Right;
-                        pipeline2_33.Direction = OrientationEnum.Left;
-                        pipeline2_34.Direction = OrientationEnum.Right;
-                        pipeline2_35.Direction = OrientationEnum.Right;
-                        pipeline2_36.Start(colorHeat_Shallow, OrientationEnum.Right);
+                        pipeline2_4.Direction = OrientationEnum.Forward;
+                        pipeline2_5.Direction = OrientationEnum.Forward;
+                        pipeline2_6.Direction = OrientationEnum.Forward;
+                        pipeline2_7.Direction = OrientationEnum.Reverse;
+                        pipeline2_8.Direction = OrientationEnum.Forward;
+                        pipeline2_9.Direction = OrientationEnum.Forward;
+                        pipeline2_33.Direction = OrientationEnum.Reverse;
+                        pipeline2_34.Direction = OrientationEnum.Forward;
+                        pipeline2_35.Direction = OrientationEnum.Forward;
+                        pipeline2_36.Start(colorHeat_Shallow, OrientationEnum.Forward);
 
                         if (isFigure2 || isFigure6)
                         {
                             pipeline2_31.SetColor = colorCool;
-                            pipeline2_31.Direction = OrientationEnum.Right;
+                            pipeline2_31.Direction = OrientationEnum.Forward;
 
-                            pipeline2_32.Direction = OrientationEnum.Right;
+                            pipeline2_32.Direction = OrientationEnum.Forward;
                         }
                         else
                         {
                             pipeline2_24.SetColor = colorCool;
-                            pipeline2_24.Direction = OrientationEnum.Left;
+                            pipeline2_24.Direction = OrientationEnum.Reverse;
                             pipeline2_25.SetColor = colorCool;
-                            pipeline2_25.Direction = OrientationEnum.Right;
+                            pipeline2_25.Direction = OrientationEnum.Forward;
 
-                            pipeline2_26.Direction = OrientationEnum.Right;
-                            pipeline2_27.Direction = OrientationEnum.Right;
+                            pipeline2_26.Direction = OrientationEnum.Forward;
+                            pipeline2_27.Direction = OrientationEnum.Forward;
                         }
                     }
             }

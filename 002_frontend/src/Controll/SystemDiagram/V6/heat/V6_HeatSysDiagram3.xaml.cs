@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using backend = model;
 using frontend.Properties;
 using dal;
 using model;
@@ -241,7 +240,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     img_odu_SV4.Source = Properties.Resources.Solenoid_valve4_on.BitmapToBitmapSource(); ;
                     // The SV4 lines light up only while the unit runs and a compressor turns. An
                     // open valve with idle compressors shows the open valve image but grey lines.
-                    if (oduRunmode != SystemDiagramRunmode.Off && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (oduRunmode != SystemDiagramRunmode.关机 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline5_1.Stroke = colorHeat_Deep;
                         pipeline5_2.Stroke = colorHeat_Deep;
@@ -268,10 +267,10 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     img_odu_SV5.Source = Properties.Resources.Solenoid_valve1_on.BitmapToBitmapSource();
                     // SV5's segment animates only above 17, matching the threshold in the ExvC
                     // handler, which also stops 2_18 whenever SV5 reads "OFF".
-                    if (oduRunmode != SystemDiagramRunmode.Off && Odu_ExvC > 17)
+                    if (oduRunmode != SystemDiagramRunmode.关机 && Odu_ExvC > 17)
                     {
                         pipeline2_18.SetColor = colorHeat_Shallow;
-                        pipeline2_18.Direction = backend.OrientationEnum.Forward;
+                        pipeline2_18.Direction = OrientationEnum.Forward;
                     }
                 }
                 else
@@ -290,14 +289,14 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 if (on && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     img_odu_SV6.Source = Properties.Resources.Solenoid_valve2_on.BitmapToBitmapSource();
-                    if (oduRunmode == SystemDiagramRunmode.Cond)
+                    if (oduRunmode == SystemDiagramRunmode.制热)
                     {
                         pipeline2_28.SetColor = colorHeat_Shallow;
-                        pipeline2_28.Direction = backend.OrientationEnum.Backward;
+                        pipeline2_28.Direction = OrientationEnum.Reverse;
                         pipeline2_29.SetColor = colorHeat_Shallow;
-                        pipeline2_29.Direction = backend.OrientationEnum.Backward;
+                        pipeline2_29.Direction = OrientationEnum.Reverse;
                         pipeline2_30.SetColor = colorHeat_Shallow;
-                        pipeline2_30.Direction = backend.OrientationEnum.Forward;
+                        pipeline2_30.Direction = OrientationEnum.Forward;
                     }
                 }
                 else
@@ -335,7 +334,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     if (Odu_ExvC > 17)
                     {
                         pipeline2_37.SetColor = colorHeat_Shallow;
-                        pipeline2_37.Direction = backend.OrientationEnum.Forward;
+                        pipeline2_37.Direction = OrientationEnum.Forward;
                         pipeline2_38.SetColor = colorHeat_Shallow;
                     }
                 }
@@ -355,7 +354,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 {
                     img_odu_SV9.Source = Properties.Resources.Solenoid_valve2_on.BitmapToBitmapSource();
                     pipeline3_10.SetColor = colorHeat_Deep;
-                    pipeline3_10.Direction = backend.OrientationEnum.Backward;
+                    pipeline3_10.Direction = OrientationEnum.Reverse;
                 }
                 else
                 {
@@ -385,7 +384,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
         {
             // Same early return as ExvC: updates during Off are dropped, and the pipes are left to
             // the stop branch of INVRunSttaus.
-            if (oduRunmode == SystemDiagramRunmode.Off) { return; }
+            if (oduRunmode == SystemDiagramRunmode.关机) { return; }
             Dispatcher.Invoke(new Action(() =>
             {
                 if (value <= 0)
@@ -397,27 +396,27 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 }
                 // With ExvB above 0 but neither compressor running, or a mode other than Cond or
                 // Evap, neither block runs and the pipes keep their previous state.
-                if (value > 0 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0) && oduRunmode == SystemDiagramRunmode.Cond)
+                if (value > 0 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0) && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline2_24.SetColor = colorHeat_Shallow;
-                    pipeline2_24.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_24.Direction = OrientationEnum.Forward;
                     pipeline2_25.SetColor = colorHeat_Shallow;
-                    pipeline2_25.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_25.Direction = OrientationEnum.Reverse;
                     pipeline2_26.SetColor = colorHeat_Shallow;
-                    pipeline2_26.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_26.Direction = OrientationEnum.Reverse;
                     pipeline2_27.SetColor = colorHeat_Shallow;
-                    pipeline2_27.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_27.Direction = OrientationEnum.Reverse;
                 }
-                if (value > 0 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0) && oduRunmode == SystemDiagramRunmode.Evap)
+                if (value > 0 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0) && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline2_24.SetColor = colorCool;
-                    pipeline2_24.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_24.Direction = OrientationEnum.Reverse;
                     pipeline2_25.SetColor = colorCool;
-                    pipeline2_25.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_25.Direction = OrientationEnum.Forward;
                     pipeline2_26.SetColor = colorHeat_Shallow;
-                    pipeline2_26.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_26.Direction = OrientationEnum.Forward;
                     pipeline2_27.SetColor = colorHeat_Shallow;
-                    pipeline2_27.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_27.Direction = OrientationEnum.Forward;
                 }
             }));
         }
@@ -426,7 +425,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             // This returns before dispatching, so while the outdoor unit is off an ExvC update
             // changes nothing on screen. INVRunSttaus stops these pipes itself when the unit goes
             // off.
-            if (oduRunmode == SystemDiagramRunmode.Off) { return; }
+            if (oduRunmode == SystemDiagramRunmode.关机) { return; }
             Dispatcher.Invoke(new Action(() =>
             {
                 // Stopping every segment first and then restarting them all above 17 lets the
@@ -449,27 +448,27 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 if (value > 17)
                 {
                     pipeline2_16.SetColor = colorHeat_Shallow;
-                    pipeline2_16.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_16.Direction = OrientationEnum.Forward;
                     pipeline2_17.SetColor = colorHeat_Shallow;
-                    pipeline2_17.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_17.Direction = OrientationEnum.Forward;
                     pipeline2_18.SetColor = colorHeat_Shallow;
-                    pipeline2_18.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_18.Direction = OrientationEnum.Forward;
                     pipeline2_19.SetColor = colorHeat_Shallow;
-                    pipeline2_19.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_19.Direction = OrientationEnum.Forward;
                     pipeline2_20.SetColor = colorHeat_Shallow;
-                    pipeline2_20.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_20.Direction = OrientationEnum.Reverse;
                     pipeline2_21.SetColor = colorHeat_Shallow;
-                    pipeline2_21.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_21.Direction = OrientationEnum.Forward;
                     pipeline2_22.SetColor = colorHeat_Shallow;
-                    pipeline2_22.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_22.Direction = OrientationEnum.Forward;
                     pipeline2_23.SetColor = colorHeat_Shallow;
-                    pipeline2_23.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_23.Direction = OrientationEnum.Reverse;
                     pipeline2_36.SetColor = colorHeat_Shallow;
-                    pipeline2_36.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_36.Direction = OrientationEnum.Forward;
                     pipeline2_37.SetColor = colorHeat_Shallow;
-                    pipeline2_37.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_37.Direction = OrientationEnum.Forward;
                     pipeline2_38.SetColor = colorHeat_Shallow;
-                    pipeline2_38.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_38.Direction = OrientationEnum.Reverse;
                 }
                 // Each closed valve stops only the segments that belong to it. So with SV8A off
                 // and SV8B on, 2_37 and 2_38 keep running while 2_22, 2_23 and 2_36 stop.
@@ -546,7 +545,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             {
                 // A value of zero or Off mode stops this unit's branch. A negative value matches
                 // neither block, so the pipes keep their last state.
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Off)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_4.Stop();
                     pipeline2_10.Stop();
@@ -554,23 +553,23 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 }
                 // In Cond the liquid line is drawn cool and flows forward. Evap reverses every
                 // segment and draws the pipe in heat colours.
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cond)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_4.SetColor = colorCool;
-                    pipeline1_4.Direction = backend.OrientationEnum.Forward;
+                    pipeline1_4.Direction = OrientationEnum.Forward;
                     pipeline2_10.SetColor = colorHeat_Shallow;
-                    pipeline2_10.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_10.Direction = OrientationEnum.Reverse;
                     pipeline2_11.SetColor = colorCool;
-                    pipeline2_11.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_11.Direction = OrientationEnum.Reverse;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Evap)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_4.SetColor = colorHeat_Deep;
-                    pipeline1_4.Direction = backend.OrientationEnum.Backward;
+                    pipeline1_4.Direction = OrientationEnum.Reverse;
                     pipeline2_10.SetColor = colorHeat_Shallow;
-                    pipeline2_10.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_10.Direction = OrientationEnum.Forward;
                     pipeline2_11.SetColor = colorHeat_Shallow;
-                    pipeline2_11.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_11.Direction = OrientationEnum.Forward;
                 }
             }));
         }
@@ -578,29 +577,29 @@ namespace frontend.Controll.SystemDiagram.V6.heat
         {
             Dispatcher.Invoke(new Action(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Off)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_5.Stop();
                     pipeline2_12.Stop();
                     pipeline2_13.Stop();
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cond)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_5.SetColor = colorCool;
-                    pipeline1_5.Direction = backend.OrientationEnum.Forward;
+                    pipeline1_5.Direction = OrientationEnum.Forward;
                     pipeline2_12.SetColor = colorHeat_Shallow;
-                    pipeline2_12.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_12.Direction = OrientationEnum.Reverse;
                     pipeline2_13.SetColor = colorCool;
-                    pipeline2_13.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_13.Direction = OrientationEnum.Reverse;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Evap)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_5.SetColor = colorHeat_Deep;
-                    pipeline1_5.Direction = backend.OrientationEnum.Backward;
+                    pipeline1_5.Direction = OrientationEnum.Reverse;
                     pipeline2_12.SetColor = colorHeat_Shallow;
-                    pipeline2_12.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_12.Direction = OrientationEnum.Forward;
                     pipeline2_13.SetColor = colorHeat_Shallow;
-                    pipeline2_13.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_13.Direction = OrientationEnum.Forward;
                 }
             }));
         }
@@ -608,29 +607,29 @@ namespace frontend.Controll.SystemDiagram.V6.heat
         {
             Dispatcher.Invoke(new Action(() =>
             {
-                if (value == 0 || oduRunmode == SystemDiagramRunmode.Off)
+                if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline1_6.Stop();
                     pipeline2_14.Stop();
                     pipeline2_15.Stop();
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Cond)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_6.SetColor = colorCool;
-                    pipeline1_6.Direction = backend.OrientationEnum.Forward;
+                    pipeline1_6.Direction = OrientationEnum.Forward;
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_14.Direction = OrientationEnum.Reverse;
                     pipeline2_15.SetColor = colorCool;
-                    pipeline2_15.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_15.Direction = OrientationEnum.Reverse;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Evap)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_6.SetColor = colorHeat_Deep;
-                    pipeline1_6.Direction = backend.OrientationEnum.Backward;
+                    pipeline1_6.Direction = OrientationEnum.Reverse;
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_14.Direction = OrientationEnum.Forward;
                     pipeline2_15.SetColor = colorHeat_Shallow;
-                    pipeline2_15.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_15.Direction = OrientationEnum.Forward;
                 }
             }));
         }
@@ -724,7 +723,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
         /// </summary>
         private void FanSpeedControl(ref Storyboard storyboard, Image img, SystemDiagramRunmode runMode, int speed)
         {
-            if (runMode == SystemDiagramRunmode.Off || speed == 0)
+            if (runMode == SystemDiagramRunmode.关机 || speed == 0)
             {
                 if (storyboard != null)
                 {
@@ -754,13 +753,13 @@ namespace frontend.Controll.SystemDiagram.V6.heat
         {
             switch (runMode)
             {
-                case SystemDiagramRunmode.Off:
+                case SystemDiagramRunmode.关机:
                     image.Source = Properties.Resources.IDU_off.BitmapToBitmapSource();
                     break;
-                case SystemDiagramRunmode.Cond:
+                case SystemDiagramRunmode.制热:
                     image.Source = Properties.Resources.IDU_EVAP.BitmapToBitmapSource();
                     break;
-                case SystemDiagramRunmode.Evap:
+                case SystemDiagramRunmode.制冷:
                     image.Source = Properties.Resources.IDU_COND.BitmapToBitmapSource();
                     break;
             }
@@ -770,7 +769,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             // The mode must be stored before INVRunSttaus runs, because that method and every
             // valve handler it calls read oduRunmode rather than the argument.
             oduRunmode = runMode;
-            if (runMode != SystemDiagramRunmode.Off)
+            if (runMode != SystemDiagramRunmode.关机)
             {
                 img_odu_ESC.Source = Properties.Resources.four_way_valve_on.BitmapToBitmapSource();
                 // Switching out of Off while a compressor already runs rebuilds the pipe animation
@@ -779,17 +778,17 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             }
             // Off resets the condenser and four-way valve images and stops every pipe through
             // INVRunSttaus(false).
-            if (runMode == SystemDiagramRunmode.Off)
+            if (runMode == SystemDiagramRunmode.关机)
             {
                 image.Source = Properties.Resources.condenser_off.BitmapToBitmapSource();
                 img_odu_ESC.Source = Properties.Resources.four_way_valve_off.BitmapToBitmapSource();
                 INVRunSttaus(false);
             }
-            if (runMode == SystemDiagramRunmode.Cond)
+            if (runMode == SystemDiagramRunmode.制热)
             {
                 image.Source = Properties.Resources.condenser_cond.BitmapToBitmapSource();
             }
-            if (runMode == SystemDiagramRunmode.Evap)
+            if (runMode == SystemDiagramRunmode.制冷)
             {
                 image.Source = Properties.Resources.condenser_Evap.BitmapToBitmapSource();
             }
@@ -800,12 +799,12 @@ namespace frontend.Controll.SystemDiagram.V6.heat
         /// </summary>
         private void INVRunSttaus(bool status)
         {
-            if (status && oduRunmode != SystemDiagramRunmode.Off)
+            if (status && oduRunmode != SystemDiagramRunmode.关机)
             {
                 //INV与ODU主管的管道是否有液体流动
                 #region INV与ODU主管
 
-                if (oduRunmode != SystemDiagramRunmode.Off)
+                if (oduRunmode != SystemDiagramRunmode.关机)
                 {
                     pipeline2_4.SetColor = colorHeat_Shallow;//暖气常开通路
                     pipeline2_5.SetColor = colorHeat_Shallow;
@@ -821,50 +820,50 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     pipeline2_35.SetColor = colorHeat_Shallow;
 
                     pipeline3_1.SetColor = colorHeat_Deep;//INV旁通管道
-                    pipeline3_1.Direction = backend.OrientationEnum.Forward;
+                    pipeline3_1.Direction = OrientationEnum.Forward;
                     pipeline3_2.SetColor = colorHeat_Deep;
-                    pipeline3_2.Direction = backend.OrientationEnum.Forward;
+                    pipeline3_2.Direction = OrientationEnum.Forward;
                     pipeline3_3.SetColor = colorHeat_Deep;
-                    pipeline3_3.Direction = backend.OrientationEnum.Backward;
+                    pipeline3_3.Direction = OrientationEnum.Reverse;
                     pipeline3_4.SetColor = colorHeat_Deep;
-                    pipeline3_4.Direction = backend.OrientationEnum.Forward;
+                    pipeline3_4.Direction = OrientationEnum.Forward;
                     pipeline3_5.SetColor = colorHeat_Deep;
-                    pipeline3_5.Direction = backend.OrientationEnum.Forward;
+                    pipeline3_5.Direction = OrientationEnum.Forward;
                     pipeline3_6.SetColor = colorHeat_Deep;
-                    pipeline3_6.Direction = backend.OrientationEnum.Forward;
+                    pipeline3_6.Direction = OrientationEnum.Forward;
                     pipeline3_7.SetColor = colorHeat_Deep;
-                    pipeline3_7.Direction = backend.OrientationEnum.Forward;
+                    pipeline3_7.Direction = OrientationEnum.Forward;
                     pipeline3_8.SetColor = colorHeat_Deep;
-                    pipeline3_8.Direction = backend.OrientationEnum.Backward;
+                    pipeline3_8.Direction = OrientationEnum.Reverse;
                     pipeline3_9.SetColor = colorHeat_Deep;
-                    pipeline3_9.Direction = backend.OrientationEnum.Forward;
+                    pipeline3_9.Direction = OrientationEnum.Forward;
 
                     pipeline4_1.SetColor = colorCool;//INV吸气管
-                    pipeline4_1.Direction = backend.OrientationEnum.Forward;
+                    pipeline4_1.Direction = OrientationEnum.Forward;
                     pipeline4_2.SetColor = colorCool;
-                    pipeline4_2.Direction = backend.OrientationEnum.Backward;
+                    pipeline4_2.Direction = OrientationEnum.Reverse;
                     pipeline4_3.SetColor = colorCool;
-                    pipeline4_3.Direction = backend.OrientationEnum.Backward;
+                    pipeline4_3.Direction = OrientationEnum.Reverse;
                     pipeline4_4.SetColor = colorCool;
-                    pipeline4_4.Direction = backend.OrientationEnum.Forward;
+                    pipeline4_4.Direction = OrientationEnum.Forward;
                     pipeline4_5.SetColor = colorCool;
-                    pipeline4_5.Direction = backend.OrientationEnum.Backward;
+                    pipeline4_5.Direction = OrientationEnum.Reverse;
                     pipeline4_6.SetColor = colorCool;
-                    pipeline4_6.Direction = backend.OrientationEnum.Backward;
+                    pipeline4_6.Direction = OrientationEnum.Reverse;
                     pipeline4_7.SetColor = colorCool;
-                    pipeline4_7.Direction = backend.OrientationEnum.Forward;
+                    pipeline4_7.Direction = OrientationEnum.Forward;
                     pipeline4_8.SetColor = colorCool;
-                    pipeline4_8.Direction = backend.OrientationEnum.Forward;
+                    pipeline4_8.Direction = OrientationEnum.Forward;
                     pipeline4_9.SetColor = colorCool;
-                    pipeline4_9.Direction = backend.OrientationEnum.Forward;
+                    pipeline4_9.Direction = OrientationEnum.Forward;
                     pipeline4_10.SetColor = colorCool;
-                    pipeline4_10.Direction = backend.OrientationEnum.Backward;
+                    pipeline4_10.Direction = OrientationEnum.Reverse;
                     pipeline4_11.SetColor = colorCool;
-                    pipeline4_11.Direction = backend.OrientationEnum.Forward;
+                    pipeline4_11.Direction = OrientationEnum.Forward;
                     pipeline4_12.SetColor = colorCool;
-                    pipeline4_12.Direction = backend.OrientationEnum.Forward;
+                    pipeline4_12.Direction = OrientationEnum.Forward;
                     pipeline4_13.SetColor = colorCool;
-                    pipeline4_13.Direction = backend.OrientationEnum.Backward;
+                    pipeline4_13.Direction = OrientationEnum.Reverse;
 
                     //IDU连接管与管2-No
                     pipeline6_1.Stroke = colorHeat_Deep;
@@ -886,92 +885,92 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 
 
                 //制冷模式
-                if (oduRunmode == SystemDiagramRunmode.Cond)
+                if (oduRunmode == SystemDiagramRunmode.制热)
                 {
                     //连接管1
                     pipeline1_1.SetColor = colorCool;
-                    pipeline1_1.Direction = backend.OrientationEnum.Backward;
+                    pipeline1_1.Direction = OrientationEnum.Reverse;
                     pipeline1_2.SetColor = colorCool;
-                    pipeline1_2.Direction = backend.OrientationEnum.Forward;
+                    pipeline1_2.Direction = OrientationEnum.Forward;
                     pipeline1_3.SetColor = colorCool;
-                    pipeline1_3.Direction = backend.OrientationEnum.Forward;
+                    pipeline1_3.Direction = OrientationEnum.Forward;
                     //主回路：INV-->室外机-->IDU(制冷模式)
                     pipeline2_1.SetColor = colorHeat_Deep;
-                    pipeline2_1.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_1.Direction = OrientationEnum.Forward;
                     pipeline2_2.SetColor = colorHeat_Deep;
-                    pipeline2_2.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_2.Direction = OrientationEnum.Reverse;
                     pipeline2_3.SetColor = colorHeat_Shallow;
-                    pipeline2_3.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_3.Direction = OrientationEnum.Reverse;
                     // Segments 2_4 to 2_9 got their colour in the common block above, so only the
                     // direction is set per mode. Adding a mode without directions here would leave
                     // them at their last direction.
-                    pipeline2_4.Direction = backend.OrientationEnum.Backward;
-                    pipeline2_5.Direction = backend.OrientationEnum.Backward;
-                    pipeline2_6.Direction = backend.OrientationEnum.Backward;
-                    pipeline2_7.Direction = backend.OrientationEnum.Forward;
-                    pipeline2_8.Direction = backend.OrientationEnum.Backward;
-                    pipeline2_9.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_4.Direction = OrientationEnum.Reverse;
+                    pipeline2_5.Direction = OrientationEnum.Reverse;
+                    pipeline2_6.Direction = OrientationEnum.Reverse;
+                    pipeline2_7.Direction = OrientationEnum.Forward;
+                    pipeline2_8.Direction = OrientationEnum.Reverse;
+                    pipeline2_9.Direction = OrientationEnum.Reverse;
 
                     //分流器到amv6，ODU主管到管线1-1
                     pipeline2_24.SetColor = colorHeat_Shallow;
-                    pipeline2_24.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_24.Direction = OrientationEnum.Forward;
                     pipeline2_25.SetColor = colorHeat_Shallow;
-                    pipeline2_25.Direction = backend.OrientationEnum.Backward;
-                    pipeline2_26.Direction = backend.OrientationEnum.Backward;
-                    pipeline2_27.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_25.Direction = OrientationEnum.Reverse;
+                    pipeline2_26.Direction = OrientationEnum.Reverse;
+                    pipeline2_27.Direction = OrientationEnum.Reverse;
                     //底部环路主管是否有液体流动
                     pipeline2_31.SetColor = colorHeat_Shallow;
-                    pipeline2_31.Direction = backend.OrientationEnum.Backward;
-                    pipeline2_32.Direction = backend.OrientationEnum.Backward;
-                    pipeline2_33.Direction = backend.OrientationEnum.Forward;
-                    pipeline2_34.Direction = backend.OrientationEnum.Backward;
-                    pipeline2_35.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_31.Direction = OrientationEnum.Reverse;
+                    pipeline2_32.Direction = OrientationEnum.Reverse;
+                    pipeline2_33.Direction = OrientationEnum.Forward;
+                    pipeline2_34.Direction = OrientationEnum.Reverse;
+                    pipeline2_35.Direction = OrientationEnum.Reverse;
 
                     // The bend segment uses Start instead of the SetColor and Direction pair, with
                     // the opposite direction in Evap.
-                    pipeline2_39.Start(colorHeat_Shallow, backend.OrientationEnum.Backward);
+                    pipeline2_39.Start(colorHeat_Shallow, OrientationEnum.Reverse);
 
                 }
 
                 //制热模式
-                if (oduRunmode == SystemDiagramRunmode.Evap)
+                if (oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     //连接管1
                     pipeline1_1.SetColor = colorHeat_Deep;
-                    pipeline1_1.Direction = backend.OrientationEnum.Forward;
+                    pipeline1_1.Direction = OrientationEnum.Forward;
                     pipeline1_2.SetColor = colorHeat_Deep;
-                    pipeline1_2.Direction = backend.OrientationEnum.Backward;
+                    pipeline1_2.Direction = OrientationEnum.Reverse;
                     pipeline1_3.SetColor = colorHeat_Deep;
-                    pipeline1_3.Direction = backend.OrientationEnum.Backward;
+                    pipeline1_3.Direction = OrientationEnum.Reverse;
                     //主回路：INV-->室外机-->IDU(制热模式)
                     pipeline2_1.SetColor = colorCool;
-                    pipeline2_1.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_1.Direction = OrientationEnum.Reverse;
                     pipeline2_2.SetColor = colorCool;
-                    pipeline2_2.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_2.Direction = OrientationEnum.Forward;
                     pipeline2_3.SetColor = colorCool;
-                    pipeline2_3.Direction = backend.OrientationEnum.Forward;
-                    pipeline2_4.Direction = backend.OrientationEnum.Forward;
-                    pipeline2_5.Direction = backend.OrientationEnum.Forward;
-                    pipeline2_6.Direction = backend.OrientationEnum.Forward;
-                    pipeline2_7.Direction = backend.OrientationEnum.Backward;
-                    pipeline2_8.Direction = backend.OrientationEnum.Forward;
-                    pipeline2_9.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_3.Direction = OrientationEnum.Forward;
+                    pipeline2_4.Direction = OrientationEnum.Forward;
+                    pipeline2_5.Direction = OrientationEnum.Forward;
+                    pipeline2_6.Direction = OrientationEnum.Forward;
+                    pipeline2_7.Direction = OrientationEnum.Reverse;
+                    pipeline2_8.Direction = OrientationEnum.Forward;
+                    pipeline2_9.Direction = OrientationEnum.Forward;
                     //分流器到amv6，ODU主管到管线1-1
                     pipeline2_24.SetColor = colorCool;
-                    pipeline2_24.Direction = backend.OrientationEnum.Backward;
+                    pipeline2_24.Direction = OrientationEnum.Reverse;
                     pipeline2_25.SetColor = colorCool;
-                    pipeline2_25.Direction = backend.OrientationEnum.Forward;
-                    pipeline2_26.Direction = backend.OrientationEnum.Forward;
-                    pipeline2_27.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_25.Direction = OrientationEnum.Forward;
+                    pipeline2_26.Direction = OrientationEnum.Forward;
+                    pipeline2_27.Direction = OrientationEnum.Forward;
                     //底部环路主管是否有液体流动
                     pipeline2_31.SetColor = colorCool;
-                    pipeline2_31.Direction = backend.OrientationEnum.Forward;
-                    pipeline2_32.Direction = backend.OrientationEnum.Forward;
-                    pipeline2_33.Direction = backend.OrientationEnum.Backward;
-                    pipeline2_34.Direction = backend.OrientationEnum.Forward;
-                    pipeline2_35.Direction = backend.OrientationEnum.Forward;
+                    pipeline2_31.Direction = OrientationEnum.Forward;
+                    pipeline2_32.Direction = OrientationEnum.Forward;
+                    pipeline2_33.Direction = OrientationEnum.Reverse;
+                    pipeline2_34.Direction = OrientationEnum.Forward;
+                    pipeline2_35.Direction = OrientationEnum.Forward;
 
-                    pipeline2_39.Start(colorHeat_Shallow, backend.OrientationEnum.Forward);
+                    pipeline2_39.Start(colorHeat_Shallow, OrientationEnum.Forward);
                 }
                 #endregion
             }

@@ -31,7 +31,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 		public bool isFigure9;
 
 		//当前模式
-		private SystemDiagramRunmode oduRunmode = SystemDiagramRunmode.Off;
+		private SystemDiagramRunmode oduRunmode = SystemDiagramRunmode.关机;
 
 		/// <summary>
 		/// Handlers are subscribed here, once per instance, and removed again in Unloaded.
@@ -170,8 +170,8 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 			//最大值最小值
 			try
 			{
-				var oduParams = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.OduDevice, false);
-				var iduParams = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.IduDevice, false);
+				var oduParams = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.ODU, false);
+				var iduParams = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.IDU, false);
 				// Only direct children of layout are scanned. An InfoBox nested inside another
 				// panel gets no range.
 				foreach (UIElement element in layout.Children)
@@ -305,7 +305,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 					// Flow on the SV4 branch is drawn only while the unit is in a run mode and at
 					// least one compressor is turning. Turning SV4 off always greys the branch,
 					// whatever the mode.
-					if (oduRunmode != SystemDiagramRunmode.Off && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+					if (oduRunmode != SystemDiagramRunmode.关机 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
 					{
 						this.pipeline5_1.Stroke = this.colorHeat_Deep;
 						this.pipeline5_2.Stroke = this.colorHeat_Deep;
@@ -332,12 +332,12 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 				{
 					this.img_odu_SV5.Source = Properties.Resources.Solenoid_valve1_on.BitmapToBitmapSource();
 					//ON状态下，EXVC开度大于17显示 2_18颜色
-					if (oduRunmode != SystemDiagramRunmode.Off)
+					if (oduRunmode != SystemDiagramRunmode.关机)
 					{
 						if (Odu_ExvC > 17)
 						{
 							this.pipeline2_18.SetColor = colorHeat_Shallow;
-							this.pipeline2_18.Direction = OrientationEnum.Upward;
+							this.pipeline2_18.Direction = OrientationEnum.Reverse;
 						}
 					}
 				}
@@ -358,14 +358,14 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 				{
 					this.img_odu_SV6.Source = Properties.Resources.Solenoid_valve2_on.BitmapToBitmapSource();
 					//制冷时显示SV6管路
-					if (oduRunmode == SystemDiagramRunmode.Cool)
+					if (oduRunmode == SystemDiagramRunmode.制冷)
 					{
 						this.pipeline2_28.SetColor = colorHeat_Shallow;
-						this.pipeline2_28.Direction = OrientationEnum.Leftward;
+						this.pipeline2_28.Direction = OrientationEnum.Reverse;
 						this.pipeline2_29.SetColor = colorHeat_Shallow;
-						this.pipeline2_29.Direction = OrientationEnum.Leftward;
+						this.pipeline2_29.Direction = OrientationEnum.Reverse;
 						this.pipeline2_30.SetColor = colorHeat_Shallow;
-						this.pipeline2_30.Direction = OrientationEnum.Upward;
+						this.pipeline2_30.Direction = OrientationEnum.Reverse;
 					}
 				}
 				else
@@ -404,7 +404,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 					if (Odu_ExvC > 17)
 					{
 						this.pipeline2_37.SetColor = colorHeat_Shallow;
-						this.pipeline2_37.Direction = OrientationEnum.Upward;
+						this.pipeline2_37.Direction = OrientationEnum.Reverse;
 						this.pipeline2_38.SetColor = colorHeat_Shallow;
 					}
 				}
@@ -424,7 +424,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 				{
 					this.img_odu_SV9.Source = Properties.Resources.Solenoid_valve2_on.BitmapToBitmapSource();
 					this.pipeline3_10.SetColor = colorHeat_Deep;
-					this.pipeline3_10.Direction = OrientationEnum.Leftward;
+					this.pipeline3_10.Direction = OrientationEnum.Reverse;
 				}
 				else
 				{
@@ -460,7 +460,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 			// runs.
 			switch (oduRunmode)
 			{
-				case SystemDiagramRunmode.Off:
+				case SystemDiagramRunmode.关机:
 					return;
 				default:
 					break;
@@ -479,27 +479,27 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 				if (value > 0)
 				{
 					//ON状态下，且制热/制冷时执行
-					if (value > 0 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0) && oduRunmode == SystemDiagramRunmode.Cool)
+					if (value > 0 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0) && oduRunmode == SystemDiagramRunmode.制冷)
 					{
 						this.pipeline2_24.SetColor = colorHeat_Shallow;
-						this.pipeline2_24.Direction = OrientationEnum.Upward;
+						this.pipeline2_24.Direction = OrientationEnum.Reverse;
 						this.pipeline2_25.SetColor = colorHeat_Shallow;
-						this.pipeline2_25.Direction = OrientationEnum.Leftward;
+						this.pipeline2_25.Direction = OrientationEnum.Reverse;
 						this.pipeline2_26.SetColor = colorHeat_Shallow;
-						this.pipeline2_26.Direction = OrientationEnum.Leftward;
+						this.pipeline2_26.Direction = OrientationEnum.Reverse;
 						this.pipeline2_27.SetColor = colorHeat_Shallow;
-						this.pipeline2_27.Direction = OrientationEnum.Leftward;
+						this.pipeline2_27.Direction = OrientationEnum.Reverse;
 					}
-					if (value > 0 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0) && oduRunmode == SystemDiagramRunmode.Hot)
+					if (value > 0 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0) && oduRunmode == SystemDiagramRunmode.制热)
 					{
 						this.pipeline2_24.SetColor = colorCool;
-						this.pipeline2_24.Direction = OrientationEnum.Leftward;
+						this.pipeline2_24.Direction = OrientationEnum.Reverse;
 						this.pipeline2_25.SetColor = colorCool;
-						this.pipeline2_25.Direction = OrientationEnum.Upward;
+						this.pipeline2_25.Direction = OrientationEnum.Reverse;
 						this.pipeline2_26.SetColor = colorHeat_Shallow;
-						this.pipeline2_26.Direction = OrientationEnum.Upward;
+						this.pipeline2_26.Direction = OrientationEnum.Reverse;
 						this.pipeline2_27.SetColor = colorHeat_Shallow;
-						this.pipeline2_27.Direction = OrientationEnum.Upward;
+						this.pipeline2_27.Direction = OrientationEnum.Reverse;
 					}
 				}
 			});
@@ -510,7 +510,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 			// While the unit is off, EXV C updates are ignored entirely.
 			switch (oduRunmode)
 			{
-				case SystemDiagramRunmode.Off:
+				case SystemDiagramRunmode.关机:
 					return;
 				default:
 					break;
@@ -537,27 +537,27 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 				if (value > 17)
 				{
 					this.pipeline2_16.SetColor = colorHeat_Shallow;
-					this.pipeline2_16.Direction = OrientationEnum.Upward;
+					this.pipeline2_16.Direction = OrientationEnum.Reverse;
 					this.pipeline2_17.SetColor = colorHeat_Shallow;
-					this.pipeline2_17.Direction = OrientationEnum.Upward;
+					this.pipeline2_17.Direction = OrientationEnum.Reverse;
 					this.pipeline2_18.SetColor = colorHeat_Shallow;
-					this.pipeline2_18.Direction = OrientationEnum.Upward;
+					this.pipeline2_18.Direction = OrientationEnum.Reverse;
 					this.pipeline2_19.SetColor = colorHeat_Shallow;
-					this.pipeline2_19.Direction = OrientationEnum.Upward;
+					this.pipeline2_19.Direction = OrientationEnum.Reverse;
 					this.pipeline2_20.SetColor = colorHeat_Shallow;
-					this.pipeline2_20.Direction = OrientationEnum.Leftward;
+					this.pipeline2_20.Direction = OrientationEnum.Reverse;
 					this.pipeline2_21.SetColor = colorHeat_Shallow;
-					this.pipeline2_21.Direction = OrientationEnum.Upward;
+					this.pipeline2_21.Direction = OrientationEnum.Reverse;
 					this.pipeline2_22.SetColor = colorHeat_Shallow;
-					this.pipeline2_22.Direction = OrientationEnum.Upward;
+					this.pipeline2_22.Direction = OrientationEnum.Reverse;
 					this.pipeline2_23.SetColor = colorHeat_Shallow;
-					this.pipeline2_23.Direction = OrientationEnum.Leftward;
+					this.pipeline2_23.Direction = OrientationEnum.Reverse;
 					this.pipeline2_36.SetColor = colorHeat_Shallow;
-					this.pipeline2_36.Direction = OrientationEnum.Upward;
+					this.pipeline2_36.Direction = OrientationEnum.Reverse;
 					this.pipeline2_37.SetColor = colorHeat_Shallow;
-					this.pipeline2_37.Direction = OrientationEnum.Upward;
+					this.pipeline2_37.Direction = OrientationEnum.Reverse;
 					this.pipeline2_38.SetColor = colorHeat_Shallow;
-					this.pipeline2_38.Direction = OrientationEnum.Leftward;
+					this.pipeline2_38.Direction = OrientationEnum.Reverse;
 				}
 
 				//开度大于17且SV5为OFF关闭状态时，需要停止line2_18数据流动
@@ -648,7 +648,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 			this.Dispatcher.Invoke(() =>
 			{
 				//开度等于0或关机时停止管路
-				if (value == 0 || oduRunmode == SystemDiagramRunmode.Off)
+				if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
 				{
 					pipeline1_4.Stop();
 					pipeline2_10.Stop();
@@ -659,23 +659,23 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 				if (value > 0)
 				{
 					//制冷模式时，按设定方开始
-					if (value > 0 && oduRunmode == SystemDiagramRunmode.Cool)
+					if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
 					{
 						pipeline1_4.SetColor = colorCool;
-						pipeline1_4.Direction = OrientationEnum.Upward;
+						pipeline1_4.Direction = OrientationEnum.Reverse;
 						pipeline2_10.SetColor = colorHeat_Shallow;
-						pipeline2_10.Direction = OrientationEnum.Leftward;
+						pipeline2_10.Direction = OrientationEnum.Reverse;
 						pipeline2_11.SetColor = colorCool;
-						pipeline2_11.Direction = OrientationEnum.Leftward;
+						pipeline2_11.Direction = OrientationEnum.Reverse;
 					}
-					if (value > 0 && oduRunmode == SystemDiagramRunmode.Hot)
+					if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
 					{
 						pipeline1_4.SetColor = colorHeat_Deep;
-						pipeline1_4.Direction = OrientationEnum.Leftward;
+						pipeline1_4.Direction = OrientationEnum.Reverse;
 						pipeline2_10.SetColor = colorHeat_Shallow;
-						pipeline2_10.Direction = OrientationEnum.Upward;
+						pipeline2_10.Direction = OrientationEnum.Reverse;
 						pipeline2_11.SetColor = colorHeat_Shallow;
-						pipeline2_11.Direction = OrientationEnum.Upward;
+						pipeline2_11.Direction = OrientationEnum.Reverse;
 					}
 				}
 			});
@@ -686,7 +686,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 			this.Dispatcher.Invoke(() =>
 			{
 				//开度等于0或关机时停止管路
-				if (value == 0 || oduRunmode == SystemDiagramRunmode.Off)
+				if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
 				{
 					pipeline1_5.Stop();
 					pipeline2_12.Stop();
@@ -696,23 +696,23 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 				if (value > 0)
 				{
 					//制冷模式时，按设定方开始
-					if (value > 0 && oduRunmode == SystemDiagramRunmode.Cool)
+					if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
 					{
 						pipeline1_5.SetColor = colorCool;
-						pipeline1_5.Direction = OrientationEnum.Upward;
+						pipeline1_5.Direction = OrientationEnum.Reverse;
 						pipeline2_12.SetColor = colorHeat_Shallow;
-						pipeline2_12.Direction = OrientationEnum.Leftward;
+						pipeline2_12.Direction = OrientationEnum.Reverse;
 						pipeline2_13.SetColor = colorCool;
-						pipeline2_13.Direction = OrientationEnum.Leftward;
+						pipeline2_13.Direction = OrientationEnum.Reverse;
 					}
-					if (value > 0 && oduRunmode == SystemDiagramRunmode.Hot)
+					if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
 					{
 						pipeline1_5.SetColor = colorHeat_Deep;
-						pipeline1_5.Direction = OrientationEnum.Leftward;
+						pipeline1_5.Direction = OrientationEnum.Reverse;
 						pipeline2_12.SetColor = colorHeat_Shallow;
-						pipeline2_12.Direction = OrientationEnum.Upward;
+						pipeline2_12.Direction = OrientationEnum.Reverse;
 						pipeline2_13.SetColor = colorHeat_Shallow;
-						pipeline2_13.Direction = OrientationEnum.Upward;
+						pipeline2_13.Direction = OrientationEnum.Reverse;
 					}
 				}
 			});
@@ -723,7 +723,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 			this.Dispatcher.Invoke(() =>
 			{
 				//开度等于0或关机时停止管路
-				if (value == 0 || oduRunmode == SystemDiagramRunmode.Off)
+				if (value == 0 || oduRunmode == SystemDiagramRunmode.关机)
 				{
 					pipeline1_6.Stop();
 					pipeline2_14.Stop();
@@ -733,23 +733,23 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 				if (value > 0)
 				{
 					//制冷模式时，按设定方开始
-					if (value > 0 && oduRunmode == SystemDiagramRunmode.Cool)
+					if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
 					{
 						pipeline1_6.SetColor = colorCool;
-						pipeline1_6.Direction = OrientationEnum.Upward;
+						pipeline1_6.Direction = OrientationEnum.Reverse;
 						pipeline2_14.SetColor = colorHeat_Shallow;
-						pipeline2_14.Direction = OrientationEnum.Leftward;
+						pipeline2_14.Direction = OrientationEnum.Reverse;
 						pipeline2_15.SetColor = colorCool;
-						pipeline2_15.Direction = OrientationEnum.Leftward;
+						pipeline2_15.Direction = OrientationEnum.Reverse;
 					}
-					if (value > 0 && oduRunmode == SystemDiagramRunmode.Hot)
+					if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
 					{
 						pipeline1_6.SetColor = colorHeat_Deep;
-						pipeline1_6.Direction = OrientationEnum.Leftward;
+						pipeline1_6.Direction = OrientationEnum.Reverse;
 						pipeline2_14.SetColor = colorHeat_Shallow;
-						pipeline2_14.Direction = OrientationEnum.Upward;
+						pipeline2_14.Direction = OrientationEnum.Reverse;
 						pipeline2_15.SetColor = colorHeat_Shallow;
-						pipeline2_15.Direction = OrientationEnum.Upward;
+						pipeline2_15.Direction = OrientationEnum.Reverse;
 					}
 				}
 			});
@@ -848,7 +848,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 		//风扇动画控制
 		private void FanSpeedControl(ref Storyboard storyboard, Image img, SystemDiagramRunmode runMode, int speed)
 		{
-			if (runMode == SystemDiagramRunmode.Off || speed == 0)
+			if (runMode == SystemDiagramRunmode.关机 || speed == 0)
 			{
 				// The null-conditional call lets a fan that was never started be stopped without
 				// error.
@@ -875,13 +875,13 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 		{
 			switch (runMode)
 			{
-				case SystemDiagramRunmode.Off:
+				case SystemDiagramRunmode.关机:
 					image.Source = Properties.Resources.IDU_off.BitmapToBitmapSource();
 					break;
-				case SystemDiagramRunmode.Cool:
+				case SystemDiagramRunmode.制冷:
 					image.Source = Properties.Resources.IDU_EVAP.BitmapToBitmapSource();
 					break;
-				case SystemDiagramRunmode.Hot:
+				case SystemDiagramRunmode.制热:
 					image.Source = Properties.Resources.IDU_COND.BitmapToBitmapSource();
 					break;
 				default:
@@ -895,7 +895,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 			// choose colours and directions.
 			oduRunmode = runMode;
 			//制冷制热
-			if (runMode != SystemDiagramRunmode.Off)
+			if (runMode != SystemDiagramRunmode.关机)
 			{
 				img_odu_ESC.Source = Properties.Resources.four_way_valve_on.BitmapToBitmapSource();
 				// The four-way valve shows ON for both cooling and heating. Pipe flow still waits
@@ -903,19 +903,19 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 				INVRunSttaus(Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0);
 			}
 			//关机
-			if (runMode == SystemDiagramRunmode.Off)
+			if (runMode == SystemDiagramRunmode.关机)
 			{
 				image.Source = Properties.Resources.condenser_off.BitmapToBitmapSource();
 				img_odu_ESC.Source = Properties.Resources.four_way_valve_off.BitmapToBitmapSource();
 				INVRunSttaus(false);
 			}
 			//制冷
-			if (runMode == SystemDiagramRunmode.Cool)
+			if (runMode == SystemDiagramRunmode.制冷)
 			{
 				image.Source = Properties.Resources.condenser_cond.BitmapToBitmapSource();
 			}
 			//制热
-			if (runMode == SystemDiagramRunmode.Hot)
+			if (runMode == SystemDiagramRunmode.制热)
 			{
 				image.Source = Properties.Resources.condenser_Evap.BitmapToBitmapSource();
 			}
@@ -925,11 +925,11 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 		{
 			// Flow is drawn only when a compressor reports a speed and the unit is in a run mode.
 			// Every other case falls through to the full stop below.
-			if (status && oduRunmode != SystemDiagramRunmode.Off)
+			if (status && oduRunmode != SystemDiagramRunmode.关机)
 			{
 				// This repeats the outer mode test, so this block runs whenever the outer one
 				// does.
-				if (oduRunmode != SystemDiagramRunmode.Off)
+				if (oduRunmode != SystemDiagramRunmode.关机)
 				{
 					// These lines get only a colour here. Their direction is set in the Cool or
 					// Hot block below.
@@ -946,65 +946,65 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 					this.pipeline2_34.SetColor = colorHeat_Shallow;
 					this.pipeline2_35.SetColor = colorHeat_Shallow;
 					this.pipeline3_1.SetColor = colorHeat_Deep;
-					this.pipeline3_1.Direction = OrientationEnum.Upward;
+					this.pipeline3_1.Direction = OrientationEnum.Reverse;
 					this.pipeline3_2.SetColor = colorHeat_Deep;
-					this.pipeline3_2.Direction = OrientationEnum.Upward;
+					this.pipeline3_2.Direction = OrientationEnum.Reverse;
 					this.pipeline3_3.SetColor = colorHeat_Deep;
-					this.pipeline3_3.Direction = OrientationEnum.Leftward;
+					this.pipeline3_3.Direction = OrientationEnum.Reverse;
 					this.pipeline3_4.SetColor = colorHeat_Deep;
-					this.pipeline3_4.Direction = OrientationEnum.Upward;
+					this.pipeline3_4.Direction = OrientationEnum.Reverse;
 					this.pipeline3_5.SetColor = colorHeat_Deep;
-					this.pipeline3_5.Direction = OrientationEnum.Upward;
+					this.pipeline3_5.Direction = OrientationEnum.Reverse;
 					this.pipeline3_6.SetColor = colorHeat_Deep;
-					this.pipeline3_6.Direction = OrientationEnum.Upward;
+					this.pipeline3_6.Direction = OrientationEnum.Reverse;
 					this.pipeline3_7.SetColor = colorHeat_Deep;
-					this.pipeline3_7.Direction = OrientationEnum.Upward;
+					this.pipeline3_7.Direction = OrientationEnum.Reverse;
 					this.pipeline3_8.SetColor = colorHeat_Deep;
-					this.pipeline3_8.Direction = OrientationEnum.Leftward;
+					this.pipeline3_8.Direction = OrientationEnum.Reverse;
 					this.pipeline3_9.SetColor = colorHeat_Deep;
-					this.pipeline3_9.Direction = OrientationEnum.Upward;
+					this.pipeline3_9.Direction = OrientationEnum.Reverse;
 					this.pipeline4_1.SetColor = colorCool;
-					this.pipeline4_1.Direction = OrientationEnum.Upward;
+					this.pipeline4_1.Direction = OrientationEnum.Reverse;
 					this.pipeline4_2.SetColor = colorCool;
-					this.pipeline4_2.Direction = OrientationEnum.Leftward;
+					this.pipeline4_2.Direction = OrientationEnum.Reverse;
 					this.pipeline4_3.SetColor = colorCool;
-					this.pipeline4_3.Direction = OrientationEnum.Leftward;
+					this.pipeline4_3.Direction = OrientationEnum.Reverse;
 					this.pipeline4_4.SetColor = colorCool;
-					this.pipeline4_4.Direction = OrientationEnum.Leftward;
+					this.pipeline4_4.Direction = OrientationEnum.Reverse;
 					this.pipeline4_5.SetColor = colorCool;
-					this.pipeline4_5.Direction = OrientationEnum.Upward;
+					this.pipeline4_5.Direction = OrientationEnum.Reverse;
 					this.pipeline4_6.SetColor = colorCool;
-					this.pipeline4_6.Direction = OrientationEnum.Leftward;
+					this.pipeline4_6.Direction = OrientationEnum.Reverse;
 					this.pipeline4_7.SetColor = colorCool;
-					this.pipeline4_7.Direction = OrientationEnum.Upward;
+					this.pipeline4_7.Direction = OrientationEnum.Reverse;
 					this.pipeline4_8.SetColor = colorCool;
-					this.pipeline4_8.Direction = OrientationEnum.Upward;
+					this.pipeline4_8.Direction = OrientationEnum.Reverse;
 					this.pipeline4_9.SetColor = colorCool;
-					this.pipeline4_9.Direction = OrientationEnum.Upward;
+					this.pipeline4_9.Direction = OrientationEnum.Reverse;
 					this.pipeline4_10.SetColor = colorCool;
-					this.pipeline4_10.Direction = OrientationEnum.Leftward;
+					this.pipeline4_10.Direction = OrientationEnum.Reverse;
 					this.pipeline4_11.SetColor = colorCool;
-					this.pipeline4_11.Direction = OrientationEnum.Upward;
+					this.pipeline4_11.Direction = OrientationEnum.Reverse;
 					this.pipeline4_12.SetColor = colorCool;
-					this.pipeline4_12.Direction = OrientationEnum.Upward;
+					this.pipeline4_12.Direction = OrientationEnum.Reverse;
 					this.pipeline4_13.SetColor = colorCool;
-					this.pipeline4_13.Direction = OrientationEnum.Leftward;
+					this.pipeline4_13.Direction = OrientationEnum.Reverse;
 					this.pipeline4_14.SetColor = colorCool;
-					this.pipeline4_14.Direction = OrientationEnum.Leftward;
+					this.pipeline4_14.Direction = OrientationEnum.Reverse;
 					this.pipeline4_15.SetColor = colorCool;
-					this.pipeline4_15.Direction = OrientationEnum.Upward;
+					this.pipeline4_15.Direction = OrientationEnum.Reverse;
 					this.pipeline4_16.SetColor = colorCool;
-					this.pipeline4_16.Direction = OrientationEnum.Leftward;
+					this.pipeline4_16.Direction = OrientationEnum.Reverse;
 					this.pipeline4_17.SetColor = colorCool;
-					this.pipeline4_17.Direction = OrientationEnum.Leftward;
+					this.pipeline4_17.Direction = OrientationEnum.Reverse;
 					this.pipeline4_18.SetColor = colorCool;
-					this.pipeline4_18.Direction = OrientationEnum.Upward;
+					this.pipeline4_18.Direction = OrientationEnum.Reverse;
 					this.pipeline4_19.SetColor = colorCool;
-					this.pipeline4_19.Direction = OrientationEnum.Upward;
+					this.pipeline4_19.Direction = OrientationEnum.Reverse;
 					this.pipeline4_20.SetColor = colorCool;
-					this.pipeline4_20.Direction = OrientationEnum.Upward;
+					this.pipeline4_20.Direction = OrientationEnum.Reverse;
 					this.pipeline4_21.SetColor = colorCool;
-					this.pipeline4_21.Direction = OrientationEnum.Upward;
+					this.pipeline4_21.Direction = OrientationEnum.Reverse;
 					this.pipeline6_1.Stroke = this.colorHeat_Deep;
 					this.pipeline6_2.Stroke = this.colorHeat_Deep;
 					this.pipeline6_4.Stroke = this.colorHeat_Shallow;
@@ -1018,78 +1018,78 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 					V6_HeatSysDiagram4_5_OduExvB(Odu_ExvB);
 				}
 				//制冷
-				if (oduRunmode == SystemDiagramRunmode.Cool)
+				if (oduRunmode == SystemDiagramRunmode.制冷)
 				{
 					this.pipeline1_1.SetColor = colorCool;
-					this.pipeline1_1.Direction = OrientationEnum.Leftward;
+					this.pipeline1_1.Direction = OrientationEnum.Reverse;
 					this.pipeline1_2.SetColor = colorCool;
-					this.pipeline1_2.Direction = OrientationEnum.Upward;
+					this.pipeline1_2.Direction = OrientationEnum.Reverse;
 					this.pipeline1_3.SetColor = colorCool;
-					this.pipeline1_3.Direction = OrientationEnum.Upward;
+					this.pipeline1_3.Direction = OrientationEnum.Reverse;
 					this.pipeline2_1.SetColor = colorHeat_Deep;
-					this.pipeline2_1.Direction = OrientationEnum.Upward;
+					this.pipeline2_1.Direction = OrientationEnum.Reverse;
 					this.pipeline2_2.SetColor = colorHeat_Deep;
-					this.pipeline2_2.Direction = OrientationEnum.Leftward;
+					this.pipeline2_2.Direction = OrientationEnum.Reverse;
 					this.pipeline2_3.SetColor = colorHeat_Shallow;
-					this.pipeline2_3.Direction = OrientationEnum.Leftward;
-					this.pipeline2_4.Direction = OrientationEnum.Leftward;
-					this.pipeline2_5.Direction = OrientationEnum.Leftward;
-					this.pipeline2_6.Direction = OrientationEnum.Leftward;
-					this.pipeline2_7.Direction = OrientationEnum.Upward;
-					this.pipeline2_8.Direction = OrientationEnum.Leftward;
-					this.pipeline2_9.Direction = OrientationEnum.Leftward;
+					this.pipeline2_3.Direction = OrientationEnum.Reverse;
+					this.pipeline2_4.Direction = OrientationEnum.Reverse;
+					this.pipeline2_5.Direction = OrientationEnum.Reverse;
+					this.pipeline2_6.Direction = OrientationEnum.Reverse;
+					this.pipeline2_7.Direction = OrientationEnum.Reverse;
+					this.pipeline2_8.Direction = OrientationEnum.Reverse;
+					this.pipeline2_9.Direction = OrientationEnum.Reverse;
 					this.pipeline2_24.SetColor = colorHeat_Shallow;
-					this.pipeline2_24.Direction = OrientationEnum.Upward;
+					this.pipeline2_24.Direction = OrientationEnum.Reverse;
 					this.pipeline2_25.SetColor = colorHeat_Shallow;
-					this.pipeline2_25.Direction = OrientationEnum.Leftward;
-					this.pipeline2_26.Direction = OrientationEnum.Leftward;
-					this.pipeline2_27.Direction = OrientationEnum.Leftward;
+					this.pipeline2_25.Direction = OrientationEnum.Reverse;
+					this.pipeline2_26.Direction = OrientationEnum.Reverse;
+					this.pipeline2_27.Direction = OrientationEnum.Reverse;
 					//显示
 					this.pipeline2_31.SetColor = colorHeat_Shallow;
-					this.pipeline2_31.Direction = OrientationEnum.Leftward;
-					this.pipeline2_32.Direction = OrientationEnum.Leftward;
-					this.pipeline2_33.Direction = OrientationEnum.Upward;
-					this.pipeline2_34.Direction = OrientationEnum.Leftward;
-					this.pipeline2_35.Direction = OrientationEnum.Leftward;
+					this.pipeline2_31.Direction = OrientationEnum.Reverse;
+					this.pipeline2_32.Direction = OrientationEnum.Reverse;
+					this.pipeline2_33.Direction = OrientationEnum.Reverse;
+					this.pipeline2_34.Direction = OrientationEnum.Reverse;
+					this.pipeline2_35.Direction = OrientationEnum.Reverse;
 					// The bend line is started directly with both colour and direction in a single
 					// call.
-					this.pipeline2_39.Start(colorHeat_Shallow, OrientationEnum.Leftward);
+					this.pipeline2_39.Start(colorHeat_Shallow, OrientationEnum.Reverse);
 				}
 				//制热
-				if (oduRunmode == SystemDiagramRunmode.Hot)
+				if (oduRunmode == SystemDiagramRunmode.制热)
 				{
 					this.pipeline1_1.SetColor = colorHeat_Deep;
-					this.pipeline1_1.Direction = OrientationEnum.Upward;
+					this.pipeline1_1.Direction = OrientationEnum.Reverse;
 					this.pipeline1_2.SetColor = colorHeat_Deep;
-					this.pipeline1_2.Direction = OrientationEnum.Leftward;
+					this.pipeline1_2.Direction = OrientationEnum.Reverse;
 					this.pipeline1_3.SetColor = colorHeat_Deep;
-					this.pipeline1_3.Direction = OrientationEnum.Leftward;
+					this.pipeline1_3.Direction = OrientationEnum.Reverse;
 					this.pipeline2_1.SetColor = colorCool;
-					this.pipeline2_1.Direction = OrientationEnum.Leftward;
+					this.pipeline2_1.Direction = OrientationEnum.Reverse;
 					this.pipeline2_2.SetColor = colorCool;
-					this.pipeline2_2.Direction = OrientationEnum.Upward;
+					this.pipeline2_2.Direction = OrientationEnum.Reverse;
 					this.pipeline2_3.SetColor = colorCool;
-					this.pipeline2_3.Direction = OrientationEnum.Upward;
-					this.pipeline2_4.Direction = OrientationEnum.Upward;
-					this.pipeline2_5.Direction = OrientationEnum.Upward;
-					this.pipeline2_6.Direction = OrientationEnum.Upward;
-					this.pipeline2_7.Direction = OrientationEnum.Leftward;
-					this.pipeline2_8.Direction = OrientationEnum.Upward;
-					this.pipeline2_9.Direction = OrientationEnum.Upward;
+					this.pipeline2_3.Direction = OrientationEnum.Reverse;
+					this.pipeline2_4.Direction = OrientationEnum.Reverse;
+					this.pipeline2_5.Direction = OrientationEnum.Reverse;
+					this.pipeline2_6.Direction = OrientationEnum.Reverse;
+					this.pipeline2_7.Direction = OrientationEnum.Reverse;
+					this.pipeline2_8.Direction = OrientationEnum.Reverse;
+					this.pipeline2_9.Direction = OrientationEnum.Reverse;
 					this.pipeline2_24.SetColor = colorCool;
-					this.pipeline2_24.Direction = OrientationEnum.Leftward;
+					this.pipeline2_24.Direction = OrientationEnum.Reverse;
 					this.pipeline2_25.SetColor = colorCool;
-					this.pipeline2_25.Direction = OrientationEnum.Upward;
-					this.pipeline2_26.Direction = OrientationEnum.Upward;
-					this.pipeline2_27.Direction = OrientationEnum.Upward;
+					this.pipeline2_25.Direction = OrientationEnum.Reverse;
+					this.pipeline2_26.Direction = OrientationEnum.Reverse;
+					this.pipeline2_27.Direction = OrientationEnum.Reverse;
 					//显示
 					this.pipeline2_31.SetColor = colorCool;
-					this.pipeline2_31.Direction = OrientationEnum.Upward;
-					this.pipeline2_32.Direction = OrientationEnum.Upward;
-					this.pipeline2_33.Direction = OrientationEnum.Leftward;
-					this.pipeline2_34.Direction = OrientationEnum.Upward;
-					this.pipeline2_35.Direction = OrientationEnum.Upward;
-					this.pipeline2_39.Start(colorHeat_Shallow, OrientationEnum.Upward);
+					this.pipeline2_31.Direction = OrientationEnum.Reverse;
+					this.pipeline2_32.Direction = OrientationEnum.Reverse;
+					this.pipeline2_33.Direction = OrientationEnum.Reverse;
+					this.pipeline2_34.Direction = OrientationEnum.Reverse;
+					this.pipeline2_35.Direction = OrientationEnum.Reverse;
+					this.pipeline2_39.Start(colorHeat_Shallow, OrientationEnum.Reverse);
 				}
 			}
 			else

@@ -311,7 +311,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     
                     // If the valve is on but the system is idle, the icon changes and the lines
                     // keep their previous colour.
-                    if (oduRunmode != SystemDiagramRunmode.None && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0) )
+                    if (oduRunmode != SystemDiagramRunmode.无 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0) )
                     {
                         pipeline7_1.Stroke = colorHeat_Shallow;
                         pipeline7_2.Stroke = colorHeat_Shallow;
@@ -341,7 +341,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     img_odu_SV4.Source = Properties.Resources.Solenoid_valve4_on.BitmapToBitmapSource();
                     // This uses the same gate as SV2: a valve that is on colours its branch only
                     // while the system is running.
-                    if (oduRunmode != SystemDiagramRunmode.None && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (oduRunmode != SystemDiagramRunmode.无 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline5_1.Stroke = colorHeat_Deep;
                         pipeline5_2.Stroke = colorHeat_Deep;
@@ -371,10 +371,10 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     img_odu_SV5.Source = Properties.Resources.Solenoid_valve1_on.BitmapToBitmapSource();
                     // The SV5 branch animates only when the system runs. Its direction does not
                     // depend on the mode.
-                    if (oduRunmode != SystemDiagramRunmode.None && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (oduRunmode != SystemDiagramRunmode.无 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline2_18.SetColor = colorHeat_Shallow;
-                        pipeline2_18.Direction = OrientationEnum.RightPositive;
+                        pipeline2_18.Direction = OrientationEnum.Forward;
                     }
                 }
                 else
@@ -399,14 +399,14 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     img_odu_SV6.Source = Properties.Resources.Solenoid_valve2_on.BitmapToBitmapSource();
                     // SV6 flow is shown only in Evaporate mode. In Cond mode the valve icon turns
                     // on but the three segments are left as they were.
-                    if (oduRunmode == SystemDiagramRunmode.Evaporate)
+                    if (oduRunmode == SystemDiagramRunmode.制冷)
                     {
                         pipeline2_28.SetColor = colorHeat_Shallow;
-                        pipeline2_28.Direction = OrientationEnum.TopPos;
+                        pipeline2_28.Direction = OrientationEnum.Forward;
                         pipeline2_29.SetColor = colorHeat_Shallow;
-                        pipeline2_29.Direction = OrientationEnum.TopPos;
+                        pipeline2_29.Direction = OrientationEnum.Forward;
                         pipeline2_30.SetColor = colorHeat_Shallow;
-                        pipeline2_30.Direction = OrientationEnum.RightPositive;
+                        pipeline2_30.Direction = OrientationEnum.Forward;
                     }
                 }
                 else
@@ -431,7 +431,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 {
                     img_odu_SV9.Source = Properties.Resources.Solenoid_valve2_on.BitmapToBitmapSource();
                     pipeline3_10.SetColor = colorHeat_Deep;
-                    pipeline3_10.Direction = OrientationEnum.TopPos;
+                    pipeline3_10.Direction = OrientationEnum.Forward;
                 }
                 else
                 {
@@ -518,7 +518,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             {
                 // First this unit's branch is stopped whenever the system is idle or the EXV is
                 // closed. The next block can then restart it for an open valve.
-                if (oduRunmode == SystemDiagramRunmode.None || value == 0)
+                if (oduRunmode == SystemDiagramRunmode.无 || value == 0)
                 {
                     pipeline1_4.Stop();
                     pipeline2_10.Stop();
@@ -526,23 +526,23 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 }
                 // For a positive opening, the branch direction and colours follow the outdoor
                 // mode. If the mode is None, both tests fail and the branch stays stopped.
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Evaporate)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_4.SetColor = colorCool;
-                    pipeline1_4.Direction = OrientationEnum.RightPositive;
+                    pipeline1_4.Direction = OrientationEnum.Forward;
                     pipeline2_10.SetColor = colorHeat_Shallow;
-                    pipeline2_10.Direction = OrientationEnum.TopPos;
+                    pipeline2_10.Direction = OrientationEnum.Forward;
                     pipeline2_11.SetColor = colorCool;
-                    pipeline2_11.Direction = OrientationEnum.TopPos;
+                    pipeline2_11.Direction = OrientationEnum.Forward;
                 }
-                else if (value > 0 && oduRunmode == SystemDiagramRunmode.Cond)
+                else if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_4.SetColor = colorHeat_Deep;
-                    pipeline1_4.Direction = OrientationEnum.TopPos;
+                    pipeline1_4.Direction = OrientationEnum.Forward;
                     pipeline2_10.SetColor = colorHeat_Shallow;
-                    pipeline2_10.Direction = OrientationEnum.RightPositive;
+                    pipeline2_10.Direction = OrientationEnum.Forward;
                     pipeline2_11.SetColor = colorHeat_Shallow;
-                    pipeline2_11.Direction = OrientationEnum.RightPositive;
+                    pipeline2_11.Direction = OrientationEnum.Forward;
                 }
             });
         }
@@ -551,29 +551,29 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             Dispatcher.Invoke(() =>
             {
                 // This has the same stop-then-restart order as unit 1, applied to unit 2's branch.
-                if (oduRunmode == SystemDiagramRunmode.None || value == 0)
+                if (oduRunmode == SystemDiagramRunmode.无 || value == 0)
                 {
                     pipeline1_5.Stop();
                     pipeline2_12.Stop();
                     pipeline2_13.Stop();
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Evaporate)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_5.SetColor = colorCool;
-                    pipeline1_5.Direction = OrientationEnum.RightPositive;
+                    pipeline1_5.Direction = OrientationEnum.Forward;
                     pipeline2_12.SetColor = colorHeat_Shallow;
-                    pipeline2_12.Direction = OrientationEnum.TopPos;
+                    pipeline2_12.Direction = OrientationEnum.Forward;
                     pipeline2_13.SetColor = colorCool;
-                    pipeline2_13.Direction = OrientationEnum.TopPos;
+                    pipeline2_13.Direction = OrientationEnum.Forward;
                 }
-                else if (value > 0 && oduRunmode == SystemDiagramRunmode.Cond)
+                else if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_5.SetColor = colorHeat_Deep;
-                    pipeline1_5.Direction = OrientationEnum.TopPos;
+                    pipeline1_5.Direction = OrientationEnum.Forward;
                     pipeline2_12.SetColor = colorHeat_Shallow;
-                    pipeline2_12.Direction = OrientationEnum.RightPositive;
+                    pipeline2_12.Direction = OrientationEnum.Forward;
                     pipeline2_13.SetColor = colorHeat_Shallow;
-                    pipeline2_13.Direction = OrientationEnum.RightPositive;
+                    pipeline2_13.Direction = OrientationEnum.Forward;
                 }
             });
         }
@@ -582,29 +582,29 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             Dispatcher.Invoke(() =>
             {
                 // This has the same stop-then-restart order as unit 1, applied to unit 3's branch.
-                if (oduRunmode == SystemDiagramRunmode.None || value == 0)
+                if (oduRunmode == SystemDiagramRunmode.无 || value == 0)
                 {
                     pipeline1_6.Stop();
                     pipeline2_14.Stop();
                     pipeline2_15.Stop();
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.Evaporate)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_6.SetColor = colorCool;
-                    pipeline1_6.Direction = OrientationEnum.RightPositive;
+                    pipeline1_6.Direction = OrientationEnum.Forward;
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.TopPos;
+                    pipeline2_14.Direction = OrientationEnum.Forward;
                     pipeline2_15.SetColor = colorCool;
-                    pipeline2_15.Direction = OrientationEnum.TopPos;
+                    pipeline2_15.Direction = OrientationEnum.Forward;
                 }
-                else if (value > 0 && oduRunmode == SystemDiagramRunmode.Cond)
+                else if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_6.SetColor = colorHeat_Deep;
-                    pipeline1_6.Direction = OrientationEnum.TopPos;
+                    pipeline1_6.Direction = OrientationEnum.Forward;
                     pipeline2_14.SetColor = colorHeat_Shallow;
-                    pipeline2_14.Direction = OrientationEnum.RightPositive;
+                    pipeline2_14.Direction = OrientationEnum.Forward;
                     pipeline2_15.SetColor = colorHeat_Shallow;
-                    pipeline2_15.Direction = OrientationEnum.RightPositive;
+                    pipeline2_15.Direction = OrientationEnum.Forward;
                 }
             });
         }
@@ -709,7 +709,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
         {
             // If the mode is None or the speed is zero, the animation is removed from the image
             // and the slot is cleared. The next nonzero speed then builds a fresh storyboard.
-            if (runMode == SystemDiagramRunmode.None || speed == 0)
+            if (runMode == SystemDiagramRunmode.无 || speed == 0)
             {
                 storyboard?.Remove(img);
                 storyboard = null;
@@ -743,13 +743,13 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             // Any mode outside these three cases leaves the image unchanged.
             switch (runMode)
             {
-                case SystemDiagramRunmode.None:
+                case SystemDiagramRunmode.无:
                     image.Source = Properties.Resources.IDU_off.BitmapToBitmapSource();
                     break;
-                case SystemDiagramRunmode.Evaporate:
+                case SystemDiagramRunmode.制冷:
                     image.Source = Properties.Resources.IDU_EVAP.BitmapToBitmapSource();
                     break;
-                case SystemDiagramRunmode.Cond:
+                case SystemDiagramRunmode.制热:
                     image.Source = Properties.Resources.IDU_COND.BitmapToBitmapSource();
                     break;
             }
@@ -764,14 +764,14 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             // This must come first. INVRunSttaus and the valve handlers read oduRunmode, not the
             // parameter.
             oduRunmode = runMode;
-            if(runMode != SystemDiagramRunmode.None)
+            if(runMode != SystemDiagramRunmode.无)
             {
                 img_odu_ESC.Source = Properties.Resources.four_way_valve_on.BitmapToBitmapSource();
                 // When a mode starts, the compressor flow is redrawn from the speeds already
                 // known. This way the pipes animate without waiting for a new speed event.
                 INVRunSttaus(Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0);
             }
-            if (runMode == SystemDiagramRunmode.None) 
+            if (runMode == SystemDiagramRunmode.无) 
             {
                 image.Source = Properties.Resources.condenser_off.BitmapToBitmapSource();
                 img_odu_ESC.Source = Properties.Resources.four_way_valve_off.BitmapToBitmapSource();
@@ -780,11 +780,11 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             }
             // Evaporate mode shows the condenser_cond artwork on the outdoor coil, and Cond shows
             // condenser_Evap. The two are swapped against the mode names.
-            if (runMode == SystemDiagramRunmode.Evaporate) 
+            if (runMode == SystemDiagramRunmode.制冷) 
             {
                 image.Source = Properties.Resources.condenser_cond.BitmapToBitmapSource();
             }
-            if (runMode == SystemDiagramRunmode.Cond) 
+            if (runMode == SystemDiagramRunmode.制热) 
             {
                 image.Source = Properties.Resources.condenser_Evap.BitmapToBitmapSource();
             }
@@ -800,9 +800,9 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             // This is the central redraw. When the system runs, the common segments are coloured,
             // mode-specific directions are set, and the dependent branches are replayed. Otherwise
             // everything is stopped.
-            if (status && oduRunmode != SystemDiagramRunmode.None)//运行
+            if (status && oduRunmode != SystemDiagramRunmode.无)//运行
             {
-                if (oduRunmode != SystemDiagramRunmode.None)
+                if (oduRunmode != SystemDiagramRunmode.无)
                 {
                     pipeline2_4.SetColor = colorHeat_Shallow;
                     pipeline2_5.SetColor = colorHeat_Shallow;
@@ -818,50 +818,50 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     pipeline2_35.SetColor = colorHeat_Shallow;
 
                     pipeline3_1.SetColor = colorHeat_Deep;
-                    pipeline3_1.Direction = OrientationEnum.RightPositive;
+                    pipeline3_1.Direction = OrientationEnum.Forward;
                     pipeline3_2.SetColor = colorHeat_Deep;
-                    pipeline3_2.Direction = OrientationEnum.RightPositive;
+                    pipeline3_2.Direction = OrientationEnum.Forward;
                     pipeline3_3.SetColor = colorHeat_Deep;
-                    pipeline3_3.Direction = OrientationEnum.TopPos;
+                    pipeline3_3.Direction = OrientationEnum.Forward;
                     pipeline3_4.SetColor = colorHeat_Deep;
-                    pipeline3_4.Direction = OrientationEnum.RightPositive;
+                    pipeline3_4.Direction = OrientationEnum.Forward;
                     pipeline3_5.SetColor = colorHeat_Deep;
-                    pipeline3_5.Direction = OrientationEnum.RightPositive;
+                    pipeline3_5.Direction = OrientationEnum.Forward;
                     pipeline3_6.SetColor = colorHeat_Deep;
-                    pipeline3_6.Direction = OrientationEnum.RightPositive;
+                    pipeline3_6.Direction = OrientationEnum.Forward;
                     pipeline3_7.SetColor = colorHeat_Deep;
-                    pipeline3_7.Direction = OrientationEnum.RightPositive;
+                    pipeline3_7.Direction = OrientationEnum.Forward;
                     pipeline3_8.SetColor = colorHeat_Deep;
-                    pipeline3_8.Direction = OrientationEnum.TopPos;
+                    pipeline3_8.Direction = OrientationEnum.Forward;
                     pipeline3_9.SetColor = colorHeat_Deep;
-                    pipeline3_9.Direction = OrientationEnum.RightPositive;
+                    pipeline3_9.Direction = OrientationEnum.Forward;
 
                     pipeline4_1.SetColor = colorCool;
-                    pipeline4_1.Direction = OrientationEnum.RightPositive;
+                    pipeline4_1.Direction = OrientationEnum.Forward;
                     pipeline4_2.SetColor = colorCool;
-                    pipeline4_2.Direction = OrientationEnum.TopPos;
+                    pipeline4_2.Direction = OrientationEnum.Forward;
                     pipeline4_3.SetColor = colorCool;
-                    pipeline4_3.Direction = OrientationEnum.TopPos;
+                    pipeline4_3.Direction = OrientationEnum.Forward;
                     pipeline4_4.SetColor = colorCool;
-                    pipeline4_4.Direction = OrientationEnum.RightPositive;
+                    pipeline4_4.Direction = OrientationEnum.Forward;
                     pipeline4_5.SetColor = colorCool;
-                    pipeline4_5.Direction = OrientationEnum.TopPos;
+                    pipeline4_5.Direction = OrientationEnum.Forward;
                     pipeline4_6.SetColor = colorCool;
-                    pipeline4_6.Direction = OrientationEnum.TopPos;
+                    pipeline4_6.Direction = OrientationEnum.Forward;
                     pipeline4_7.SetColor = colorCool;
-                    pipeline4_7.Direction = OrientationEnum.RightPositive;
+                    pipeline4_7.Direction = OrientationEnum.Forward;
                     pipeline4_8.SetColor = colorCool;
-                    pipeline4_8.Direction = OrientationEnum.RightPositive;
+                    pipeline4_8.Direction = OrientationEnum.Forward;
                     pipeline4_9.SetColor = colorCool;
-                    pipeline4_9.Direction = OrientationEnum.RightPositive;
+                    pipeline4_9.Direction = OrientationEnum.Forward;
                     pipeline4_10.SetColor = colorCool;
-                    pipeline4_10.Direction = OrientationEnum.TopPos;
+                    pipeline4_10.Direction = OrientationEnum.Forward;
                     pipeline4_11.SetColor = colorCool;
-                    pipeline4_11.Direction = OrientationEnum.RightPositive;
+                    pipeline4_11.Direction = OrientationEnum.Forward;
                     pipeline4_12.SetColor = colorCool;
-                    pipeline4_12.Direction = OrientationEnum.RightPositive;
+                    pipeline4_12.Direction = OrientationEnum.Forward;
                     pipeline4_13.SetColor = colorCool;
-                    pipeline4_13.Direction = OrientationEnum.TopPos;
+                    pipeline4_13.Direction = OrientationEnum.Forward;
 
                     // The capillary branch with lines 6 has no valve, so it lights whenever the
                     // system runs.
@@ -882,70 +882,70 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     V6_HeatSysDiagram7_OduSv5(!Odu_Sv5.IsEmpty() && Odu_Sv5.Contains("ON"));
                    
                 }
-                if (oduRunmode == SystemDiagramRunmode.Evaporate)
+                if (oduRunmode == SystemDiagramRunmode.制冷)
                 {
 
                     pipeline1_1.SetColor = colorCool;
-                    pipeline1_1.Direction = OrientationEnum.TopPos;
+                    pipeline1_1.Direction = OrientationEnum.Forward;
                     pipeline1_2.SetColor = colorCool;
-                    pipeline1_2.Direction = OrientationEnum.RightPositive;
+                    pipeline1_2.Direction = OrientationEnum.Forward;
                     pipeline1_3.SetColor = colorCool;
-                    pipeline1_3.Direction = OrientationEnum.RightPositive;
+                    pipeline1_3.Direction = OrientationEnum.Forward;
 
                     pipeline2_1.SetColor = colorHeat_Deep;
-                    pipeline2_1.Direction = OrientationEnum.RightPositive;
+                    pipeline2_1.Direction = OrientationEnum.Forward;
                     pipeline2_2.SetColor = colorHeat_Deep;
-                    pipeline2_2.Direction = OrientationEnum.TopPos;
+                    pipeline2_2.Direction = OrientationEnum.Forward;
                     pipeline2_3.SetColor = colorHeat_Shallow;
-                    pipeline2_3.Direction = OrientationEnum.TopPos;
+                    pipeline2_3.Direction = OrientationEnum.Forward;
                     // In Evaporate mode the shared discharge segments take the directions below.
                     // Cond mode uses the opposite set.
-                    pipeline2_4.Direction = OrientationEnum.TopPos;
-                    pipeline2_5.Direction = OrientationEnum.TopPos;
-                    pipeline2_6.Direction = OrientationEnum.TopPos;
-                    pipeline2_7.Direction = OrientationEnum.RightPositive;
-                    pipeline2_8.Direction = OrientationEnum.TopPos;
-                    pipeline2_9.Direction = OrientationEnum.TopPos;
+                    pipeline2_4.Direction = OrientationEnum.Forward;
+                    pipeline2_5.Direction = OrientationEnum.Forward;
+                    pipeline2_6.Direction = OrientationEnum.Forward;
+                    pipeline2_7.Direction = OrientationEnum.Forward;
+                    pipeline2_8.Direction = OrientationEnum.Forward;
+                    pipeline2_9.Direction = OrientationEnum.Forward;
                     pipeline2_31.SetColor = colorHeat_Shallow;
-                    pipeline2_31.Direction = OrientationEnum.TopPos;
-                    pipeline2_32.Direction = OrientationEnum.TopPos;
-                    pipeline2_33.Direction = OrientationEnum.RightPositive;
-                    pipeline2_34.Direction = OrientationEnum.TopPos;
-                    pipeline2_35.Direction = OrientationEnum.TopPos;
+                    pipeline2_31.Direction = OrientationEnum.Forward;
+                    pipeline2_32.Direction = OrientationEnum.Forward;
+                    pipeline2_33.Direction = OrientationEnum.Forward;
+                    pipeline2_34.Direction = OrientationEnum.Forward;
+                    pipeline2_35.Direction = OrientationEnum.Forward;
                     // The bend segment is started with a colour and a direction in one call
                     // instead of through the properties.
-                    pipeline2_36.Start(colorHeat_Shallow, OrientationEnum.TopPos);
+                    pipeline2_36.Start(colorHeat_Shallow, OrientationEnum.Forward);
                 }
-                if (oduRunmode == SystemDiagramRunmode.Cond)
+                if (oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_1.SetColor = colorHeat_Deep;
-                    pipeline1_1.Direction = OrientationEnum.RightPositive;
+                    pipeline1_1.Direction = OrientationEnum.Forward;
                     pipeline1_2.SetColor = colorHeat_Deep;
-                    pipeline1_2.Direction = OrientationEnum.TopPos;
+                    pipeline1_2.Direction = OrientationEnum.Forward;
                     pipeline1_3.SetColor = colorHeat_Deep;
-                    pipeline1_3.Direction = OrientationEnum.TopPos;
+                    pipeline1_3.Direction = OrientationEnum.Forward;
 
                     pipeline2_1.SetColor = colorCool;
-                    pipeline2_1.Direction = OrientationEnum.TopPos;
+                    pipeline2_1.Direction = OrientationEnum.Forward;
                     pipeline2_2.SetColor = colorCool;
-                    pipeline2_2.Direction = OrientationEnum.RightPositive;
+                    pipeline2_2.Direction = OrientationEnum.Forward;
                     pipeline2_3.SetColor = colorCool;
-                    pipeline2_3.Direction = OrientationEnum.RightPositive;
-                    pipeline2_4.Direction = OrientationEnum.RightPositive;
-                    pipeline2_5.Direction = OrientationEnum.RightPositive;
-                    pipeline2_6.Direction = OrientationEnum.RightPositive;
-                    pipeline2_7.Direction = OrientationEnum.TopPos;
-                    pipeline2_8.Direction = OrientationEnum.RightPositive;
-                    pipeline2_9.Direction = OrientationEnum.RightPositive;
+                    pipeline2_3.Direction = OrientationEnum.Forward;
+                    pipeline2_4.Direction = OrientationEnum.Forward;
+                    pipeline2_5.Direction = OrientationEnum.Forward;
+                    pipeline2_6.Direction = OrientationEnum.Forward;
+                    pipeline2_7.Direction = OrientationEnum.Forward;
+                    pipeline2_8.Direction = OrientationEnum.Forward;
+                    pipeline2_9.Direction = OrientationEnum.Forward;
                     pipeline2_31.SetColor = colorCool;
-                    pipeline2_31.Direction = OrientationEnum.RightPositive;
-                    pipeline2_32.Direction = OrientationEnum.RightPositive;
-                    pipeline2_33.Direction = OrientationEnum.TopPos;
-                    pipeline2_34.Direction = OrientationEnum.RightPositive;
-                    pipeline2_35.Direction = OrientationEnum.RightPositive;
+                    pipeline2_31.Direction = OrientationEnum.Forward;
+                    pipeline2_32.Direction = OrientationEnum.Forward;
+                    pipeline2_33.Direction = OrientationEnum.Forward;
+                    pipeline2_34.Direction = OrientationEnum.Forward;
+                    pipeline2_35.Direction = OrientationEnum.Forward;
                     // The bend keeps the pale warm colour in both modes. Only its direction
                     // differs.
-                    pipeline2_36.Start(colorHeat_Shallow, OrientationEnum.RightPositive);
+                    pipeline2_36.Start(colorHeat_Shallow, OrientationEnum.Forward);
                 }
 
             }
