@@ -296,7 +296,7 @@ namespace frontend.Form
                         Versions = task.Versions,
                         UpgradeDateTime = task.UpgradeDateTime,
                         Progress = 0.0,
-                        UpgradeStatus = FirmwareUpgradeTaskStatusEnum.正在执行,
+                        UpgradeStatus = FirmwareUpgradeStatusEnum.升级进行中,
                         MainType = task.MainType,
                         SubType = task.SubType,
                     });
