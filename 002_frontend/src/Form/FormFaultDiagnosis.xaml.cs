@@ -1,9 +1,7 @@
-using common;
 using dal;
 using diagnosis_analysis.model;
 using diagnosis_analysis.service;
 using frontend.Controll;
-using LightningCharts.Model;
 using log4net;
 using model;
 using System;
@@ -539,7 +537,7 @@ namespace frontend.Form
                 var checkIfSystemPipelinesInconsistent = this.faultDiagnosisServiceImpl.CheckIfSystemPipelinesInconsistent(this.oduInformation, this.iduInformation, this.specialInformation);
                 if (checkIfSystemPipelinesInconsistent.AlarmStatus.ToBool())
                 {
-                    AddListView("faultDiagnosis_checkIfSystemPipelinesInconsistent", oduCount, checkIfSystemPipelinesInconsistent.AlarmStatus.ToBool(), null, DeviceTypeEnum.SYSTEM);
+                    AddListView("faultDiagnosis_checkIfSystemPipelinesInconsistent", oduCount, checkIfSystemPipelinesInconsistent.AlarmStatus.ToBool(), null, DeviceTypeEnum.SYS);
                     return true;
                 }
                 if (TaskCancel()) return true;

@@ -32,11 +32,11 @@ namespace MDT.Tests.Views
             var languages = Matches(new[] { Path.Combine(root, "001_model/src/model/LanguageEnum.cs") }, @"(?m)^\s*([A-Z]{2})\b").Select(l => l.ToLower()).ToList();
             Assert.NotEmpty(languages);
 
-            // SystemCommon.SetLanguageResources: each kind in each language, and what those dictionaries merge in.
+            // SystemCommon.SetLanguageResources: each kind in each language (the XAML keeps its path below src/), and what those dictionaries merge in.
             foreach (var uri in Matches(code, @"pack://application:,,,/MDT;component/([^""]+)"""))
                 foreach (var lang in languages)
                 {
-                    var file = Path.Combine(front, uri.Replace("{language_}", lang));
+                    var file = Path.Combine(front, "src", uri.Replace("{language_}", lang));
                     if (!File.Exists(file)) { missing.Add(file); continue; }
                     foreach (var source in Matches(new[] { file }, @"Source=""([^""]+)"""))
                         if (!File.Exists(Path.Combine(Path.GetDirectoryName(file), source))) missing.Add(file + " -> " + source);
