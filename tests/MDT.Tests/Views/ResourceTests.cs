@@ -42,6 +42,10 @@ namespace MDT.Tests.Views
                         if (!File.Exists(Path.Combine(Path.GetDirectoryName(file), source))) missing.Add(file + " -> " + source);
                 }
 
+            // Images the XAML names by pack path are Resource items of the project.
+            var resources = new HashSet<string>(Matches(new[] { Path.Combine(front, "002_frontend.csproj") }, @"<Resource Include=""([^""]+)""").SelectMany(r => r.Split(';')));
+            missing.AddRange(Matches(xaml, @"Source=""/([^""]+)""").Where(p => !resources.Contains("src/" + p)));
+
             var defined = new HashSet<string>(Matches(xaml, @"x:Key=""([^""]+)"""));
             missing.AddRange(Matches(code, @"(?<!Try)FindResource\(""([^""]+)""\)").Concat(Matches(xaml, @"\{(?:Static|Dynamic)Resource\s+([^}\s]+)\}"))
                 .Where(k => !defined.Contains(k)));
