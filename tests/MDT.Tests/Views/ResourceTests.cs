@@ -50,10 +50,15 @@ namespace MDT.Tests.Views
             missing.AddRange(Matches(code, @"(?<!Try)FindResource\(""([^""]+)""\)").Concat(Matches(xaml, @"\{(?:Static|Dynamic)Resource\s+([^}\s]+)\}"))
                 .Where(k => !defined.Contains(k)));
 
+            var seed = new[] { Path.Combine(root, "001_model/Config/ConfigDb.seed.sql") };
             foreach (var lang in new[] { "zh", "en" })
             {
                 var texts = new HashSet<string>(Matches(xaml.Where(f => Path.GetFileNameWithoutExtension(f).EndsWith(lang) && f.Contains("LanguagePackage")), @"x:Key=""([^""]+)"""));
-                missing.AddRange(Matches(code, @"TryFindResource\(""([^""]+)""\)").Where(k => !texts.Contains(k)).Select(k => lang + ": " + k));
+                // Literal keys, and the parameter fields and control uids the seeded configuration looks up.
+                missing.AddRange(Matches(code, @"TryFindResource\(""([^""]+)""\)")
+                    .Concat(Matches(seed, @"INSERT INTO \w*Parameter \(fields[^)]*\) VALUES \('([^']+)'"))
+                    .Concat(Matches(seed, @"INSERT INTO Command_\w+ \(uid, name, zh[^)]*\) VALUES \('([^']+)', '[^']+'"))
+                    .Where(k => !texts.Contains(k)).Select(k => lang + ": " + k));
             }
             Assert.Empty(missing.Distinct());
         }
