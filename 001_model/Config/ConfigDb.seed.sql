@@ -479,15 +479,15 @@ INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, Pr
 INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Built_in_AC_meter_sub_version', 1, 0, '54,13,02', 1, 0, '7f', 326);
 INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Smart_control_box_main_version', 1, 0, 'FD,85,C6', 1, 0, '7f', 327);
 INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Smart_control_box_sub_version', 1, 0, 'BC,2B,58', 1, 0, '7f', 328);
--- ODUParameter: ODU_7a_0 (protocol 0, command 7a)
-INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Host_electric', 1, 0, '85,C7,D7', 1, 0, '7a', 329);
-INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Slave1_electric', 1, 0, '2C,7B,37', 1, 0, '7a', 330);
-INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Slave2_electric', 1, 0, 'C8,7F,EE', 1, 0, '7a', 331);
-INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Slave3_electric2', 1, 0, 'A6,BE,50', 1, 0, '7a', 332);
-INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Host_power', 1, 0, '82,4C,48', 1, 0, '7a', 333);
-INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Slave1_power', 1, 0, '88,7A,6B', 1, 0, '7a', 334);
-INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Slave2_power', 1, 0, '28,B6,F3', 1, 0, '7a', 335);
-INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Slave3_power', 1, 0, '5E,B6,DD', 1, 0, '7a', 336);
+-- ODUParameter: ODU_7a_0 (protocol 0, command 7a_0)
+INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Host_electric', 1, 0, '85,C7,D7', 1, 0, '7a_0', 329);
+INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Slave1_electric', 1, 0, '2C,7B,37', 1, 0, '7a_0', 330);
+INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Slave2_electric', 1, 0, 'C8,7F,EE', 1, 0, '7a_0', 331);
+INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Slave3_electric2', 1, 0, 'A6,BE,50', 1, 0, '7a_0', 332);
+INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Host_power', 1, 0, '82,4C,48', 1, 0, '7a_0', 333);
+INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Slave1_power', 1, 0, '88,7A,6B', 1, 0, '7a_0', 334);
+INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Slave2_power', 1, 0, '28,B6,F3', 1, 0, '7a_0', 335);
+INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('Slave3_power', 1, 0, '5E,B6,DD', 1, 0, '7a_0', 336);
 -- ODUParameter: ODU_7a_200 (protocol 0, command 7a_200)
 INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('System_power', 1, 0, 'E8,DC,88', 1, 0, '7a_200', 337);
 INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, ProtocolVersion, command, sort) VALUES ('System_Qc', 1, 0, 'DA,10,54', 1, 0, '7a_200', 338);

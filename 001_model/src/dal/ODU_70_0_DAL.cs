@@ -457,12 +457,12 @@ namespace dal
             {
                 string columns = string.Empty;
                 string c200 = string.Empty;
-                // Chart fields come from the visible-field settings. A command naming 70_200 also
-                // contains "70", so its field is selected from a as well.
+                // Chart fields come from the visible-field settings: command 70_0 reads ODU_70_0 (a),
+                // 70_200 reads ODU_70_200 (b).
                 var dt = SystemParameter_DAL.Instance.GetSysChartVisibleFields();
                 foreach (DataRow dr in dt.Rows)
                 {
-                    if (dr["command"].ToString().Contains("70"))
+                    if (dr["command"].ToString().Contains("70_0"))
                     {
                         columns += ",a." + dr["fields"];
                     }

@@ -269,8 +269,7 @@ namespace dal
                 foreach (DataRow dr in dtSys.Rows)
                 {
                     // Matching uses Contains, so a command string can add fields to more than one
-                    // table. For example, "7a_200" also contains "7a", which sends its field to
-                    // both e and f.
+                    // table; "7a_0" and "7a_200" keep ODU_7a_0 (e) and ODU_7a_200 (f) apart.
                     if (dr["command"].ToString().Contains("71"))
                     {
                         tempcol = tempcol + ",a." + dr["fields"].ToString();
@@ -293,7 +292,7 @@ namespace dal
                         modelcol7f = modelcol7f + "," + dr["fields"].ToString();
                         tempcol = tempcol + ",d." + dr["fields"].ToString();
                     }
-                    if (dr["command"].ToString().Contains("7a"))
+                    if (dr["command"].ToString().Contains("7a_0"))
                     {
                         modelcol7a = modelcol7a + "," + dr["fields"].ToString();
                         tempcol = tempcol + ",e." + dr["fields"].ToString();

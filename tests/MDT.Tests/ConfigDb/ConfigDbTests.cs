@@ -36,7 +36,7 @@ namespace MDT.Tests.ConfigDb
         {
             ["SystemParameter 0 70_0"] = "ODU_70_0", ["SystemParameter 0 70_200"] = "ODU_70_200",
             ["ODUParameter 0 71"] = "ODU_71", ["ODUParameter 0 75"] = "ODU_75", ["ODUParameter 0 7e"] = "ODU_7e_1",
-            ["ODUParameter 0 7f"] = "ODU_7f_0", ["ODUParameter 0 7a"] = "ODU_7a_0", ["ODUParameter 0 7a_200"] = "ODU_7a_200",
+            ["ODUParameter 0 7f"] = "ODU_7f_0", ["ODUParameter 0 7a_0"] = "ODU_7a_0", ["ODUParameter 0 7a_200"] = "ODU_7a_200",
             ["IDUParameter 0 20"] = "Ordinary_IDU_20_0", ["IDUParameter 0 2e"] = "Ordinary_IDU_2e_1",
             ["IDUParameter 0 2f"] = "Ordinary_IDU_2f_0", ["IDUParameter 0 2a_2"] = "IDU_2a_2",
             ["IDUParameter 0 20_FH"] = "FullHeat_IDU_20_0", ["IDUParameter 0 2e_FH"] = "FullHeat_IDU_2e_1",
@@ -84,6 +84,30 @@ namespace MDT.Tests.ConfigDb
                 }
             }
             Assert.True(checkedRows > 100);
+        }
+
+        [Fact]
+        public void HistoryCurvesSelectEveryChartedSystemAndOutdoorField()
+        {
+            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
+            string recordingFile = Path.Combine(Path.GetTempPath(), "configdb-" + Guid.NewGuid().ToString("N") + ".db");
+            SQLiteHelper.SetDataFilePath = recordingFile;
+            foreach (var name in new[] { "ODU_70_0", "ODU_70_200", "ODU_71", "ODU_75", "ODU_7e_1", "ODU_7f_0", "ODU_7a_0", "ODU_7a_200" })
+            {
+                DatabaseUtil.CreateExpportTable(name, typeof(SystemInfo).Assembly.GetType("model." + name), SQLiteHelper.Db);
+            }
+            SQLiteHelper.ConfigDb.ExcuteNonQuery("update SystemParameter set chartVisible = 1; update ODUParameter set chartVisible = 1");
+            try
+            {
+                ODU_70_0_DAL.Instance.QueryHistoricalData("{}");
+                ODU_71_DAL.Instance.QueryHistoricalData("{}");
+            }
+            finally
+            {
+                SQLiteHelper.ConfigDb.ExcuteNonQuery("update SystemParameter set chartVisible = 0; update ODUParameter set chartVisible = 0");
+                SQLiteHelper.Dispose();
+                File.Delete(recordingFile);
+            }
         }
 
         [Fact]
