@@ -298,20 +298,21 @@ namespace dal
                 string field2a = string.Empty;
                 string field2a2 = string.Empty;
                 // Builds the select list from the visible-field settings. Each row's command picks
-                // the join alias whose fields it adds.
+                // the join alias whose fields it adds; the full-heat commands 20_FH, 2e_FH and 2f_FH
+                // belong to FullHeat_IDU_20_0_DAL.
                 var ds = SystemParameter_DAL.Instance.GetIDUChartVisibleFields();
                 foreach (DataRow dr in ds.Rows)
                 {
-                    if (dr["command"].ToString().Contains("20"))
+                    if (dr["command"].ToString().Equals("20"))
                     {
                         field20 += ",a." + dr["fields"];
                     }
-                    if (dr["command"].ToString().Contains("2e"))
+                    if (dr["command"].ToString().Equals("2e"))
                     {
                         field2e += "," + dr["fields"];
                         field20 += ",b." + dr["fields"];
                     }
-                    if (dr["command"].ToString().Contains("2f"))
+                    if (dr["command"].ToString().Equals("2f"))
                     {
                         field2f += "," + dr["fields"];
                         field20 += ",c." + dr["fields"];

@@ -87,24 +87,27 @@ namespace MDT.Tests.ConfigDb
         }
 
         [Fact]
-        public void HistoryCurvesSelectEveryChartedSystemAndOutdoorField()
+        public void HistoryCurvesSelectEveryChartedSystemOutdoorAndIndoorField()
         {
             SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
             string recordingFile = Path.Combine(Path.GetTempPath(), "configdb-" + Guid.NewGuid().ToString("N") + ".db");
             SQLiteHelper.SetDataFilePath = recordingFile;
-            foreach (var name in new[] { "ODU_70_0", "ODU_70_200", "ODU_71", "ODU_75", "ODU_7e_1", "ODU_7f_0", "ODU_7a_0", "ODU_7a_200" })
+            foreach (var name in new[] { "ODU_70_0", "ODU_70_200", "ODU_71", "ODU_75", "ODU_7e_1", "ODU_7f_0", "ODU_7a_0", "ODU_7a_200",
+                "Ordinary_IDU_20_0", "Ordinary_IDU_2e_1", "Ordinary_IDU_2f_0", "IDU_2a_2", "FullHeat_IDU_20_0", "FullHeat_IDU_2e_1", "FullHeat_IDU_2f_0" })
             {
                 DatabaseUtil.CreateExpportTable(name, typeof(SystemInfo).Assembly.GetType("model." + name), SQLiteHelper.Db);
             }
-            SQLiteHelper.ConfigDb.ExcuteNonQuery("update SystemParameter set chartVisible = 1; update ODUParameter set chartVisible = 1");
+            SQLiteHelper.ConfigDb.ExcuteNonQuery("update SystemParameter set chartVisible = 1; update ODUParameter set chartVisible = 1; update IDUParameter set chartVisible = 1");
             try
             {
                 ODU_70_0_DAL.Instance.QueryHistoricalData("{}");
                 ODU_71_DAL.Instance.QueryHistoricalData("{}");
+                Ordinary_IDU_20_0_DAL.Instance.QueryHistoricalData("{}");
+                FullHeat_IDU_20_0_DAL.Instance.QueryHistoricalData("{}");
             }
             finally
             {
-                SQLiteHelper.ConfigDb.ExcuteNonQuery("update SystemParameter set chartVisible = 0; update ODUParameter set chartVisible = 0");
+                SQLiteHelper.ConfigDb.ExcuteNonQuery("update SystemParameter set chartVisible = 0; update ODUParameter set chartVisible = 0; update IDUParameter set chartVisible = 0");
                 SQLiteHelper.Dispose();
                 File.Delete(recordingFile);
             }
