@@ -183,6 +183,7 @@ namespace MDT.Tests.ConfigDb
             var imported = SystemParameter_DAL.Instance.QuerySystemAllData(DeviceTypeEnum.ODU);
             Assert.Equal(0, imported.First(p => p.Fields == row.Fields).IsVisible);
             Assert.Equal(before.Count, imported.Count);
+            Assert.NotEqual(0L, SQLiteHelper.ConfigDb.ExcuteScalar("select count(*) from ODUParameter where ProtocolVersion <> 0"));
             File.Delete(path);
         }
     }

@@ -315,7 +315,8 @@ namespace backend.dal
                 if (isImpotr)
                 {
                     dbTransaction = SQLiteHelper.ConfigDb.BeginTran();
-                    SQLiteHelper.ConfigDb.ExcuteNonQuery($"Delete From {tableName}", dbTransaction);
+                    // The file holds one protocol's parameters; the other protocols' rows stay.
+                    SQLiteHelper.ConfigDb.ExcuteNonQuery($"Delete From {tableName} where ProtocolVersion = @ProtocolVersion", dbTransaction, new SQLiteParameter("@ProtocolVersion", parameters.First().ProtocolVersion));
                 }
                 else
                 {
