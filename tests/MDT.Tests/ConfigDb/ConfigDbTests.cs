@@ -137,11 +137,11 @@ namespace MDT.Tests.ConfigDb
         }
 
         [Fact]
-        public void NotificationsAreListedAndMarkedRead()
+        public async System.Threading.Tasks.Task NotificationsAreListedAndMarkedRead()
         {
             NotifyDAL.Instance.Insert(new NotifyEntity { Content = "test", Source = "ConfigDbTests", DateTime = DateTime.Now });
             Assert.True(NotifyDAL.Instance.GetUnreadData());
-            Assert.Contains(NotifyDAL.Instance.GetDataAsync().Result, n => n.Source == "ConfigDbTests");
+            Assert.Contains(await NotifyDAL.Instance.GetDataAsync(), n => n.Source == "ConfigDbTests");
             NotifyDAL.Instance.UpdateState();
             Assert.False(NotifyDAL.Instance.GetUnreadData());
         }
@@ -164,6 +164,9 @@ namespace MDT.Tests.ConfigDb
             SQLiteHelper.SetExportConfigDataFilePath = path;
             foreach (var table in new[] { ("SystemSetting", typeof(SystemSettingEntity)), ("SerialPortInfo", typeof(SerialPortInfoEntity)),
                 ("ODUParameter", typeof(ParametersInfoEntity)), ("IDUParameter", typeof(ParametersInfoEntity)), ("SystemParameter", typeof(ParametersInfoEntity)),
+                ("IntermediateVariableArea", typeof(IntermediateVariableAreaEntity)), ("IntermediateVariableConfigFile", typeof(backend.model.ConfigFilesEntity)),
+                ("IntermediateVariableConfig", typeof(backend.model.IntermediateVariableConfigEntity)), ("Command_ED", typeof(DeviceCommandParameterInformation)),
+                ("IntermediateVariableProtocolCommand", typeof(IntermediateVariableProtocolCommandEntity)), ("ExperimentParameter", typeof(ParametersInfoEntity)),
                 ("ModbusDevicePoint", typeof(ModbusDevicePointInfo)), ("ModbusTcpDevicePoint", typeof(ModbusDevicePointInfo)), ("Unit", typeof(UnitEntity)) })
             {
                 DatabaseUtil.CreateExpportTable(table.Item1, table.Item2, SQLiteHelper.ExportConfigDb);
