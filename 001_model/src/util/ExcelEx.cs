@@ -79,7 +79,7 @@ namespace util
                     }
                 }
 
-                var dt = new { SDate = sDate, EDate = eDate };
+                var dt = new { sDate, eDate };
                 string minTime = string.Empty;
                 string maxTime = string.Empty;
                 try
@@ -291,7 +291,7 @@ namespace util
                 }
                 #endregion
 
-                var dt = new { SDate = sDate, EDate = eDate };
+                var dt = new { sDate, eDate };
                 string minTime = string.Empty;
                 string maxTime = string.Empty;
                 try
@@ -479,7 +479,7 @@ namespace util
                     }
                 }
 
-                var dt = new { SDate = sDate, EDate = eDate };
+                var dt = new { sDate, eDate };
                 string minTime = string.Empty;
                 string maxTime = string.Empty;
                 try
@@ -640,7 +640,7 @@ namespace util
                     cmd.Add("2a_2");
                 }
 
-                var dt = new { SDate = sDate, EDate = eDate };
+                var dt = new { sDate, eDate };
                 string minTime = string.Empty;
                 string maxTime = string.Empty;
                 try
@@ -1192,7 +1192,7 @@ namespace util
                 List<ModbusDevicePointInfo> modbus_lists = backend.dal.modbus.ModbusPointDataDAL.Instance.QueryAllData_dataFiles("");
                 List<ModbusDevicePointInfo> modbusTcp_lists = modbus.ModbusTcpPointDataDAL.Instance.QueryAllData_dataFiles("");
 
-                var dt = new { SDate = sDate, EDate = eDate };
+                var dt = new { sDate, eDate };
                 string minTime = string.Empty;
                 string maxTime = string.Empty;
                 try
@@ -1325,7 +1325,7 @@ namespace util
         {
             try
             {
-                var dt = new { SDate = sDate, EDate = eDate, SlavedId = slavedId };
+                var dt = new { sDate, eDate, slavedId };
                 string minTime = string.Empty;
                 string maxTime = string.Empty;
                 ISheet sheet;
