@@ -346,6 +346,7 @@ namespace handler
 
                     sb.Append("CreateDateTime DATETIME");
                     sb.Append(");");
+                    SQLiteHelper.Db.ExcuteNonQuery(sb.ToString());
                 }
             }
             catch (Exception ex)
@@ -392,6 +393,7 @@ namespace handler
                                 {
                                       pageIndex, field,  value, pageIndex, DataFrames, dateTime.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.DateTimeFormatInfo.InvariantInfo)
                                 });
+                SQLiteHelper.Db.ExcuteNonQuery(sql);
             }
             catch (Exception ex)
             {

@@ -70,7 +70,16 @@ namespace util
                     switch (protocolVersion)
                     {
                         case model.ProtocolVersionEnum.V8:
-                            CreateBaseDataV8();
+                            // FRM units run under the V8 selection with their own tables, which
+                            // is what MainWindow's save-data check looks for (FRM_ODU_C0_FF).
+                            if (handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService is handler.FRMMonitorDeviceHandler)
+                            {
+                                CreateBaseDataFRM();
+                            }
+                            else
+                            {
+                                CreateBaseDataV8();
+                            }
                             break;
                         case model.ProtocolVersionEnum.V6:
                             CreateBaseDataV6();
@@ -88,6 +97,8 @@ namespace util
                         case model.ProtocolVersionEnum.R134A:
                             break;
                     };
+                    // One IntermediateVariable_N table per configured page.
+                    handler.IntermediateVariableHandler.Instance.CreateSql();
                 }
                 // CreateCommonTable logs and swallows its own errors, so a failure there still
                 // lets this method return true.
