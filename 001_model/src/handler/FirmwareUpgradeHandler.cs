@@ -1447,6 +1447,10 @@ namespace handler
                         }
                     }
                 }
+                if (success)
+                {
+                    firmwareUpgradeTaskDetail_DAL.UpdateProgress(queueEntity.Uid, 100);
+                }
                 return success;
             }
             catch (Exception ex)
@@ -1543,10 +1547,18 @@ namespace handler
                                                 Thread.Sleep(receipt_timeout);
                                                 goto Label;
                                         }
+                                        // A unit that keeps reporting another CRC32 gets the
+                                        // command query_retry more times, then the task fails.
                                         if (crc32 != request.Firmware_check_crc32)
                                         {
                                             log.Info("When send the crc32 not equal from response crc32, then retry send command request.");
-                                            goto Label;
+                                            if (retrySend < query_retry)
+                                            {
+                                                retrySend++;
+                                                goto Label;
+                                            }
+                                            remarkInfo = "upgrade load data finish crc32 error";
+                                            goto Label2;
                                         }
                                         success = true;
                                         int sleepTime = 30;

@@ -196,7 +196,7 @@ namespace handler
             {
                 lock (myLock)
                 {
-                    List<backend.model.IntermediateVariableConfigEntity> dataList = new List<IntermediateVariableConfigEntity>();
+                    List<backend.model.IntermediateVariableConfigEntity> dataList = parameterEntities;
                     if (dataList != null)
                     {
                         intermediateVariableDatas.Columns.Clear();

@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using backend.model;
+using handler;
+using helper;
+using model;
+using util;
+using Xunit;
+
+namespace MDT.Tests.Serial
+{
+    [Collection("Serial")]
+    public class IntermediateVariableTests
+    {
+        [Fact]
+        public void VarPolling_PageDecodedIntoViewAndInsertedIntoItsPageTable()
+        {
+            var iv = IntermediateVariableHandler.Instance;
+            iv.SetParameterEntities = new List<IntermediateVariableConfigEntity>
+            {
+                new IntermediateVariableConfigEntity { Keys = "Ta", ParametersName = "Ta", ParametersPage = 1, Bytes = 1, Bitnum = 1, IsUint = true },
+                new IntermediateVariableConfigEntity { Keys = "Tb", ParametersName = "Tb", ParametersPage = 1, Bytes = 2, Bitnum = 2, IsUint = true },
+            };
+            iv.SetSystemProtocolCommand(new List<IntermediateVariableProtocolCommandEntity> { new IntermediateVariableProtocolCommandEntity { Command = "1", Status = true } });
+            iv.IntViewData();
+            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
+            SystemInfo.Instance.PollTimeOut = 200;
+            // Page 1 reply: Ta = 23, Tb = 0x0102 = 258.
+            var unit = Unit.Use(q =>
+            {
+                if (q[1] != 0xC0 || q[2] != 1) return null;
+                var r = new byte[] { 0xAA, 0xC0, 0x01, 23, 0x01, 0x02, 0, 0x55 };
+                r[6] = Unit.Sum(r, 1, 5);
+                return r;
+            });
+            var var = VARMonitorDeviceHandler.Instance;
+            MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = var;
+            try
+            {
+                Assert.True(DatabaseUtil.CreateBaseData(ProtocolVersionEnum.V8, "COMT"));
+                var.StartTxThread(false);
+
+                Assert.True(Unit.WaitFor(() => SQLiteHelper.Db.GetTable("select Ta, Tb from IntermediateVariable_1").Rows.Count > 0));
+                var row = SQLiteHelper.Db.GetTable("select Ta, Tb, ParametersPage from IntermediateVariable_1").Rows[0];
+                Assert.Equal(23.0, System.Convert.ToDouble(row["Ta"]));
+                Assert.Equal(258.0, System.Convert.ToDouble(row["Tb"]));
+                Assert.Equal("258", iv.GetIntermediateVariableDatas().Rows[0]["Tb"]);
+                Assert.Equal(new byte[] { 0xAA, 0xC0, 0x01, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0x00, 0x00, 0x00, 0x47, 0x55 }, unit.Sent[0]);
+            }
+            finally
+            {
+                var.StopTxThread();
+                iv.SetParameterEntities = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,161 @@
+using System;
+using System.Data;
+using System.Linq;
+using handler;
+using helper;
+using model;
+using util;
+using Xunit;
+
+namespace MDT.Tests.Serial
+{
+    /// <summary>
+    /// Monitoring as MainWindow runs it: probe the system, new recording database, view tables,
+    /// polling against a unit played by the test, then the rows in the recording.
+    /// </summary>
+    [Collection("Serial")]
+    public class MonitorTests
+    {
+        /// <summary>Makes sure the config database lists the field as visible for the protocol.</summary>
+        private static void Visible(string table, string field, ProtocolVersionEnum protocol, string command)
+        {
+            if (!SQLiteHelper.ConfigDb.Exists($"select 1 from {table} where fields='{field}' and ProtocolVersion in (-1,{(int)protocol})"))
+            {
+                SQLiteHelper.ConfigDb.ExcuteNonQuery($"insert into {table}(fields, visible, ProtocolVersion, command) values('{field}', 1, {(int)protocol}, '{command}')");
+            }
+            SQLiteHelper.ConfigDb.ExcuteNonQuery($"update {table} set visible=1, viewVisible=1 where fields='{field}' and ProtocolVersion in (-1,{(int)protocol})");
+        }
+
+        /// <summary>MainWindow's steps after the probe: recording database, parameters, views, polling.</summary>
+        private static void Start(MonitorDeviceService service, ProtocolVersionEnum protocol)
+        {
+            SystemInfo.Instance.ProtocolVersion = protocol;
+            SystemInfo.Instance.SystemAddress = 0;
+            SystemInfo.Instance.PollTimeOut = 200;
+            MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = service;
+            Assert.True(DatabaseUtil.CreateBaseData(protocol, "COMT"));
+            service.LoadParameter(true);
+            service.CreateView();
+            service.StartTxThread(false);
+        }
+
+        private static object Cell(DataTable table, string column)
+        {
+            return table.Rows.Count > 0 && table.Columns.Contains(column) ? table.Rows[0][column] : null;
+        }
+
+        [Fact]
+        public void V4_ProbeAndPollC0_FillsOduViewAndRecording()
+        {
+            Visible("ODUParameter", "Odu_T4", ProtocolVersionEnum.V4, "C0");
+            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V4;
+            // C0 reply of system 0, unit 0: T4 raw 90 => 25 ℃, 10 HP; checksum over bytes 1..29.
+            var unit = Unit.Use(q =>
+            {
+                if (q[1] != 0xC0 || q[2] != 0x00) return null;
+                var r = new byte[32];
+                r[0] = 0xAA; r[1] = 0xC0; r[4] = 0x00; r[7] = 10; r[10] = 90;
+                r[30] = Unit.Sum(r, 1, 29); r[31] = 0x55;
+                return r;
+            });
+            var v4 = V4MonitorDeviceHandler.Instance;
+            MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = v4;
+
+            Assert.True(v4.QuerySystemInfo(0));
+            Assert.Equal(new byte[] { 0xAA, 0xC0, 0x00, 0x00, 0x80, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0xC0, 0x55 }, unit.Sent[0]);
+
+            Start(v4, ProtocolVersionEnum.V4);
+            try
+            {
+                Assert.True(Unit.WaitFor(() => "25".Equals(Cell(v4.GetOduAllData(), "Odu_T4")?.ToString())));
+                Assert.True(Unit.WaitFor(() => SQLiteHelper.Db.GetTable("select Odu_T4, Horses from V4_ODU_C0").Rows.Count > 0));
+                DataRow row = SQLiteHelper.Db.GetTable("select Odu_T4, Horses from V4_ODU_C0").Rows[0];
+                Assert.Equal(25.0, Convert.ToDouble(row["Odu_T4"]));
+                Assert.Equal(10, Convert.ToInt32(row["Horses"]));
+                Assert.Equal(new[] { 0 }, v4.GetOduOnLineLists().ToArray());
+            }
+            finally
+            {
+                v4.StopTxThread();
+            }
+        }
+        [Fact]
+        public void V6_ProbeAndPollE0_FillsSystemViewAndRecording()
+        {
+            Visible("SystemParameter", "OduDeviceEnvironmentTemp", ProtocolVersionEnum.V6, "E0");
+            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V6;
+            // E0 reply of system 0: ODU 0 online, environment byte 90 => 20 ℃; L=8, checksum over 1..14.
+            var unit = Unit.Use(q =>
+            {
+                if (q[2] != 0xE0) return null;
+                var r = new byte[] { 0xAA, 0xE0, 0x00, 0x80, 0x80, 0x00, 8, 0, 0x01, 0, 0, 0, 37, 0, 90, 0, 0x55 };
+                r[15] = Unit.Sum(r, 1, 14);
+                return r;
+            });
+            var v6 = V6MonitorDeviceHandler.Instance;
+            MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = v6;
+
+            Assert.True(v6.QuerySystemInfo(0));
+            Assert.Equal(new byte[] { 0xFE, 0xAA, 0xE0, 0x80, 0x00, 0x80, 0x80, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0x1F, 0x88, 0x55, 0xFE }, unit.Sent[0]);
+
+            Start(v6, ProtocolVersionEnum.V6);
+            try
+            {
+                Assert.True(Unit.WaitFor(() => "20".Equals(Cell(v6.GetSystemAllData(), "OduDeviceEnvironmentTemp")?.ToString())));
+                Assert.True(Unit.WaitFor(() => SQLiteHelper.Db.GetTable("select * from SYS_E0").Rows.Count > 0));
+                DataRow row = SQLiteHelper.Db.GetTable("select OduDeviceEnvironmentTemp, OduDeviceOperatingEnergyNeeds from SYS_E0").Rows[0];
+                Assert.Equal(20.0, Convert.ToDouble(row["OduDeviceEnvironmentTemp"]));
+                Assert.Equal(37, Convert.ToInt32(row["OduDeviceOperatingEnergyNeeds"]));
+                Assert.Equal(new[] { 0 }, v6.GetOduOnLineLists().ToArray());
+            }
+            finally
+            {
+                v6.StopTxThread();
+            }
+        }
+
+        [Fact]
+        public void V8_ProbeAndPoll70_FillsSystemViewAndRecording()
+        {
+            Visible("SystemParameter", "Open_count", ProtocolVersionEnum.V8, "70");
+            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
+            // 70 page 0 of system 0 from ODU 0x80: ODU 0 online, open count 7.
+            var unit = Unit.Use(q => q[2] == 0x70 && q[8] == 0x00 ? Unit.V8(0x70, 0x80, 0x10, 0x00, 0, 0x01, 0, 7) : null);
+            var v8 = V8MonitorDeviceHandler.Instance;
+            MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = v8;
+
+            Assert.True(v8.QuerySystemInfo(0));
+            // CRC-16 over AA..FF, low byte first (CRC-16/MODBUS assumed).
+            Assert.Equal(new byte[] { 0xFE, 0xAA, 0x70, 0x80, 0x10, 0xF0, 0x40, 0x02, 0x00, 0xFF, 0xBC, 0x7E, 0x55, 0xFE }, unit.Sent[0]);
+
+            Start(v8, ProtocolVersionEnum.V8);
+            try
+            {
+                Assert.True(Unit.WaitFor(() => "7".Equals(Cell(v8.GetSystemAllData(), "Open_count")?.ToString())));
+                Assert.True(Unit.WaitFor(() => SQLiteHelper.Db.GetTable("select Open_count from ODU_70_0").Rows.Count > 0));
+                Assert.Equal(7, Convert.ToInt32(SQLiteHelper.Db.GetTable("select Open_count from ODU_70_0").Rows[0][0]));
+                Assert.Contains(0, v8.GetOduOnLineLists());
+            }
+            finally
+            {
+                v8.StopTxThread();
+            }
+        }
+
+        [Fact]
+        public void ProtocolProbe1F_ReadsVersionFromThe7FReply()
+        {
+            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
+            // 7F page 0: machine type (byte 10) 0, protocol (byte 16) 1 = V4.
+            var unit = Unit.Use(q => q[2] == 0x1F ? Unit.V8(0x7F, 0x80, 0x10, 0x00, 0, 0, 0, 0, 0, 0, 0, 0, 1) : null);
+            MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = V8MonitorDeviceHandler.Instance;
+
+            Assert.Equal(ProtocolVersionEnum.V4, MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetProtocolVersion(ProtocolVersionEnum.V8));
+            Assert.Equal(new byte[] { 0xFE, 0xAA, 0x1F, 0xFE, 0x10, 0xF0, 0x40, 0x02, 0x00, 0xFF, 0x64, 0x11, 0x55, 0xFE }, unit.Sent[0]);
+
+            // No answer keeps the user's choice.
+            Unit.Use(q => null);
+            Assert.Equal(ProtocolVersionEnum.V6, MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetProtocolVersion(ProtocolVersionEnum.V6));
+        }
+    }
+}
