@@ -16,16 +16,6 @@ namespace MDT.Tests.Serial
     [Collection("Serial")]
     public class MonitorTests
     {
-        /// <summary>Makes sure the config database lists the field as visible for the protocol.</summary>
-        private static void Visible(string table, string field, ProtocolVersionEnum protocol, string command)
-        {
-            if (!SQLiteHelper.ConfigDb.Exists($"select 1 from {table} where fields='{field}' and ProtocolVersion in (-1,{(int)protocol})"))
-            {
-                SQLiteHelper.ConfigDb.ExcuteNonQuery($"insert into {table}(fields, visible, ProtocolVersion, command) values('{field}', 1, {(int)protocol}, '{command}')");
-            }
-            SQLiteHelper.ConfigDb.ExcuteNonQuery($"update {table} set visible=1, viewVisible=1 where fields='{field}' and ProtocolVersion in (-1,{(int)protocol})");
-        }
-
         /// <summary>MainWindow's steps after the probe: recording database, parameters, views, polling.</summary>
         private static void Start(MonitorDeviceService service, ProtocolVersionEnum protocol)
         {
@@ -47,7 +37,6 @@ namespace MDT.Tests.Serial
         [Fact]
         public void V4_ProbeAndPollC0_FillsOduViewAndRecording()
         {
-            Visible("ODUParameter", "Odu_T4", ProtocolVersionEnum.V4, "C0");
             SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V4;
             // C0 reply of system 0, unit 0: T4 raw 90 => 25 ℃, 10 HP; checksum over bytes 1..29.
             var unit = Unit.Use(q =>
@@ -82,7 +71,6 @@ namespace MDT.Tests.Serial
         [Fact]
         public void V6_ProbeAndPollE0_FillsSystemViewAndRecording()
         {
-            Visible("SystemParameter", "OduDeviceEnvironmentTemp", ProtocolVersionEnum.V6, "E0");
             SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V6;
             // E0 reply of system 0: ODU 0 online, environment byte 90 => 20 ℃; L=8, checksum over 1..14.
             var unit = Unit.Use(q =>
@@ -117,7 +105,6 @@ namespace MDT.Tests.Serial
         [Fact]
         public void V8_ProbeAndPoll70_FillsSystemViewAndRecording()
         {
-            Visible("SystemParameter", "Open_count", ProtocolVersionEnum.V8, "70");
             SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
             // 70 page 0 of system 0 from ODU 0x80: ODU 0 online, open count 7.
             var unit = Unit.Use(q => q[2] == 0x70 && q[8] == 0x00 ? Unit.V8(0x70, 0x80, 0x10, 0x00, 0, 0x01, 0, 7) : null);
