@@ -126,9 +126,11 @@ namespace dal
             {
                 string commandText = string.Empty;
                 JObject jo = JsonUtil.ToJObject(condition);
-                if (!jo["Uid"].IsEmpty())
+                // The task screens pass "uid", the handler "Uid".
+                JToken uid = jo.GetValue("Uid", StringComparison.OrdinalIgnoreCase);
+                if (!uid.IsEmpty())
                 {
-                    commandText += string.Format("and Uid='{0}'", EscapeSql(jo["Uid"].ToString()));
+                    commandText += string.Format("and Uid='{0}'", EscapeSql(uid.ToString()));
                 }
                 List<FirmwareUpgradeTaskEntity> query = new List<FirmwareUpgradeTaskEntity>();
                 string sql = "SELECT * FROM UpgradeTask where 1=1 " + commandText;
