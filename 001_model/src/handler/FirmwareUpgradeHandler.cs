@@ -58,6 +58,8 @@ namespace handler
         static log4net.ILog log = log4net.LogManager.GetLogger("FirmwareUpgradeHandler");
 
         private string remark { get { return Application.Current.TryFindResource("controllHome_msg_remark")?.ToString(); } }
+        // The remark texts are looked up outside the stage methods, which then run without the WPF assembly.
+        private string Remark(string key) { return Application.Current.TryFindResource(key)?.ToString(); }
 
         /// <summary>
         /// 声明一个升级通知的事件
@@ -899,7 +901,7 @@ namespace handler
                                         {
                                             case 0:
                                                 success = false;
-                                                remarkInfo = Application.Current.TryFindResource("controllHome_msg_remark1")?.ToString();
+                                                remarkInfo = Remark("controllHome_msg_remark1");
                                                 break;
                                             case 1:
                                                 success = true;
@@ -907,15 +909,15 @@ namespace handler
                                                 break;
                                             case 2:
                                                 success = false;
-                                                remarkInfo = Application.Current.TryFindResource("controllHome_msg_remark2")?.ToString();
+                                                remarkInfo = Remark("controllHome_msg_remark2");
                                                 break;
                                             case 3:
                                                 success = false;
-                                                remarkInfo = Application.Current.TryFindResource("controllHome_msg_remark3")?.ToString();
+                                                remarkInfo = Remark("controllHome_msg_remark3");
                                                 break;
                                             case 4:
                                                 success = false;
-                                                remarkInfo = Application.Current.TryFindResource("controllHome_msg_remark4")?.ToString();
+                                                remarkInfo = Remark("controllHome_msg_remark4");
                                                 break;
                                             default:
                                                 success = true;

@@ -1943,15 +1943,21 @@ namespace handler
                     //数据库文件损坏
                     if (ex.HResult == -2147477505)
                     {
-                        System.Windows.Application.Current.Dispatcher.Invoke(() =>
-                        {
-                            MsgBox.ShowError(System.Windows.Application.Current.TryFindResource("system_1")?.ToString(), false, 3);
-                            System.Windows.Forms.Application.Exit();
-                            System.Windows.Application.Current.Shutdown();
-                        });
+                        ShowDatabaseDamaged();
                     }
                     log.Error(ex);
                 }
+            }
+
+            // Kept out of the loop's own body, so the save loop needs no WPF assembly until it is called.
+            void ShowDatabaseDamaged()
+            {
+                System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                {
+                    MsgBox.ShowError(System.Windows.Application.Current.TryFindResource("system_1")?.ToString(), false, 3);
+                    System.Windows.Forms.Application.Exit();
+                    System.Windows.Application.Current.Shutdown();
+                });
             }
         }
 

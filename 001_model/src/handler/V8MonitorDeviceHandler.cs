@@ -2608,15 +2608,21 @@ namespace handler
                     // loop continues.
                     if (ex.HResult == -2147477505)
                     {
-                        Application.Current.Dispatcher.Invoke(new Action(() =>
-                        {
-                            MsgBox.ShowError(Application.Current.TryFindResource("system_1")?.ToString());
-                            System.Windows.Forms.Application.Exit();
-                            Application.Current.Shutdown();
-                        }));
+                        ShowDatabaseDamaged();
                     }
                     log.Error(ex);
                 }
+            }
+
+            // Kept out of the loop's own body, so the save loop needs no WPF assembly until it is called.
+            void ShowDatabaseDamaged()
+            {
+                Application.Current.Dispatcher.Invoke(new Action(() =>
+                {
+                    MsgBox.ShowError(Application.Current.TryFindResource("system_1")?.ToString());
+                    System.Windows.Forms.Application.Exit();
+                    Application.Current.Shutdown();
+                }));
             }
         }
         /// <summary>

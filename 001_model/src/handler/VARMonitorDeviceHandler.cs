@@ -454,15 +454,21 @@ namespace handler
                     // only logged and the loop continues.
                     if (ex.HResult == -2147477505)
                     {
-                        Application.Current.Dispatcher.Invoke(() =>
-                        {
-                            MsgBox.ShowError(Application.Current.TryFindResource("system_1")?.ToString(), false);
-                            System.Windows.Forms.Application.Exit();
-                            Application.Current.Shutdown();
-                        });
+                        ShowDatabaseDamaged();
                     }
                     log.Error(ex);
                 }
+            }
+
+            // Kept out of the loop's own body, so the save loop needs no WPF assembly until it is called.
+            void ShowDatabaseDamaged()
+            {
+                Application.Current.Dispatcher.Invoke(() =>
+                {
+                    MsgBox.ShowError(Application.Current.TryFindResource("system_1")?.ToString(), false);
+                    System.Windows.Forms.Application.Exit();
+                    Application.Current.Shutdown();
+                });
             }
         }
 

@@ -20,7 +20,7 @@ namespace MDT.Tests.Serial
             SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
             SystemInfo.Instance.SystemAddress = 0;
             var unit = Unit.Use(q => null);
-            Assert.True(DatabaseUtil.CreateBaseData(ProtocolVersionEnum.V8, "COMT"));
+            MonitorTests.NewRecording(ProtocolVersionEnum.V8);
             DeviceParameterConfigHandler.Init(ProtocolVersionEnum.V8);
             var group = DeviceParameterConfigHandler.GetDevParamObjList("23_1");
             var power = group.Find(o => o.name == "开关机");

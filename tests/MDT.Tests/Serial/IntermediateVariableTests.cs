@@ -36,7 +36,8 @@ namespace MDT.Tests.Serial
             MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = var;
             try
             {
-                Assert.True(DatabaseUtil.CreateBaseData(ProtocolVersionEnum.V8, "COMT"));
+                MonitorTests.NewRecording(ProtocolVersionEnum.V8);
+                iv.CreateSql();
                 var.StartTxThread(false);
 
                 Assert.True(Unit.WaitFor(() => SQLiteHelper.Db.GetTable("select Ta, Tb from IntermediateVariable_1").Rows.Count > 0));

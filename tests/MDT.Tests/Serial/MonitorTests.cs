@@ -16,14 +16,29 @@ namespace MDT.Tests.Serial
     [Collection("Serial")]
     public class MonitorTests
     {
+        /// <summary>
+        /// A new recording with the frame tables that CreateBaseData's type scan would make (the
+        /// scan itself cannot run under Mono: model.dll also holds two WPF windows).
+        /// </summary>
+        public static void NewRecording(ProtocolVersionEnum protocol, params Type[] frames)
+        {
+            SQLiteHelper.Dispose();
+            SQLiteHelper.SetDataFilePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "mdt-serial-" + Guid.NewGuid().ToString("N") + ".db");
+            foreach (var type in frames)
+            {
+                DatabaseUtil.CreateExpportTable(type.Name, type, SQLiteHelper.Db);
+            }
+            DatabaseUtil.CreateCommonTable(protocol);
+        }
+
         /// <summary>MainWindow's steps after the probe: recording database, parameters, views, polling.</summary>
-        private static void Start(MonitorDeviceService service, ProtocolVersionEnum protocol)
+        private static void Start(MonitorDeviceService service, ProtocolVersionEnum protocol, params Type[] frames)
         {
             SystemInfo.Instance.ProtocolVersion = protocol;
             SystemInfo.Instance.SystemAddress = 0;
             SystemInfo.Instance.PollTimeOut = 200;
             MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = service;
-            Assert.True(DatabaseUtil.CreateBaseData(protocol, "COMT"));
+            NewRecording(protocol, frames);
             service.LoadParameter(true);
             service.CreateView();
             service.StartTxThread(false);
@@ -53,7 +68,7 @@ namespace MDT.Tests.Serial
             Assert.True(v4.QuerySystemInfo(0));
             Assert.Equal(new byte[] { 0xAA, 0xC0, 0x00, 0x00, 0x80, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0xC0, 0x55 }, unit.Sent[0]);
 
-            Start(v4, ProtocolVersionEnum.V4);
+            Start(v4, ProtocolVersionEnum.V4, typeof(backend.model.v4.V4_ODU_C0), typeof(backend.model.v4.V4_ODU_C1));
             try
             {
                 Assert.True(Unit.WaitFor(() => "25".Equals(Cell(v4.GetOduAllData(), "Odu_T4")?.ToString())));
@@ -86,7 +101,7 @@ namespace MDT.Tests.Serial
             Assert.True(v6.QuerySystemInfo(0));
             Assert.Equal(new byte[] { 0xFE, 0xAA, 0xE0, 0x80, 0x00, 0x80, 0x80, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0x1F, 0x88, 0x55, 0xFE }, unit.Sent[0]);
 
-            Start(v6, ProtocolVersionEnum.V6);
+            Start(v6, ProtocolVersionEnum.V6, typeof(model.v6.SYS_E0));
             try
             {
                 Assert.True(Unit.WaitFor(() => "20".Equals(Cell(v6.GetSystemAllData(), "OduDeviceEnvironmentTemp")?.ToString())));
@@ -115,7 +130,7 @@ namespace MDT.Tests.Serial
             // CRC-16 over AA..FF, low byte first (CRC-16/MODBUS assumed).
             Assert.Equal(new byte[] { 0xFE, 0xAA, 0x70, 0x80, 0x10, 0xF0, 0x40, 0x02, 0x00, 0xFF, 0xBC, 0x7E, 0x55, 0xFE }, unit.Sent[0]);
 
-            Start(v8, ProtocolVersionEnum.V8);
+            Start(v8, ProtocolVersionEnum.V8, typeof(ODU_70_0));
             try
             {
                 Assert.True(Unit.WaitFor(() => "7".Equals(Cell(v8.GetSystemAllData(), "Open_count")?.ToString())));
