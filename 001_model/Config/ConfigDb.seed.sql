@@ -1638,3 +1638,12 @@ INSERT INTO Command_2D (uid, name, zh, byteofs, bitofs, bitnum, "values", visibl
 INSERT INTO Command_2D (uid, name, zh, byteofs, bitofs, bitnum, "values", visible, protocolVersion) VALUES ('2D_5', '', '', 17, 0, 8, 0, 0, 0);
 INSERT INTO Command_2D (uid, name, zh, byteofs, bitofs, bitnum, "values", visible, protocolVersion) VALUES ('2D_unlock_5', '节能解锁密钥', '节能解锁密钥', 18, 0, 8, 0, 0, 0);
 -- Command_23_0, 24_0, 73_x, 74_x, MS23_x, V6, V4, FRM and ED: the code gives no names, bytes or bits for them; they ship empty.
+-- The key column of each view table (MonitorDeviceBase.CreateView types it int; rows are found by it).
+INSERT INTO SystemParameter (fields, visible, viewVisible, ProtocolVersion, sort) VALUES ('sys', 0, 0, -1, 0);
+INSERT INTO ODUParameter (fields, visible, viewVisible, ProtocolVersion, sort) VALUES ('odu', 0, 0, -1, 0);
+INSERT INTO IDUParameter (fields, visible, viewVisible, ProtocolVersion, sort) VALUES ('idu', 0, 0, -1, 0);
+INSERT INTO MsParameter (fields, visible, viewVisible, ProtocolVersion, sort) VALUES ('address', 0, 0, -1, 0);
+INSERT INTO ChoppingDeviceParameter (fields, visible, viewVisible, ProtocolVersion, sort) VALUES ('address', 0, 0, -1, 0);
+-- V8 system columns the V8 view writes besides the listed fields (V8MonitorDeviceHandler.LoadSystemViewData).
+INSERT INTO SystemParameter (fields, visible, viewVisible, ProtocolVersion, command, sort) VALUES ('Is_odu_error', 1, 1, 0, '70_0', 0);
+INSERT INTO SystemParameter (fields, visible, viewVisible, ProtocolVersion, command, sort) VALUES ('Mode_forbid', 1, 1, 0, '70_0', 0);

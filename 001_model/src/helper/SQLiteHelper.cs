@@ -37,7 +37,38 @@ namespace helper
 
         public static DbHelper ConfigDb
         {
-            get { return Open(ref configDb, ConfigDataFilePath); }
+            get
+            {
+                lock (locker)
+                {
+                    if (configDb == null && !File.Exists(ConfigDataFilePath))
+                    {
+                        CreateConfigDb();
+                    }
+                    return Open(ref configDb, ConfigDataFilePath);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Creates Config/Config.db from the schema and seed shipped beside it (Config/*.sql).
+        /// </summary>
+        private static void CreateConfigDb()
+        {
+            string dir = Path.GetDirectoryName(ConfigDataFilePath);
+            Directory.CreateDirectory(dir);
+            using (var connection = new SQLiteConnection("Data Source=" + ConfigDataFilePath))
+            {
+                connection.Open();
+                foreach (string file in new[] { "ConfigDb.schema.sql", "ConfigDb.seed.sql" })
+                {
+                    using (var command = connection.CreateCommand())
+                    {
+                        command.CommandText = File.ReadAllText(Path.Combine(dir, file));
+                        command.ExecuteNonQuery();
+                    }
+                }
+            }
         }
 
         public static DbHelper FaultAnalysisDb

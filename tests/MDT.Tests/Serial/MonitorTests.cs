@@ -64,6 +64,7 @@ namespace MDT.Tests.Serial
             });
             var v4 = V4MonitorDeviceHandler.Instance;
             MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = v4;
+            DeviceParameterConfigHandler.Init(ProtocolVersionEnum.V4);
 
             Assert.True(v4.QuerySystemInfo(0));
             Assert.Equal(new byte[] { 0xAA, 0xC0, 0x00, 0x00, 0x80, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0xC0, 0x55 }, unit.Sent[0]);
@@ -97,6 +98,7 @@ namespace MDT.Tests.Serial
             });
             var v6 = V6MonitorDeviceHandler.Instance;
             MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = v6;
+            DeviceParameterConfigHandler.Init(ProtocolVersionEnum.V6);
 
             Assert.True(v6.QuerySystemInfo(0));
             Assert.Equal(new byte[] { 0xFE, 0xAA, 0xE0, 0x80, 0x00, 0x80, 0x80, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0x1F, 0x88, 0x55, 0xFE }, unit.Sent[0]);
@@ -125,6 +127,7 @@ namespace MDT.Tests.Serial
             var unit = Unit.Use(q => q[2] == 0x70 && q[8] == 0x00 ? Unit.V8(0x70, 0x80, 0x10, 0x00, 0, 0x01, 0, 7) : null);
             var v8 = V8MonitorDeviceHandler.Instance;
             MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = v8;
+            DeviceParameterConfigHandler.Init(ProtocolVersionEnum.V8);
 
             Assert.True(v8.QuerySystemInfo(0));
             // CRC-16 over AA..FF, low byte first (CRC-16/MODBUS assumed).
@@ -151,6 +154,7 @@ namespace MDT.Tests.Serial
             // 7F page 0: machine type (byte 10) 0, protocol (byte 16) 1 = V4.
             var unit = Unit.Use(q => q[2] == 0x1F ? Unit.V8(0x7F, 0x80, 0x10, 0x00, 0, 0, 0, 0, 0, 0, 0, 0, 1) : null);
             MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = V8MonitorDeviceHandler.Instance;
+            DeviceParameterConfigHandler.Init(ProtocolVersionEnum.V8);
 
             Assert.Equal(ProtocolVersionEnum.V4, MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetProtocolVersion(ProtocolVersionEnum.V8));
             Assert.Equal(new byte[] { 0xFE, 0xAA, 0x1F, 0xFE, 0x10, 0xF0, 0x40, 0x02, 0x00, 0xFF, 0x64, 0x11, 0x55, 0xFE }, unit.Sent[0]);
