@@ -558,15 +558,21 @@ namespace handler
                     //磁盘空间不足
                     if (ex.HResult == -2147477505)
                     {
-                        System.Windows.Application.Current.Dispatcher.Invoke(() =>
-                        {
-                            frontend.MsgBox.ShowError(   System.Windows.Application.Current.TryFindResource("system_1")?.ToString());
-                            System.Windows.Forms.Application.Exit();
-                            System.Windows.Application.Current.Shutdown();
-                        });
+                        ShowDatabaseDamaged();
                     }
                     log.Error(ex);
                 }
+            }
+
+            // Kept out of the loop's own body, so the save loop needs no WPF assembly until it is called.
+            void ShowDatabaseDamaged()
+            {
+                System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                {
+                    frontend.MsgBox.ShowError(   System.Windows.Application.Current.TryFindResource("system_1")?.ToString());
+                    System.Windows.Forms.Application.Exit();
+                    System.Windows.Application.Current.Shutdown();
+                });
             }
         }
 

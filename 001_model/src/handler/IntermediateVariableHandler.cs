@@ -174,6 +174,11 @@ namespace handler
                 {
                     model.DeviceParameterConfigHandler.SetControlData();
                 }
+                // The configured variables (of the loaded recording when playing back) and the
+                // polled pages, as LoadParameter does for the protocol commands.
+                DBDataCache.Instance.ForceRefresh = true;
+                SetParameterEntities = DBDataCache.Instance.GetIntermediateVariables();
+                SetSystemProtocolCommand(dal.IntermediateVariableProtocolCommandDAL.Instance.QuerySystemSettingInfo());
                 IntViewData(isHistory);
             }
             catch (Exception e)

@@ -14,15 +14,14 @@ namespace MDT.Tests.Serial
         [Fact]
         public void VarPolling_PageDecodedIntoViewAndInsertedIntoItsPageTable()
         {
-            var iv = IntermediateVariableHandler.Instance;
-            iv.SetParameterEntities = new List<IntermediateVariableConfigEntity>
-            {
-                new IntermediateVariableConfigEntity { Keys = "Ta", ParametersName = "Ta", ParametersPage = 1, Bytes = 1, Bitnum = 1, IsUint = true },
-                new IntermediateVariableConfigEntity { Keys = "Tb", ParametersName = "Tb", ParametersPage = 1, Bytes = 2, Bitnum = 2, IsUint = true },
-            };
-            iv.SetSystemProtocolCommand(new List<IntermediateVariableProtocolCommandEntity> { new IntermediateVariableProtocolCommandEntity { Command = "1", Status = true } });
-            iv.IntViewData();
+            // A configuration file "T": page 1 holds Ta (1 byte at 1) and Tb (2 bytes at 2), page 1 is polled.
+            SystemInfo.Instance.VarConfigFilesUid = "T";
+            SQLiteHelper.ConfigDb.ExcuteNonQuery("delete from IntermediateVariableConfig where VarConfigFilesUid='T'; delete from IntermediateVariableProtocolCommand where VarConfigFilesUid='T';" +
+                "insert into IntermediateVariableConfig(Keys, ParametersPage, ParametersName, Bytes, Bitnum, IsUint, ProtocolVersion, VarConfigFilesUid) values('Ta', 1, 'Ta', 1, 1, 1, 0, 'T'), ('Tb', 1, 'Tb', 2, 2, 1, 0, 'T');" +
+                "insert into IntermediateVariableProtocolCommand(Command, Status, VarConfigFilesUid) values('1', 1, 'T')", (System.Data.Common.DbTransaction)null);
             SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
+            var iv = IntermediateVariableHandler.Instance;
+            iv.InitIntermediateVariableConfig(true, false);
             SystemInfo.Instance.PollTimeOut = 200;
             // Page 1 reply: Ta = 23, Tb = 0x0102 = 258.
             var unit = Unit.Use(q =>
@@ -50,7 +49,8 @@ namespace MDT.Tests.Serial
             finally
             {
                 var.StopTxThread();
-                iv.SetParameterEntities = null;
+                SQLiteHelper.ConfigDb.ExcuteNonQuery("delete from IntermediateVariableConfig where VarConfigFilesUid='T'; delete from IntermediateVariableProtocolCommand where VarConfigFilesUid='T'", (System.Data.Common.DbTransaction)null);
+                iv.InitIntermediateVariableConfig(true, false);
             }
         }
     }
