@@ -1644,6 +1644,7 @@ INSERT INTO ODUParameter (fields, visible, viewVisible, ProtocolVersion, sort) V
 INSERT INTO IDUParameter (fields, visible, viewVisible, ProtocolVersion, sort) VALUES ('idu', 0, 0, -1, 0);
 INSERT INTO MsParameter (fields, visible, viewVisible, ProtocolVersion, sort) VALUES ('address', 0, 0, -1, 0);
 INSERT INTO ChoppingDeviceParameter (fields, visible, viewVisible, ProtocolVersion, sort) VALUES ('address', 0, 0, -1, 0);
--- V8 system columns the V8 view writes besides the listed fields (V8MonitorDeviceHandler.LoadSystemViewData).
-INSERT INTO SystemParameter (fields, visible, viewVisible, ProtocolVersion, command, sort) VALUES ('Is_odu_error', 1, 1, 0, '70_0', 0);
-INSERT INTO SystemParameter (fields, visible, viewVisible, ProtocolVersion, command, sort) VALUES ('Mode_forbid', 1, 1, 0, '70_0', 0);
+-- V8 system columns the V8 view writes besides the listed fields (V8MonitorDeviceHandler.LoadSystemViewData);
+-- computed for the view, recorded in no frame table, so they name no command.
+INSERT INTO SystemParameter (fields, visible, viewVisible, ProtocolVersion, sort) VALUES ('Is_odu_error', 1, 1, 0, 0);
+INSERT INTO SystemParameter (fields, visible, viewVisible, ProtocolVersion, sort) VALUES ('Mode_forbid', 1, 1, 0, 0);

@@ -15,11 +15,16 @@ using Xunit;
 
 namespace MDT.Tests.ConfigDb
 {
-    /// <summary>Starts the run with no Config/Config.db in the test output, so SQLiteHelper creates it from Config/*.sql.</summary>
+    /// <summary>Starts the collection with no Config/Config.db in the test output, so SQLiteHelper creates it from
+    /// Config/*.sql; a handle that earlier tests left open is dropped with the file.</summary>
     public class FreshConfigDb
     {
         public FreshConfigDb()
         {
+            var cached = typeof(SQLiteHelper).GetField("configDb", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            ((IDisposable)cached.GetValue(null))?.Dispose();
+            cached.SetValue(null, null);
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Config.db"));
         }
     }
@@ -74,7 +79,7 @@ namespace MDT.Tests.ConfigDb
             {
                 foreach (var table in new[] { "SystemParameter", "ODUParameter", "IDUParameter", "MsParameter", "ChoppingDeviceParameter" })
                 {
-                    foreach (DataRow row in SQLiteHelper.ConfigDb.GetTable($"select fields, command from {table} where ProtocolVersion = {(int)protocol}").Rows)
+                    foreach (DataRow row in SQLiteHelper.ConfigDb.GetTable($"select fields, command from {table} where ProtocolVersion = {(int)protocol} and ifnull(command, '') <> ''").Rows)
                     {
                         string recording = recordingTable[$"{table} {(int)protocol} {row["command"]}"];
                         Type frame = new[] { "model.", "model.v6.", "backend.model.v4." }.Select(ns => typeof(SystemInfo).Assembly.GetType(ns + recording)).First(t => t != null);
