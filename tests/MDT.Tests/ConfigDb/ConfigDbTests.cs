@@ -15,11 +15,16 @@ using Xunit;
 
 namespace MDT.Tests.ConfigDb
 {
-    /// <summary>Starts the run with no Config/Config.db in the test output, so SQLiteHelper creates it from Config/*.sql.</summary>
+    /// <summary>Starts the collection with no Config/Config.db in the test output, so SQLiteHelper creates it from
+    /// Config/*.sql; a handle that earlier tests left open is dropped with the file.</summary>
     public class FreshConfigDb
     {
         public FreshConfigDb()
         {
+            var cached = typeof(SQLiteHelper).GetField("configDb", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            ((IDisposable)cached.GetValue(null))?.Dispose();
+            cached.SetValue(null, null);
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "Config.db"));
         }
     }
@@ -36,7 +41,7 @@ namespace MDT.Tests.ConfigDb
         {
             ["SystemParameter 0 70_0"] = "ODU_70_0", ["SystemParameter 0 70_200"] = "ODU_70_200",
             ["ODUParameter 0 71"] = "ODU_71", ["ODUParameter 0 75"] = "ODU_75", ["ODUParameter 0 7e"] = "ODU_7e_1",
-            ["ODUParameter 0 7f"] = "ODU_7f_0", ["ODUParameter 0 7a"] = "ODU_7a_0", ["ODUParameter 0 7a_200"] = "ODU_7a_200",
+            ["ODUParameter 0 7f"] = "ODU_7f_0", ["ODUParameter 0 7a_0"] = "ODU_7a_0", ["ODUParameter 0 7a_200"] = "ODU_7a_200",
             ["IDUParameter 0 20"] = "Ordinary_IDU_20_0", ["IDUParameter 0 2e"] = "Ordinary_IDU_2e_1",
             ["IDUParameter 0 2f"] = "Ordinary_IDU_2f_0", ["IDUParameter 0 2a_2"] = "IDU_2a_2",
             ["IDUParameter 0 20_FH"] = "FullHeat_IDU_20_0", ["IDUParameter 0 2e_FH"] = "FullHeat_IDU_2e_1",
@@ -74,7 +79,7 @@ namespace MDT.Tests.ConfigDb
             {
                 foreach (var table in new[] { "SystemParameter", "ODUParameter", "IDUParameter", "MsParameter", "ChoppingDeviceParameter" })
                 {
-                    foreach (DataRow row in SQLiteHelper.ConfigDb.GetTable($"select fields, command from {table} where ProtocolVersion = {(int)protocol}").Rows)
+                    foreach (DataRow row in SQLiteHelper.ConfigDb.GetTable($"select fields, command from {table} where ProtocolVersion = {(int)protocol} and ifnull(command, '') <> ''").Rows)
                     {
                         string recording = recordingTable[$"{table} {(int)protocol} {row["command"]}"];
                         Type frame = new[] { "model.", "model.v6.", "backend.model.v4." }.Select(ns => typeof(SystemInfo).Assembly.GetType(ns + recording)).First(t => t != null);
@@ -84,6 +89,33 @@ namespace MDT.Tests.ConfigDb
                 }
             }
             Assert.True(checkedRows > 100);
+        }
+
+        [Fact]
+        public void HistoryCurvesSelectEveryChartedSystemOutdoorAndIndoorField()
+        {
+            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
+            string recordingFile = Path.Combine(Path.GetTempPath(), "configdb-" + Guid.NewGuid().ToString("N") + ".db");
+            SQLiteHelper.SetDataFilePath = recordingFile;
+            foreach (var name in new[] { "ODU_70_0", "ODU_70_200", "ODU_71", "ODU_75", "ODU_7e_1", "ODU_7f_0", "ODU_7a_0", "ODU_7a_200",
+                "Ordinary_IDU_20_0", "Ordinary_IDU_2e_1", "Ordinary_IDU_2f_0", "IDU_2a_2", "FullHeat_IDU_20_0", "FullHeat_IDU_2e_1", "FullHeat_IDU_2f_0" })
+            {
+                DatabaseUtil.CreateExpportTable(name, typeof(SystemInfo).Assembly.GetType("model." + name), SQLiteHelper.Db);
+            }
+            SQLiteHelper.ConfigDb.ExcuteNonQuery("update SystemParameter set chartVisible = 1; update ODUParameter set chartVisible = 1; update IDUParameter set chartVisible = 1");
+            try
+            {
+                ODU_70_0_DAL.Instance.QueryHistoricalData("{}");
+                ODU_71_DAL.Instance.QueryHistoricalData("{}");
+                Ordinary_IDU_20_0_DAL.Instance.QueryHistoricalData("{}");
+                FullHeat_IDU_20_0_DAL.Instance.QueryHistoricalData("{}");
+            }
+            finally
+            {
+                SQLiteHelper.ConfigDb.ExcuteNonQuery("update SystemParameter set chartVisible = 0; update ODUParameter set chartVisible = 0; update IDUParameter set chartVisible = 0");
+                SQLiteHelper.Dispose();
+                File.Delete(recordingFile);
+            }
         }
 
         [Fact]
@@ -110,11 +142,11 @@ namespace MDT.Tests.ConfigDb
         }
 
         [Fact]
-        public void NotificationsAreListedAndMarkedRead()
+        public async System.Threading.Tasks.Task NotificationsAreListedAndMarkedRead()
         {
             NotifyDAL.Instance.Insert(new NotifyEntity { Content = "test", Source = "ConfigDbTests", DateTime = DateTime.Now });
             Assert.True(NotifyDAL.Instance.GetUnreadData());
-            Assert.Contains(NotifyDAL.Instance.GetDataAsync().Result, n => n.Source == "ConfigDbTests");
+            Assert.Contains(await NotifyDAL.Instance.GetDataAsync(), n => n.Source == "ConfigDbTests");
             NotifyDAL.Instance.UpdateState();
             Assert.False(NotifyDAL.Instance.GetUnreadData());
         }
@@ -137,6 +169,9 @@ namespace MDT.Tests.ConfigDb
             SQLiteHelper.SetExportConfigDataFilePath = path;
             foreach (var table in new[] { ("SystemSetting", typeof(SystemSettingEntity)), ("SerialPortInfo", typeof(SerialPortInfoEntity)),
                 ("ODUParameter", typeof(ParametersInfoEntity)), ("IDUParameter", typeof(ParametersInfoEntity)), ("SystemParameter", typeof(ParametersInfoEntity)),
+                ("IntermediateVariableArea", typeof(IntermediateVariableAreaEntity)), ("IntermediateVariableConfigFile", typeof(backend.model.ConfigFilesEntity)),
+                ("IntermediateVariableConfig", typeof(backend.model.IntermediateVariableConfigEntity)), ("Command_ED", typeof(DeviceCommandParameterInformation)),
+                ("IntermediateVariableProtocolCommand", typeof(IntermediateVariableProtocolCommandEntity)), ("ExperimentParameter", typeof(ParametersInfoEntity)),
                 ("ModbusDevicePoint", typeof(ModbusDevicePointInfo)), ("ModbusTcpDevicePoint", typeof(ModbusDevicePointInfo)), ("Unit", typeof(UnitEntity)) })
             {
                 DatabaseUtil.CreateExpportTable(table.Item1, table.Item2, SQLiteHelper.ExportConfigDb);
@@ -156,6 +191,7 @@ namespace MDT.Tests.ConfigDb
             var imported = SystemParameter_DAL.Instance.QuerySystemAllData(DeviceTypeEnum.ODU);
             Assert.Equal(0, imported.First(p => p.Fields == row.Fields).IsVisible);
             Assert.Equal(before.Count, imported.Count);
+            Assert.NotEqual(0L, SQLiteHelper.ConfigDb.ExcuteScalar("select count(*) from ODUParameter where ProtocolVersion <> 0"));
             File.Delete(path);
         }
     }

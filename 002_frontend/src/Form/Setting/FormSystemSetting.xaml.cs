@@ -4,7 +4,6 @@ using frontend.Controll;
 using helper;
 using log4net;
 using model;
-using MVVM.Common;
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
@@ -367,7 +366,7 @@ namespace frontend.Form.Setting
             if (grid.CurrentColumn != null)
             {
                 UnitEntity rowSelectedItem = (UnitEntity)grid.CurrentItem;
-                rowSelectedItem.ModifyState = model.EditStatusEnum.Modified;
+                rowSelectedItem.ModifyState = model.EditStatusEnum.Modify;
             }
         }
     }
