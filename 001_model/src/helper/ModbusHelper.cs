@@ -537,10 +537,7 @@ namespace helper
                                         {
                                             // Invoke blocks the polling thread until the modal
                                             // dialog is dismissed on the UI thread.
-                                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
-                                            {
-                                                MsgBox.ShowError($"从{registerAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
-                                            }));
+                                            ShowRefusedAddress($"从{registerAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
                                             isShow = false;
                                         }
                                     }
@@ -752,10 +749,7 @@ namespace helper
                                         log.Info("The data address received in the query is not an allowable address for the server.");
                                         if (isShow)
                                         {
-                                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
-                                            {
-                                                MsgBox.ShowError($"从{registerAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
-                                            }));
+                                            ShowRefusedAddress($"从{registerAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
                                             isShow = false;
                                         }
                                     }
@@ -1003,10 +997,7 @@ namespace helper
                                         log.Info("The data address received in the query is not an allowable address for the server.");
                                         if (isShow)
                                         {
-                                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
-                                            {
-                                                MsgBox.ShowError($"从{registerAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
-                                            }));
+                                            ShowRefusedAddress($"从{registerAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
                                             isShow = false;
                                         }
                                     }
@@ -1194,10 +1185,7 @@ namespace helper
                                         log.Info("The data address received in the query is not an allowable address for the server.");
                                         if (isShow)
                                         {
-                                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
-                                            {
-                                                MsgBox.ShowError($"从{registerAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
-                                            }));
+                                            ShowRefusedAddress($"从{registerAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
                                             isShow = false;
                                         }
                                     }
@@ -1299,10 +1287,7 @@ namespace helper
                                         log.Info("The data address received in the query is not an allowable address for the server.");
                                         if (isShow)
                                         {
-                                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
-                                            {
-                                                MsgBox.ShowError($"从{coilRegisterAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
-                                            }));
+                                            ShowRefusedAddress($"从{coilRegisterAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
                                             isShow = false;
                                         }
                                     }
@@ -1355,10 +1340,7 @@ namespace helper
                                         log.Info("The data address received in the query is not an allowable address for the server.");
                                         if (isShow)
                                         {
-                                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
-                                            {
-                                                MsgBox.ShowError($"从{coilRegisterAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
-                                            }));
+                                            ShowRefusedAddress($"从{coilRegisterAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
                                             isShow = false;
                                         }
                                     }
@@ -1457,10 +1439,7 @@ namespace helper
                                         log.Info("The data address received in the query is not an allowable address for the server.");
                                         if (isShow)
                                         {
-                                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
-                                            {
-                                                MsgBox.ShowError($"从{coilRegisterAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
-                                            }));
+                                            ShowRefusedAddress($"从{coilRegisterAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
                                             isShow = false;
                                         }
                                     }
@@ -1517,10 +1496,7 @@ namespace helper
                                         log.Info("The data address received in the query is not an allowable address for the server.");
                                         if (isShow)
                                         {
-                                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
-                                            {
-                                                MsgBox.ShowError($"从{coilRegisterAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
-                                            }));
+                                            ShowRefusedAddress($"从{coilRegisterAddressMin}开始读取{numberOfPoints}个寄存器是从机不允许的。");
                                             isShow = false;
                                         }
                                     }
@@ -1950,6 +1926,18 @@ namespace helper
             {
                 log.Error(ex);
             }
+        }
+
+        /// <summary>
+        /// Shows the slave's refusal of an address on the UI thread. Kept out of the read loops'
+        /// own bodies, so they need no WPF assembly until a slave refuses an address.
+        /// </summary>
+        private static void ShowRefusedAddress(string text)
+        {
+            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
+            {
+                MsgBox.ShowError(text);
+            }));
         }
 
         /// <summary>

@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using backend.dal.modbus;
+using handler;
+using helper;
+using model;
+using util;
+using Xunit;
+
+namespace MDT.Tests.Modbus
+{
+    /// <summary>
+    /// Modbus RTU (over TCP) and Modbus TCP monitoring against slaves on 127.0.0.1, through the
+    /// handlers and ModbusHelper the way MainWindow and the device-control screen call them.
+    /// </summary>
+    [Collection("ConfigDb")]
+    public class ModbusTests : IDisposable
+    {
+        private readonly ModbusSlave rtuSlave = new ModbusSlave(true);
+        private readonly ModbusSlave tcpSlave = new ModbusSlave(false);
+        private readonly string dataPath = Path.Combine(Path.GetTempPath(), "mdt-modbus-" + Guid.NewGuid().ToString("N") + ".db");
+
+        public ModbusTests()
+        {
+            foreach (var slave in new[] { rtuSlave, tcpSlave })
+            {
+                slave.Registers[0] = 250;
+                slave.Registers[1] = 0xFFF6;
+                slave.Coils[0] = true;
+                slave.Coils[1] = false;
+            }
+            // What MainWindow's SetHandler does for the Modbus protocol (counts from SerialPortInfo).
+            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.Modbus;
+            SystemInfo.Instance.RegisterAddressBit = 10;
+            SystemInfo.Instance.CoilAddressBit = 10;
+            MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = ModbusMonitorDeviceHandler.Instance;
+            // The point tables as the parameter-setting screen stores them.
+            ModbusPointDataDAL.Instance.Insert(Points("rtu", rtuSlave.Port));
+            modbus.ModbusTcpPointDataDAL.Instance.Insert(Points("tcp", tcpSlave.Port));
+            ModbusMonitorDeviceHandler.Instance.LoadParameter(true);
+        }
+
+        public void Dispose()
+        {
+            ModbusMonitorDeviceHandler.Instance.StopTxThread(true);
+            ModbusHelper.Instance.CloseConnection();
+            ModbusHelper.Instance.CloseTcpConnection();
+            ModbusHelper.Instance.ModbusRtuDevicePoints.Clear();   // as the system-setting screen does when the link changes
+            ModbusPointDataDAL.Instance.DeleteModbusRtuPoints();
+            modbus.ModbusTcpPointDataDAL.Instance.DeleteModbusTcpPoints();
+            rtuSlave.Dispose();
+            tcpSlave.Dispose();
+            SQLiteHelper.Dispose();
+            SQLiteConnection.ClearAllPools();
+            File.Delete(dataPath);
+        }
+
+        private static List<ModbusDevicePointInfo> Points(string prefix, int port)
+        {
+            ModbusDevicePointInfo Point(string id, int fc, int address, int dataType, double factor, string formula = null) => new ModbusDevicePointInfo
+            {
+                Id = prefix + "_" + id, SlavedId = 1, FunctionCode = fc, RegisterAddress = address, DataType = dataType, Factor = factor,
+                Formula = formula, CollectMode = 1, Ip = "127.0.0.1", Port = port, Operate = 2, ProtocolVersion = (int)ProtocolVersionEnum.Modbus,
+            };
+            return new List<ModbusDevicePointInfo>
+            {
+                Point("temp", 3, 0, 2, 10, "x-5"), Point("signed", 3, 1, 3, 1), Point("on", 1, 0, 0, 1), Point("off", 1, 1, 0, 1),
+            };
+        }
+
+        private static double? ValueOf(List<ModbusDevicePointInfo> points, string id) => points.Single(p => p.Id == id).Value;
+
+        [Fact]
+        public void ConnectReadsAnalogAndDigitalPointsOverRtuAndTcp()
+        {
+            Assert.Equal(new List<int> { 1 }, ModbusMonitorDeviceHandler.Instance.GetOduOnlineInfo(0));
+            Assert.Equal(new List<int> { 1 }, ModbusTcpMonitorDeviceHandler.Instance.GetOduOnlineInfo(0));
+
+            var rtu = ModbusMonitorDeviceHandler.Instance.GetModbusDevicePoints();
+            Assert.Equal(20, ValueOf(rtu, "rtu_temp"));   // 250 / factor 10, then the formula x-5
+            Assert.Equal(-10, ValueOf(rtu, "rtu_signed"));
+            Assert.Equal(1, ValueOf(rtu, "rtu_on"));
+            Assert.Equal(0, ValueOf(rtu, "rtu_off"));
+            var tcp = ModbusTcpMonitorDeviceHandler.Instance.GetModbusTcpDevicePoints();
+            Assert.Equal(25, ValueOf(tcp, "tcp_temp"));
+            Assert.Equal(-10, ValueOf(tcp, "tcp_signed"));
+            Assert.Equal(1, ValueOf(tcp, "tcp_on"));
+            Assert.Equal(0, ValueOf(tcp, "tcp_off"));
+        }
+
+        [Fact]
+        public void PollingSavesTheReadingsAndSendsAQueuedWrite()
+        {
+            SQLiteHelper.SetDataFilePath = dataPath;
+            DatabaseUtil.CreateBaseDataModbus(true);
+            var handler = ModbusMonitorDeviceHandler.Instance;
+            handler.StartTxThread(false);
+
+            var write = Points("rtu", rtuSlave.Port)[0];
+            write.FunctionCode = 6;
+            write.Value = 31.5;
+            handler.SendCommands(new List<ModbusDevicePointInfo> { write });
+
+            // The slave's register took the written value, and the next polls stored what they read from it.
+            Assert.True(SpinWait.SpinUntil(() => rtuSlave.Registers[0] == 315 &&
+                SQLiteHelper.Db.Exists("select 1 from ModbusDevicePointData where Id = 'rtu_temp' and Value = 26.5") &&
+                SQLiteHelper.Db.Exists("select 1 from ModbusDevicePointData where Id = 'rtu_on' and Value = 1 and SlavedId = 1"), 10000));
+
+            // A serial-protocol handler stores the same points as one wide row per frame.
+            ModbusPointDataDAL.Instance.InsertData(handler.GetModbusDevicePoints(), 7, DateTime.Now);
+            using (var reader = ModbusPointDataDAL.Instance.GetModbusRtuData("{\"frames\": 7}"))
+            {
+                Assert.True(reader.Read());
+                Assert.Equal(26.5, reader["rtu_temp"]);
+            }
+        }
+
+        [Fact]
+        public void SlaveExceptionReachesTheCallerWithTheHResultItChecks()
+        {
+            // ModbusHelper tells a refused address from a broken link by this HResult (its message box is not reached here).
+            var rtu = Assert.ThrowsAny<Exception>(() => ModbusHelper.Instance.GetModbusSerialMaster(null, "127.0.0.1", rtuSlave.Port).ReadHoldingRegisters(1, 40, 2));
+            var tcp = Assert.ThrowsAny<Exception>(() => ModbusHelper.Instance.GetModbusIpMaster("127.0.0.1", tcpSlave.Port).ReadCoils(1, 40, 1));
+            Assert.Equal(-2146233088, rtu.HResult);
+            Assert.Equal(-2146233088, tcp.HResult);
+            Assert.Contains("exception code 2", rtu.Message);
+        }
+    }
+}
