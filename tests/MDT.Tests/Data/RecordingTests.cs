@@ -44,6 +44,7 @@ namespace MDT.Tests.Data
 
         public void Dispose()
         {
+            HistoricalDataHandlerV8.Instance.SetSystemLoadDataTag(false);
             SQLiteHelper.Dispose();
             SQLiteConnection.ClearAllPools();
             File.Delete(path);
@@ -77,8 +78,11 @@ namespace MDT.Tests.Data
             SaveOduFrame(2, 0x80, 55, 0, "--");
             Assert.Equal("0", SQLiteHelper.Db.GetTable("select value from Common WHERE Property = 'ProtocolVersion'").Rows[0][0]);
 
-            HistoricalDataService playback = HistoricalDataServiceImpl.Instance.HistoricalDataService;
-            MonitorDeviceService monitor = MonitorDeviceServiceImpl.Instance.MonitorDeviceService;
+            // The recording's protocol picks the handlers, as MainWindow.SetHandler does for V8.
+            MonitorDeviceService monitor = V8MonitorDeviceHandler.Instance;
+            HistoricalDataService playback = HistoricalDataHandlerV8.Instance;
+            MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = monitor;
+            HistoricalDataServiceImpl.Instance.SetHistoricalDataService = playback;
             monitor.ClearOldData(false);
             List<int> systems = null;
             playback.SelectSystem = s => systems = s;
