@@ -286,9 +286,9 @@ namespace Controll
                 switch (SystemInfo.Instance.ProtocolVersion)
                 {
                     case ProtocolVersionEnum.V8:
-                        // V12 indoor units copy the shared key list into the local list before
+                        // V8 indoor units copy the shared key list into the local list before
                         // appending "2B_1". Adding the extra key this way leaves the shared
-                        // constant list unchanged. V13 uses the shared list as is.
+                        // constant list unchanged. V6 uses the shared list as is.
                         tagArr.AddRange( CommandConstants.iduControllKeysV8);
                         tagArr.Add("2B_1");
                         break;
@@ -299,7 +299,7 @@ namespace Controll
             }
 
 
-            // Modbus points are shown only at level lv1. For any other level the code falls
+            // Modbus points are shown only at the developer level. For any other level the code falls
             // through to the tag-based branch in the final else.
             if (deviceType == DeviceType.modbus && curLevelType == LevelType.developer)
             {

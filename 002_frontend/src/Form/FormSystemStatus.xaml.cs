@@ -423,7 +423,7 @@ this.Dispatcher.Invoke(new Action(() =>
       }
     }
     /// <summary>
-    /// The default Normal type means every card is affected; WDXA limits the change to WDXA cards.
+    /// Any type but WDXA (the default) means every card is affected; WDXA limits the change to WDXA cards.
     /// The ticked list is rebuilt from the card data, and cards that have no data yet are left out
     /// of it.
     /// </summary>
