@@ -58,6 +58,8 @@ namespace handler
         static log4net.ILog log = log4net.LogManager.GetLogger("FirmwareUpgradeHandler");
 
         private string remark { get { return Application.Current.TryFindResource("controllHome_msg_remark")?.ToString(); } }
+        // The remark texts are looked up outside the stage methods, which then run without the WPF assembly.
+        private string Remark(string key) { return Application.Current.TryFindResource(key)?.ToString(); }
 
         /// <summary>
         /// 声明一个升级通知的事件
@@ -899,7 +901,7 @@ namespace handler
                                         {
                                             case 0:
                                                 success = false;
-                                                remarkInfo = Application.Current.TryFindResource("controllHome_msg_remark1")?.ToString();
+                                                remarkInfo = Remark("controllHome_msg_remark1");
                                                 break;
                                             case 1:
                                                 success = true;
@@ -907,15 +909,15 @@ namespace handler
                                                 break;
                                             case 2:
                                                 success = false;
-                                                remarkInfo = Application.Current.TryFindResource("controllHome_msg_remark2")?.ToString();
+                                                remarkInfo = Remark("controllHome_msg_remark2");
                                                 break;
                                             case 3:
                                                 success = false;
-                                                remarkInfo = Application.Current.TryFindResource("controllHome_msg_remark3")?.ToString();
+                                                remarkInfo = Remark("controllHome_msg_remark3");
                                                 break;
                                             case 4:
                                                 success = false;
-                                                remarkInfo = Application.Current.TryFindResource("controllHome_msg_remark4")?.ToString();
+                                                remarkInfo = Remark("controllHome_msg_remark4");
                                                 break;
                                             default:
                                                 success = true;
@@ -1447,6 +1449,10 @@ namespace handler
                         }
                     }
                 }
+                if (success)
+                {
+                    firmwareUpgradeTaskDetail_DAL.UpdateProgress(queueEntity.Uid, 100);
+                }
                 return success;
             }
             catch (Exception ex)
@@ -1543,10 +1549,18 @@ namespace handler
                                                 Thread.Sleep(receipt_timeout);
                                                 goto Label;
                                         }
+                                        // A unit that keeps reporting another CRC32 gets the
+                                        // command query_retry more times, then the task fails.
                                         if (crc32 != request.Firmware_check_crc32)
                                         {
                                             log.Info("When send the crc32 not equal from response crc32, then retry send command request.");
-                                            goto Label;
+                                            if (retrySend < query_retry)
+                                            {
+                                                retrySend++;
+                                                goto Label;
+                                            }
+                                            remarkInfo = "upgrade load data finish crc32 error";
+                                            goto Label2;
                                         }
                                         success = true;
                                         int sleepTime = 30;

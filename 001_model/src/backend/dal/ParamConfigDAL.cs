@@ -222,7 +222,7 @@ namespace backend.dal
                                             new SQLiteParameter("@Id",pointInfo.Id),
                                             new SQLiteParameter("@DeviceName",pointInfo.DeviceName),new SQLiteParameter("@SlavedId",pointInfo.SlavedId),
                                             new SQLiteParameter("@FunctionCode",pointInfo.FunctionCode),new SQLiteParameter("@RegisterAddress",pointInfo.RegisterAddress),
-                                            new SQLiteParameter("@RegisterAddressBit",pointInfo.RegisterAddressBit), new SQLiteParameter("@Datatype",pointInfo.DataType),
+                                            new SQLiteParameter("@RegisterAddressBit",pointInfo.RegisterAddressBit), new SQLiteParameter("@DataType",pointInfo.DataType),
                                             new SQLiteParameter("@Factor",pointInfo.Factor),new SQLiteParameter("@ParametersName",pointInfo.ParametersName),
                                             new SQLiteParameter("@isvisible",pointInfo.IsVisible),new SQLiteParameter("@metric",pointInfo.Metric),
                                             new SQLiteParameter("@imperial",pointInfo.Imperial),new SQLiteParameter("@colors",pointInfo.Colors),
@@ -266,7 +266,7 @@ namespace backend.dal
                                             new SQLiteParameter("@Port",pointInfo.Port),new SQLiteParameter("@DeviceName",pointInfo.DeviceName),
                                             new SQLiteParameter("@SlavedId",pointInfo.SlavedId),
                                             new SQLiteParameter("@FunctionCode",pointInfo.FunctionCode),new SQLiteParameter("@RegisterAddress",pointInfo.RegisterAddress),
-                                            new SQLiteParameter("@RegisterAddressBit",pointInfo.RegisterAddressBit),new SQLiteParameter("@Datatype",pointInfo.DataType),
+                                            new SQLiteParameter("@RegisterAddressBit",pointInfo.RegisterAddressBit),new SQLiteParameter("@DataType",pointInfo.DataType),
                                             new SQLiteParameter("@Factor",pointInfo.Factor),new SQLiteParameter("@ParametersName",pointInfo.ParametersName),
                                             new SQLiteParameter("@isvisible",pointInfo.IsVisible),new SQLiteParameter("@metric",pointInfo.Metric),
                                             new SQLiteParameter("@imperial",pointInfo.Imperial),new SQLiteParameter("@colors",pointInfo.Colors),
@@ -315,7 +315,8 @@ namespace backend.dal
                 if (isImpotr)
                 {
                     dbTransaction = SQLiteHelper.ConfigDb.BeginTran();
-                    SQLiteHelper.ConfigDb.ExcuteNonQuery($"Delete From {tableName}", dbTransaction);
+                    // The file holds one protocol's parameters; the other protocols' rows stay.
+                    SQLiteHelper.ConfigDb.ExcuteNonQuery($"Delete From {tableName} where ProtocolVersion = @ProtocolVersion", dbTransaction, new SQLiteParameter("@ProtocolVersion", parameters.First().ProtocolVersion));
                 }
                 else
                 {
