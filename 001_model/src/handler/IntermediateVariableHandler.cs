@@ -174,6 +174,11 @@ namespace handler
                 {
                     model.DeviceParameterConfigHandler.SetControlData();
                 }
+                // The configured variables (of the loaded recording when playing back) and the
+                // polled pages, as LoadParameter does for the protocol commands.
+                DBDataCache.Instance.ForceRefresh = true;
+                SetParameterEntities = DBDataCache.Instance.GetIntermediateVariables();
+                SetSystemProtocolCommand(dal.IntermediateVariableProtocolCommandDAL.Instance.QuerySystemSettingInfo());
                 IntViewData(isHistory);
             }
             catch (Exception e)
@@ -193,7 +198,7 @@ namespace handler
             {
                 lock (myLock)
                 {
-                    List<backend.model.IntermediateVariableConfigEntity> dataList = new List<IntermediateVariableConfigEntity>();
+                    List<backend.model.IntermediateVariableConfigEntity> dataList = parameterEntities;
                     if (dataList != null)
                     {
                         intermediateVariableDatas.Columns.Clear();
@@ -343,6 +348,7 @@ namespace handler
 
                     sb.Append("CreateDateTime DATETIME");
                     sb.Append(");");
+                    SQLiteHelper.Db.ExcuteNonQuery(sb.ToString());
                 }
             }
             catch (Exception ex)
@@ -389,6 +395,7 @@ namespace handler
                                 {
                                       pageIndex, field,  value, pageIndex, DataFrames, dateTime.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.DateTimeFormatInfo.InvariantInfo)
                                 });
+                SQLiteHelper.Db.ExcuteNonQuery(sql);
             }
             catch (Exception ex)
             {

@@ -36,7 +36,7 @@ namespace MDT.Tests.ConfigDb
         {
             ["SystemParameter 0 70_0"] = "ODU_70_0", ["SystemParameter 0 70_200"] = "ODU_70_200",
             ["ODUParameter 0 71"] = "ODU_71", ["ODUParameter 0 75"] = "ODU_75", ["ODUParameter 0 7e"] = "ODU_7e_1",
-            ["ODUParameter 0 7f"] = "ODU_7f_0", ["ODUParameter 0 7a"] = "ODU_7a_0", ["ODUParameter 0 7a_200"] = "ODU_7a_200",
+            ["ODUParameter 0 7f"] = "ODU_7f_0", ["ODUParameter 0 7a_0"] = "ODU_7a_0", ["ODUParameter 0 7a_200"] = "ODU_7a_200",
             ["IDUParameter 0 20"] = "Ordinary_IDU_20_0", ["IDUParameter 0 2e"] = "Ordinary_IDU_2e_1",
             ["IDUParameter 0 2f"] = "Ordinary_IDU_2f_0", ["IDUParameter 0 2a_2"] = "IDU_2a_2",
             ["IDUParameter 0 20_FH"] = "FullHeat_IDU_20_0", ["IDUParameter 0 2e_FH"] = "FullHeat_IDU_2e_1",
@@ -87,6 +87,33 @@ namespace MDT.Tests.ConfigDb
         }
 
         [Fact]
+        public void HistoryCurvesSelectEveryChartedSystemOutdoorAndIndoorField()
+        {
+            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
+            string recordingFile = Path.Combine(Path.GetTempPath(), "configdb-" + Guid.NewGuid().ToString("N") + ".db");
+            SQLiteHelper.SetDataFilePath = recordingFile;
+            foreach (var name in new[] { "ODU_70_0", "ODU_70_200", "ODU_71", "ODU_75", "ODU_7e_1", "ODU_7f_0", "ODU_7a_0", "ODU_7a_200",
+                "Ordinary_IDU_20_0", "Ordinary_IDU_2e_1", "Ordinary_IDU_2f_0", "IDU_2a_2", "FullHeat_IDU_20_0", "FullHeat_IDU_2e_1", "FullHeat_IDU_2f_0" })
+            {
+                DatabaseUtil.CreateExpportTable(name, typeof(SystemInfo).Assembly.GetType("model." + name), SQLiteHelper.Db);
+            }
+            SQLiteHelper.ConfigDb.ExcuteNonQuery("update SystemParameter set chartVisible = 1; update ODUParameter set chartVisible = 1; update IDUParameter set chartVisible = 1");
+            try
+            {
+                ODU_70_0_DAL.Instance.QueryHistoricalData("{}");
+                ODU_71_DAL.Instance.QueryHistoricalData("{}");
+                Ordinary_IDU_20_0_DAL.Instance.QueryHistoricalData("{}");
+                FullHeat_IDU_20_0_DAL.Instance.QueryHistoricalData("{}");
+            }
+            finally
+            {
+                SQLiteHelper.ConfigDb.ExcuteNonQuery("update SystemParameter set chartVisible = 0; update ODUParameter set chartVisible = 0; update IDUParameter set chartVisible = 0");
+                SQLiteHelper.Dispose();
+                File.Delete(recordingFile);
+            }
+        }
+
+        [Fact]
         public void SettingsWrittenAsTheSettingsScreenDoesAreReadBack()
         {
             SystemSetting_DAL.Instance.SetSerialPortName("COM7", Parity.Even, StopBits.Two, 3, 4);
@@ -110,11 +137,11 @@ namespace MDT.Tests.ConfigDb
         }
 
         [Fact]
-        public void NotificationsAreListedAndMarkedRead()
+        public async System.Threading.Tasks.Task NotificationsAreListedAndMarkedRead()
         {
             NotifyDAL.Instance.Insert(new NotifyEntity { Content = "test", Source = "ConfigDbTests", DateTime = DateTime.Now });
             Assert.True(NotifyDAL.Instance.GetUnreadData());
-            Assert.Contains(NotifyDAL.Instance.GetDataAsync().Result, n => n.Source == "ConfigDbTests");
+            Assert.Contains(await NotifyDAL.Instance.GetDataAsync(), n => n.Source == "ConfigDbTests");
             NotifyDAL.Instance.UpdateState();
             Assert.False(NotifyDAL.Instance.GetUnreadData());
         }
@@ -137,6 +164,9 @@ namespace MDT.Tests.ConfigDb
             SQLiteHelper.SetExportConfigDataFilePath = path;
             foreach (var table in new[] { ("SystemSetting", typeof(SystemSettingEntity)), ("SerialPortInfo", typeof(SerialPortInfoEntity)),
                 ("ODUParameter", typeof(ParametersInfoEntity)), ("IDUParameter", typeof(ParametersInfoEntity)), ("SystemParameter", typeof(ParametersInfoEntity)),
+                ("IntermediateVariableArea", typeof(IntermediateVariableAreaEntity)), ("IntermediateVariableConfigFile", typeof(backend.model.ConfigFilesEntity)),
+                ("IntermediateVariableConfig", typeof(backend.model.IntermediateVariableConfigEntity)), ("Command_ED", typeof(DeviceCommandParameterInformation)),
+                ("IntermediateVariableProtocolCommand", typeof(IntermediateVariableProtocolCommandEntity)), ("ExperimentParameter", typeof(ParametersInfoEntity)),
                 ("ModbusDevicePoint", typeof(ModbusDevicePointInfo)), ("ModbusTcpDevicePoint", typeof(ModbusDevicePointInfo)), ("Unit", typeof(UnitEntity)) })
             {
                 DatabaseUtil.CreateExpportTable(table.Item1, table.Item2, SQLiteHelper.ExportConfigDb);
@@ -156,6 +186,7 @@ namespace MDT.Tests.ConfigDb
             var imported = SystemParameter_DAL.Instance.QuerySystemAllData(DeviceTypeEnum.ODU);
             Assert.Equal(0, imported.First(p => p.Fields == row.Fields).IsVisible);
             Assert.Equal(before.Count, imported.Count);
+            Assert.NotEqual(0L, SQLiteHelper.ConfigDb.ExcuteScalar("select count(*) from ODUParameter where ProtocolVersion <> 0"));
             File.Delete(path);
         }
     }

@@ -32,24 +32,33 @@ namespace MDT.Tests.Views
             var languages = Matches(new[] { Path.Combine(root, "001_model/src/model/LanguageEnum.cs") }, @"(?m)^\s*([A-Z]{2})\b").Select(l => l.ToLower()).ToList();
             Assert.NotEmpty(languages);
 
-            // SystemCommon.SetLanguageResources: each kind in each language, and what those dictionaries merge in.
+            // SystemCommon.SetLanguageResources: each kind in each language (the XAML keeps its path below src/), and what those dictionaries merge in.
             foreach (var uri in Matches(code, @"pack://application:,,,/MDT;component/([^""]+)"""))
                 foreach (var lang in languages)
                 {
-                    var file = Path.Combine(front, uri.Replace("{language_}", lang));
+                    var file = Path.Combine(front, "src", uri.Replace("{language_}", lang));
                     if (!File.Exists(file)) { missing.Add(file); continue; }
                     foreach (var source in Matches(new[] { file }, @"Source=""([^""]+)"""))
                         if (!File.Exists(Path.Combine(Path.GetDirectoryName(file), source))) missing.Add(file + " -> " + source);
                 }
 
+            // Images the XAML names by pack path are Resource items of the project.
+            var resources = new HashSet<string>(Matches(new[] { Path.Combine(front, "002_frontend.csproj") }, @"<Resource Include=""([^""]+)""").SelectMany(r => r.Split(';')));
+            missing.AddRange(Matches(xaml, @"Source=""/([^""]+)""").Where(p => !resources.Contains("src/" + p)));
+
             var defined = new HashSet<string>(Matches(xaml, @"x:Key=""([^""]+)"""));
             missing.AddRange(Matches(code, @"(?<!Try)FindResource\(""([^""]+)""\)").Concat(Matches(xaml, @"\{(?:Static|Dynamic)Resource\s+([^}\s]+)\}"))
                 .Where(k => !defined.Contains(k)));
 
+            var seed = new[] { Path.Combine(root, "001_model/Config/ConfigDb.seed.sql") };
             foreach (var lang in new[] { "zh", "en" })
             {
                 var texts = new HashSet<string>(Matches(xaml.Where(f => Path.GetFileNameWithoutExtension(f).EndsWith(lang) && f.Contains("LanguagePackage")), @"x:Key=""([^""]+)"""));
-                missing.AddRange(Matches(code, @"TryFindResource\(""([^""]+)""\)").Where(k => !texts.Contains(k)).Select(k => lang + ": " + k));
+                // Literal keys, and the parameter fields and control uids the seeded configuration looks up.
+                missing.AddRange(Matches(code, @"TryFindResource\(""([^""]+)""\)")
+                    .Concat(Matches(seed, @"INSERT INTO \w*Parameter \(fields[^)]*\) VALUES \('([^']+)'"))
+                    .Concat(Matches(seed, @"INSERT INTO Command_\w+ \(uid, name, zh[^)]*\) VALUES \('([^']+)', '[^']+'"))
+                    .Where(k => !texts.Contains(k)).Select(k => lang + ": " + k));
             }
             Assert.Empty(missing.Distinct());
         }

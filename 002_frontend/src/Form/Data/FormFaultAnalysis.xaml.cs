@@ -307,7 +307,7 @@ namespace frontend.Form.Data
                 {
                     this.loading.Visibility = Visibility.Visible;
 
-                    var _data = new { GroupId = text_groupFrames.SelectedValue };
+                    var _data = new { GroupFrames = text_groupFrames.SelectedValue };
                     var faultInformationList = await faultAnalysisDAL.QueryFaultInfoAsync(util.JsonUtil.ToJson(_data));
                     var faultInformation = faultInformationList.FirstOrDefault();
 
@@ -695,11 +695,11 @@ namespace frontend.Form.Data
                 {
                     // Start-up run mode adds the 70_200 parameters as extra rows on top of the
                     // 70_0 set.
-                    sysParameters = systemParameter_DAL.QuerySystemAllData(model.DeviceTypeEnum.Ordinary_IDU, false).Where(w => w.Command.Equals("70_0") || w.Command.Equals("70_200")).ToList();
+                    sysParameters = systemParameter_DAL.QuerySystemAllData(model.DeviceTypeEnum.IDU, false).Where(w => w.Command.Equals("70_0") || w.Command.Equals("70_200")).ToList();
                 }
                 else
                 {
-                    sysParameters = systemParameter_DAL.QuerySystemAllData(model.DeviceTypeEnum.Ordinary_IDU, false).Where(w => w.Command.Equals("70_0")).ToList();
+                    sysParameters = systemParameter_DAL.QuerySystemAllData(model.DeviceTypeEnum.IDU, false).Where(w => w.Command.Equals("70_0")).ToList();
                 }
 
                 // 系統 Data
@@ -789,8 +789,8 @@ namespace frontend.Form.Data
 
 
                 // [ Driver ] Page
-                var page0_infoList = faultAnalysisDAL.GetFaultAnalysisParameters(util.JsonUtil.ToJson(new { View = 0 }));
-                var page1_infoList = faultAnalysisDAL.GetFaultAnalysisParameters(util.JsonUtil.ToJson(new { View = 1 }));
+                var page0_infoList = faultAnalysisDAL.GetFaultAnalysisParameters(util.JsonUtil.ToJson(new { Type = 0 }));
+                var page1_infoList = faultAnalysisDAL.GetFaultAnalysisParameters(util.JsonUtil.ToJson(new { Type = 1 }));
 
                 page0_Table.Columns.Add($"key");
                 page0_Table.Columns.Add($"{TryFindResource("faultAnalysis_txt_page")?.ToString()}");
