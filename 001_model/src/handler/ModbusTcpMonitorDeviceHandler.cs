@@ -419,15 +419,21 @@ namespace handler
                     // This exception code shows an error message and shuts the application down.
                     if (ex.HResult == -2147477505)
                     {
-                        System.Windows.Application.Current.Dispatcher.Invoke(() =>
-                        {
-                            frontend.MsgBox.ShowError(System.Windows.Application.Current.TryFindResource("system_1")?.ToString(), false, 3, null);
-                            System.Windows.Forms.Application.Exit();
-                            System.Windows.Application.Current.Shutdown();
-                        });
+                        ShowDatabaseDamaged();
                     }
                     log.Error(ex);
                 }
+            }
+
+            // Kept out of the loop's own body, so the save loop needs no WPF assembly until it is called.
+            void ShowDatabaseDamaged()
+            {
+                System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                {
+                    frontend.MsgBox.ShowError(System.Windows.Application.Current.TryFindResource("system_1")?.ToString(), false, 3, null);
+                    System.Windows.Forms.Application.Exit();
+                    System.Windows.Application.Current.Shutdown();
+                });
             }
         }
 

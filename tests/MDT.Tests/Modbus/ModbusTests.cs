@@ -47,6 +47,8 @@ namespace MDT.Tests.Modbus
         public void Dispose()
         {
             ModbusMonitorDeviceHandler.Instance.StopTxThread(true);
+            ModbusTcpMonitorDeviceHandler.Instance.StopTxThread(true);
+            SystemInfo.Instance.SystemRunMonitorTime = 0;
             ModbusHelper.Instance.CloseConnection();
             ModbusHelper.Instance.CloseTcpConnection();
             ModbusHelper.Instance.ModbusRtuDevicePoints.Clear();   // as the system-setting screen does when the link changes
@@ -63,13 +65,21 @@ namespace MDT.Tests.Modbus
         {
             ModbusDevicePointInfo Point(string id, int fc, int address, int dataType, double factor, string formula = null) => new ModbusDevicePointInfo
             {
-                Id = prefix + "_" + id, SlavedId = 1, FunctionCode = fc, RegisterAddress = address, DataType = dataType, Factor = factor,
+                Id = prefix + "_" + id, ParametersName = id, SlavedId = 1, FunctionCode = fc, RegisterAddress = address, DataType = dataType, Factor = factor,
                 Formula = formula, CollectMode = 1, Ip = "127.0.0.1", Port = port, Operate = 2, ProtocolVersion = (int)ProtocolVersionEnum.Modbus,
             };
             return new List<ModbusDevicePointInfo>
             {
                 Point("temp", 3, 0, 2, 10, "x-5"), Point("signed", 3, 1, 3, 1), Point("on", 1, 0, 0, 1), Point("off", 1, 1, 0, 1),
             };
+        }
+
+        /// <summary>The session database as MainWindow creates it on connect; the monitor timer has started.</summary>
+        private void StartRecording()
+        {
+            SQLiteHelper.SetDataFilePath = dataPath;
+            DatabaseUtil.CreateBaseDataModbus(true);
+            SystemInfo.Instance.SystemRunMonitorTime = 1;
         }
 
         private static double? ValueOf(List<ModbusDevicePointInfo> points, string id) => points.Single(p => p.Id == id).Value;
@@ -93,10 +103,9 @@ namespace MDT.Tests.Modbus
         }
 
         [Fact]
-        public void PollingSavesTheReadingsAndSendsAQueuedWrite()
+        public void RtuPollingSavesTheReadingsAndSendsAQueuedWrite()
         {
-            SQLiteHelper.SetDataFilePath = dataPath;
-            DatabaseUtil.CreateBaseDataModbus(true);
+            StartRecording();
             var handler = ModbusMonitorDeviceHandler.Instance;
             handler.StartTxThread(false);
 
@@ -117,6 +126,16 @@ namespace MDT.Tests.Modbus
                 Assert.True(reader.Read());
                 Assert.Equal(26.5, reader["rtu_temp"]);
             }
+        }
+
+        [Fact]
+        public void TcpPollingSavesTheReadings()
+        {
+            StartRecording();
+            ModbusTcpMonitorDeviceHandler.Instance.StartTxThread(false);
+
+            Assert.True(SpinWait.SpinUntil(() =>
+                SQLiteHelper.Db.Exists("select 1 from ModbusTcpDevicePointData where Id = 'tcp_temp' and Value = 25"), 10000));
         }
 
         [Fact]
