@@ -24,6 +24,10 @@ namespace MDT.Tests.Modbus
         private readonly ModbusSlave tcpSlave = new ModbusSlave(false);
         private readonly string dataPath = Path.Combine(Path.GetTempPath(), "mdt-modbus-" + Guid.NewGuid().ToString("N") + ".db");
 
+        // The process-wide selection that the tests change and put back.
+        private readonly ProtocolVersionEnum protocolVersion = SystemInfo.Instance.ProtocolVersion;
+        private readonly MonitorDeviceService monitorDeviceService = MonitorDeviceServiceImpl.Instance.MonitorDeviceService;
+
         public ModbusTests()
         {
             foreach (var slave in new[] { rtuSlave, tcpSlave })
@@ -59,6 +63,8 @@ namespace MDT.Tests.Modbus
             SQLiteHelper.Dispose();
             SQLiteConnection.ClearAllPools();
             File.Delete(dataPath);
+            SystemInfo.Instance.ProtocolVersion = protocolVersion;
+            MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = monitorDeviceService;
         }
 
         private static List<ModbusDevicePointInfo> Points(string prefix, int port)
