@@ -18,8 +18,10 @@ namespace MDT.Tests.Firmware
     /// task, let the handler's task poller run it against a unit played by the test.
     /// </summary>
     [Collection("Serial")]
-    public class FirmwareTests
+    public class FirmwareTests : IDisposable
     {
+        public void Dispose() => Unit.Restore();
+
         private const int BadUnit = 0x82;
 
         private static uint Crc32(byte[] data)

@@ -8,8 +8,10 @@ using Xunit;
 namespace MDT.Tests.Serial
 {
     [Collection("Serial")]
-    public class ControlTests
+    public class ControlTests : IDisposable
     {
+        public void Dispose() => Unit.Restore();
+
         /// <summary>
         /// The indoor remote control's V8 power/mode group (HomeControll): 23 page 1 built from the
         /// Command_23_1 layout, sent on the control queue, one record row per parameter.

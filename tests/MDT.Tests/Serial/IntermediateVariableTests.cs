@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using backend.model;
 using handler;
@@ -9,8 +10,10 @@ using Xunit;
 namespace MDT.Tests.Serial
 {
     [Collection("Serial")]
-    public class IntermediateVariableTests
+    public class IntermediateVariableTests : IDisposable
     {
+        public void Dispose() => Unit.Restore();
+
         [Fact]
         public void VarPolling_PageDecodedIntoViewAndInsertedIntoItsPageTable()
         {
@@ -20,6 +23,7 @@ namespace MDT.Tests.Serial
                 "insert into IntermediateVariableConfig(Keys, ParametersPage, ParametersName, Bytes, Bitnum, IsUint, ProtocolVersion, VarConfigFilesUid) values('Ta', 1, 'Ta', 1, 1, 1, 0, 'T'), ('Tb', 1, 'Tb', 2, 2, 1, 0, 'T');" +
                 "insert into IntermediateVariableProtocolCommand(Command, Status, VarConfigFilesUid) values('1', 1, 'T')", (System.Data.Common.DbTransaction)null);
             SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
+            HistoricalDataServiceImpl.Instance.HistoricalDataService.SetSystemLoadDataTag(false); // live, not playback
             var iv = IntermediateVariableHandler.Instance;
             iv.InitIntermediateVariableConfig(true, false);
             SystemInfo.Instance.PollTimeOut = 200;

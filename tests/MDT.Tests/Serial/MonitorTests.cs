@@ -14,8 +14,10 @@ namespace MDT.Tests.Serial
     /// polling against a unit played by the test, then the rows in the recording.
     /// </summary>
     [Collection("Serial")]
-    public class MonitorTests
+    public class MonitorTests : IDisposable
     {
+        public void Dispose() => Unit.Restore();
+
         /// <summary>
         /// A new recording with the frame tables that CreateBaseData's type scan would make (the
         /// scan itself cannot run under Mono: model.dll also holds two WPF windows).

@@ -1,3 +1,4 @@
+using System;
 using handler;
 using model;
 using Xunit;
@@ -6,8 +7,10 @@ namespace MDT.Tests.Serial
 {
     /// <summary>Baud-rate negotiation (cmd 1D: sync 00/01, request 02/03, confirm 04/05).</summary>
     [Collection("Serial")]
-    public class NegotiationTests
+    public class NegotiationTests : IDisposable
     {
+        public void Dispose() => Unit.Restore();
+
         private static Unit UnitAccepting(byte accept)
         {
             SystemInfo.Instance.SystemAddress = 0;

@@ -49,6 +49,16 @@ namespace MDT.Tests.Serial
             return Line;
         }
 
+        /// <summary>Puts back the defaults the other tests expect: the main line, V8 and its handler.</summary>
+        public static void Restore()
+        {
+            SerialPortServiceImpl.Instance.SetSerialPortService = service.SerialPortServiceHandler.Instance;
+            handler.MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = handler.V8MonitorDeviceHandler.Instance;
+            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
+            SystemInfo.Instance.SystemAddress = -1;
+            SystemInfo.Instance.PollTimeOut = 2000;
+        }
+
         public byte[] FirstSent(Func<byte[], bool> match)
         {
             lock (Sent) return Sent.Find(f => match(f));
