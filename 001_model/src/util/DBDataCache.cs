@@ -91,11 +91,11 @@ namespace util
                 try
                 {
                     var maxLoadDataCounts = handler.HistoricalDataServiceImpl.Instance.HistoricalDataService.GetSystemLoadDataTag();
-                    // A loaded recording carries its own configuration; live monitoring reads the
-                    // configuration database.
+                    // A loaded recording carries its own intermediate variables; live monitoring
+                    // reads the configuration database. Experiment parameters live only there.
                     Ms.Common.DBHelper.DbHelper db = maxLoadDataCounts ? helper.SQLiteHelper.Db : helper.SQLiteHelper.ConfigDb;
                     string protocolVersion = model.SystemInfo.Instance.ProtocolVersion.ToInt().ToString();
-                    _experimentParameters = helper.EntityReaderHelper.GetEntities<model.ParametersInfoEntity>(db.GetTable(
+                    _experimentParameters = helper.EntityReaderHelper.GetEntities<model.ParametersInfoEntity>(helper.SQLiteHelper.ConfigDb.GetTable(
                         "select fields as Fields,visible as IsVisible,chartVisible AS ChartVisible,colors AS Colors,maxValue AS MaxValue,minValue AS MinValue,metric AS Metric,imperial AS Imperial,format AS Format,viewVisible AS ViewVisible,command AS Command,area AS Area,sort AS Sort,yAxisArea AS YAxisArea,HiLightTag from ExperimentParameter where ProtocolVersion in (-1,@ProtocolVersion) order by sort",
                         new System.Data.SQLite.SQLiteParameter("@ProtocolVersion", protocolVersion)));
                     _intermediateVariables = helper.EntityReaderHelper.GetEntities<backend.model.IntermediateVariableConfigEntity>(db.GetTable(
