@@ -6,10 +6,11 @@
 INSERT INTO SystemSetting (Uid) VALUES (1);
 
 -- One serial-port row per protocol (0 V8, 1 V6, 4 V4, 10 Modbus); V8 is the one monitored at start (FinallyTag=1).
-INSERT INTO SerialPortInfo (PortName, BaudRate, StopBits, Parity, DataBits, ProtocolVersion, FinallyTag) VALUES ('Auto', 4800, 1, 0, 8, 0, 1);
-INSERT INTO SerialPortInfo (PortName, BaudRate, StopBits, Parity, DataBits, ProtocolVersion, FinallyTag) VALUES ('Auto', 4800, 1, 0, 8, 1, 0);
-INSERT INTO SerialPortInfo (PortName, BaudRate, StopBits, Parity, DataBits, ProtocolVersion, FinallyTag) VALUES ('Auto', 4800, 1, 0, 8, 4, 0);
-INSERT INTO SerialPortInfo (PortName, BaudRate, StopBits, Parity, DataBits, ProtocolVersion, FinallyTag) VALUES ('Auto', 4800, 1, 0, 8, 10, 0);
+-- RegisterNum/CoilNum are the most registers/coils one Modbus read asks for: the limits of function codes 3/4 (125) and 1/2 (2000).
+INSERT INTO SerialPortInfo (PortName, BaudRate, StopBits, Parity, DataBits, RegisterNum, CoilNum, ProtocolVersion, FinallyTag) VALUES ('Auto', 4800, 1, 0, 8, 125, 2000, 0, 1);
+INSERT INTO SerialPortInfo (PortName, BaudRate, StopBits, Parity, DataBits, RegisterNum, CoilNum, ProtocolVersion, FinallyTag) VALUES ('Auto', 4800, 1, 0, 8, 125, 2000, 1, 0);
+INSERT INTO SerialPortInfo (PortName, BaudRate, StopBits, Parity, DataBits, RegisterNum, CoilNum, ProtocolVersion, FinallyTag) VALUES ('Auto', 4800, 1, 0, 8, 125, 2000, 4, 0);
+INSERT INTO SerialPortInfo (PortName, BaudRate, StopBits, Parity, DataBits, RegisterNum, CoilNum, ProtocolVersion, FinallyTag) VALUES ('Auto', 4800, 1, 0, 8, 125, 2000, 10, 0);
 
 -- The units the code names (MonitorDeviceBase.FieldsFormat converts fields whose metric unit is ℃, MPa or Hp; the screens show ℉).
 INSERT INTO Unit (UnitStr) VALUES ('℃');
