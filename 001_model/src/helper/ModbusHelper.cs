@@ -135,11 +135,9 @@ namespace helper
                     // connect to the tcp server
                     tcpClient.Connect(IPAddress.Parse(ip), (int)port);
                     var tcpStreamResource = new TcpStreamResource(tcpClient);
-                    // A shared logging wrapper holds the current transport, so creating another
-                    // connection redirects logging to that newer stream.
-                    LoggingTcpStreamResource.Instance.Inner = tcpStreamResource;
+                    // Each connection has its own logging wrapper; all of them log to Instance's subscribers.
                     //create modbus master with custom tcp client and read timeout and write timeout
-                    modbusSerialMaster = ModbusSerialMaster.CreateRtu(LoggingTcpStreamResource.Instance);
+                    modbusSerialMaster = ModbusSerialMaster.CreateRtu(new LoggingTcpStreamResource { Inner = tcpStreamResource });
                     // Timeouts are in milliseconds. One second keeps a silent slave from stalling
                     // the polling loop for long.
                     modbusSerialMaster.Transport.ReadTimeout = 1000;
@@ -198,9 +196,8 @@ namespace helper
                     tcpClient.Connect(ipAddress, port);
                     log.InfoFormat("The tcp client connect status is: {0} for the ip {1} and port {2}", tcpClient.Connected, ip, port);
                     var tcpStreamResource = new TcpStreamResource(tcpClient);
-                    LoggingTcpStreamResource.Instance.Inner = tcpStreamResource;
                     //create modbus master with custom tcp client and read timeout and write timeout
-                    modbusIpMaster = ModbusIpMaster.CreateIp(LoggingTcpStreamResource.Instance);
+                    modbusIpMaster = ModbusIpMaster.CreateIp(new LoggingTcpStreamResource { Inner = tcpStreamResource });
                     modbusIpMasterDic.Add(key, modbusIpMaster);
                     tcpClientDic.Add(key, tcpClient);
                     modbusIpMaster.Transport.ReadTimeout = 1000;
@@ -222,9 +219,8 @@ namespace helper
                         // connect to the tcp server
                         tcpClient.Connect(ipAddress, port);
                         var tcpStreamResource = new TcpStreamResource(tcpClient);
-                        LoggingTcpStreamResource.Instance.Inner = tcpStreamResource;
                         //create modbus master with custom tcp client and read timeout and write timeout
-                        modbusIpMaster = ModbusIpMaster.CreateIp(LoggingTcpStreamResource.Instance);
+                        modbusIpMaster = ModbusIpMaster.CreateIp(new LoggingTcpStreamResource { Inner = tcpStreamResource });
                         modbusIpMasterDic[key] = modbusIpMaster;
                         tcpClientDic[key] = tcpClient;
                         modbusIpMaster.Transport.ReadTimeout = 1000;

@@ -37,10 +37,11 @@ namespace MDT.Tests.Modbus
                 slave.Coils[0] = true;
                 slave.Coils[1] = false;
             }
-            // What MainWindow's SetHandler does for the Modbus protocol (counts from SerialPortInfo).
+            // What MainWindow's SetHandler does for the Modbus protocol (counts from the seeded SerialPortInfo row).
             SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.Modbus;
-            SystemInfo.Instance.RegisterAddressBit = 10;
-            SystemInfo.Instance.CoilAddressBit = 10;
+            var port = backend.dal.System.SerialPortInfoDAL.Instance.GetAllData(SQLiteHelper.ConfigDb).First(p => p.ProtocolVersion == ProtocolVersionEnum.Modbus);
+            SystemInfo.Instance.RegisterAddressBit = port.RegisterNum;
+            SystemInfo.Instance.CoilAddressBit = port.CoilNum;
             MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = ModbusMonitorDeviceHandler.Instance;
             // The point tables as the parameter-setting screen stores them.
             ModbusPointDataDAL.Instance.Insert(Points("rtu", rtuSlave.Port));
@@ -142,6 +143,36 @@ namespace MDT.Tests.Modbus
 
             Assert.True(SpinWait.SpinUntil(() =>
                 SQLiteHelper.Db.Exists("select 1 from ModbusTcpDevicePointData where Id = 'tcp_temp' and Value = 25"), 10000));
+        }
+
+        [Fact]
+        public void RtuOverTcpAndTcpArePolledTogether()
+        {
+            var messages = new List<string>();
+            Action<string> onMessage = m => { lock (messages) messages.Add(m); };
+            backend.util.LoggingTcpStreamResource.Instance.ModbusSerialPortMessageAction += onMessage;
+            try
+            {
+                // MainWindow's open-port block: the RTU link is found first, then the TCP link, and both pollers start.
+                Assert.Equal(new List<int> { 1 }, MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetOduOnlineInfo(0));
+                Assert.Equal(new List<int> { 1 }, ModbusTcpMonitorDeviceHandler.Instance.GetOduOnlineInfo(0));
+                rtuSlave.Registers[0] = tcpSlave.Registers[0] = 300;
+                StartRecording();
+                MonitorDeviceServiceImpl.Instance.MonitorDeviceService.StartTxThread(false);
+                ModbusTcpMonitorDeviceHandler.Instance.StartTxThread(false);
+
+                Assert.True(SpinWait.SpinUntil(() =>
+                    SQLiteHelper.Db.Exists("select 1 from ModbusDevicePointData where Id = 'rtu_temp' and Value = 25") &&
+                    SQLiteHelper.Db.Exists("select 1 from ModbusTcpDevicePointData where Id = 'tcp_temp' and Value = 30"), 10000));
+                lock (messages)
+                {
+                    Assert.Contains(messages, m => m.Contains("TX(TCP)"));
+                }
+            }
+            finally
+            {
+                backend.util.LoggingTcpStreamResource.Instance.ModbusSerialPortMessageAction -= onMessage;
+            }
         }
 
         [Fact]

@@ -87,11 +87,11 @@ namespace backend.util
             {
                 if (!string.IsNullOrEmpty(receive_buffer))
                 {
-                    ModbusSerialPortMessageAction?.Invoke($"[{DateTime.Now:HH:mm:ss.fff}] RX(TCP): {receive_buffer}");
+                    Instance.ModbusSerialPortMessageAction?.Invoke($"[{DateTime.Now:HH:mm:ss.fff}] RX(TCP): {receive_buffer}");
                     log.DebugFormat("The modbus serial received RX: {0}", receive_buffer);
                     receive_buffer = null;
                 }
-                ModbusSerialPortMessageAction?.Invoke($"[{DateTime.Now:HH:mm:ss.fff}] {direction}: {hex}");
+                Instance.ModbusSerialPortMessageAction?.Invoke($"[{DateTime.Now:HH:mm:ss.fff}] {direction}: {hex}");
                 log.DebugFormat("The modbus serial received TX: {0}", hex);
             }
             
