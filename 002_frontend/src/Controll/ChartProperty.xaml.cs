@@ -146,22 +146,22 @@ namespace frontend.Controll
         /// and out of the tree repeats these checks.
         /// </summary>
         void ChartProperty_Loaded(object sender, RoutedEventArgs e){
-            // In the Vrf protocol the system, ODU, IDU and dust sensor groups are hidden; the
-            // temperature sensor and variable groups stay.
-            if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Vrf){
+            // In the Modbus protocol the system, ODU, IDU and MS groups are hidden; the
+            // chopping-device and variable groups stay.
+            if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus){
                 sys_canvas.Visibility = Visibility.Collapsed;
                 odu_canvas.Visibility = Visibility.Collapsed;
                 idu_canvas.Visibility = Visibility.Collapsed;
                 ms_canvas.Visibility = Visibility.Collapsed;
 
-                // The TCP group can only be shown under Vrf, and only when points exist for the
+                // The TCP group can only be shown under Modbus, and only when points exist for the
                 // current load data tag.
                 if (ModbusTcpPointDataDAL.Instance.IsExistModbusPoint(HistoricalDataServiceImpl.Instance.HistoricalDataService.GetSystemLoadDataTag()))
                 {
                     mBus_tcp_canvas.Visibility = Visibility.Visible;
                 }
             }
-            // The RTU check is outside the Vrf branch, so it applies to every protocol version.
+            // The RTU check is outside the Modbus branch, so it applies to every protocol version.
             if (backend.dal.modbus.ModbusPointDataDAL.Instance.IsExistModbusPoint(HistoricalDataServiceImpl.Instance.HistoricalDataService.GetSystemLoadDataTag()))
             {
                 mBus_canvas.Visibility = Visibility.Visible;

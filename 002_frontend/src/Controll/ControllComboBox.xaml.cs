@@ -333,18 +333,9 @@ namespace Controll
                     log.DebugFormat("The formula is {0}",myDBObj.formula);
                     float inputValue = 0;
 
-                    // On protocol V3_E the stored value in myDBObj is used and the typed text is
-                    // ignored.
-                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V3_E)
-                    {
-                        inputValue = myDBObj.values;
-                    }
-                    else
-                    {
-                        // Empty text counts as 0. Text that does not parse throws and is caught
-                        // below as an input-format error.
-                        inputValue = textBox.Text.Trim().Length == 0 ? 0 : float.Parse(textBox.Text);
-                    }
+                    // Empty text counts as 0. Text that does not parse throws and is caught
+                    // below as an input-format error.
+                    inputValue = textBox.Text.Trim().Length == 0 ? 0 : float.Parse(textBox.Text);
 
                     switch (myDBObj.formula)
                     {

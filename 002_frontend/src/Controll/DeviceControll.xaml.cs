@@ -282,9 +282,9 @@ namespace frontend.Controll
             {
                 // Which tabs exist depends on the protocol version. SwitchTab is called again each
                 // time a later tab is added, so the last one added becomes the starting tab.
-                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Jalsato
-                    || SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.UNC
-                    || SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.HardwareXFlow)
+                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8
+                    || SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6
+                    || SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V4)
                 {
                     item_odu.Visibility = Visibility.Visible;
                     item_idu.Visibility = Visibility.Visible;
@@ -305,7 +305,7 @@ namespace frontend.Controll
 
                 // The TCP tab appears only when there are TCP control points. The RTU tab below
                 // follows the same rule.
-                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.RS485_REYAN30)
+                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
                 {
                     var tcpControllList = ModbusTcpPointDataDAL.Instance.GetControllDataList();
                     if (tcpControllList != null && tcpControllList.Count > 0)
@@ -318,9 +318,9 @@ namespace frontend.Controll
                     }
                 }
 
-                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.RS485_REYAN30
-                    || SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Jalsato
-                    || SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.UNC)
+                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus
+                    || SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8
+                    || SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6)
                 {
                     var rtuControllList = ModbusPointDataDAL.Instance.GetControllDataList();
                     if (rtuControllList != null && rtuControllList.Count > 0)
@@ -529,7 +529,7 @@ namespace frontend.Controll
                         }
                 }
 
-                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.UNC)
+                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6)
                 {
                     dataTable = MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetIduAllData();
                 }
@@ -606,11 +606,11 @@ namespace frontend.Controll
                     {
                         foreach (MultiCbxBaseData box in sbIdus)
                         {
-                            if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.UNC)
+                            if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6)
                             {
                                 DeviceCommandParameterInformation info = null;
                                 bool selBool = false;
-                                // For each selected indoor unit under UNC, the C3 parameter is
+                                // For each selected indoor unit under V6, the C3 parameter is
                                 // rebuilt before sending. A chosen C3 takes its group value from
                                 // the box; an unchosen one is filled from that unit's current row
                                 // in dataTable.
@@ -680,8 +680,8 @@ namespace frontend.Controll
                                         else
                                         {
                                             int curToIdu = sendochatBox.GetCurValue();
-                                            // dataTable is filled only under UNC, and this block
-                                            // is reached only under UNC, so the lookup has data.
+                                            // dataTable is filled only under V6, and this block
+                                            // is reached only under V6, so the lookup has data.
                                             // The row is matched on the idu column as text. If no
                                             // row matches, FirstOrDefault gives null.
                                             DataRow curIduInfo = dataTable.Select(string.Format("idu='{0}'", box.ID)).FirstOrDefault();

@@ -135,8 +135,6 @@ namespace frontend.Form
 
                     await System.Threading.Tasks.Task.Run(() =>
                     {
-                        // V5 and V10 have no exporter, so they leave exportStatus false and report
-                        // an error.
                         switch (SystemInfo.Instance.ProtocolVersion)
                         {
                             case ProtocolVersionEnum.V8:
@@ -150,8 +148,6 @@ namespace frontend.Form
                                 break;
                             case ProtocolVersionEnum.Modbus:
                                 (exportStatus, errorMsg) = ExcelEx.ExportToExcel_Modbus(isOdu, isIdu, sDate, eDate, filePath);
-                                break;
-                            case ProtocolVersionEnum.V5:
                                 break;
                         }
                         handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.SetSaveDataStatus(false);

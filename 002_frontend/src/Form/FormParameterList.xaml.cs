@@ -1069,8 +1069,7 @@ namespace frontend.Form
                                 maxNum = V4_ODU_C0_DAL.Instance.GetMaxFrames();
                                 break;
                             // If neither RTU nor TCP Modbus points exist, minNum and maxNum keep
-                            // their previous values. For x50 and xC2 the values are never set
-                            // here.
+                            // their previous values.
                             case ProtocolVersionEnum.Modbus:
                                 if(backend.dal.modbus.ModbusPointDataDAL.Instance.IsExistModbusPoint(true))
                                 {
@@ -1089,11 +1088,6 @@ namespace frontend.Form
                                 }
                                 
 
-                                break;
-                            case ProtocolVersionEnum.x50:
-
-                                break;
-                            case ProtocolVersionEnum.xC2:
                                 break;
                         }
 

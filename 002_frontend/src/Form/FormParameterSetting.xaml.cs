@@ -564,9 +564,9 @@ namespace frontend.Form
 
                 MonitorDeviceServiceImpl.Instance.MonitorDeviceService.LoadParameter();
 
-                // The RTU monitor handler is reloaded only under the HDU protocol versions. Other
+                // The RTU monitor handler is reloaded only under V8 and V6. Other
                 // protocols pick up the change through the general LoadParameter call above.
-                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.HDU_DEFAULT || SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.HDU_XKS)
+                if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8 || SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6)
                 {
                     ModbusMonitorDeviceHandler.Instance.LoadParameter();
                 }
@@ -2145,7 +2145,7 @@ namespace frontend.Form
 
                 switch (SystemInfo.Instance.ProtocolVersion)
                 {
-                    case ProtocolVersionEnum.HDU_DEFAULT:
+                    case ProtocolVersionEnum.V8:
                         this.border_sys.Visibility = Visibility.Visible;
                         this.border_odu.Visibility = Visibility.Visible;
                         this.border_idu.Visibility = Visibility.Visible;
@@ -2156,14 +2156,14 @@ namespace frontend.Form
                         // event args.
                         this.TabItem_Sys_SelectionChanged(null, null);
                         break;
-                    case ProtocolVersionEnum.HDU_XKS:
+                    case ProtocolVersionEnum.V6:
                         this.border_sys.Visibility = Visibility.Visible;
                         this.border_odu.Visibility = Visibility.Visible;
                         this.border_idu.Visibility = Visibility.Visible;
 
                         this.TabItem_Sys_SelectionChanged(null, null);
                         break;
-                    case ProtocolVersionEnum.IN_DEFAULT:
+                    case ProtocolVersionEnum.V4:
                         this.border_odu.Visibility = Visibility.Visible;
 
                         this.TabItem_Odu_SelectionChanged(null, null);

@@ -283,8 +283,8 @@ this.Dispatcher.Invoke(new Action(() =>
               {
                 OduInfoEntity temp = oduOnLines.Where(w => w.OduAddress.Equals(card.Address)).FirstOrDefault();
                 if (temp == null) { continue; }
-                card.SetType = temp.OduType == null ? "" : SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.v1_3_5_0 ? ((OduTypeEnum)temp.OduType).GetDescription() : ((model.enums.v6.OduTypeEnum)temp.OduType).GetDescription();
-                card.SetMode = temp.RunModel == null ? "" : SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.v1_3_5_0 ? ((RunModeEnum)temp.RunModel).GetDescription() : ((model.enums.v6.OduRunModeEnum)temp.RunModel).GetDescription();
+                card.SetType = temp.OduType == null ? "" : SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8 ? ((OduTypeEnum)temp.OduType).GetDescription() : ((model.enums.v6.OduTypeEnum)temp.OduType).GetDescription();
+                card.SetMode = temp.RunModel == null ? "" : SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8 ? ((RunModeEnum)temp.RunModel).GetDescription() : ((model.enums.v6.OduRunModeEnum)temp.RunModel).GetDescription();
                 card.SetHp = temp.Hp.ToString();
                 card.SetInv1 = temp.InvRps1.ToString();
                 card.SetInv2 = temp.InvRps2.ToString();

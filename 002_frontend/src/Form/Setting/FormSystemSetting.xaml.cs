@@ -152,7 +152,7 @@ namespace frontend.Form.Setting
             SystemInfo.Instance.CoilAddressBit = serialPortInfo.CoilNum;
             // This protocol has no indoor-unit addressing, so the indoor picker and its checkbox
             // are hidden.
-            if (SystemInfo.Instance.ProtocolVersion ==  ProtocolVersionEnum.SYROVEX_Protocol)
+            if (SystemInfo.Instance.ProtocolVersion ==  ProtocolVersionEnum.V4)
             {
                 lab_idu.Visibility = Visibility.Collapsed;
                 text_iduAddress.Visibility = Visibility.Collapsed;
@@ -263,7 +263,7 @@ namespace frontend.Form.Setting
             }
 
             // Register and coil widths are only editable for this protocol.
-            if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.DMADP_E_Protocol)
+            if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
             {
                 text_register.IsEnabled = true;
                 text_coil.IsEnabled= true;
@@ -307,9 +307,9 @@ namespace frontend.Form.Setting
         }
         private void port_ok_Click( object sender, RoutedEventArgs e )
         {
-            // While monitoring under any protocol but DMADP_E, the port cannot be reconfigured.
+            // While monitoring under any protocol but Modbus, the port cannot be reconfigured.
             // Only auto-negotiation is allowed, and this branch always returns without saving.
-            if (handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetMonitorStatus()&& SystemInfo.Instance.ProtocolVersion != ProtocolVersionEnum.DMADP_E_Protocol)
+            if (handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetMonitorStatus()&& SystemInfo.Instance.ProtocolVersion != ProtocolVersionEnum.Modbus)
             {
                 if (text_protocol.Text == "关闭")
                 {

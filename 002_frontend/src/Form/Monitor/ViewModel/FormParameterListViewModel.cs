@@ -396,7 +396,7 @@ namespace frontend.Form.Monitor.ViewModel
                         iduVisibleView = false;
                     }
 
-                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Middleware)
+                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8)
                     {
                         // 中间变量集合
                         DataTable msTable = handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetMsViewData(msQueryList).Copy();
@@ -432,9 +432,9 @@ namespace frontend.Form.Monitor.ViewModel
                         }
                     }
 
-                    if((SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Middleware)
+                    if((SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8)
                     || (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus)
-                    || (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.Modbus))
+                    || (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V6))
                     {
                         {
                             List<ModbusDevicePointInfo> modbusPointInfo = handler.ModbusMonitorDeviceHandler.Instance.GetModbusDevicePoints();
