@@ -208,7 +208,5 @@ namespace model
         /// </summary>
         [LocalDescription(ResourceKey = "IduType_62")]
         屋顶机 = 62,
-        // Names the screens use that no member above stands for.
-        WDXA = 100,
     }
 }

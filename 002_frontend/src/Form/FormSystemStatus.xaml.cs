@@ -57,17 +57,17 @@ namespace frontend.Form
       if (isCheck)
       {
         var onLines = MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetIduOnLineLists_Practical();
-        // When both WDXA and other indoor types are online, the user is asked first; confirming
-        // the dialog selects only the WDXA cards, and cancelling falls through to selecting every
+        // When both 高温水力模块 and other indoor types are online, the user is asked first; confirming
+        // the dialog selects only the 高温水力模块 cards, and cancelling falls through to selecting every
         // card.
-        var c1 = onLines.Where(w => w.IduType != IduTypeEnum.WDXA).Count();
-        var c2 = onLines.Where(w => w.IduType == IduTypeEnum.WDXA).Count();
+        var c1 = onLines.Where(w => w.IduType != IduTypeEnum.高温水力模块).Count();
+        var c2 = onLines.Where(w => w.IduType == IduTypeEnum.高温水力模块).Count();
         if (c1 > 0 && c2 > 0)
         {
           Form.Monitor.IduTypeSelect iduTypeSelect = new Form.Monitor.IduTypeSelect();
           if (iduTypeSelect.ShowDialog() == true)
           {
-            IduSelectAll(isCheck, IduTypeEnum.WDXA);
+            IduSelectAll(isCheck, IduTypeEnum.高温水力模块);
             return;
           }
         }
@@ -423,7 +423,7 @@ this.Dispatcher.Invoke(new Action(() =>
       }
     }
     /// <summary>
-    /// Any type but WDXA (the default) means every card is affected; WDXA limits the change to WDXA cards.
+    /// Any type but 高温水力模块 (the default) means every card is affected; 高温水力模块 limits the change to those cards.
     /// The ticked list is rebuilt from the card data, and cards that have no data yet are left out
     /// of it.
     /// </summary>
@@ -446,9 +446,9 @@ this.Dispatcher.Invoke(new Action(() =>
           if (typeName.Equals("IduCard"))
           {
             frontend.Controll.IduCard card = (frontend.Controll.IduCard)item;
-            if (iduType == IduTypeEnum.WDXA)
+            if (iduType == IduTypeEnum.高温水力模块)
             {
-              if (card.SetType == IduTypeEnum.WDXA)
+              if (card.SetType == IduTypeEnum.高温水力模块)
               {
                 card.IsCheckStatus = checkStatus;
                 if (checkStatus && card.SetIDUData != null)
