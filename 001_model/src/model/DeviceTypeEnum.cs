@@ -19,10 +19,6 @@ namespace model
         /// </summary>
        SYS=2,
         /// <summary>
-        /// The parameter-setting screen's names for SYS, Ms and ChoppingDevice (SystemParameter_DAL picks the table by value).
-        /// </summary>
-        System = SYS,
-        /// <summary>
         /// 变量
         /// </summary>
         VAR=3,
@@ -43,8 +39,6 @@ namespace model
         /// MS
         /// </summary>
         Ms = 11,
-        MS = Ms,
-        CD = ChoppingDevice,
         
         /// <summary>
         /// ChoppingDevice
@@ -53,17 +47,6 @@ namespace model
         /// <summary>
         /// 串口/数据源
         /// </summary>
-        COM = 99,
-        // Names the screens use that no member above stands for.
-        CS_DUST_SENSOR_PARAS = 20,
-        CS_TEMPER_SENSOR_PARAS = 21,
-        ELECTRICITYSENSOR = 22,
-        POWERSENSOR = 23,
-        PRESSURESENSOR = 24,
-        TEMPERATURESENSOR = 25,
-        RECORDER = 26,
-        SHRE机组 = 27,
-        Idu_Out_DO_Input = 28,
-        Odu_Out_DO_Input = 29,
+        COM = 99
     }
 }

@@ -190,8 +190,8 @@ namespace frontend.Controll
                 var sysParas = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.SYS,false);
                 var oduParas = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.ODU, false);
                 var iduParas = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.IDU, false);
-                var csDustSensorParas = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.CS_DUST_SENSOR_PARAS, false);
-                var csTemperSensorParas = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.CS_TEMPER_SENSOR_PARAS, false);
+                var csDustSensorParas = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.Ms, false);
+                var csTemperSensorParas = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.ChoppingDevice, false);
                 var mBusParas = backend.dal.modbus.ModbusPointDataDAL.Instance.GetParameterData(HistoricalDataServiceImpl.Instance.HistoricalDataService.GetSystemLoadDataTag());
                 var mBusTcpParas = ModbusTcpPointDataDAL.Instance.GetParameterData(HistoricalDataServiceImpl.Instance.HistoricalDataService.GetSystemLoadDataTag());
 
@@ -279,7 +279,7 @@ namespace frontend.Controll
 
                 #region--水泵参数--
 
-                // Despite the region title, this block fills the dust sensor group (ms panel).
+                // Despite the region title, this block fills the MS group (ms panel).
                 if (csDustSensorParas != null){
                     foreach (var item in csDustSensorParas.Where(w => w.ChartVisible.Equals(1L)).ToList()){
                         this.Dispatcher.Invoke(() => {
@@ -289,7 +289,7 @@ namespace frontend.Controll
                             pItem.Text = this.TryFindResource(item.Fields)?.ToString();
                             pItem.Value = item.Fields;
                             pItem.Color = ColorConversion.ColorHx16toRGB(item.Colors);
-                            pItem.DeviceType = DeviceTypeEnum.CS_DUST_SENSOR_PARAS;
+                            pItem.DeviceType = DeviceTypeEnum.Ms;
                             pItem.MaxValue = item.MaxValue;
                             pItem.MinValue = item.MinValue;
                             pItem.Unit = SystemInfo.Instance.Unit == UnitEnum.Metric
@@ -305,7 +305,7 @@ namespace frontend.Controll
 
                 #region--中间件--
 
-                // Despite the region title, this block fills the temperature sensor group (cd
+                // Despite the region title, this block fills the chopping-device group (cd
                 // panel).
                 if (csTemperSensorParas != null){
                     foreach (var item in csTemperSensorParas.Where(w => w.ChartVisible.Equals(1L)).ToList()){
@@ -316,7 +316,7 @@ namespace frontend.Controll
                             pItem.Text = this.TryFindResource(item.Fields)?.ToString();
                             pItem.Value = item.Fields;
                             pItem.Color = ColorConversion.ColorHx16toRGB(item.Colors);
-                            pItem.DeviceType = DeviceTypeEnum.CS_TEMPER_SENSOR_PARAS;
+                            pItem.DeviceType = DeviceTypeEnum.ChoppingDevice;
                             pItem.MaxValue = item.MaxValue;
                             pItem.MinValue = item.MinValue;
                             pItem.Unit = SystemInfo.Instance.Unit == UnitEnum.Metric
@@ -568,7 +568,7 @@ namespace frontend.Controll
         }
 
         /// <summary>
-        /// Clears the check state of items in the listed groups; the dust and temperature sensor
+        /// Clears the check state of items in the listed groups; the MS and chopping-device
         /// groups are not in this list and keep their state.
         /// </summary>
         public void CancelSelect(){
@@ -601,27 +601,27 @@ namespace frontend.Controll
         }
 
         /// <summary>
-        /// Shows or hides a sensor group header by device type; other device types are ignored.
+        /// Shows or hides the MS or chopping-device group header by device type; other device types are ignored.
         /// </summary>
         public void MiddlewareIsVisible(DeviceTypeEnum deviceType, bool isVisible){
-            if (deviceType == DeviceTypeEnum.CS_DUST_SENSOR_PARAS && !isVisible){
+            if (deviceType == DeviceTypeEnum.Ms && !isVisible){
                 // On hide, the list is hidden too, so a group that was open does not stay on
                 // screen without its header.
                 ms_canvas.Visibility = Visibility.Collapsed;
                 ms_sv.Visibility = Visibility.Hidden;
             }
 
-            if (deviceType == DeviceTypeEnum.CS_TEMPER_SENSOR_PARAS && !isVisible){
+            if (deviceType == DeviceTypeEnum.ChoppingDevice && !isVisible){
                 cd_canvas.Visibility = Visibility.Collapsed;
                 cd_sv.Visibility = Visibility.Hidden;
             }
 
             // On show, only the header returns; the list stays hidden until the header is clicked.
-            if (deviceType == DeviceTypeEnum.CS_DUST_SENSOR_PARAS & isVisible){
+            if (deviceType == DeviceTypeEnum.Ms & isVisible){
                 ms_canvas.Visibility = Visibility.Visible;
             }
 
-            if (deviceType == DeviceTypeEnum.CS_TEMPER_SENSOR_PARAS & isVisible){
+            if (deviceType == DeviceTypeEnum.ChoppingDevice & isVisible){
                 cd_canvas.Visibility = Visibility.Visible;
             }
         }

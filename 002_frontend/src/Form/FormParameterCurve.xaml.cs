@@ -1951,15 +1951,6 @@ namespace frontend.Form
                     case DeviceTypeEnum.Modbus_TCP:
                         enlish = entity.Name ?? "";
                         break;
-                    case DeviceTypeEnum.TEMPERATURESENSOR:
-                        enlish = entity.Name ?? "";
-                        break;
-                    case DeviceTypeEnum.PRESSURESENSOR:
-                        break;
-                    case DeviceTypeEnum.ELECTRICITYSENSOR:
-                        break;
-                    case DeviceTypeEnum.POWERSENSOR:
-                        break;
                     case model.DeviceTypeEnum.EXP:
                         break;
                 }

@@ -1571,8 +1571,6 @@ namespace frontend.Form
                             break;
                         case DeviceTypeEnum.VAR:
                             break;
-                        case DeviceTypeEnum.RECORDER:
-                            break;
                         case DeviceTypeEnum.Modbus:
                             this.modbus_dataGrid.CancelEdit();
                             this.modbus_dataGrid.ItemsSource = this.modbusDevicePointList.Where(w => w.Area.Equals(condition)).ToList();
@@ -1600,8 +1598,6 @@ namespace frontend.Form
                             this.odu_dataGrid.ItemsSource = this.oduParameterList;
                             break;
                         case DeviceTypeEnum.VAR:
-                            break;
-                        case DeviceTypeEnum.RECORDER:
                             break;
                         case DeviceTypeEnum.Modbus:
                             this.modbus_dataGrid.ItemsSource = this.modbusDevicePointList;

@@ -160,8 +160,8 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                 // first, and indoor rows are used only when no outdoor row fits. Any exception in
                 // the query or the loop ends the loop, and boxes not yet reached keep their XAML
                 // limits.
-                var odu_data = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.Odu_Out_DO_Input, false);
-                var idu_data = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.Idu_Out_DO_Input, false);
+                var odu_data = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.ODU, false);
+                var idu_data = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.IDU, false);
                 // Only direct children of the layout grid are scanned. The test uses exact type
                 // equality, so an InfoBox nested in another panel, or a subclass of InfoBox, gets
                 // no limits.

@@ -155,7 +155,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             try
             {
                 //热泵量程初始化
-                var shreData = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.SHRE机组, false);
+                var shreData = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.ODU, false);
                 var iduData = systemParameter_DAL.QuerySystemAllData(DeviceTypeEnum.IDU, false);
                 // Only direct children of the layout grid are visited. A box nested inside another
                 // panel keeps the range set in its XAML.
