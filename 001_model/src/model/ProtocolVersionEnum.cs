@@ -16,5 +16,9 @@ namespace model
         V4 = 4,
         [Description("Modbus")]
         Modbus = 10,
+        [Description("R32")]
+        R32 = 11,
+        [Description("R134A")]
+        R134A = 12,
     }
 }

@@ -90,6 +90,12 @@ namespace util
                             case model.ProtocolVersionEnum.Modbus:
                             CreateBaseDataModbus(true);
                             break;
+                        // R32 and R134A get no protocol tables, only the common tables added
+                        // below.
+                        case model.ProtocolVersionEnum.R32:
+                            break;
+                        case model.ProtocolVersionEnum.R134A:
+                            break;
                     };
                     // One IntermediateVariable_N table per configured page.
                     handler.IntermediateVariableHandler.Instance.CreateSql();

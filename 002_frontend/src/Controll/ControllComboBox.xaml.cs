@@ -333,9 +333,18 @@ namespace Controll
                     log.DebugFormat("The formula is {0}",myDBObj.formula);
                     float inputValue = 0;
 
-                    // Empty text counts as 0. Text that does not parse throws and is caught
-                    // below as an input-format error.
-                    inputValue = textBox.Text.Trim().Length == 0 ? 0 : float.Parse(textBox.Text);
+                    // On protocol R32 the stored value in myDBObj is used and the typed text is
+                    // ignored.
+                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.R32)
+                    {
+                        inputValue = myDBObj.values;
+                    }
+                    else
+                    {
+                        // Empty text counts as 0. Text that does not parse throws and is caught
+                        // below as an input-format error.
+                        inputValue = textBox.Text.Trim().Length == 0 ? 0 : float.Parse(textBox.Text);
+                    }
 
                     switch (myDBObj.formula)
                     {

@@ -135,6 +135,8 @@ namespace frontend.Form
 
                     await System.Threading.Tasks.Task.Run(() =>
                     {
+                        // R32 and R134A have no exporter, so they leave exportStatus false and report
+                        // an error.
                         switch (SystemInfo.Instance.ProtocolVersion)
                         {
                             case ProtocolVersionEnum.V8:
@@ -148,6 +150,10 @@ namespace frontend.Form
                                 break;
                             case ProtocolVersionEnum.Modbus:
                                 (exportStatus, errorMsg) = ExcelEx.ExportToExcel_Modbus(isOdu, isIdu, sDate, eDate, filePath);
+                                break;
+                            case ProtocolVersionEnum.R32:
+                                break;
+                            case ProtocolVersionEnum.R134A:
                                 break;
                         }
                         handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.SetSaveDataStatus(false);

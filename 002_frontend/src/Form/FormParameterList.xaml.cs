@@ -1069,7 +1069,8 @@ namespace frontend.Form
                                 maxNum = V4_ODU_C0_DAL.Instance.GetMaxFrames();
                                 break;
                             // If neither RTU nor TCP Modbus points exist, minNum and maxNum keep
-                            // their previous values.
+                            // their previous values. For R32 and R134A the values are never set
+                            // here.
                             case ProtocolVersionEnum.Modbus:
                                 if(backend.dal.modbus.ModbusPointDataDAL.Instance.IsExistModbusPoint(true))
                                 {
@@ -1088,6 +1089,11 @@ namespace frontend.Form
                                 }
                                 
 
+                                break;
+                            case ProtocolVersionEnum.R32:
+
+                                break;
+                            case ProtocolVersionEnum.R134A:
                                 break;
                         }
 
