@@ -333,9 +333,9 @@ namespace Controll
                     log.DebugFormat("The formula is {0}",myDBObj.formula);
                     float inputValue = 0;
 
-                    // On protocol V3_E the stored value in myDBObj is used and the typed text is
+                    // On protocol R32 the stored value in myDBObj is used and the typed text is
                     // ignored.
-                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V3_E)
+                    if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.R32)
                     {
                         inputValue = myDBObj.values;
                     }

@@ -135,7 +135,7 @@ namespace frontend.Form
 
                     await System.Threading.Tasks.Task.Run(() =>
                     {
-                        // V5 and V10 have no exporter, so they leave exportStatus false and report
+                        // R32 and R134A have no exporter, so they leave exportStatus false and report
                         // an error.
                         switch (SystemInfo.Instance.ProtocolVersion)
                         {
@@ -151,7 +151,9 @@ namespace frontend.Form
                             case ProtocolVersionEnum.Modbus:
                                 (exportStatus, errorMsg) = ExcelEx.ExportToExcel_Modbus(isOdu, isIdu, sDate, eDate, filePath);
                                 break;
-                            case ProtocolVersionEnum.V5:
+                            case ProtocolVersionEnum.R32:
+                                break;
+                            case ProtocolVersionEnum.R134A:
                                 break;
                         }
                         handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.SetSaveDataStatus(false);

@@ -1069,7 +1069,7 @@ namespace frontend.Form
                                 maxNum = V4_ODU_C0_DAL.Instance.GetMaxFrames();
                                 break;
                             // If neither RTU nor TCP Modbus points exist, minNum and maxNum keep
-                            // their previous values. For x50 and xC2 the values are never set
+                            // their previous values. For R32 and R134A the values are never set
                             // here.
                             case ProtocolVersionEnum.Modbus:
                                 if(backend.dal.modbus.ModbusPointDataDAL.Instance.IsExistModbusPoint(true))
@@ -1090,10 +1090,10 @@ namespace frontend.Form
                                 
 
                                 break;
-                            case ProtocolVersionEnum.x50:
+                            case ProtocolVersionEnum.R32:
 
                                 break;
-                            case ProtocolVersionEnum.xC2:
+                            case ProtocolVersionEnum.R134A:
                                 break;
                         }
 
