@@ -943,14 +943,14 @@ namespace Controll
                 //开关机
                 model.DeviceCommandParameterInformation oDev_param_power = Power_dev_param.Find(delegate (model.DeviceCommandParameterInformation o) { return o.name == "开关机"; });
                 commandParams.Add(oDev_param_power);
-                helper.Encoder.GetByteValue(TxBuffer, (int)curSetSwitch, tx_header_pos + 1, oDev_param_power.bitofs, oDev_param_power.bitnum);
+                helper.Encoder.GetByteValue(TxBuffer, oDev_param_power.valueToSet = (int)curSetSwitch, tx_header_pos + 1, oDev_param_power.bitofs, oDev_param_power.bitnum);
 
                 if (curSetRunMode == model.RunMode.Auto)
                 {
                     //自动模式
                     model.DeviceCommandParameterInformation oDev_param_runmode = Power_dev_param.Find(delegate (model.DeviceCommandParameterInformation o) { return o.name == "自动模式"; });
                     commandParams.Add(oDev_param_runmode);
-                    helper.Encoder.GetByteValue(TxBuffer, (int)1, tx_header_pos + 1, oDev_param_runmode.bitofs, oDev_param_runmode.bitnum);
+                    helper.Encoder.GetByteValue(TxBuffer, oDev_param_runmode.valueToSet = 1, tx_header_pos + 1, oDev_param_runmode.bitofs, oDev_param_runmode.bitnum);
                 }
                 else
                 {
@@ -969,7 +969,7 @@ namespace Controll
                     else if (curSetRunMode == model.RunMode.Heat)
                         runmodelvalue = 3;
 
-                    helper.Encoder.GetByteValue(TxBuffer, runmodelvalue, tx_header_pos + 1, oDev_param_runmodel.bitofs, oDev_param_runmodel.bitnum);
+                    helper.Encoder.GetByteValue(TxBuffer, oDev_param_runmodel.valueToSet = runmodelvalue, tx_header_pos + 1, oDev_param_runmodel.bitofs, oDev_param_runmodel.bitnum);
                 }
 
                 len = TxBuffer[6] + 7;
@@ -1000,7 +1000,7 @@ namespace Controll
                 // first. The encoded value is Celsius × 2 + 80. For example, 24.5 ℃ gives 129, and
                 // 77 ℉ gives 25 ℃, which becomes 130.
                 double settemp = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric) ? curSetTemp : ((curSetTemp - 32) / 1.8);
-                helper.Encoder.GetByteValue(TxBuffer, Convert.ToInt32(settemp * 2 + 80), tx_header_pos + 1, oDev_param_settemp.bitofs, oDev_param_settemp.bitnum);
+                helper.Encoder.GetByteValue(TxBuffer, oDev_param_settemp.valueToSet = Convert.ToInt32(settemp * 2 + 80), tx_header_pos + 1, oDev_param_settemp.bitofs, oDev_param_settemp.bitnum);
 
                 // The same temperature is also written to the auto-mode cool group (0x03) and the
                 // auto-mode heat group (0x04), so the set point applies whatever the active mode
@@ -1010,14 +1010,14 @@ namespace Controll
                 model.DeviceCommandParameterInformation oDev_param_settemp1 = SetTemp_dev_param.Find(delegate (model.DeviceCommandParameterInformation o) { return o.name == "自动模式制冷温度"; });
                 commandParams.Add(oDev_param_settemp1);
                 double settemp1 = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric) ? curSetTemp : ((curSetTemp - 32) / 1.8);
-                helper.Encoder.GetByteValue(TxBuffer, Convert.ToInt32(settemp1 * 2 + 80), tx_header_pos + 1, oDev_param_settemp1.bitofs, oDev_param_settemp1.bitnum);
+                helper.Encoder.GetByteValue(TxBuffer, oDev_param_settemp1.valueToSet = Convert.ToInt32(settemp1 * 2 + 80), tx_header_pos + 1, oDev_param_settemp1.bitofs, oDev_param_settemp1.bitnum);
 
                 tx_header_pos = tx_header_pos + 2;
                 TxBuffer[tx_header_pos] = 0x04;//制热模式
                 model.DeviceCommandParameterInformation oDev_param_settemp2 = SetTemp_dev_param.Find(delegate (model.DeviceCommandParameterInformation o) { return o.name == "自动模式制热温度"; });
                 commandParams.Add(oDev_param_settemp2);
                 double settemp2 = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric) ? curSetTemp : ((curSetTemp - 32) / 1.8);
-                helper.Encoder.GetByteValue(TxBuffer, Convert.ToInt32(settemp2 * 2 + 80), tx_header_pos + 1, oDev_param_settemp2.bitofs, oDev_param_settemp2.bitnum);
+                helper.Encoder.GetByteValue(TxBuffer, oDev_param_settemp2.valueToSet = Convert.ToInt32(settemp2 * 2 + 80), tx_header_pos + 1, oDev_param_settemp2.bitofs, oDev_param_settemp2.bitnum);
 
                 len = TxBuffer[6] + 7;
 
@@ -1041,13 +1041,13 @@ namespace Controll
                 {
                     model.DeviceCommandParameterInformation oDev_param_fan = FanSpeed_dev_param.Find(delegate (model.DeviceCommandParameterInformation o) { return o.name == "风速自动"; });
                     commandParams.Add(oDev_param_fan);
-                    helper.Encoder.GetByteValue(TxBuffer, Convert.ToInt32(curSetAtuoFanSpeed), tx_header_pos + 1, oDev_param_fan.bitofs, oDev_param_fan.bitnum);
+                    helper.Encoder.GetByteValue(TxBuffer, oDev_param_fan.valueToSet = Convert.ToInt32(curSetAtuoFanSpeed), tx_header_pos + 1, oDev_param_fan.bitofs, oDev_param_fan.bitnum);
                 }
                 else
                 {
                     model.DeviceCommandParameterInformation oDev_param_fan = FanSpeed_dev_param.Find(delegate (model.DeviceCommandParameterInformation o) { return o.name == "风速"; });
                     commandParams.Add(oDev_param_fan);
-                    helper.Encoder.GetByteValue(TxBuffer, curSetFanSpeed, tx_header_pos + 1, oDev_param_fan.bitofs, oDev_param_fan.bitnum);
+                    helper.Encoder.GetByteValue(TxBuffer, oDev_param_fan.valueToSet = curSetFanSpeed, tx_header_pos + 1, oDev_param_fan.bitofs, oDev_param_fan.bitnum);
                 }
 
                 len = TxBuffer[6] + 7;
@@ -1080,11 +1080,11 @@ namespace Controll
 
                 model.DeviceCommandParameterInformation oDev_param_left_right = Airflow_dev_param.Find(delegate (model.DeviceCommandParameterInformation o) { return o.name == "左右摆风"; });
                 commandParams.Add(oDev_param_left_right);
-                helper.Encoder.GetByteValue(TxBuffer, curSetLeftRightWind, tx_header_pos + 1, oDev_param_left_right.bitofs, oDev_param_left_right.bitnum);
+                helper.Encoder.GetByteValue(TxBuffer, oDev_param_left_right.valueToSet = curSetLeftRightWind, tx_header_pos + 1, oDev_param_left_right.bitofs, oDev_param_left_right.bitnum);
 
                 model.DeviceCommandParameterInformation oDev_param_ud = Airflow_dev_param.Find(delegate (model.DeviceCommandParameterInformation o) { return o.name == "上下摆风"; });
                 commandParams.Add(oDev_param_ud);
-                helper.Encoder.GetByteValue(TxBuffer, curSetUpDownWind, tx_header_pos + 1, oDev_param_ud.bitofs, oDev_param_ud.bitnum);
+                helper.Encoder.GetByteValue(TxBuffer, oDev_param_ud.valueToSet = curSetUpDownWind, tx_header_pos + 1, oDev_param_ud.bitofs, oDev_param_ud.bitnum);
 
                 len = TxBuffer[6] + 7;
 
@@ -1136,11 +1136,11 @@ namespace Controll
                 commandParams.Add(oDev_param_kguanjilock);
                 // The same lock value is written into both the wired-controller lock field and the
                 // remote lock field, which share data byte 9.
-                helper.Encoder.GetByteValue(TxBuffer, (int)curSetLock, 9, oDev_param_kguanjilock.bitofs, oDev_param_kguanjilock.bitnum);
+                helper.Encoder.GetByteValue(TxBuffer, oDev_param_kguanjilock.valueToSet = (int)curSetLock, 9, oDev_param_kguanjilock.bitofs, oDev_param_kguanjilock.bitnum);
 
                 model.DeviceCommandParameterInformation oDev_param_yaokongqilock = Lock_dev_param.Find(delegate (model.DeviceCommandParameterInformation o) { return o.name == "遥控器锁定"; });
                 commandParams.Add(oDev_param_yaokongqilock);
-                helper.Encoder.GetByteValue(TxBuffer, (int)curSetLock, 9, oDev_param_yaokongqilock.bitofs, oDev_param_yaokongqilock.bitnum);
+                helper.Encoder.GetByteValue(TxBuffer, oDev_param_yaokongqilock.valueToSet = (int)curSetLock, 9, oDev_param_yaokongqilock.bitofs, oDev_param_yaokongqilock.bitnum);
 
                 len = 10;
 
