@@ -381,12 +381,12 @@ namespace frontend.Controll
         {
             try
             {
-                // The anonymous object serialises to JSON with the property names Code and Type,
+                // The anonymous object serialises to JSON with the property names FaultCode and DeviceType,
                 // which form the query sent to QueryData.
                 var obj = new
                 {
-                    Code = text_errorCode.Content,
-                    Type = 1
+                    FaultCode = text_errorCode.Content,
+                    DeviceType = 1
                 };
                 FaultCodeEntity data = FaultCodeManageDAL.Instance.QueryData(util.JsonUtil.ToJson(obj));
                 if (data == null)

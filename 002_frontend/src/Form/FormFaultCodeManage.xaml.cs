@@ -22,7 +22,7 @@ namespace frontend.Form
 
         /// <summary>
         /// Fault code lookup screen; device type combo index 0 is ODU and 1 is IDU, and that index
-        /// is sent as the deviceType filter.
+        /// is sent as the DeviceType filter.
         /// </summary>
         public FormFaultCodeManage()
         {
@@ -57,8 +57,8 @@ namespace frontend.Form
             {
                 var condition = new
                 {
-                    faultCode = text_faultCode.Text.Trim(),
-                    deviceType = this.cb_deviceType.SelectedIndex,
+                    FaultCode = text_faultCode.Text.Trim(),
+                    DeviceType = this.cb_deviceType.SelectedIndex,
                 };
                 faultCodeEntities = await faultCodeManageDAL.QueryDatas(JsonUtil.ToJson(condition));
                 this.dataGrid.ItemsSource = faultCodeEntities;

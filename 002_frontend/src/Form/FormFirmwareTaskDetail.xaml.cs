@@ -96,10 +96,10 @@ namespace frontend.Form
             {
                 while (!tokenSource.IsCancellationRequested)
                 {
-                    var tu = new { BUid = this.buid };
+                    var tu = new { Uid = this.buid };
                     var taskModel = firmwareUpgradeTask_DAL.QueryData(JsonUtil.ToJson(tu));
                     firmwareUpgradeTaskStatusEnumCN = (FirmwareUpgradeTaskStatusEnum)taskModel.TaskStatus;
-                    var tu1 = new { TaskBUid = this.buid };
+                    var tu1 = new { BUid = this.buid };
                     detailEntities = firmwareUpgradeTaskDetail_DAL.QueryData(JsonUtil.ToJson(tu1));
                     this.Dispatcher.Invoke(() =>
                     {

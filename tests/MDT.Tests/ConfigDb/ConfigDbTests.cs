@@ -142,6 +142,28 @@ namespace MDT.Tests.ConfigDb
         }
 
         [Fact]
+        public async System.Threading.Tasks.Task FaultCodeSearchAppliesTheTypedCodeAndTheChosenDeviceType()
+        {
+            var language = SystemInfo.Instance.Language;
+            SystemInfo.Instance.Language = LanguageEnum.ZH;
+            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
+            SQLiteHelper.ConfigDb.ExcuteNonQuery("insert into FaultCodeZH (FaultCode, DeviceType, Versions) values ('E4', 0, 0), ('E4', 1, 0), ('P1', 1, 0)");
+            try
+            {
+                // FormFaultCodeManage.Query's condition: the typed code and the device type combo's index (0 ODU, 1 IDU).
+                var found = await FaultCodeManageDAL.Instance.QueryDatas(JsonUtil.ToJson(new { FaultCode = "E4", DeviceType = 1 }));
+                Assert.Equal(("E4", 1), (found.Single().FaultCode, Convert.ToInt32(found.Single().DeviceType)));
+                // On opening nothing is chosen (index -1): every code is listed.
+                Assert.Equal(3, (await FaultCodeManageDAL.Instance.QueryDatas(JsonUtil.ToJson(new { FaultCode = "", DeviceType = -1 }))).Count);
+            }
+            finally
+            {
+                SQLiteHelper.ConfigDb.ExcuteNonQuery("delete from FaultCodeZH");
+                SystemInfo.Instance.Language = language;
+            }
+        }
+
+        [Fact]
         public async System.Threading.Tasks.Task NotificationsAreListedAndMarkedRead()
         {
             NotifyDAL.Instance.Insert(new NotifyEntity { Content = "test", Source = "ConfigDbTests", DateTime = DateTime.Now });

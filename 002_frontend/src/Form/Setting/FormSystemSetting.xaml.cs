@@ -142,10 +142,10 @@ namespace frontend.Form.Setting
         private void FormSystemSetting_Loaded(object sender, RoutedEventArgs e)
         {
             viewModel.RefreshData();
-            // The row with Id 0 holds the stored serial settings; its parity, stop bits and
-            // register and coil widths overwrite the in-memory values before the controls are
-            // filled.
-            var serialPortInfo= SerialPortInfoDAL.Instance.GetSingleData(SQLiteHelper.ConfigDb, new { Id = 0 }.ToJson());
+            // The current protocol's row, where the save writes, holds the stored serial settings;
+            // its parity, stop bits and register and coil widths overwrite the in-memory values
+            // before the controls are filled.
+            var serialPortInfo= SerialPortInfoDAL.Instance.GetSingleData(SQLiteHelper.ConfigDb, new { SystemInfo.Instance.ProtocolVersion }.ToJson());
             SystemInfo.Instance.Parity = serialPortInfo.Parity; 
             SystemInfo.Instance.StopBits = serialPortInfo.StopBits; 
             SystemInfo.Instance.RegisterAddressBit = serialPortInfo.RegisterNum; 
