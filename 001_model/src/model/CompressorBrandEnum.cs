@@ -27,7 +27,6 @@ namespace model
         /// </summary>
         [LocalDescription(ResourceKey = "CompressorBrand_3")]
         海立 =3,
-        // Names the screens use that no member above stands for.
-        DAIKIN = 4,
+
     }
 }

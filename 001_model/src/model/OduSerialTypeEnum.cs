@@ -30,11 +30,5 @@ namespace model
         新加坡 = 9,
         [LocalDescription(ResourceKey = "OduSerialType_10")]
         旧改新生 = 10,
-        // Names the screens use that no member above stands for.
-        E9 = 11,
-        HRL12 = 12,
-        HRS5 = 13,
-        HRS6 = 14,
-        IDSA = 15,
     }
 }

@@ -431,95 +431,95 @@ namespace frontend.Form.Monitor
                     int compressor = util.Extensions.ToInt(oduRow["odu_compressor_fit"]);//压缩机适配
                     // The rules below are evaluated in sequence and each match overwrites
                     // control_SystemDiagramV8. Where ranges overlap, the later rule wins. For
-                    // example, a DAIKIN HRS6 DC unit of 20 HP with compressor fit 0 matches the
+                    // example, a 日立 基准版 top-discharge unit of 20 HP with compressor fit 0 matches the
                     // V8SysDiagram3 block, not the 1_2 blocks. Keep this order when adding rules.
                     bool conditionOne = false;
                     bool conditionTwo = false;
                     bool conditionThree = false;
-                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 8 && horses <= 18) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.顶出风);
-                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 8 && horses <= 22) && oduSerialType == OduSerialTypeEnum.HRL12 && windWay == DeviceWindTypeEnum.顶出风);
-                    conditionThree = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 8 && horses <= 16) && oduSerialType == OduSerialTypeEnum.E9 && windWay == DeviceWindTypeEnum.顶出风);
+                    conditionOne = (compressorBrand == CompressorBrandEnum.日立 && (horses >= 8 && horses <= 18) && (oduSerialType == OduSerialTypeEnum.基准版 || oduSerialType == OduSerialTypeEnum.欧盟版) && windWay == DeviceWindTypeEnum.顶出风);
+                    conditionTwo = (compressorBrand == CompressorBrandEnum.日立 && (horses >= 8 && horses <= 22) && oduSerialType == OduSerialTypeEnum.多联王 && windWay == DeviceWindTypeEnum.顶出风);
+                    conditionThree = (compressorBrand == CompressorBrandEnum.日立 && (horses >= 8 && horses <= 16) && oduSerialType == OduSerialTypeEnum.欧盟高能效 && windWay == DeviceWindTypeEnum.顶出风);
                     if (conditionOne || conditionTwo || conditionThree)
                     {
                         // First argument false means the single-compressor variant of the 1/2
                         // layout; the 20-26 HP block below passes true.
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram1_2(false,true);
                     }
-                    // The mid-capacity DAIKIN band splits on odu_compressor_fit: 1 selects the 1_2
+                    // The mid-capacity 日立 band splits on odu_compressor_fit: 1 selects the 1_2
                     // layout with true, 0 selects V8SysDiagram3. Any other value matches neither.
-                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 20 && horses <= 26) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.顶出风 && compressor == 1);
-                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 24 && horses <= 30) && oduSerialType == OduSerialTypeEnum.HRL12 && windWay == DeviceWindTypeEnum.顶出风 && compressor == 1);
-                    conditionThree = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 18 && horses <= 24) && oduSerialType == OduSerialTypeEnum.E9 && windWay == DeviceWindTypeEnum.顶出风 && compressor == 1);
+                    conditionOne = (compressorBrand == CompressorBrandEnum.日立 && (horses >= 20 && horses <= 26) && (oduSerialType == OduSerialTypeEnum.基准版 || oduSerialType == OduSerialTypeEnum.欧盟版) && windWay == DeviceWindTypeEnum.顶出风 && compressor == 1);
+                    conditionTwo = (compressorBrand == CompressorBrandEnum.日立 && (horses >= 24 && horses <= 30) && oduSerialType == OduSerialTypeEnum.多联王 && windWay == DeviceWindTypeEnum.顶出风 && compressor == 1);
+                    conditionThree = (compressorBrand == CompressorBrandEnum.日立 && (horses >= 18 && horses <= 24) && oduSerialType == OduSerialTypeEnum.欧盟高能效 && windWay == DeviceWindTypeEnum.顶出风 && compressor == 1);
 
                     if (conditionOne || conditionTwo || conditionThree)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram1_2(true,true);
                     }
 
-                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 20 && horses <= 26) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.顶出风 && compressor == 0);
-                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 24 && horses <= 30) && oduSerialType == OduSerialTypeEnum.HRL12 && windWay == DeviceWindTypeEnum.顶出风 && compressor == 0);
-                    conditionThree = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 18 && horses <= 24) && oduSerialType == OduSerialTypeEnum.E9 && windWay == DeviceWindTypeEnum.顶出风 && compressor == 0);
+                    conditionOne = (compressorBrand == CompressorBrandEnum.日立 && (horses >= 20 && horses <= 26) && (oduSerialType == OduSerialTypeEnum.基准版 || oduSerialType == OduSerialTypeEnum.欧盟版) && windWay == DeviceWindTypeEnum.顶出风 && compressor == 0);
+                    conditionTwo = (compressorBrand == CompressorBrandEnum.日立 && (horses >= 24 && horses <= 30) && oduSerialType == OduSerialTypeEnum.多联王 && windWay == DeviceWindTypeEnum.顶出风 && compressor == 0);
+                    conditionThree = (compressorBrand == CompressorBrandEnum.日立 && (horses >= 18 && horses <= 24) && oduSerialType == OduSerialTypeEnum.欧盟高能效 && windWay == DeviceWindTypeEnum.顶出风 && compressor == 0);
 
                     if (conditionOne || conditionTwo || conditionThree)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram3();
                     }
 
-                    // Large DAIKIN DC units use the 4/5 layout with false. There is no
+                    // Large 日立 top-discharge units use the 4/5 layout with false. There is no
                     // compressor-fit split in this band.
-                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 28 && horses <= 36) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.顶出风);
-                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 32 && horses <= 38) && oduSerialType == OduSerialTypeEnum.HRL12 && windWay == DeviceWindTypeEnum.顶出风);
-                    conditionThree = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 26 && horses <= 32) && oduSerialType == OduSerialTypeEnum.E9 && windWay == DeviceWindTypeEnum.顶出风);
+                    conditionOne = (compressorBrand == CompressorBrandEnum.日立 && (horses >= 28 && horses <= 36) && (oduSerialType == OduSerialTypeEnum.基准版 || oduSerialType == OduSerialTypeEnum.欧盟版) && windWay == DeviceWindTypeEnum.顶出风);
+                    conditionTwo = (compressorBrand == CompressorBrandEnum.日立 && (horses >= 32 && horses <= 38) && oduSerialType == OduSerialTypeEnum.多联王 && windWay == DeviceWindTypeEnum.顶出风);
+                    conditionThree = (compressorBrand == CompressorBrandEnum.日立 && (horses >= 26 && horses <= 32) && oduSerialType == OduSerialTypeEnum.欧盟高能效 && windWay == DeviceWindTypeEnum.顶出风);
                     if (conditionOne || conditionTwo || conditionThree)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram4_5(false);
                     }
-                    // GmCool and _3DspGmCool share the same capacity bands. HRL12 has no rule for
+                    // 美芝 and 三菱 share the same capacity bands. 多联王 has no rule for
                     // these brands.
-                    conditionOne = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.美芝) && (horses >= 8 && horses <= 18) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.顶出风;
-                    conditionThree = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.美芝) && (horses >= 8 && horses <= 16 && oduSerialType == OduSerialTypeEnum.E9) && windWay == DeviceWindTypeEnum.顶出风;
+                    conditionOne = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.三菱) && (horses >= 8 && horses <= 18) && (oduSerialType == OduSerialTypeEnum.基准版 || oduSerialType == OduSerialTypeEnum.欧盟版) && windWay == DeviceWindTypeEnum.顶出风;
+                    conditionThree = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.三菱) && (horses >= 8 && horses <= 16 && oduSerialType == OduSerialTypeEnum.欧盟高能效) && windWay == DeviceWindTypeEnum.顶出风;
                     if (conditionOne || conditionThree)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram1_2(false,true);
                     }
 
-                    conditionOne = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.美芝) && (horses >= 20 && horses <= 24) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.顶出风;
-                    conditionThree = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.美芝) && (horses >= 18 && horses <= 24 && oduSerialType == OduSerialTypeEnum.E9) && windWay == DeviceWindTypeEnum.顶出风;
+                    conditionOne = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.三菱) && (horses >= 20 && horses <= 24) && (oduSerialType == OduSerialTypeEnum.基准版 || oduSerialType == OduSerialTypeEnum.欧盟版) && windWay == DeviceWindTypeEnum.顶出风;
+                    conditionThree = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.三菱) && (horses >= 18 && horses <= 24 && oduSerialType == OduSerialTypeEnum.欧盟高能效) && windWay == DeviceWindTypeEnum.顶出风;
                     if (conditionOne || conditionThree)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram1_2(true,true);
                     }
 
-                    conditionOne = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.美芝) && (horses >= 26 && horses <= 36) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.顶出风;
-                    conditionThree = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.美芝) && (horses >= 26 && horses <= 32 && oduSerialType == OduSerialTypeEnum.E9) && windWay == DeviceWindTypeEnum.顶出风;
+                    conditionOne = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.三菱) && (horses >= 26 && horses <= 36) && (oduSerialType == OduSerialTypeEnum.基准版 || oduSerialType == OduSerialTypeEnum.欧盟版) && windWay == DeviceWindTypeEnum.顶出风;
+                    conditionThree = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.三菱) && (horses >= 26 && horses <= 32 && oduSerialType == OduSerialTypeEnum.欧盟高能效) && windWay == DeviceWindTypeEnum.顶出风;
                     if (conditionOne || conditionThree)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram4_5(false);
                     }
                     // The 38-40 rule is inside the 38-42 rule, so both select the same layout.
-                    conditionOne = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.美芝) && (horses >= 38 && horses <= 40 && oduSerialType == OduSerialTypeEnum.HRS6) && windWay == DeviceWindTypeEnum.顶出风;
-                    conditionTwo = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.美芝) && (horses >= 38 && horses <= 42 && oduSerialType == OduSerialTypeEnum.HRS6) && windWay == DeviceWindTypeEnum.顶出风;
+                    conditionOne = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.三菱) && (horses >= 38 && horses <= 40 && oduSerialType == OduSerialTypeEnum.基准版) && windWay == DeviceWindTypeEnum.顶出风;
+                    conditionTwo = (compressorBrand == CompressorBrandEnum.美芝 || compressorBrand == CompressorBrandEnum.三菱) && (horses >= 38 && horses <= 42 && oduSerialType == OduSerialTypeEnum.基准版) && windWay == DeviceWindTypeEnum.顶出风;
                     if (conditionOne || conditionTwo)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram4_5(true);
                     }
-                    // Fixed-output (FO) fan units. The IDSA series matches only at exactly 15 or
+                    // Side-discharge units. The 印度版本 series matches only at exactly 15 or
                     // 20 HP.
-                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 8 && horses <= 16) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.侧出风);
-                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && horses == 15 && oduSerialType == OduSerialTypeEnum.IDSA && windWay == DeviceWindTypeEnum.侧出风);
+                    conditionOne = (compressorBrand == CompressorBrandEnum.日立 && (horses >= 8 && horses <= 16) && (oduSerialType == OduSerialTypeEnum.基准版 || oduSerialType == OduSerialTypeEnum.欧盟版) && windWay == DeviceWindTypeEnum.侧出风);
+                    conditionTwo = (compressorBrand == CompressorBrandEnum.日立 && horses == 15 && oduSerialType == OduSerialTypeEnum.印度版本 && windWay == DeviceWindTypeEnum.侧出风);
                     if (conditionOne || conditionTwo)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram1_2(true, true);
                     }
-                    // 16 HP DAIKIN HRS FO units match both this rule and the one above; this later
+                    // 16 HP 日立 基准版/欧盟版 side-discharge units match both this rule and the one above; this later
                     // rule wins, giving (true, false).
-                    conditionOne = (compressorBrand == CompressorBrandEnum.DAIKIN && (horses >= 16 && horses <= 18) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.侧出风);
-                    conditionTwo = (compressorBrand == CompressorBrandEnum.DAIKIN && horses == 20 && oduSerialType == OduSerialTypeEnum.IDSA && windWay == DeviceWindTypeEnum.侧出风);
+                    conditionOne = (compressorBrand == CompressorBrandEnum.日立 && (horses >= 16 && horses <= 18) && (oduSerialType == OduSerialTypeEnum.基准版 || oduSerialType == OduSerialTypeEnum.欧盟版) && windWay == DeviceWindTypeEnum.侧出风);
+                    conditionTwo = (compressorBrand == CompressorBrandEnum.日立 && horses == 20 && oduSerialType == OduSerialTypeEnum.印度版本 && windWay == DeviceWindTypeEnum.侧出风);
                     if (conditionOne || conditionTwo)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram1_2(true, false);
                     }
-                    conditionOne = (compressorBrand == CompressorBrandEnum.美芝 && (horses >= 20 && horses <= 24) && (oduSerialType == OduSerialTypeEnum.HRS6 || oduSerialType == OduSerialTypeEnum.HRS5) && windWay == DeviceWindTypeEnum.侧出风);
+                    conditionOne = (compressorBrand == CompressorBrandEnum.美芝 && (horses >= 20 && horses <= 24) && (oduSerialType == OduSerialTypeEnum.基准版 || oduSerialType == OduSerialTypeEnum.欧盟版) && windWay == DeviceWindTypeEnum.侧出风);
                     if (conditionOne)
                     {
                         control_SystemDiagramV8 = new Controll.SystemDiagram.V8SysDiagram1_2(true, false);
@@ -610,70 +610,70 @@ namespace frontend.Form.Monitor
                     // for a single series whose band is 2 HP higher.
                     OduSeriesV6Enum oduSeriesV6 = (OduSeriesV6Enum)SystemInfo.Instance.OduSeriesV6;
                     if ((oduHp >= 8 && oduHp <= 16 && ColdCondition(oduSeriesV6))
-                        || (oduHp >= 8 && oduHp <= 18 && oduSeriesV6 == OduSeriesV6Enum.HP6))
+                        || (oduHp >= 8 && oduHp <= 18 && oduSeriesV6 == OduSeriesV6Enum.VC_PRO_220V))
                     {
                         control_SystemDiagramV6 = new Controll.SystemDiagram.V6.cold.V6_ColdSysDiagram1();
                     }
                     if ((oduHp >= 18 && oduHp <= 22 && ColdCondition(oduSeriesV6)) ||
-                       (oduHp >= 20 && oduHp <= 24 && oduSeriesV6 == OduSeriesV6Enum.HP6))
+                       (oduHp >= 20 && oduHp <= 24 && oduSeriesV6 == OduSeriesV6Enum.VC_PRO_220V))
                     {
                         control_SystemDiagramV6 = new Controll.SystemDiagram.V6.cold.V6_ColdSysDiagram2();
                     }
                     if ((oduHp >= 24 && oduHp <= 30 && ColdCondition(oduSeriesV6)) ||
-                       (oduHp >= 26 && oduHp <= 32 && oduSeriesV6 == OduSeriesV6Enum.HP6))
+                       (oduHp >= 26 && oduHp <= 32 && oduSeriesV6 == OduSeriesV6Enum.VC_PRO_220V))
                     {
                         control_SystemDiagramV6 = new Controll.SystemDiagram.V6.cold.V6_ColdSysDiagram3();
                     }
                     if ((oduHp >= 8 && oduHp <= 12 && HeatCondition1(oduSeriesV6)) ||
-                       (oduHp >= 8 && oduHp <= 14 && oduSeriesV6 == OduSeriesV6Enum.R32MaxMini))
+                       (oduHp >= 8 && oduHp <= 14 && oduSeriesV6 == OduSeriesV6Enum.VXi))
                     {
                         control_SystemDiagramV6 = new Controll.SystemDiagram.V6.heat.V6_HeatSysDiagram1_2_6();
                     }
                     if ((oduHp >= 14 && oduHp <= 16 && HeatCondition1(oduSeriesV6)) ||
-                       (oduHp >= 16 && oduHp <= 18 && oduSeriesV6 == OduSeriesV6Enum.R32MaxMini))
+                       (oduHp >= 16 && oduHp <= 18 && oduSeriesV6 == OduSeriesV6Enum.VXi))
                     {
                         // Figure variants reuse one control class and are chosen with the init
                         // flags.
                         control_SystemDiagramV6 = new Controll.SystemDiagram.V6.heat.V6_HeatSysDiagram1_2_6() { isFigure2 = true };
                     }
                     if ((oduHp >= 18 && oduHp <= 22 && HeatCondition1(oduSeriesV6)) ||
-                       (oduHp >= 20 && oduHp <= 24 && oduSeriesV6 == OduSeriesV6Enum.R32MaxMini))
+                       (oduHp >= 20 && oduHp <= 24 && oduSeriesV6 == OduSeriesV6Enum.VXi))
                     {
                         control_SystemDiagramV6 = new Controll.SystemDiagram.V6.heat.V6_HeatSysDiagram3();
                     }
                     if ((oduHp >= 24 && oduHp <= 28 && HeatCondition1(oduSeriesV6)) ||
-                       (oduHp >= 26 && oduHp <= 30 && oduSeriesV6 == OduSeriesV6Enum.R32MaxMini))
+                       (oduHp >= 26 && oduHp <= 30 && oduSeriesV6 == OduSeriesV6Enum.VXi))
                     {
                         control_SystemDiagramV6 = new Controll.SystemDiagram.V6.heat.V6_HeatSysDiagram4_5() { isFigure4 = true };
                     }
                     if ((oduHp >= 30 && oduHp <= 32 && HeatCondition1(oduSeriesV6)) ||
-                       (oduHp >= 32 && oduHp <= 34 && oduSeriesV6 == OduSeriesV6Enum.R32MaxMini))
+                       (oduHp >= 32 && oduHp <= 34 && oduSeriesV6 == OduSeriesV6Enum.VXi))
                     {
                         control_SystemDiagramV6 = new Controll.SystemDiagram.V6.heat.V6_HeatSysDiagram4_5();
                     }
 
                     if ((oduHp >= 8 && oduHp <= 12 && HeatCondition2(oduSeriesV6)) ||
-                       (oduHp >= 8 && oduHp <= 14 && oduSeriesV6 == OduSeriesV6Enum.Boostedmini6HP_With_R32Medium))
+                       (oduHp >= 8 && oduHp <= 14 && oduSeriesV6 == OduSeriesV6Enum.Vi_PRO_top_discharge独立式))
                     {
                         control_SystemDiagramV6 = new Controll.SystemDiagram.V6.heat.V6_HeatSysDiagram1_2_6();
                     }
                     if ((oduHp >= 14 && oduHp <= 18 && HeatCondition2(oduSeriesV6)) ||
-                       (oduHp >= 16 && oduHp <= 20 && oduSeriesV6 == OduSeriesV6Enum.Boostedmini6HP_With_R32Medium))
+                       (oduHp >= 16 && oduHp <= 20 && oduSeriesV6 == OduSeriesV6Enum.Vi_PRO_top_discharge独立式))
                     {
                         control_SystemDiagramV6 = new Controll.SystemDiagram.V6.heat.V6_HeatSysDiagram1_2_6() { isFigure6 = true };
                     }
                     if ((oduHp >= 20 && oduHp <= 24 && HeatCondition2(oduSeriesV6)) ||
-                       (oduHp >= 22 && oduHp <= 26 && oduSeriesV6 == OduSeriesV6Enum.Boostedmini6HP_With_R32Medium))
+                       (oduHp >= 22 && oduHp <= 26 && oduSeriesV6 == OduSeriesV6Enum.Vi_PRO_top_discharge独立式))
                     {
                         control_SystemDiagramV6 = new Controll.SystemDiagram.V6.heat.V6_HeatSysDiagram7();
                     }
                     if ((oduHp >= 26 && oduHp <= 28 && HeatCondition2(oduSeriesV6)) ||
-                       (oduHp >= 28 && oduHp <= 30 && oduSeriesV6 == OduSeriesV6Enum.Boostedmini6HP_With_R32Medium))
+                       (oduHp >= 28 && oduHp <= 30 && oduSeriesV6 == OduSeriesV6Enum.Vi_PRO_top_discharge独立式))
                     {
                         control_SystemDiagramV6 = new Controll.SystemDiagram.V6.heat.V6_HeatSysDiagram4_5() { isFigure8 = true };
                     }
                     if ((oduHp >= 30 && oduHp <= 32 && HeatCondition2(oduSeriesV6)) ||
-                       (oduHp >= 32 && oduHp <= 34 && oduSeriesV6 == OduSeriesV6Enum.Boostedmini6HP_With_R32Medium))
+                       (oduHp >= 32 && oduHp <= 34 && oduSeriesV6 == OduSeriesV6Enum.Vi_PRO_top_discharge独立式))
                     {
                         control_SystemDiagramV6 = new Controll.SystemDiagram.V6.heat.V6_HeatSysDiagram4_5() { isFigure9 = true };
                     }
@@ -709,8 +709,8 @@ namespace frontend.Form.Monitor
             bool conditionOne = false;
             switch (oduSeriesV6)
             {
-                case OduSeriesV6Enum.HP4_new:
-                case OduSeriesV6Enum.HP2:
+                case OduSeriesV6Enum.VC_Pro_India:
+                case OduSeriesV6Enum.VC_Pro_Standard:
                     conditionOne = true;
                     break;
                 default:
@@ -728,10 +728,10 @@ namespace frontend.Form.Monitor
             bool conditionOne = false;
             switch (oduSeriesV6)
             {
-                case OduSeriesV6Enum.R32Middle:
-                case OduSeriesV6Enum.BoostedMax_with_R32:
-                case OduSeriesV6Enum.R32Medium:
-                case OduSeriesV6Enum.R32Mini:
+                case OduSeriesV6Enum.V6:
+                case OduSeriesV6Enum.Vx:
+                case OduSeriesV6Enum.V6_220V:
+                case OduSeriesV6Enum.V6_EU:
                     conditionOne = true;
                     break;
                 default:
@@ -749,9 +749,9 @@ namespace frontend.Form.Monitor
             bool conditionOne = false;
             switch (oduSeriesV6)
             {
-                case OduSeriesV6Enum.Boostedmini6HP_R32:
-                case OduSeriesV6Enum.BoostedMax_R32:
-                case OduSeriesV6Enum.BoostedMedium_R32:
+                case OduSeriesV6Enum.Vi_PRO_top_discharge并联式:
+                case OduSeriesV6Enum.V6i_top_discharge:
+                case OduSeriesV6Enum.V6i_EU:
                     conditionOne = true;
                     break;
                 default:

@@ -29,18 +29,5 @@ namespace model.enums.v6
         V6i_EU = 11, // V6i_EU
         Vi_PRO_top_discharge独立式 = 12, //Vi PRO top_discharge独立式
         #endregion
-        // Names the screens use that no member above stands for.
-        BoostedMax_R32 = 13,
-        BoostedMax_with_R32 = 14,
-        BoostedMedium_R32 = 15,
-        Boostedmini6HP_R32 = 16,
-        Boostedmini6HP_With_R32Medium = 17,
-        HP2 = 18,
-        HP4_new = 19,
-        HP6 = 20,
-        R32MaxMini = 21,
-        R32Medium = 22,
-        R32Middle = 23,
-        R32Mini = 24,
     }
 }
