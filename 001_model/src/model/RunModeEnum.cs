@@ -43,12 +43,7 @@ namespace model
         [LocalDescription(ResourceKey = "RunMode_30")]
         主制热 = 30,
         None = 999,
-        // Names the screens use that no member above stands for.
+        // Set by the cycle-diagram screen itself (heat-recovery defrost); no decoded code stands for it.
         Defrost = 1000,
-        antifreeze = 1001,
-        filterDirty = 1002,
-        hotBack = 1003,
-        on = 1004,
-        netOffLine = 1005,
     }
 }

@@ -12,11 +12,5 @@ namespace model
         主制热,
         送风,
         除湿,
-        // Names the screens use that no member above stands for.
-        无,
-        除霜,
-        回油,
-        开机,
-        离线,
     }
 }

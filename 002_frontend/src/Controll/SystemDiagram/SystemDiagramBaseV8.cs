@@ -28,10 +28,10 @@ namespace frontend.Controll.SystemDiagram
         }
 
         /// <summary>
-        /// Starts at Null, so a first write of Null raises no OduRunEvent. Any other first mode
+        /// Starts at 关机, so a first write of 关机 raises no OduRunEvent. Any other first mode
         /// does.
         /// </summary>
-        private RunModeEnum odu_RunMode = RunModeEnum.None;
+        private RunModeEnum odu_RunMode = RunModeEnum.关机;
         public RunModeEnum Odu_RunMode
         {
             get => odu_RunMode;
@@ -581,7 +581,7 @@ namespace frontend.Controll.SystemDiagram
         /// Diagram states that the cooling layout is drawn for. Callers check membership in this
         /// list, so a state left out here is not drawn as cooling.
         /// </summary>
-        public List<SystemDiagramRunmode> SystemRunmode_cool = new List<SystemDiagramRunmode>() { SystemDiagramRunmode.制冷, SystemDiagramRunmode.制冷, SystemDiagramRunmode.回油 };
+        public List<SystemDiagramRunmode> SystemRunmode_cool = new List<SystemDiagramRunmode>() { SystemDiagramRunmode.制冷, SystemDiagramRunmode.主制冷, SystemDiagramRunmode.除湿 };
         #endregion
 
         #region 系统和AHU图，内机参数
@@ -614,7 +614,7 @@ namespace frontend.Controll.SystemDiagram
         }
 
         /// <summary>
-        /// Starts at Unknow, which SetRunMode draws as off. The first defined mode raises
+        /// Starts at None, which SetRunMode draws as off. The first defined mode raises
         /// IduRun1Event.
         /// </summary>
         private RunModeEnum idu_RunMode_1 = RunModeEnum.None;
@@ -2258,39 +2258,39 @@ namespace frontend.Controll.SystemDiagram
             {
                 switch (newRunMode)
                 {
-                    case RunModeEnum.None:
-                        action?.Invoke(SystemDiagramRunmode.无);
+                    case RunModeEnum.关机:
+                        action?.Invoke(SystemDiagramRunmode.关机);
                         break;
 
                     // All six modes share one animation. For example, a unit going from cold to
-                    // defrost raises nothing new visually, because both report fan. It still
-                    // raises a second fan notice, because the two raw modes differ.
+                    // defrost raises nothing new visually, because both report 制冷. It still
+                    // raises a second 制冷 notice, because the two raw modes differ.
                     case RunModeEnum.送风_免费制冷:
                     case RunModeEnum.制冷_热交换:
                     case RunModeEnum.Defrost:
                     case RunModeEnum.除湿_排风:
-                    case RunModeEnum.filterDirty:
-                    case RunModeEnum.antifreeze:
-                        action?.Invoke(SystemDiagramRunmode.送风);
+                    case RunModeEnum.清爽:
+                    case RunModeEnum.强制制冷:
+                        action?.Invoke(SystemDiagramRunmode.制冷);
                         break;
 
                     case RunModeEnum.制热_旁通:
                         action?.Invoke(SystemDiagramRunmode.制热);
                         break;
 
-                    case RunModeEnum.hotBack:
-                        action?.Invoke(SystemDiagramRunmode.回油);
+                    case RunModeEnum.主制热:
+                        action?.Invoke(SystemDiagramRunmode.主制热);
                         break;
 
-                    case RunModeEnum.on:
-                        action?.Invoke(SystemDiagramRunmode.开机);
+                    case RunModeEnum.主制冷:
+                        action?.Invoke(SystemDiagramRunmode.主制冷);
                         break;
 
-                    case RunModeEnum.netOffLine:
-                        action?.Invoke(SystemDiagramRunmode.离线);
+                    case RunModeEnum.制热水:
+                        action?.Invoke(SystemDiagramRunmode.关机);
                         break;
 
-                    // Every mode not listed above, including Unknow, is drawn as off.
+                    // Every mode not listed above, including None, is drawn as off.
                     default:
                         action?.Invoke(SystemDiagramRunmode.关机);
                         break;

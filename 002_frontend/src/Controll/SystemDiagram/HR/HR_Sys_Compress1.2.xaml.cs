@@ -409,7 +409,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     // This covers the case where only pipeline3_33 should stop.
                     if ((oduRunmode == SystemDiagramRunmode.关机 ||
                         oduRunmode == SystemDiagramRunmode.制热)
-                         || oduRunmode == SystemDiagramRunmode.主制冷)
+                         || oduRunmode == SystemDiagramRunmode.主制热)
                     {
                         pipeline3_34.Stop();
                     }
@@ -526,8 +526,8 @@ namespace frontend.Controll.SystemDiagram.HR
                 // the Heating and CoolingMain branch below does. The stop block above and the two
                 // colour branches cover mutually exclusive cases, so at most one set of colours is
                 // applied per call.
-                if ((value > 0) && (oduRunmode == SystemDiagramRunmode.主制热
-                    || oduRunmode == SystemDiagramRunmode.除霜))
+                if ((value > 0) && (oduRunmode == SystemDiagramRunmode.制冷
+                    || oduRunmode == SystemDiagramRunmode.主制冷))
                 {
                     pipeline3_14.SetColor = colorCool;
                     pipeline3_14.Direction = OrientationEnum.Forward;
@@ -554,7 +554,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 }
 
                 if ((value > 0) && (oduRunmode == SystemDiagramRunmode.制热
-                    || oduRunmode == SystemDiagramRunmode.主制冷) && Odu_CompressorSpeed1 > 0)
+                    || oduRunmode == SystemDiagramRunmode.主制热) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline3_14.SetColor = colorHeat_Shallow;
                     pipeline3_15.SetColor = colorHeat_Shallow;
@@ -586,8 +586,8 @@ namespace frontend.Controll.SystemDiagram.HR
                 // Unlike ExvA, this branch also needs the compressor to be running. In
                 // HeatRecovered or Defrost with speed 0 and a positive opening, the evaporator
                 // image and pipes keep their earlier state.
-                if ((value > 0) && (oduRunmode == SystemDiagramRunmode.主制热
-                    || oduRunmode == SystemDiagramRunmode.除霜) && Odu_CompressorSpeed1 > 0)
+                if ((value > 0) && (oduRunmode == SystemDiagramRunmode.制冷
+                    || oduRunmode == SystemDiagramRunmode.主制冷) && Odu_CompressorSpeed1 > 0)
                 {
                     img_odu_evap_2.Source = ImageTransition.BitmapToBitmapSource(frontend.Properties.Resources.condenser_Evap);
 
@@ -618,7 +618,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // or CoolingMain. In that case nothing is stopped or recoloured, so the pipes keep
                 // whatever state they had before.
                 if ((value > 0) && (oduRunmode == SystemDiagramRunmode.制热
-                    || oduRunmode == SystemDiagramRunmode.主制冷) && Odu_CompressorSpeed1 > 0)
+                    || oduRunmode == SystemDiagramRunmode.主制热) && Odu_CompressorSpeed1 > 0)
                 {
                     img_odu_evap_2.Source = ImageTransition.BitmapToBitmapSource(frontend.Properties.Resources.condenser_cond);
 

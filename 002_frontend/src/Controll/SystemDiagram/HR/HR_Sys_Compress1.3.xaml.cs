@@ -29,7 +29,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 // The stop test uses the opening and the outdoor run mode but ignores compressor
                 // speed.
-                if (value <= 0 || oduRunmode == SystemDiagramRunmode.无 || oduRunmode == SystemDiagramRunmode.除霜 || oduRunmode == SystemDiagramRunmode.制冷)
+                if (value <= 0 || oduRunmode == SystemDiagramRunmode.关机 || oduRunmode == SystemDiagramRunmode.主制冷 || oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline3_19.Stop();
                     pipeline3_20.Stop();
@@ -78,7 +78,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 // NoStart stops segments 35 and 36 whatever the opening. Segment 34 is stopped
                 // only by the closed-valve Heat/Maintain branch below.
-                if (oduRunmode == SystemDiagramRunmode.无)
+                if (oduRunmode == SystemDiagramRunmode.关机)
                 {
                     pipeline3_35.Stop();
                     pipeline3_36.Stop();
@@ -87,7 +87,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     pipeline3_34.Stop();
                 }
-                if (value <= 0 && (oduRunmode == SystemDiagramRunmode.除霜 || oduRunmode == SystemDiagramRunmode.制冷))
+                if (value <= 0 && (oduRunmode == SystemDiagramRunmode.主制冷 || oduRunmode == SystemDiagramRunmode.制冷))
                 {
                     pipeline3_35.Stop();
                     pipeline3_36.Stop();
@@ -103,7 +103,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     pipeline3_36.SetColor = colorCool;
                     pipeline3_36.Direction = OrientationEnum.Reverse;
                 }
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.除霜 || oduRunmode == SystemDiagramRunmode.制冷) && Odu_CompressorSpeed1 > 0)
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.主制冷 || oduRunmode == SystemDiagramRunmode.制冷) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline3_35.SetColor = colorHeat_Shallow;
                     pipeline3_35.Direction = OrientationEnum.Forward;
@@ -124,7 +124,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 // A zero or negative opening stops the segments regardless of mode or compressor
                 // speed.
-                if (oduRunmode == SystemDiagramRunmode.无 || value <= 0)
+                if (oduRunmode == SystemDiagramRunmode.关机 || value <= 0)
                 {
                     pipeline3_11.Stop();
                     pipeline3_12.Stop();
@@ -242,7 +242,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_1 = SystemDiagramRunmode.除霜;
+                    iduRunmode_1 = SystemDiagramRunmode.主制冷;
                 }
                 else
                 {
@@ -264,7 +264,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_2 = SystemDiagramRunmode.除霜;
+                    iduRunmode_2 = SystemDiagramRunmode.主制冷;
                 }
                 else
                 {
@@ -284,7 +284,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_3 = SystemDiagramRunmode.除霜;
+                    iduRunmode_3 = SystemDiagramRunmode.主制冷;
                 }
                 else
                 {
@@ -304,7 +304,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_4 = SystemDiagramRunmode.除霜;
+                    iduRunmode_4 = SystemDiagramRunmode.主制冷;
                 }
                 else
                 {
@@ -324,7 +324,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_5 = SystemDiagramRunmode.除霜;
+                    iduRunmode_5 = SystemDiagramRunmode.主制冷;
                 }
                 else
                 {
@@ -344,7 +344,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (DefrostingState)
                 {
-                    iduRunmode_6 = SystemDiagramRunmode.除霜;
+                    iduRunmode_6 = SystemDiagramRunmode.主制冷;
                 }
                 else
                 {
@@ -368,7 +368,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 // A unit that is not started, or a compressor at zero, stops every pipe of this
                 // unit, including the merged ones, whatever the opening.
-                if (iduRunmode_1 == SystemDiagramRunmode.无 || Odu_CompressorSpeed1 <= 0)
+                if (iduRunmode_1 == SystemDiagramRunmode.关机 || Odu_CompressorSpeed1 <= 0)
                 {
                     pipeline9_11.Stop();
                     pipeline9_12.Stop();
@@ -428,7 +428,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 // Stopping here can undo animation of segment 10_11 that unit 1 set up through its
                 // merge branch.
-                if (iduRunmode_2 == SystemDiagramRunmode.无 || Odu_CompressorSpeed1 <= 0)
+                if (iduRunmode_2 == SystemDiagramRunmode.关机 || Odu_CompressorSpeed1 <= 0)
                 {
                     pipeline10_11.Stop();
                     pipeline10_12.Stop();
@@ -479,7 +479,7 @@ namespace frontend.Controll.SystemDiagram.HR
             // which the unit 4 handler also stops and animates.
             this.Dispatcher.Invoke(new Action(() =>
             {
-                if (iduRunmode_3 == SystemDiagramRunmode.无 || Odu_CompressorSpeed1 <= 0)
+                if (iduRunmode_3 == SystemDiagramRunmode.关机 || Odu_CompressorSpeed1 <= 0)
                 {
                     pipeline11_11.Stop();
                     pipeline11_12.Stop();
@@ -531,7 +531,7 @@ namespace frontend.Controll.SystemDiagram.HR
             // only in Heat with the merge.
             this.Dispatcher.Invoke(new Action(() =>
             {
-                if (iduRunmode_4 == SystemDiagramRunmode.无 || Odu_CompressorSpeed1 <= 0)
+                if (iduRunmode_4 == SystemDiagramRunmode.关机 || Odu_CompressorSpeed1 <= 0)
                 {
                     pipeline12_11.Stop();
                     pipeline12_12.Stop();
@@ -573,7 +573,7 @@ namespace frontend.Controll.SystemDiagram.HR
             // segments.
             this.Dispatcher.Invoke(new Action(() =>
             {
-                if (iduRunmode_5 == SystemDiagramRunmode.无 || Odu_CompressorSpeed1 <= 0)
+                if (iduRunmode_5 == SystemDiagramRunmode.关机 || Odu_CompressorSpeed1 <= 0)
                 {
                     pipeline14_11.Stop();
                     pipeline14_12.Stop();
@@ -624,7 +624,7 @@ namespace frontend.Controll.SystemDiagram.HR
             // started only when heating with Ms_Merge_6 set.
             this.Dispatcher.Invoke(new Action(() =>
             {
-                if (iduRunmode_6 == SystemDiagramRunmode.无 || Odu_CompressorSpeed1 <= 0)
+                if (iduRunmode_6 == SystemDiagramRunmode.关机 || Odu_CompressorSpeed1 <= 0)
                 {
                     pipeline15_11.Stop();
                     pipeline15_12.Stop();

@@ -352,7 +352,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     pipeline5_5.Stop();
                 }
                 
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.除霜) && Odu_CompressorSpeed1 > 0)
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.主制冷) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline5_1.SetColor = colorHeat_Shallow;
                     pipeline5_5.SetColor = colorHeat_Shallow;
@@ -376,7 +376,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     pipeline5_13_2.Stop();
                 }
 
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.除霜) && Odu_CompressorSpeed1 > 0)
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.主制热) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline5_13.SetColor = colorHeat_Shallow;
                     pipeline5_13_2.SetColor = colorCool;
@@ -394,7 +394,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // Cooling sets the same colours and directions as heating, minus the enthalpy
                 // override. The two conditions exclude each other, so at most one of these blocks
                 // runs.
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.除霜) && Odu_CompressorSpeed1 > 0)
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.主制冷) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline5_13.SetColor = colorHeat_Shallow;
                     pipeline5_13_2.SetColor = colorCool;
@@ -418,7 +418,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     pipeline5_15.Stop();
                 }
 
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.除霜) && Odu_CompressorSpeed1 > 0)
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.主制热) && Odu_CompressorSpeed1 > 0)
                 {
                     pipeline5_14.SetColor = colorCool;
                     pipeline5_15.SetColor = colorCool;
@@ -447,7 +447,7 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             this.Dispatcher.Invoke(() =>
             {
-                if (off_on && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.除霜) && Odu_CompressorSpeed1 > 0)
+                if (off_on && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.主制冷) && Odu_CompressorSpeed1 > 0)
                 {
                     img_ms_SVMC1.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.Solenoid_valve4_on);
                     pipeline5_2.SetColor = colorHeat_Shallow;

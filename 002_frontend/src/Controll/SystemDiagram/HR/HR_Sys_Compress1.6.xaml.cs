@@ -508,7 +508,7 @@ namespace frontend.Controll.SystemDiagram.HR
             }
             // Coil 2 is only redrawn in the STOP case. In cool or heat it keeps its previous
             // image.
-            if (runMode == SystemDiagramRunmode.制冷 || runMode == SystemDiagramRunmode.制冷)
+            if (runMode == SystemDiagramRunmode.制冷 || runMode == SystemDiagramRunmode.主制冷)
             {
                 img_odu_evap_1.Source = Properties.Resources.condenser_cond.BitmapToBitmapSource();
                 img_odu_evap_3.Source = Properties.Resources.condenser_cond.BitmapToBitmapSource();
@@ -516,7 +516,7 @@ namespace frontend.Controll.SystemDiagram.HR
 
             // Dry_Cool uses the same coil pictures as HEAT, not the ones for COOL. Coil 1 shows
             // evaporating while coil 3 still shows condensing.
-            if (runMode == SystemDiagramRunmode.制热 || runMode == SystemDiagramRunmode.除湿)
+            if (runMode == SystemDiagramRunmode.制热 || runMode == SystemDiagramRunmode.主制热)
             {
                 img_odu_evap_1.Source = Properties.Resources.condenser_Evap.BitmapToBitmapSource();
                 img_odu_evap_3.Source = Properties.Resources.condenser_cond.BitmapToBitmapSource();

@@ -123,7 +123,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
 
                     // Oil Process R22(cooling)
-                    if (oduRunmode != SystemDiagramRunmode.除湿)
+                    if (oduRunmode != SystemDiagramRunmode.主制冷)
                     {
                         // The oil path runs in Cooling, Heating and DryHeating. Only DryCooling
                         // leaves pipes 2_8 to 2_12 as the reset left them.
@@ -253,7 +253,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
 
                     // V-INJ(DryCooling&DryHeating)
-                    if (oduRunmode == SystemDiagramRunmode.除湿 || oduRunmode == SystemDiagramRunmode.除湿)
+                    if (oduRunmode == SystemDiagramRunmode.主制冷 || oduRunmode == SystemDiagramRunmode.主制热)
                     {
                         // 압축기 >> 어숙냉유분리기 <<오일쿨러
                         pipeline1_1.SetColor = colorCool;

@@ -175,7 +175,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
                 }
                 //制热
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.除霜) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.主制热) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline3_14.SetColor = colorHeat_Shallow;
                     pipeline3_15.SetColor = colorHeat_Shallow;
@@ -237,7 +237,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
                 }
                 //制热
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.除霜) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.主制热) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     img_odu_evap_2.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.condenser_cond);
                     // In heating the first two segments are deep heat and the rest shallow heat,
@@ -265,7 +265,7 @@ namespace frontend.Controll.SystemDiagram.HR
             this.Dispatcher.Invoke(new Action(() =>
             {
                 //停机
-                if(oduRunmode == SystemDiagramRunmode.关机 || oduRunmode == SystemDiagramRunmode.制热 || value <= 0 || oduRunmode == SystemDiagramRunmode.除霜)
+                if(oduRunmode == SystemDiagramRunmode.关机 || oduRunmode == SystemDiagramRunmode.制热 || value <= 0 || oduRunmode == SystemDiagramRunmode.主制热)
                 {
                     pipeline3_19.Stop();
                     pipeline3_20.Stop();
@@ -329,7 +329,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     pipeline3_34.Stop();
                 }
                 //制热
-                if (value <= 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.除霜))
+                if (value <= 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.主制热))
                 {
                     pipeline3_35.Stop();
                     pipeline3_36.Stop();
@@ -357,7 +357,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     }
                 }
                 //制热
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.除霜) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制热 || oduRunmode == SystemDiagramRunmode.主制热) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline3_35.SetColor = colorHeat_Shallow;
                     pipeline3_35.Direction = OrientationEnum.Forward;
@@ -396,7 +396,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 }
 
                 //制热
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.除霜 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.主制热 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     pipeline3_11.SetColor = colorHeat_Deep;
                     pipeline3_12.SetColor = colorHeat_Deep;

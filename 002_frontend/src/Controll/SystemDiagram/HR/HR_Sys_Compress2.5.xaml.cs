@@ -40,7 +40,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // opening is zero or negative, or neither compressor is turning. Both compressor
                 // speeds must be zero or less for "no compressor"; one running compressor is
                 // enough to keep the pipes live.
-                if (oduRunmode == SystemDiagramRunmode.无 || value <= 0 || !(Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0)) // л°°лҹ¬ - * Ms_SVMC2 л°ёлёҢ light off мқё мЎ°кұҙ м¶”к°Җн•ҳм—¬ off мІҳлҰ¬н•ҙм•јл§Ё
+                if (oduRunmode == SystemDiagramRunmode.关机 || value <= 0 || !(Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0)) // л°°лҹ¬ - * Ms_SVMC2 л°ёлёҢ light off мқё мЎ°кұҙ м¶”к°Җн•ҳм—¬ off мІҳлҰ¬н•ҙм•јл§Ё
                 {
                     pipeline5_1.Stop();
                     pipeline5_5.Stop();
@@ -49,7 +49,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // Only Cool and Dehum outdoor modes animate these two pipes. In Heat or HotGas
                 // with an open valve and a running compressor, neither branch fires, so the pipes
                 // keep whatever colour and direction they already had.
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.除湿) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [м¶”к°Җ] ExvнҢҢмқҙн”„ мғқмғҒ
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.主制冷) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [м¶”к°Җ] ExvнҢҢмқҙн”„ мғқмғҒ
                 {
                     pipeline5_1.SetColor = colorHeat_Shallow;
                     pipeline5_5.SetColor = colorHeat_Shallow;
@@ -69,7 +69,7 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             this.Dispatcher.Invoke(new System.Action(() =>
             {
-                if (oduRunmode == SystemDiagramRunmode.无 || value <= 0 || !(Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0)) // л°°лҹ¬ - * Ms_SVMC2 л°ёлёҢ light off мқё мЎ°кұҙ м¶”к°Җн•ҳм—¬ off мІҳлҰ¬н•ҙм•јл§Ё
+                if (oduRunmode == SystemDiagramRunmode.关机 || value <= 0 || !(Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0)) // л°°лҹ¬ - * Ms_SVMC2 л°ёлёҢ light off мқё мЎ°кұҙ м¶”к°Җн•ҳм—¬ off мІҳлҰ¬н•ҙм•јл§Ё
                 {
                     pipeline5_13.Stop();
                     pipeline5_13_2.Stop();
@@ -96,7 +96,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // Cooling family (Cool or Dehum) gives the same colours and reverse direction as
                 // the heating branch but has no enthalpy override. 5_13_2 stays cold here whatever
                 // Sys_Enthalpy is.
-                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.除湿) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [м¶”к°Җ] ExvнҢҢмқҙн”„ мғқмғҒ
+                if (value > 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.主制冷) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))   // [м¶”к°Җ] ExvнҢҢмқҙн”„ мғқмғҒ
                 {
                     pipeline5_13.SetColor = colorHeat_Shallow;  // м• мқҙмҪң м¶©м „(кі мҳЁ)
                     pipeline5_13_2.SetColor = colorCool;    // м• мқҙмҪң л°©м „(мҷ•м “)
@@ -116,7 +116,7 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             this.Dispatcher.Invoke(new System.Action(() =>
             {
-                if (oduRunmode == SystemDiagramRunmode.无 || value <= 0 || !(Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0)) // л°°лҹ¬ - * Ms_SVMC2 л°ёлёҢ light off мқё мЎ°кұҙ м¶”к°Җн•ҳм—¬ off мІҳлҰ¬н•ҙм•јл§Ё
+                if (oduRunmode == SystemDiagramRunmode.关机 || value <= 0 || !(Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0)) // л°°лҹ¬ - * Ms_SVMC2 л°ёлёҢ light off мқё мЎ°кұҙ м¶”к°Җн•ҳм—¬ off мІҳлҰ¬н•ҙм•јл§Ё
                 {
                     pipeline5_14.Stop();
                     pipeline5_15.Stop();
@@ -155,7 +155,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // The "on" state needs all three conditions: the valve is energised, the outdoor
                 // mode is Cool or Dehum, and a compressor is running. Any other combination,
                 // including the valve being on in Heat, falls through to the off branch.
-                if (off_on && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.除湿)
+                if (off_on && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.主制冷)
                     && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0)) // кё°лҸҷ мӢң
                 {
                     // The bitmap is converted on every call; the resource image is not cached
@@ -231,7 +231,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 #region вҳ… ZERO MODE
                 // Zero mode stops 9_4 to 9_7 but not 9_11. When the unit goes idle, 9_11 keeps its
                 // last colour unless a later block stops it.
-                if (iduRunmode_1 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                if (iduRunmode_1 == SystemDiagramRunmode.关机 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                 {
                     pipeline9_4.Stop();
                     pipeline9_5.Stop();
@@ -316,7 +316,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 // Zero mode needs only the indoor mode to be Null or both compressors to be
                 // stopped. The blocks below all require a running compressor, so none of them can
                 // undo this.
-                if (iduRunmode_1 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                if (iduRunmode_1 == SystemDiagramRunmode.关机 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                 {
                     pipeline9_1.Stop();
                     pipeline9_2.Stop();
@@ -396,7 +396,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 if (Ms_Merge_1)
                 {
                     #region вҳ… ZERO MODE
-                    if (iduRunmode_1 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                    if (iduRunmode_1 == SystemDiagramRunmode.关机 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                     {
                         pipeline10_4.Stop();
                         pipeline10_5.Stop();
@@ -467,7 +467,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     #region вҳ… ZERO MODE
                     // Unmerged zero mode is driven by iduRunmode_2 and stops the same four pipes
                     // as the merged case.
-                    if (iduRunmode_2 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                    if (iduRunmode_2 == SystemDiagramRunmode.关机 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                     {
                         pipeline10_4.Stop();
                         pipeline10_5.Stop();
@@ -546,7 +546,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     #region вҳ… ZERO MODE
                     // Merged zero mode also stops 10_14, which only the merged branch animates.
-                    if (iduRunmode_1 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                    if (iduRunmode_1 == SystemDiagramRunmode.关机 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                     {
                         pipeline10_1.Stop();
                         pipeline10_2.Stop();
@@ -616,7 +616,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     #region вҳ… ZERO MODE
                     // The unmerged branch never touches 10_14, so after unmerging it keeps its
                     // last merged state.
-                    if (iduRunmode_2 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                    if (iduRunmode_2 == SystemDiagramRunmode.关机 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                     {
                         pipeline10_1.Stop();
                         pipeline10_2.Stop();
@@ -692,7 +692,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     #region вҳ… ZERO MODE
                     // Zero mode stops 11_4 to 11_7 but not 11_11 or 11_13.
-                    if (iduRunmode_2 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                    if (iduRunmode_2 == SystemDiagramRunmode.关机 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                     {
                         pipeline11_4.Stop();
                         pipeline11_5.Stop();
@@ -763,7 +763,7 @@ namespace frontend.Controll.SystemDiagram.HR
 
                     #region вҳ… ZERO MODE
                     // Unmerged: iduRunmode_3 drives these pipes.
-                    if (iduRunmode_3 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                    if (iduRunmode_3 == SystemDiagramRunmode.关机 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                     {
                         pipeline11_4.Stop();
                         pipeline11_5.Stop();
@@ -846,7 +846,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 if (Ms_Merge_2)
                 {
                     #region вҳ… ZERO MODE
-                    if (iduRunmode_2 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                    if (iduRunmode_2 == SystemDiagramRunmode.关机 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                     {
                         pipeline11_1.Stop();
                         pipeline11_2.Stop();
@@ -914,7 +914,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     #region вҳ… ZERO MODE
                     // Unmerged: iduRunmode_3 drives the pipes, and 11_14 is left out of zero mode.
-                    if (iduRunmode_3 == SystemDiagramRunmode.无 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
+                    if (iduRunmode_3 == SystemDiagramRunmode.关机 || (Odu_CompressorSpeed1 <= 0 && Odu_CompressorSpeed2 <= 0))
                     {
                         pipeline11_1.Stop();
                         pipeline11_2.Stop();

@@ -34,7 +34,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     // the flow segments are stopped. The blocks below are not exclusive, so later
                     // ones can still set colours afterwards, and their order decides the final
                     // state.
-                    if (iduRunmode_3 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                    if (iduRunmode_3 == SystemDiagramRunmode.关机 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                     {
                         this.pipeline12_4.Stop();
                         this.pipeline12_5.Stop();
@@ -87,7 +87,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     // Same rules as the branch above, keyed on indoor unit 4. The
                     // closed-while-cooling case here leaves segment 7 alone, and the
                     // closed-while-heating case also stops 7.
-                    if (iduRunmode_4 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                    if (iduRunmode_4 == SystemDiagramRunmode.关机 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                     {
                         this.pipeline12_4.Stop();
                         this.pipeline12_5.Stop();
@@ -144,7 +144,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (this.Ms_Merge_3)
                 {
-                    if (iduRunmode_3 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                    if (iduRunmode_3 == SystemDiagramRunmode.关机 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                     {
                         this.pipeline12_1.Stop();
                         this.pipeline12_2.Stop();
@@ -191,7 +191,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     // Same rules keyed on indoor unit 4. Here segment 16 replaces 14 and is lit
                     // only when Ms_Merge_4 is set.
-                    if (iduRunmode_4 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                    if (iduRunmode_4 == SystemDiagramRunmode.关机 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                     {
                         this.pipeline12_1.Stop();
                         this.pipeline12_2.Stop();
@@ -246,7 +246,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 // Stops segments 4–7 when unit 5 is off or neither compressor has a speed above 0.
                 // The later blocks can still recolour them in the same call.
-                if (iduRunmode_5 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                if (iduRunmode_5 == SystemDiagramRunmode.关机 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                 {
                     this.pipeline14_4.Stop();
                     this.pipeline14_5.Stop();
@@ -294,7 +294,7 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             this.Dispatcher.Invoke(new Action(() =>
             {
-                if (iduRunmode_5 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                if (iduRunmode_5 == SystemDiagramRunmode.关机 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                 {
                     this.pipeline14_1.Stop();
                     this.pipeline14_2.Stop();
@@ -338,7 +338,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (this.Ms_Merge_5)
                 {
-                    if (iduRunmode_5 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                    if (iduRunmode_5 == SystemDiagramRunmode.关机 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                     {
                         this.pipeline15_4.Stop();
                         this.pipeline15_5.Stop();
@@ -378,7 +378,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 }
                 else
                 {
-                    if (iduRunmode_6 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                    if (iduRunmode_6 == SystemDiagramRunmode.关机 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                     {
                         this.pipeline15_4.Stop();
                         this.pipeline15_5.Stop();
@@ -432,7 +432,7 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (this.Ms_Merge_5)
                 {
-                    if (iduRunmode_5 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                    if (iduRunmode_5 == SystemDiagramRunmode.关机 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                     {
                         this.pipeline15_1.Stop();
                         this.pipeline15_2.Stop();
@@ -469,7 +469,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 }
                 else
                 {
-                    if (iduRunmode_6 == SystemDiagramRunmode.无 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
+                    if (iduRunmode_6 == SystemDiagramRunmode.关机 || (this.Odu_CompressorSpeed1 <= 0 && !(this.Odu_CompressorSpeed2 > 0)))
                     {
                         this.pipeline15_1.Stop();
                         this.pipeline15_2.Stop();
@@ -516,12 +516,12 @@ namespace frontend.Controll.SystemDiagram.HR
         #region [风机数据]
         /// <summary>
         /// Drives a fan animation. The storyboard is passed by ref so the caller's field can be
-        /// cleared or replaced. Init mode or a speed of exactly 0 removes the animation and sets
+        /// cleared or replaced. 关机 mode or a speed of exactly 0 removes the animation and sets
         /// the field to null, so the next non-zero speed builds a new storyboard.
         /// </summary>
         private void FanSpeedControl(ref Storyboard storyboard, Image img, RunModeEnum runMode, double speed)
         {
-            if (runMode == RunModeEnum.None || speed == 0D)
+            if (runMode == RunModeEnum.关机 || speed == 0D)
             {
                 // The null-conditional operator covers a fan that was never started.
                 storyboard?.Remove(img);
@@ -546,7 +546,7 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             switch (runMode)
             {
-                case SystemDiagramRunmode.无:
+                case SystemDiagramRunmode.关机:
                     image.Source = frontend.Properties.Resources.IDU_off.BitmapToBitmapSource(); break;
                 case SystemDiagramRunmode.制冷:
                     image.Source = frontend.Properties.Resources.IDU_EVAP.BitmapToBitmapSource(); break;
@@ -569,7 +569,7 @@ namespace frontend.Controll.SystemDiagram.HR
         {
             oduRunmode = runMode;
 
-            if (runMode != SystemDiagramRunmode.无)
+            if (runMode != SystemDiagramRunmode.关机)
             {
                 this.img_odu_ESC_1.Source = frontend.Properties.Resources.four_way_valve_on.BitmapToBitmapSource();
                 this.img_odu_ESC_2.Source = frontend.Properties.Resources.four_way_valve_on.BitmapToBitmapSource();
@@ -578,7 +578,7 @@ namespace frontend.Controll.SystemDiagram.HR
             }
             // Off resets all three heat-exchanger images and both four-way valves, and forces both
             // compressors off no matter what speed was last reported.
-            if (runMode == SystemDiagramRunmode.无)
+            if (runMode == SystemDiagramRunmode.关机)
             {
                 this.img_odu_evap_1.Source = frontend.Properties.Resources.condenser_off.BitmapToBitmapSource();
                 this.img_odu_evap_2.Source = frontend.Properties.Resources.condenser_off.BitmapToBitmapSource();
@@ -589,14 +589,14 @@ namespace frontend.Controll.SystemDiagram.HR
             }
             // Cooling shows exchangers 1 and 3 as condensers. Exchanger 2 is left as it was in
             // every mode except Default.
-            if (runMode == SystemDiagramRunmode.制冷 || runMode == SystemDiagramRunmode.制冷)
+            if (runMode == SystemDiagramRunmode.制冷 || runMode == SystemDiagramRunmode.主制冷)
             {
                 this.img_odu_evap_1.Source = frontend.Properties.Resources.condenser_cond.BitmapToBitmapSource();
                 this.img_odu_evap_3.Source = frontend.Properties.Resources.condenser_cond.BitmapToBitmapSource();
             }
             // Heating shows exchanger 1 as an evaporator, while exchanger 3 keeps the condenser
             // image.
-            if (runMode == SystemDiagramRunmode.制热 || runMode == SystemDiagramRunmode.制热)
+            if (runMode == SystemDiagramRunmode.制热 || runMode == SystemDiagramRunmode.主制热)
             {
                 this.img_odu_evap_1.Source = frontend.Properties.Resources.condenser_Evap.BitmapToBitmapSource();
                 this.img_odu_evap_3.Source = frontend.Properties.Resources.condenser_cond.BitmapToBitmapSource();

@@ -99,7 +99,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline5_5.Stop();
                     }
                     //辅热除霜判断
-                    if (oduRunmode != SystemDiagramRunmode.制冷)
+                    if (oduRunmode != SystemDiagramRunmode.主制冷)
                     {
                         this.pipeline2_8.SetColor = this.colorCool;
                         this.pipeline2_9.SetColor = this.colorCool;
@@ -245,7 +245,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline7_13.Stroke = this.colorHeat_Deep;
                     }
                     //节能器2
-                    if (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.除霜)
+                    if (oduRunmode == SystemDiagramRunmode.主制冷 || oduRunmode == SystemDiagramRunmode.主制热)
                     {
                         this.pipeline1_1.SetColor = this.colorCool;
                         this.pipeline1_2.SetColor = this.colorCool;

@@ -289,7 +289,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 if (on && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     img_odu_SV6.Source = Properties.Resources.Solenoid_valve2_on.BitmapToBitmapSource();
-                    if (oduRunmode == SystemDiagramRunmode.制热)
+                    if (oduRunmode == SystemDiagramRunmode.制冷)
                     {
                         pipeline2_28.SetColor = colorHeat_Shallow;
                         pipeline2_28.Direction = OrientationEnum.Reverse;
@@ -396,7 +396,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 }
                 // With ExvB above 0 but neither compressor running, or a mode other than Cond or
                 // Evap, neither block runs and the pipes keep their previous state.
-                if (value > 0 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0) && oduRunmode == SystemDiagramRunmode.制热)
+                if (value > 0 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0) && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline2_24.SetColor = colorHeat_Shallow;
                     pipeline2_24.Direction = OrientationEnum.Forward;
@@ -407,7 +407,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     pipeline2_27.SetColor = colorHeat_Shallow;
                     pipeline2_27.Direction = OrientationEnum.Reverse;
                 }
-                if (value > 0 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0) && oduRunmode == SystemDiagramRunmode.制冷)
+                if (value > 0 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0) && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline2_24.SetColor = colorCool;
                     pipeline2_24.Direction = OrientationEnum.Reverse;
@@ -553,7 +553,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 }
                 // In Cond the liquid line is drawn cool and flows forward. Evap reverses every
                 // segment and draws the pipe in heat colours.
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_4.SetColor = colorCool;
                     pipeline1_4.Direction = OrientationEnum.Forward;
@@ -562,7 +562,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     pipeline2_11.SetColor = colorCool;
                     pipeline2_11.Direction = OrientationEnum.Reverse;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_4.SetColor = colorHeat_Deep;
                     pipeline1_4.Direction = OrientationEnum.Reverse;
@@ -583,7 +583,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     pipeline2_12.Stop();
                     pipeline2_13.Stop();
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_5.SetColor = colorCool;
                     pipeline1_5.Direction = OrientationEnum.Forward;
@@ -592,7 +592,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     pipeline2_13.SetColor = colorCool;
                     pipeline2_13.Direction = OrientationEnum.Reverse;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_5.SetColor = colorHeat_Deep;
                     pipeline1_5.Direction = OrientationEnum.Reverse;
@@ -613,7 +613,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     pipeline2_14.Stop();
                     pipeline2_15.Stop();
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     pipeline1_6.SetColor = colorCool;
                     pipeline1_6.Direction = OrientationEnum.Forward;
@@ -622,7 +622,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     pipeline2_15.SetColor = colorCool;
                     pipeline2_15.Direction = OrientationEnum.Reverse;
                 }
-                if (value > 0 && oduRunmode == SystemDiagramRunmode.制冷)
+                if (value > 0 && oduRunmode == SystemDiagramRunmode.制热)
                 {
                     pipeline1_6.SetColor = colorHeat_Deep;
                     pipeline1_6.Direction = OrientationEnum.Reverse;
@@ -756,10 +756,10 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 case SystemDiagramRunmode.关机:
                     image.Source = Properties.Resources.IDU_off.BitmapToBitmapSource();
                     break;
-                case SystemDiagramRunmode.制热:
+                case SystemDiagramRunmode.制冷:
                     image.Source = Properties.Resources.IDU_EVAP.BitmapToBitmapSource();
                     break;
-                case SystemDiagramRunmode.制冷:
+                case SystemDiagramRunmode.制热:
                     image.Source = Properties.Resources.IDU_COND.BitmapToBitmapSource();
                     break;
             }
@@ -784,11 +784,11 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 img_odu_ESC.Source = Properties.Resources.four_way_valve_off.BitmapToBitmapSource();
                 INVRunSttaus(false);
             }
-            if (runMode == SystemDiagramRunmode.制热)
+            if (runMode == SystemDiagramRunmode.制冷)
             {
                 image.Source = Properties.Resources.condenser_cond.BitmapToBitmapSource();
             }
-            if (runMode == SystemDiagramRunmode.制冷)
+            if (runMode == SystemDiagramRunmode.制热)
             {
                 image.Source = Properties.Resources.condenser_Evap.BitmapToBitmapSource();
             }
@@ -885,7 +885,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 
 
                 //制冷模式
-                if (oduRunmode == SystemDiagramRunmode.制热)
+                if (oduRunmode == SystemDiagramRunmode.制冷)
                 {
                     //连接管1
                     pipeline1_1.SetColor = colorCool;
@@ -933,7 +933,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 }
 
                 //制热模式
-                if (oduRunmode == SystemDiagramRunmode.制冷)
+                if (oduRunmode == SystemDiagramRunmode.制热)
                 {
                     //连接管1
                     pipeline1_1.SetColor = colorHeat_Deep;

@@ -311,7 +311,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     
                     // If the valve is on but the system is idle, the icon changes and the lines
                     // keep their previous colour.
-                    if (oduRunmode != SystemDiagramRunmode.无 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0) )
+                    if (oduRunmode != SystemDiagramRunmode.关机 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0) )
                     {
                         pipeline7_1.Stroke = colorHeat_Shallow;
                         pipeline7_2.Stroke = colorHeat_Shallow;
@@ -341,7 +341,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     img_odu_SV4.Source = Properties.Resources.Solenoid_valve4_on.BitmapToBitmapSource();
                     // This uses the same gate as SV2: a valve that is on colours its branch only
                     // while the system is running.
-                    if (oduRunmode != SystemDiagramRunmode.无 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (oduRunmode != SystemDiagramRunmode.关机 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline5_1.Stroke = colorHeat_Deep;
                         pipeline5_2.Stroke = colorHeat_Deep;
@@ -371,7 +371,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                     img_odu_SV5.Source = Properties.Resources.Solenoid_valve1_on.BitmapToBitmapSource();
                     // The SV5 branch animates only when the system runs. Its direction does not
                     // depend on the mode.
-                    if (oduRunmode != SystemDiagramRunmode.无 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                    if (oduRunmode != SystemDiagramRunmode.关机 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
                         pipeline2_18.SetColor = colorHeat_Shallow;
                         pipeline2_18.Direction = OrientationEnum.Forward;
@@ -518,7 +518,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             {
                 // First this unit's branch is stopped whenever the system is idle or the EXV is
                 // closed. The next block can then restart it for an open valve.
-                if (oduRunmode == SystemDiagramRunmode.无 || value == 0)
+                if (oduRunmode == SystemDiagramRunmode.关机 || value == 0)
                 {
                     pipeline1_4.Stop();
                     pipeline2_10.Stop();
@@ -551,7 +551,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             Dispatcher.Invoke(() =>
             {
                 // This has the same stop-then-restart order as unit 1, applied to unit 2's branch.
-                if (oduRunmode == SystemDiagramRunmode.无 || value == 0)
+                if (oduRunmode == SystemDiagramRunmode.关机 || value == 0)
                 {
                     pipeline1_5.Stop();
                     pipeline2_12.Stop();
@@ -582,7 +582,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             Dispatcher.Invoke(() =>
             {
                 // This has the same stop-then-restart order as unit 1, applied to unit 3's branch.
-                if (oduRunmode == SystemDiagramRunmode.无 || value == 0)
+                if (oduRunmode == SystemDiagramRunmode.关机 || value == 0)
                 {
                     pipeline1_6.Stop();
                     pipeline2_14.Stop();
@@ -709,7 +709,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
         {
             // If the mode is None or the speed is zero, the animation is removed from the image
             // and the slot is cleared. The next nonzero speed then builds a fresh storyboard.
-            if (runMode == SystemDiagramRunmode.无 || speed == 0)
+            if (runMode == SystemDiagramRunmode.关机 || speed == 0)
             {
                 storyboard?.Remove(img);
                 storyboard = null;
@@ -743,7 +743,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             // Any mode outside these three cases leaves the image unchanged.
             switch (runMode)
             {
-                case SystemDiagramRunmode.无:
+                case SystemDiagramRunmode.关机:
                     image.Source = Properties.Resources.IDU_off.BitmapToBitmapSource();
                     break;
                 case SystemDiagramRunmode.制冷:
@@ -764,14 +764,14 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             // This must come first. INVRunSttaus and the valve handlers read oduRunmode, not the
             // parameter.
             oduRunmode = runMode;
-            if(runMode != SystemDiagramRunmode.无)
+            if(runMode != SystemDiagramRunmode.关机)
             {
                 img_odu_ESC.Source = Properties.Resources.four_way_valve_on.BitmapToBitmapSource();
                 // When a mode starts, the compressor flow is redrawn from the speeds already
                 // known. This way the pipes animate without waiting for a new speed event.
                 INVRunSttaus(Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0);
             }
-            if (runMode == SystemDiagramRunmode.无) 
+            if (runMode == SystemDiagramRunmode.关机) 
             {
                 image.Source = Properties.Resources.condenser_off.BitmapToBitmapSource();
                 img_odu_ESC.Source = Properties.Resources.four_way_valve_off.BitmapToBitmapSource();
@@ -800,9 +800,9 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             // This is the central redraw. When the system runs, the common segments are coloured,
             // mode-specific directions are set, and the dependent branches are replayed. Otherwise
             // everything is stopped.
-            if (status && oduRunmode != SystemDiagramRunmode.无)//运行
+            if (status && oduRunmode != SystemDiagramRunmode.关机)//运行
             {
-                if (oduRunmode != SystemDiagramRunmode.无)
+                if (oduRunmode != SystemDiagramRunmode.关机)
                 {
                     pipeline2_4.SetColor = colorHeat_Shallow;
                     pipeline2_5.SetColor = colorHeat_Shallow;
