@@ -139,6 +139,8 @@ namespace MDT.Tests.ConfigDb
             command.Status = false;
             Assert.True(SystemProtocolCommandDAL.Instance.UpdateCommand(command));
             Assert.False(SystemProtocolCommandDAL.Instance.QuerySystemSettingInfo().First(c => c.Command == "71").Status);
+            command.Status = true; // put back: the V8 polling tests query 71
+            SystemProtocolCommandDAL.Instance.UpdateCommand(command);
         }
 
         [Fact]
