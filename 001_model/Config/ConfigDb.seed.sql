@@ -1648,3 +1648,8 @@ INSERT INTO ChoppingDeviceParameter (fields, visible, viewVisible, ProtocolVersi
 -- computed for the view, recorded in no frame table, so they name no command.
 INSERT INTO SystemParameter (fields, visible, viewVisible, ProtocolVersion, sort) VALUES ('Is_odu_error', 1, 1, 0, 0);
 INSERT INTO SystemParameter (fields, visible, viewVisible, ProtocolVersion, sort) VALUES ('Mode_forbid', 1, 1, 0, 0);
+-- V8 outdoor columns the V8 view writes besides the listed fields (V8MonitorDeviceHandler.LoadOduViewData);
+-- computed for the view, recorded in no frame table, so they name no command.
+INSERT INTO ODUParameter (fields, visible, viewVisible, ProtocolVersion, sort) VALUES ('Odu_backup_run_type', 1, 1, 0, 0);
+INSERT INTO ODUParameter (fields, visible, viewVisible, ProtocolVersion, sort) VALUES ('Sensor1', 1, 1, 0, 0);
+INSERT INTO ODUParameter (fields, visible, viewVisible, ProtocolVersion, sort) VALUES ('Sensor2', 1, 1, 0, 0);

@@ -122,11 +122,12 @@ namespace MDT.Tests.Serial
         }
 
         [Fact]
-        public void V8_ProbeAndPoll70_FillsSystemViewAndRecording()
+        public void V8_ProbeAndPoll70And71_FillsSystemAndOutdoorViewsAndRecording()
         {
             SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
-            // 70 page 0 of system 0 from ODU 0x80: ODU 0 online, open count 7.
-            var unit = Unit.Use(q => q[2] == 0x70 && q[8] == 0x00 ? Unit.V8(0x70, 0x80, 0x10, 0x00, 0, 0x01, 0, 7) : null);
+            // 70 page 0 of system 0 from ODU 0x80: ODU 0 online, open count 7; 71 of ODU 0 (0x81): power need 9.
+            var unit = Unit.Use(q => q[2] == 0x70 && q[8] == 0x00 ? Unit.V8(0x70, 0x80, 0x10, 0x00, 0, 0x01, 0, 7)
+                : q[2] == 0x71 ? Unit.V8(0x71, 0x81, 0x10, 0x00, 0, 0, 9, 0) : null);
             var v8 = V8MonitorDeviceHandler.Instance;
             MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = v8;
             DeviceParameterConfigHandler.Init(ProtocolVersionEnum.V8);
@@ -135,10 +136,14 @@ namespace MDT.Tests.Serial
             // CRC-16 over AA..FF, low byte first (CRC-16/MODBUS assumed).
             Assert.Equal(new byte[] { 0xFE, 0xAA, 0x70, 0x80, 0x10, 0xF0, 0x40, 0x02, 0x00, 0xFF, 0xBC, 0x7E, 0x55, 0xFE }, unit.Sent[0]);
 
-            Start(v8, ProtocolVersionEnum.V8, typeof(ODU_70_0));
+            Start(v8, ProtocolVersionEnum.V8, typeof(ODU_70_0), typeof(ODU_71));
+            SystemInfo.Instance.PollTimeOut = 20; // 71 follows 64 unanswered indoor queries
             try
             {
                 Assert.True(Unit.WaitFor(() => "7".Equals(Cell(v8.GetSystemAllData(), "Open_count")?.ToString())));
+                // The outdoor row, with the columns the view computes (backup run type, sensors).
+                Assert.True(Unit.WaitFor(() => "9".Equals(Cell(v8.GetOduAllData(), "Run_need_power")?.ToString())));
+                Assert.Equal("--", Cell(v8.GetOduAllData(), "Sensor1"));
                 Assert.True(Unit.WaitFor(() => SQLiteHelper.Db.GetTable("select Open_count from ODU_70_0").Rows.Count > 0));
                 Assert.Equal(7, Convert.ToInt32(SQLiteHelper.Db.GetTable("select Open_count from ODU_70_0").Rows[0][0]));
                 Assert.Contains(0, v8.GetOduOnLineLists());
