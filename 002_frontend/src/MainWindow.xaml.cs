@@ -1123,6 +1123,7 @@ namespace frontend
 
                     MsgBox.ShowInformation(this.TryFindResource("main_msg_systemCut")?.ToString());
                     ShowSystemStatus(null);
+                    serialPortServiceImpl.SerialPortService.DisposeReceiveQueue();
                     MonitorDeviceServiceImpl.Instance.MonitorDeviceService.StartTxThread(false);
                 }
             }
