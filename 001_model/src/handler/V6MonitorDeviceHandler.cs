@@ -1055,8 +1055,8 @@ namespace handler
                 {
                     CommandRequest commandRequest;
                     int systemAddr = SystemInfo.Instance.SystemAddress;
-                    // While intermediate-variable polling is on, this thread sends no device
-                    // queries. The frame counter still advances.
+                    // While intermediate-variable polling is on, this thread sends only their
+                    // pages (else branch below). The frame counter still advances.
                     if (!SystemInfo.Instance.IsPollTheIntermediateVariable)
                     {
                         //DEBUG功能关闭，则开启询问系统级信息
@@ -1153,6 +1153,13 @@ namespace handler
                                 SendCommand(commandRequest, systemProtocolCommands.Where(w => w.Command.Equals("D8")).FirstOrDefault()?.Status);
                             }
 
+                        }
+                    }
+                    else
+                    {
+                        foreach (var page in intermediateVariableHandler.GetRollPolingParameterPage())
+                        {
+                            SendCommand(Encoder.BuildQueryCommandIntermediateVariable(Convert.ToInt32(page)), true);
                         }
                     }
                     // One frame number covers a full pass over all queried devices. SaveData gives

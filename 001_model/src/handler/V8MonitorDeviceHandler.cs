@@ -1312,8 +1312,9 @@ namespace handler
                 {
                     CommandRequest cmd = null;
                     int addr = SystemInfo.Instance.SystemAddress;
-                    // While intermediate variables are being polled, the whole query cycle is
-                    // skipped. Only run_once and he change, so the loop spins without sending.
+                    // While intermediate variables are being polled, the query cycle is skipped
+                    // and only their pages are sent (else branch below); with no page to poll the
+                    // loop spins without sending.
                     if (!SystemInfo.Instance.IsPollTheIntermediateVariable)
                     {
                         // In single-function mode the 76, 70, 7A and 7E system queries are left
@@ -1508,6 +1509,13 @@ namespace handler
                         }
                         catch (Exception) { }
                         isSend[2] = false;
+                    }
+                    else
+                    {
+                        foreach (var page in intermediateVariableHandler.GetRollPolingParameterPage())
+                        {
+                            SendCommand(Encoder.BuildQueryCommandIntermediateVariable(Convert.ToInt32(page)), true);
+                        }
                     }
                     // he numbers the poll rounds and is used as DataFrames when stored.
                     // StartTxThread seeds it past the highest stored frame so rounds continue

@@ -14,8 +14,11 @@ namespace MDT.Tests.Serial
     {
         public void Dispose() => Unit.Restore();
 
-        [Fact]
-        public void VarPolling_PageDecodedIntoViewAndInsertedIntoItsPageTable()
+        /// <summary>VAR polls the pages always; V8, as SetHandler installs it, when PollTheIntermediateVariable is set.</summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void PagePolling_PageDecodedIntoViewAndInsertedIntoItsPageTable(bool v8)
         {
             // A configuration file "T": page 1 holds Ta (1 byte at 1) and Tb (2 bytes at 2), page 1 is polled.
             SystemInfo.Instance.VarConfigFilesUid = "T";
@@ -35,8 +38,9 @@ namespace MDT.Tests.Serial
                 r[6] = Unit.Sum(r, 1, 5);
                 return r;
             });
-            var var = VARMonitorDeviceHandler.Instance;
+            var var = v8 ? (MonitorDeviceService)V8MonitorDeviceHandler.Instance : VARMonitorDeviceHandler.Instance;
             MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = var;
+            SystemInfo.Instance.IsPollTheIntermediateVariable = v8;
             try
             {
                 MonitorTests.NewRecording(ProtocolVersionEnum.V8);
@@ -53,6 +57,7 @@ namespace MDT.Tests.Serial
             finally
             {
                 var.StopTxThread();
+                SystemInfo.Instance.IsPollTheIntermediateVariable = false;
                 SQLiteHelper.ConfigDb.ExcuteNonQuery("delete from IntermediateVariableConfig where VarConfigFilesUid='T'; delete from IntermediateVariableProtocolCommand where VarConfigFilesUid='T'", (System.Data.Common.DbTransaction)null);
                 iv.InitIntermediateVariableConfig(true, false);
             }
