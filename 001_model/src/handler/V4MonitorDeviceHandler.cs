@@ -194,6 +194,9 @@ namespace handler
             bool first = !SystemInfo.Instance.Single_FunctionEnable;
             while (true)
             {
+                // As in the receive loops: a pass that sends nothing (flag set, no unit online)
+                // must not hold a core.
+                Thread.Sleep(1);
                 try
                 {
                     int systemAddr = SystemInfo.Instance.SystemAddress;
