@@ -645,13 +645,14 @@ namespace handler
                                 //2、从固件提取CRC16,CRC32以及校验位
                                 string path = AppDomain.CurrentDomain.BaseDirectory + firmwarePackageEntity.Path;
                                 // Address is the offset of the header inside the package file. A
-                                // package that cannot be read returns from the method, and the
-                                // tasks still in the queue are left there.
+                                // package that cannot be read fails its task, and the queue goes on.
                                 FirmwareInformation firmware = GetFirmwareInformation(path, firmwarePackageEntity.Address.ToInt(), firmwarePackageEntity.Size.ToInt());
                                 if (firmware == null)
                                 {
                                     log.ErrorFormat("The upgrade package could not be resolved {0}", path);
-                                    return;
+                                    UpgradeTaskStatus(queueEntity.Uid, FirmwareUpgradeTaskStatusEnum.失败, FirmwareUpgradeStatusEnum.升级失败);
+                                    UpgradeTaskRemark(queueEntity.Uid, "The upgrade package could not be resolved");
+                                    continue;
                                 }
                                 #endregion
 

@@ -147,7 +147,7 @@ namespace MDT.Tests.Firmware
         }
 
         [Fact]
-        public void RunTasks_GoodUnitReaches100AndSuccess_WrongCrc32FailsWithRemark()
+        public void RunTasks_MissingPackageFails_GoodUnitReaches100AndSuccess_WrongCrc32FailsWithRemark()
         {
             var images = new Dictionary<int, SortedDictionary<int, byte[]>>();
             var unit = Unit.Use(UpgradingUnit(images));
@@ -156,6 +156,9 @@ namespace MDT.Tests.Firmware
             MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = OSPMonitorDeviceHandler.Instance;
             var image = Enumerable.Range(0, 300).Select(i => (byte)(i * 7)).ToArray();
             var package = AddPackage(MakeBin("V" + Guid.NewGuid().ToString("N").Substring(0, 8), image));
+            var gone = AddPackage(MakeBin("V" + Guid.NewGuid().ToString("N").Substring(0, 8), image));
+            File.Delete(AppDomain.CurrentDomain.BaseDirectory + gone.Path);
+            var missing = AddTask(gone, 0x81);
             var bad = AddTask(package, BadUnit);
             var good = AddTask(package, 0x81);
             var handler = FirmwareUpgradeHandler.Instance;
@@ -177,6 +180,11 @@ namespace MDT.Tests.Firmware
                 Assert.Equal("upgrade load data finish crc32 error", failed.Remark);
                 Assert.Equal(1, Convert.ToInt32(FirmwareUpgradeTaskDetail_DAL.Instance.QueryData(util.JsonUtil.ToJson(new { BUid = bad.Uid })).Single().UpgradeStatus));
                 Assert.NotNull(unit.FirstSent(q => q.Length > 9 && q[2] == 0x41 && q[3] == BadUnit && q[8] == 0x0D));
+
+                // The task whose package file is gone fails first; the two tasks after it ran (above).
+                failed = FirmwareUpgradeTask_DAL.Instance.QueryData(util.JsonUtil.ToJson(new { Uid = missing.Uid }));
+                Assert.Equal(3, Convert.ToInt32(failed.TaskStatus));
+                Assert.Equal("The upgrade package could not be resolved", failed.Remark);
             }
             finally
             {
