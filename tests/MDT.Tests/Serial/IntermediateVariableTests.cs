@@ -51,7 +51,7 @@ namespace MDT.Tests.Serial
                 var row = SQLiteHelper.Db.GetTable("select Ta, Tb, ParametersPage from IntermediateVariable_1").Rows[0];
                 Assert.Equal(23.0, System.Convert.ToDouble(row["Ta"]));
                 Assert.Equal(258.0, System.Convert.ToDouble(row["Tb"]));
-                Assert.Equal("258", iv.GetIntermediateVariableDatas().Rows[0]["Tb"]);
+                Assert.True(Unit.WaitFor(() => "258".Equals(iv.GetIntermediateVariableDatas().Rows[0]["Tb"])));
                 Assert.Equal(new byte[] { 0xAA, 0xC0, 0x01, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0x00, 0x00, 0x00, 0x47, 0x55 }, unit.Sent[0]);
             }
             finally
