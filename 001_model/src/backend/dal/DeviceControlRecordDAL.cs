@@ -156,10 +156,12 @@ namespace backend.dal
                 // Counts only rows with a non-null SerialPort, which can differ from the rows
                 // GetAll returns.
                 string sql = "SELECT count(SerialPort) FROM DeviceControlRecordInfo where 1=1 " + queryStr;
-                DbDataReader dbDataReader = SQLiteHelper.Db.GetDataReader(sql);
-                while (dbDataReader.Read())
+                using (DbDataReader dbDataReader = SQLiteHelper.Db.GetDataReader(sql))
                 {
-                    count = Convert.ToInt32(dbDataReader[0].ToInt());
+                    while (dbDataReader.Read())
+                    {
+                        count = Convert.ToInt32(dbDataReader[0].ToInt());
+                    }
                 }
 
                 return count;
