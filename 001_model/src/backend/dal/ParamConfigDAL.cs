@@ -197,6 +197,7 @@ namespace backend.dal
             catch (Exception ex)
             {
                 log.Error(ex);
+                throw;
             }
         }
 
