@@ -60,7 +60,7 @@ namespace backend.service
         protected ConcurrentQueue<CommandResponse> receiveQueue = new ConcurrentQueue<CommandResponse>();
         /// <summary>
         /// These plain Queue&lt;T&gt; fields are filled by callers and drained by the send thread
-        /// without a lock.
+        /// under a lock on each queue.
         /// </summary>
         protected Queue<byte[]> sendQueryQueue = new Queue<byte[]>();
         protected Queue<byte[]> sendControlQueue = new Queue<byte[]>();
@@ -161,7 +161,7 @@ namespace backend.service
                     // Thread.Abort ends the send thread, which otherwise loops forever.
                     sendThread?.Abort();
                     ClearReceiveQueue();
-                    sendQueryQueue.Clear();
+                    lock (sendQueryQueue) { sendQueryQueue.Clear(); }
                     Array.Clear(receive_buffer, 0, receive_buffer.Length);
                     Array.Clear(raw_buffer, 0, raw_buffer.Length);
 
@@ -197,7 +197,7 @@ namespace backend.service
         {
             try
             {
-                sendQueryQueue.Clear();
+                lock (sendQueryQueue) { sendQueryQueue.Clear(); }
             }
             catch (Exception ex)
             {
@@ -215,7 +215,7 @@ namespace backend.service
                 // The query queue is dropped too, so replies to queries already sent are the only
                 // ones that can still arrive, and they are then discarded along with the OS
                 // buffers.
-                sendQueryQueue.Clear();
+                lock (sendQueryQueue) { sendQueryQueue.Clear(); }
                 ClearReceiveQueue();
 
                 if (serialPort != null)
@@ -250,7 +250,7 @@ namespace backend.service
                 log.InfoFormat("Start to open the serial port connection with the serial prot {0} and baudrate {1}.", serialPortConfig.PortName, serialPortConfig.BaudRate);
 
                 receivedCount = 0;
-                sendQueryQueue.Clear();
+                lock (sendQueryQueue) { sendQueryQueue.Clear(); }
 
                 ClearReceiveQueue();
 
@@ -276,7 +276,8 @@ namespace backend.service
                     serialPort.Open();
                     if (!isModbus)
                     {
-                        sendQueryQueue.Clear();
+                        sendThread?.Abort();
+                        lock (sendQueryQueue) { sendQueryQueue.Clear(); }
                         sendThread = new Thread(SendCommandThread);
                         sendThread.Start();
                     }
@@ -453,11 +454,11 @@ namespace backend.service
         {
             if (isControl)
             {
-                sendControlQueue.Enqueue(command);
+                lock (sendControlQueue) { sendControlQueue.Enqueue(command); }
             }
             else
             {
-                sendQueryQueue.Enqueue(command);
+                lock (sendQueryQueue) { sendQueryQueue.Enqueue(command); }
             }
         }
 
@@ -469,7 +470,7 @@ namespace backend.service
         {
             if (isControl)
             {
-                sendControlJsonQueue.Enqueue(cmdJson);
+                lock (sendControlJsonQueue) { sendControlJsonQueue.Enqueue(cmdJson); }
             }
         }
 
@@ -513,7 +514,8 @@ namespace backend.service
                     // frame pulses sendLock and ends the wait early.
                     Delay(delayTime);
 
-                    string json = sendControlJsonQueue.Dequeue();
+                    string json;
+                    lock (sendControlJsonQueue) { json = sendControlJsonQueue.Dequeue(); }
                     if (serialPort != null && serialPort.IsOpen)
                     {
                         try
@@ -539,14 +541,15 @@ namespace backend.service
 
                     Delay(delayTime);
                     ClearReceiveQueue();
-                    sendQueryQueue.Clear();
+                    lock (sendQueryQueue) { sendQueryQueue.Clear(); }
                     Thread.Sleep(100);
                 }
                 else if (sendControlQueue.Count > 0)
                 {
                     Delay(delayTime);
 
-                    byte[] data = sendControlQueue.Dequeue();
+                    byte[] data;
+                    lock (sendControlQueue) { data = sendControlQueue.Dequeue(); }
                     if (serialPort != null && serialPort.IsOpen)
                     {
                         try
@@ -570,14 +573,19 @@ namespace backend.service
                         ConnectionStausAction?.Invoke(serialPort?.PortName, false);
                     }
                     Delay(delayTime);
-                    sendQueryQueue.Clear();
+                    lock (sendQueryQueue) { sendQueryQueue.Clear(); }
                     Thread.Sleep(100);
                 }
                 else
                 {
                     if (sendQueryQueue.Count > 0)
                     {
-                        byte[] data = sendQueryQueue.Dequeue();
+                        byte[] data;
+                        lock (sendQueryQueue) { data = sendQueryQueue.Count > 0 ? sendQueryQueue.Dequeue() : null; }
+                        if (data == null)
+                        {
+                            continue;
+                        }
                         log.DebugFormat("The send query queue current has {0} commands.", sendQueryQueue.Count);
                         if (serialPort != null && serialPort.IsOpen)
                         {
@@ -625,6 +633,11 @@ namespace backend.service
                 result = Monitor.Wait(sendLock, delayTime);
             }
             return result;
+        }
+
+        private byte ByteAt(int k)
+        {
+            return k < _bufferIndex ? _buffer[k] : (byte)0;
         }
 
         #region V6 receive
@@ -690,10 +703,10 @@ namespace backend.service
                                     // a following start byte shows a new frame. In that case this
                                     // span is reported as a bad frame and dropped.
                                     endIndex = -1;
-                                    // Looks up to 3 bytes past i without checking _bufferIndex, so
-                                    // it reads leftover or zeroed bytes near the end of the data.
-                                    if ((_buffer[i + 1] == 0xFE && _buffer[i + 2] == _startDelimiter) || (_buffer[i + 1] == 0xFE && _buffer[i + 2] == 0xFE && _buffer[i + 3] == _startDelimiter) || (_buffer[i + 2] == _startDelimiter
-                                        || _buffer[i + 3] == _startDelimiter))
+                                    // Looks up to 3 bytes past i, but only within the received
+                                    // data.
+                                    if ((ByteAt(i + 1) == 0xFE && ByteAt(i + 2) == _startDelimiter) || (ByteAt(i + 1) == 0xFE && ByteAt(i + 2) == 0xFE && ByteAt(i + 3) == _startDelimiter) || (ByteAt(i + 2) == _startDelimiter
+                                        || ByteAt(i + 3) == _startDelimiter))
                                     {
                                         log.Info("When check code not equal in non v8 or var protocol, but have more response, then follow above logic.");
                                         log.DebugFormat("The received the _buffer is {0}", BitConverter.ToString(_buffer, 0, _buffer.Length).Replace("-", " ").ToUpper());
@@ -730,8 +743,8 @@ namespace backend.service
                                     }
 
                                     endIndex = -1;
-                                    if ((_buffer[i + 1] == 0xFE && _buffer[i + 2] == _startDelimiter) || (_buffer[i + 1] == 0xFE && _buffer[i + 2] == 0xFE && _buffer[i + 3] == _startDelimiter) || (_buffer[i + 2] == _startDelimiter
-                                        || _buffer[i + 3] == _startDelimiter))
+                                    if ((ByteAt(i + 1) == 0xFE && ByteAt(i + 2) == _startDelimiter) || (ByteAt(i + 1) == 0xFE && ByteAt(i + 2) == 0xFE && ByteAt(i + 3) == _startDelimiter) || (ByteAt(i + 2) == _startDelimiter
+                                        || ByteAt(i + 3) == _startDelimiter))
                                     {
                                         log.Info("When check code not equal in v8 protocol, but have more response, then follow above logic.");
                                         log.DebugFormat("The received the _buffer is {0}", BitConverter.ToString(_buffer, 0, _buffer.Length).Replace("-", " ").ToUpper());
@@ -763,9 +776,9 @@ namespace backend.service
                                         break;
                                     }
                                     endIndex = -1;
-                                    if ((_buffer[i + 1] == 0xFE && _buffer[i + 2] == _startDelimiter) ||
-                                        (_buffer[i + 1] == 0xFE && _buffer[i + 2] == 0xFE && _buffer[i + 3] == _startDelimiter) ||
-                                        (_buffer[i + 2] == _startDelimiter || _buffer[i + 3] == _startDelimiter))
+                                    if ((ByteAt(i + 1) == 0xFE && ByteAt(i + 2) == _startDelimiter) ||
+                                        (ByteAt(i + 1) == 0xFE && ByteAt(i + 2) == 0xFE && ByteAt(i + 3) == _startDelimiter) ||
+                                        (ByteAt(i + 2) == _startDelimiter || ByteAt(i + 3) == _startDelimiter))
                                     {
                                         log.Info("When check code not equal in upgrade protocol, but have more response, then follow above logic.");
                                         log.DebugFormat("The received the _buffer is {0}", BitConverter.ToString(_buffer, 0, _buffer.Length).Replace("-", " ").ToUpper());
