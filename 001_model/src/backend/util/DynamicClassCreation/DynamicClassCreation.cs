@@ -83,7 +83,9 @@ namespace backend.util.DynamicClassCreation
             {
                 Type type = instance.GetType();
                 var obj = type.GetProperty(propertyName);
-                obj.SetValue(instance, value.GetType().FullName.Equals("System.DBNull") ? "" : value);
+                bool isEmpty = value == null || value is DBNull;
+                object emptyValue = obj.PropertyType.IsAssignableFrom(typeof(string)) ? "" : (obj.PropertyType.IsValueType ? Activator.CreateInstance(obj.PropertyType) : null);
+                obj.SetValue(instance, isEmpty ? emptyValue : value);
             }
             catch (Exception ex)
             {
