@@ -125,7 +125,7 @@ namespace dal
                 {
                     filterSql += string.Format(" and DeviceType = '{0}'", objCondition["DeviceType"].ToString().Replace("'", "''"));
                 }
-                string strSql = "select * from " + tableName + " where 1=1 " + filterSql;
+                string strSql = "select * from " + tableName + " where Versions = " + SystemInfo.Instance.ProtocolVersion.ToInt() + " " + filterSql;
 
                 DataTable dataTable = SQLiteHelper.ConfigDb.GetTable(strSql);
                 if (dataTable.Rows.Count > 0)
