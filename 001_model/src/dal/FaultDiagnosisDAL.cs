@@ -65,10 +65,11 @@ namespace dal
         {
             try
             {
-                // The window ends at the newest ODU_71 row, not at the current time, so data
-                // logged long ago can still be analysed. If the table is empty, MAX returns NULL
-                // and the conversion throws, which makes the method return null.
-                DataTable dataTable = SQLiteHelper.Db.GetTable("select MAX(CreateDateTime) as time from ODU_71");
+                // The window ends at the current system's newest ODU_71 row, not at the current
+                // time, so data logged long ago can still be analysed. If the system has no rows,
+                // MAX returns NULL and the conversion throws, which makes the method return null.
+                DataTable dataTable = SQLiteHelper.Db.GetTable("select MAX(CreateDateTime) as time from ODU_71 where Original_system_address = @SystemAddress",
+                    new System.Data.SQLite.SQLiteParameter("@SystemAddress", SystemInfo.Instance.SystemAddress));
                 DateTime endTime = (Convert.ToDateTime(dataTable.Rows[0]["time"]));
                 // With a newest row at 10:45:00, the window runs from 10:15:00 to 10:45:00, and
                 // both ends are included.
