@@ -133,16 +133,16 @@ namespace dal
         }
 
         /// <summary>
-        /// Add replaces any existing detail with the same BUid, so each BUid has at most one row.
+        /// Add replaces an earlier detail of the same task and device, so a task keeps one row per
+        /// device, also when it runs again.
         /// </summary>
         public bool Add(FirmwareUpgradeTaskDetailEntity entity, System.Data.Common.DbTransaction tran = null)
         {
             try
             {
-                // The delete runs outside the transaction it was given. A rollback restores the
-                // insert but not the deleted row.
-                string strSql = "delete from UpgradeTaskDetail where buid = '" + EscapeSql(entity.BUid) + "'";
-                SQLiteHelper.ConfigDb.ExcuteNonQuery(strSql, (System.Data.Common.DbTransaction)null);
+                // The delete runs inside the transaction it was given, together with the insert.
+                string strSql = "delete from UpgradeTaskDetail where buid = @BUid and DeviceAddress = @DeviceAddress";
+                SQLiteHelper.ConfigDb.ExcuteNonQuery(strSql, tran, new SQLiteParameter("@BUid", entity.BUid), new SQLiteParameter("@DeviceAddress", entity.DeviceAddress));
 
                 strSql = "INSERT INTO UpgradeTaskDetail" +
                 "(Uid, BUid, SystemAddress, DeviceAddress, Versions, UpgradeDateTime, Progress, UpgradeStatus, MainType, SubType)" +
