@@ -215,7 +215,12 @@ namespace dal
                 SQLiteHelper.ConfigDb.ExcuteNonQuery(sql, trans, parameters);
                 foreach (FirmwareUpgradeTaskDetailEntity detailEntity in detailEntities)
                 {
-                    firmwareUpgradeTaskDetail_DAL.Add(detailEntity, trans);
+                    if (!firmwareUpgradeTaskDetail_DAL.Add(detailEntity, trans))
+                    {
+                        trans.Rollback();
+                        log.Error("method：Add, detail insert failed");
+                        return false;
+                    }
                 }
                 trans.Commit();
                 return true;
