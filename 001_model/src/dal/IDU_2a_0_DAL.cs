@@ -33,7 +33,7 @@ namespace dal
         {
             try
             {
-                string sqlText = "select * from IDU_2a_0 where 1=2 " + condition;
+                string sqlText = "select * from IDU_2a_0 where 1=1 " + condition;
                 return ConverterUtil<IDU_2a_0>.FillModel(SQLiteHelper.Db.GetTable(sqlText));
             }
             catch (Exception ex)
