@@ -154,15 +154,15 @@ namespace dal
             {
                 // IFNULL(NULLIF(x,''),0) turns both an empty and a missing Binding_mid_addr into
                 // 0, so GetInt32(1) still reads a number. The left join yields NULL when no 2e_1
-                // row exists, and GetInt32 on NULL throws, which the catch logs, returning a
-                // partial list.
+                // row exists; such a unit keeps Mid_addr -1, as in live monitoring before its
+                // first 2e frame.
                 string sql = "select a.Original_device_address,Binding_mid_addr from Ordinary_IDU_20_0 a left join " +
                          "(select Original_device_address,IFNULL(NULLIF(Binding_mid_addr, ''),0) Binding_mid_addr,max(CreateDateTime) from Ordinary_IDU_2e_1 c group by Original_device_address) b " +
                          "on b.Original_device_address = a.Original_device_address " + $"where a.Original_system_address = {value} group by a.Original_device_address";
                 SQLiteDataReader reader = (SQLiteDataReader)helper.SQLiteHelper.Db.GetDataReader(sql);
                 while (reader.Read())
                 {
-                    ret.Add(new OnLineIdu() { Address = reader.GetInt32(0), IduType = null, Mid_addr = reader.GetInt32(1) });
+                    ret.Add(new OnLineIdu() { Address = reader.GetInt32(0), IduType = null, Mid_addr = reader.IsDBNull(1) ? -1 : reader.GetInt32(1) });
                 }
                 reader.Close();
 
@@ -174,7 +174,7 @@ namespace dal
                 reader = (SQLiteDataReader)helper.SQLiteHelper.Db.GetDataReader(sql);
                 while (reader.Read())
                 {
-                    ret.Add(new OnLineIdu() { Address = reader.GetInt32(0), IduType = IduTypeEnum.全热交换器, Mid_addr = reader.GetInt32(1) });
+                    ret.Add(new OnLineIdu() { Address = reader.GetInt32(0), IduType = IduTypeEnum.全热交换器, Mid_addr = reader.IsDBNull(1) ? -1 : reader.GetInt32(1) });
                 }
                 reader.Close();
 
