@@ -70,12 +70,13 @@ namespace dal
         {
             try
             {
-                // The update matches on command alone, so every protocol version holding the same
-                // command has its status changed.
-                string strSql = "update SystemProtocolCommand set Status = @Status where command = @Command";
+                // The update matches on command and the current protocol version, so only the
+                // active version's row has its status changed.
+                string strSql = "update SystemProtocolCommand set Status = @Status where command = @Command and ProtocolVersion = @ProtocolVersion";
                 SQLiteParameter[] parameters = {
                     new SQLiteParameter("@Status", Convert.ToInt32(command.Status)),
                     new SQLiteParameter("@Command", command.Command),
+                    new SQLiteParameter("@ProtocolVersion", Convert.ToInt32(SystemInfo.Instance.ProtocolVersion)),
                 };
                 // Returns false when no row matched; the exception path rethrows without logging,
                 // unlike the query method.
