@@ -146,7 +146,7 @@ namespace dal.v6
             {
                 // Left join keeps every ODU_E1 row even when no point data shares its frame
                 // number; unmatched columns come back null.
-                sql += "left join ModbusRtuPointData c on a.DataFrames = c.DataFrames ";
+                sql += "left join ModbusRtuPointData b on a.DataFrames = b.DataFrames ";
             }
 
             // Date filters start with "and" and rely on the space after "1=1".
