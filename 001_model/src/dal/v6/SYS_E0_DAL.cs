@@ -267,10 +267,9 @@ namespace dal.v6
                 }
                 reader.Close();
 
-                // This query selects a single column, so reading column 1 below throws as soon as
-                // a row exists; the catch then returns only the IDU_D1x entries. The same applies
-                // to the next two queries.
-                selectCmd = string.Format("select Original_low_address from IDU_C1_Humidify where Original_high_address = {0} group by Original_low_address", value);
+                // These queries select the address and the largest IduDeviceType, as above, so
+                // both columns read below exist. The same applies to the next two queries.
+                selectCmd = string.Format("select Original_low_address,MAX(IduDeviceType) AS IduType from IDU_C1_Humidify where Original_high_address = {0} group by Original_low_address", value);
                 reader = SQLiteHelper.Db.GetDataReader(selectCmd) as SQLiteDataReader;
                 while (reader.Read())
                 {
@@ -282,7 +281,7 @@ namespace dal.v6
                 }
                 reader.Close();
 
-                selectCmd = string.Format("select Original_low_address from IDU_C1_Hydraulic where Original_high_address = {0} group by Original_low_address", value);
+                selectCmd = string.Format("select Original_low_address,MAX(IduDeviceType) AS IduType from IDU_C1_Hydraulic where Original_high_address = {0} group by Original_low_address", value);
                 reader = SQLiteHelper.Db.GetDataReader(selectCmd) as SQLiteDataReader;
                 while (reader.Read())
                 {
@@ -294,7 +293,7 @@ namespace dal.v6
                 }
                 reader.Close();
 
-                selectCmd = string.Format("select Original_low_address from IDU_C1_Other where Original_high_address = {0} group by Original_low_address", value);
+                selectCmd = string.Format("select Original_low_address,MAX(IduDeviceType) AS IduType from IDU_C1_Other where Original_high_address = {0} group by Original_low_address", value);
                 reader = SQLiteHelper.Db.GetDataReader(selectCmd) as SQLiteDataReader;
                 while (reader.Read())
                 {
