@@ -217,6 +217,18 @@ namespace handler
                                             curframe = Convert.ToInt32(Regex.Replace(tmp, "[^0-9]+", ""));
                                             continue;
                                         }
+                                        if (tmp.Equals("70 200page"))
+                                        {
+                                            tmp = sr.ReadLine();
+                                            if (tmp == null || tmp.Length <= 0)
+                                                continue;
+                                            if (tmp.Substring(0, 2) != "AA") continue;
+                                            byte[] bytes200 = Tobytes(tmp);
+                                            odu71_200 = helper.Decoder.Decoder_70_200(bytes200);
+                                            odu71_200.DataFrames = curframe;
+                                            faultAnalysisDAL.SaveODU_70_200(odu71_200, id);
+                                            continue;
+                                        }
                                         if (tmp.Substring(0, 2) != "AA") continue;
                                         byte[] bytes = Tobytes(tmp);
                                         switch (bytes[1])
