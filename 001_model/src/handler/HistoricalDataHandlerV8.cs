@@ -405,7 +405,8 @@ namespace handler
                 }
                 // Assumed columns: 2 is the point id, 3 the value; with seven columns 4 is the
                 // error code and 6 the time, with six columns 5 is the time.
-                DbDataReader dataReader2 = ModbusPointDataDAL.Instance.GetAnyCol(util.JsonUtil.ToJson(new { frames }));
+                using (DbDataReader dataReader2 = ModbusPointDataDAL.Instance.GetAnyCol(util.JsonUtil.ToJson(new { frames })))
+                {
                 // 执行SELECT查询并遍历结果
 
                 while (dataReader2.Read())
@@ -439,6 +440,7 @@ namespace handler
                             if (string.IsNullOrEmpty(timeString)) { timeString = Convert.ToDateTime(dataReader2[5]).ToString("yyyy-MM-dd HH:mm:ss.fff"); }
                         }
                     }
+                }
                 }
                 #endregion
 
