@@ -94,7 +94,7 @@ namespace handler
                 {
                     modbusDevicePoints = ModbusPointDataDAL.Instance.GetParameterData();
                 }
-                SQLiteDataReader dataReader = ModbusPointDataDAL.Instance.GetAnyCol(JsonUtil.ToJson(new { frames }));
+                using (SQLiteDataReader dataReader = ModbusPointDataDAL.Instance.GetAnyCol(JsonUtil.ToJson(new { frames })))
                 while (dataReader.Read())
                 {
                     ModbusDevicePointInfo modbusDeviceInfo = modbusDevicePoints.FirstOrDefault(f => f.Id.Equals(dataReader[2].ToString()));
