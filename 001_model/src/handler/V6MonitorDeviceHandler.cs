@@ -335,8 +335,8 @@ namespace handler
         {
             try
             {
-                // retryCount is reset only once for the whole sweep, not per address. Once an
-                // address exhausts the retries, each later address gets just one check.
+                // retryCount is reset for each address, so every address gets the full retry
+                // budget.
                 retryCount = 0;
                 SerialPortServiceImpl.Instance.SerialPortService.DisposeSendQueue();
                 //在线室内机集合
@@ -345,6 +345,7 @@ namespace handler
                 // address counts as online if any response arrives.
                 for (var i = 0; i < 64; i++)
                 {
+                    retryCount = 0;
                     var commandRequest = Encoder.BuildQueryCommandV6(systemAddress, i, newOldProtocolCommand1);
                     if (commandRequest != null)
                     {
@@ -387,6 +388,7 @@ namespace handler
             try
             {
                 oduOnLineIndex.Clear();
+                retryCount = 0;
                 var commandRequest = Encoder.BuildQueryCommandV6(systemAddress, 0, "E0");
                 if (commandRequest != null)
                 {
