@@ -467,11 +467,10 @@ namespace handler
                                         bool value = item.GetValue(entity).ToBool();
                                         if (value)
                                         {
-                                            // The first fault flag seen writes "0", and later
-                                            // flags in the same entity keep "0". The column only
-                                            // shows which outdoor indices faulted when it already
-                                            // holds non-"--" text.
-                                            error_code_str = error_code_str.Length > 0 && !error_code_str.Contains("--") ? $"{dataRow["Is_odu_error"]},{propertyName.Substring(13, 1)}" : "0";
+                                            // The first fault flag seen writes its outdoor index,
+                                            // and later flags in the same entity append theirs,
+                                            // separated by commas.
+                                            error_code_str = error_code_str.Length > 0 && !error_code_str.Contains("--") ? $"{error_code_str},{propertyName.Substring(13, 1)}" : propertyName.Substring(13, 1);
                                         }
                                         dataRow["Is_odu_error"] = error_code_str;
                                         break;
