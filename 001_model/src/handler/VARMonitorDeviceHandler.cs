@@ -497,9 +497,9 @@ namespace handler
                     row = oduViewTable.NewRow();
                 }
 
-                // The key column is written as 0, not the address, so the lookup above by "odu"
-                // equal to address finds a row only when address is 0.
-                row["odu"] = 0;
+                // The key column is written as the address, so the lookup above by "odu"
+                // finds this row on later loads.
+                row["odu"] = address;
 
                 var pinfos = entity.GetType().GetProperties();
                 foreach (var info in pinfos)
@@ -560,8 +560,8 @@ namespace handler
                     row = iduViewTable.NewRow();
                 }
 
-                // As with the outdoor view, the key column is set to 0 whatever the address.
-                row["idu"] = 0;
+                // As with the outdoor view, the key column is set to the address.
+                row["idu"] = address;
 
                 var pinfos = entity.GetType().GetProperties();
                 foreach (var info in pinfos)
