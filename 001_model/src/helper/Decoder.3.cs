@@ -1,5 +1,6 @@
 using model;
 using System;
+using System.Globalization;
 
 namespace helper
 {
@@ -13,8 +14,8 @@ namespace helper
         {
             ODU_7a_1 odu_Idu_SRV_BackUp = null;
 
-            // Frames shorter than the 6-byte minimum, or null, give null rather than a record.
-            if (response_7a_1 == null || response_7a_1.Length < 6)
+            // Frames shorter than the 8-byte minimum, or null, give null rather than a record.
+            if (response_7a_1 == null || response_7a_1.Length < 8)
                 return null;
 
             // Byte 6 is the page length and sizes the whole frame. Byte 6 must exist before this
@@ -82,7 +83,7 @@ namespace helper
                         // The hex-digit string is parsed as a decimal number. A byte holding a
                         // nibble from a to f yields letters that double.Parse cannot read, and it
                         // throws FormatException.
-                        odu_Idu_SRV_BackUp.Host_AC_electric = Convert.ToDouble(double.Parse(resHost_AC2));
+                        odu_Idu_SRV_BackUp.Host_AC_electric = Convert.ToDouble(double.Parse(resHost_AC2, CultureInfo.InvariantCulture));
                     }
                 }
 
@@ -97,7 +98,7 @@ namespace helper
                                              Convert.ToString(response_7a_1[13], 16).PadLeft(2, '0') +
                                              "." + Convert.ToString(response_7a_1[12], 16).PadLeft(2, '0');
 
-                        odu_Idu_SRV_BackUp.Slave1_AC_electric = Convert.ToDouble(double.Parse(resSlave1_AC2));
+                        odu_Idu_SRV_BackUp.Slave1_AC_electric = Convert.ToDouble(double.Parse(resSlave1_AC2, CultureInfo.InvariantCulture));
                     }
                 }
 
@@ -111,7 +112,7 @@ namespace helper
                                               Convert.ToString(response_7a_1[17], 16).PadLeft(2, '0') +
                                               "." + Convert.ToString(response_7a_1[16], 16).PadLeft(2, '0');
 
-                        odu_Idu_SRV_BackUp.Slave2_AC_electric = Convert.ToDouble(double.Parse(resSlave2_AC2));
+                        odu_Idu_SRV_BackUp.Slave2_AC_electric = Convert.ToDouble(double.Parse(resSlave2_AC2, CultureInfo.InvariantCulture));
                     }
                 }
 
@@ -125,7 +126,7 @@ namespace helper
                                               Convert.ToString(response_7a_1[21], 16).PadLeft(2, '0') +
                                               "." + Convert.ToString(response_7a_1[20], 16).PadLeft(2, '0');
 
-                        odu_Idu_SRV_BackUp.Slave3_AC_electric2 = Convert.ToDouble(double.Parse(resSlave3_AC2));
+                        odu_Idu_SRV_BackUp.Slave3_AC_electric2 = Convert.ToDouble(double.Parse(resSlave3_AC2, CultureInfo.InvariantCulture));
 
                     }
                 }
@@ -142,7 +143,7 @@ namespace helper
                                             Convert.ToString(response_7a_1[25], 16).PadLeft(2, '0') +
                                             "." + Convert.ToString(response_7a_1[24], 16).PadLeft(2, '0');
 
-                        odu_Idu_SRV_BackUp.Host_DC_electric = Convert.ToDouble(double.Parse(resHost_DC2));
+                        odu_Idu_SRV_BackUp.Host_DC_electric = Convert.ToDouble(double.Parse(resHost_DC2, CultureInfo.InvariantCulture));
                     }
                 }
                 if (dataLength >= (28 + 3))
@@ -155,7 +156,7 @@ namespace helper
                                              Convert.ToString(response_7a_1[29], 16).PadLeft(2, '0') +
                                              "." + Convert.ToString(response_7a_1[28], 16).PadLeft(2, '0');
 
-                        odu_Idu_SRV_BackUp.Slave1_DC_electric = Convert.ToDouble(double.Parse(resSlave1_DC2));
+                        odu_Idu_SRV_BackUp.Slave1_DC_electric = Convert.ToDouble(double.Parse(resSlave1_DC2, CultureInfo.InvariantCulture));
                     }
                 }
 
@@ -169,7 +170,7 @@ namespace helper
                                               Convert.ToString(response_7a_1[33], 16).PadLeft(2, '0') +
                                               "." + Convert.ToString(response_7a_1[32], 16).PadLeft(2, '0');
 
-                        odu_Idu_SRV_BackUp.Slave2_DC_electric = Convert.ToDouble(double.Parse(resSlave2_DC2));
+                        odu_Idu_SRV_BackUp.Slave2_DC_electric = Convert.ToDouble(double.Parse(resSlave2_DC2, CultureInfo.InvariantCulture));
                     }
                 }
                 if (dataLength >= (36 + 3))
@@ -182,7 +183,7 @@ namespace helper
                                               Convert.ToString(response_7a_1[37], 16).PadLeft(2, '0') +
                                               "." + Convert.ToString(response_7a_1[36], 16).PadLeft(2, '0');
 
-                        odu_Idu_SRV_BackUp.Slave3_DC_electric2 = Convert.ToDouble(double.Parse(resSlave3_DC2));
+                        odu_Idu_SRV_BackUp.Slave3_DC_electric2 = Convert.ToDouble(double.Parse(resSlave3_DC2, CultureInfo.InvariantCulture));
                     }
                 }
                 if (dataLength >= (40 + 1))
@@ -276,7 +277,7 @@ namespace helper
         {
             ODU_7a_2_0 odu_Idu_Srv_record = null;
 
-            if (response_7a_2_0 == null || response_7a_2_0.Length < 6)
+            if (response_7a_2_0 == null || response_7a_2_0.Length < 8)
             {
                 return null;
             }
@@ -418,7 +419,7 @@ namespace helper
         {
             ODU_7a_A6_IDU odu_Idu_EnergyData = null;
 
-            if (response_7a_A6 == null || response_7a_A6.Length < 6)
+            if (response_7a_A6 == null || response_7a_A6.Length < 8)
             {
                 return null;
             }
@@ -501,7 +502,7 @@ namespace helper
         {
             ODU_7a_A6_SYS odu_Sys_EnergyData = null;
 
-            if (response_7a_A6 == null || response_7a_A6.Length < 6)
+            if (response_7a_A6 == null || response_7a_A6.Length < 8)
             {
                 return null;
             }
@@ -559,7 +560,7 @@ namespace helper
         {
             ODU_7a_200 odu_Sys_Srv = null;
 
-            if (response_7a_200 == null || response_7a_200.Length < 6)
+            if (response_7a_200 == null || response_7a_200.Length < 8)
             {
                 return null;
             }
