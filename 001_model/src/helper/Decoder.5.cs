@@ -85,8 +85,6 @@ namespace helper
                             //机型类型
                             data.Idu_machine_type = response_2f_0[10].ToInt();
                         }
-                        //CCM机型类型,用于判断协议解析
-                        int ccm_machin_type = Convert.ToInt32(data.Idu_mode);
                         if (!(11 > effetive_len))
                         {
                             //设备运行模式高位比特
@@ -108,6 +106,8 @@ namespace helper
                             //是否使能电加热 [0 关闭， 1 开启]
                             data.Is_elec_heat = (response_2f_0[12] & 128) >> 7;
                         }
+                        //CCM机型类型,用于判断协议解析
+                        int ccm_machin_type = Convert.ToInt32(data.Idu_mode);
                         if (!(13 > effetive_len))
                         {
                             //IDU-通信-使用的协议版本
@@ -173,17 +173,17 @@ namespace helper
                         if (!(16 > effetive_len))
                         {
                             //从控制版本支持排风
-                            data.Is_support_exhaust_air = response_2f_0[8] & 1;
+                            data.Is_support_exhaust_air = response_2f_0[16] & 1;
                             //支持旁通
-                            data.Is_support_bypass = (response_2f_0[8] & 2) >> 1;
+                            data.Is_support_bypass = (response_2f_0[16] & 2) >> 1;
                             //支持换热
-                            data.Is_support_heat_transfer = (response_2f_0[8] & 4) >> 2;
+                            data.Is_support_heat_transfer = (response_2f_0[16] & 4) >> 2;
                             //支持送风
-                            data.Is_support_supply_air = (response_2f_0[8] & 8) >> 3;
+                            data.Is_support_supply_air = (response_2f_0[16] & 8) >> 3;
                             //支持自然冷
-                            data.Is_support_free_cool = (response_2f_0[8] & 16) >> 4;
+                            data.Is_support_free_cool = (response_2f_0[16] & 16) >> 4;
                             //支持自动模式
-                            data.Is_support_auto = (response_2f_0[8] & 128) >> 7;
+                            data.Is_support_auto = (response_2f_0[16] & 128) >> 7;
                         }
                         if (!(17 > effetive_len))
                         {
@@ -195,7 +195,7 @@ namespace helper
                             //设置IDU单双头
                             data.Set_idu_serial(ccm_machin_type, response_2f_0[21]);
 
-                            // For machine type 1, only the low nibble of byte 21 is the serial
+                            // For Idu_mode 1, only the low nibble of byte 21 is the serial
                             // value, and the high nibble holds the return-air tunnel count. This
                             // second call replaces the value set by the call just above it.
                             if (ccm_machin_type == 1)
