@@ -278,9 +278,8 @@ namespace helper
             {
                 int Fun_Code = response_70_2[1];
                 int Parameter_Page = response_70_2[7];
-                // The accepted page here is the same 0x00 tested for page 70_0, so a 70_0 frame
-                // also passes this check.
-                if (Fun_Code == 0x70 && Parameter_Page == 0x00)
+                // Page 0x02 is 2, matching this decoder's name.
+                if (Fun_Code == 0x70 && Parameter_Page == 0x02)
                 {
                     ODU_70_2 odu_70_2 = new ODU_70_2();
                     odu = odu_70_2;
