@@ -75,9 +75,9 @@ namespace helper
                             paramerterFormat.Enums = item.Enums;
                             if (item.Bytes == 1)
                             {
-                                // A 1-byte value needs its byte at or before the stop index,
+                                // A 1-byte value needs its byte before the stop index,
                                 // otherwise the variable is silently left out.
-                                if (stop >= (start + item.Bitnum))
+                                if (stop > (start + item.Bitnum))
                                 {
                                     double character = 0;
                                     if (item.IsUint)
@@ -108,8 +108,8 @@ namespace helper
                             }
                             else if (item.Bytes == 2)
                             {
-                                // Both bytes must lie at or before the stop index.
-                                if (stop >= start + item.Bitnum + 1)
+                                // Both bytes must lie before the stop index.
+                                if (stop > start + item.Bitnum + 1)
                                 {
                                     double character = 0;
                                     string fault = string.Empty;
@@ -230,7 +230,7 @@ namespace helper
                             // Flag entries copy fewer fields than single values, so
                             // DecoderSequence, DataType, Enums and IsErrorField stay at their
                             // defaults in the output.
-                            if (stop >= start + item.Bitnum)
+                            if (stop > start + item.Bitnum)
                             {
                                 IntermediateVariableConfigEntity paramerterFormat = new IntermediateVariableConfigEntity();
                                 paramerterFormat.Keys = item.Keys;
