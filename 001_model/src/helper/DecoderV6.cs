@@ -111,10 +111,10 @@ namespace helper
                 if (end >= 22)
                 {
                     sysInfo.AntiCondensationSignal = Convert.ToInt32(response_E0[22]) & 1;
-                    sysInfo.RefrigerantHeatDissipationProtectionSignal = Convert.ToInt32(response_E0[22]) & 1;
-                    sysInfo.AbilityDownSignal = Convert.ToInt32(response_E0[22]) & 1;
-                    sysInfo.ShutdownOfHydraulicModuleSignal = Convert.ToInt32(response_E0[22]) & 1;
-                    sysInfo.StartOfHydraulicModuleSignal = Convert.ToInt32(response_E0[22]) & 1;
+                    sysInfo.RefrigerantHeatDissipationProtectionSignal = (Convert.ToInt32(response_E0[22]) & 2) >> 1;
+                    sysInfo.AbilityDownSignal = (Convert.ToInt32(response_E0[22]) & 4) >> 2;
+                    sysInfo.ShutdownOfHydraulicModuleSignal = (Convert.ToInt32(response_E0[22]) & 8) >> 3;
+                    sysInfo.StartOfHydraulicModuleSignal = (Convert.ToInt32(response_E0[22]) & 16) >> 4;
                 }
                 //读取23字节：是否开启室外机自动清潔
                 if (end >= 23)
@@ -772,7 +772,7 @@ namespace helper
                     if (end >= 12)
                     {
                         sysInfo.HeatingLock = Convert.ToInt32(response_D1[12]) & 3;
-                        sysInfo.HotWaterLock = (Convert.ToInt32(response_D1[12]) & 12) >> 1;
+                        sysInfo.HotWaterLock = (Convert.ToInt32(response_D1[12]) & 12) >> 2;
                     }
                     //37
                     if (end >= 16)
@@ -1144,7 +1144,7 @@ namespace helper
                         // capped at 0.9. For example, 4 gives 0.4, and 12 gives 0.9.
                         sysInfo.TempRadixPoint = readBit >= 9 ? 0.9 : readBit * 0.1;
                         // note: 旧plasma板卡使用。新plasma driver使用10进制设值。
-                        sysInfo.AirQuality = (Convert.ToInt32(response_D0[22]) & 48) >> 5;
+                        sysInfo.AirQuality = (Convert.ToInt32(response_D0[22]) & 48) >> 4;
                         sysInfo.SelfClean = (Convert.ToInt32(response_D0[22]) & 192) >> 7;
                     }
                     //读取23个字节:是否灭菌开关
