@@ -54,6 +54,7 @@ namespace modbus
             {
                 
                 log.Error(ex.StackTrace.ToString(), ex);
+                SQLiteHelper.ConfigDb.RollBackTran();
             }
         }
 
