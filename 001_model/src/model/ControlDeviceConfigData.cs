@@ -137,10 +137,10 @@ namespace model
             byte[] src = new byte[arrayLen];
             for (int i = 0; i < src.Length; i++)
             {
-                // When arrayLen is greater than 4, the shift count wraps modulo 32 in C#, so the
-                // leading bytes repeat lower bytes instead of becoming 0.
+                // When arrayLen is greater than 4, the leading bytes beyond the width of an int
+                // are set to 0.
                 int offset = (arrayLen - i - 1) * 8;
-                src[i] = (byte)((value >> offset) & 0xff);
+                src[i] = offset >= 32 ? (byte)0 : (byte)((value >> offset) & 0xff);
             }
             return src;
         }
