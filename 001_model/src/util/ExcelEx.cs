@@ -493,6 +493,7 @@ namespace util
 
                     IRow row = null;
                     ICell cell = null;
+                    bool hasData = false;
                     // With isOdu false cmd is empty and the workbook is written with no sheets.
                     foreach (var item in cmd)
                     {
@@ -547,6 +548,7 @@ namespace util
                             j++;
                         }
                         reader.Close();
+                        hasData = hasData || j > 1;
                     }
 
                     // V4 reads only the outdoor table and never fills minTime or maxTime, so the
@@ -568,7 +570,9 @@ namespace util
                         }
                         if(string.IsNullOrEmpty(minTime) && string.IsNullOrEmpty(maxTime))
                         {
-                            return (false, "无数据");
+                            if (!hasData)
+                                return (false, "无数据");
+                            fileName += ".xlsx";
                         }
 
                         // The name is built as "DataExport" + min + "~.xlsx", then ".xlsx" is
@@ -722,13 +726,13 @@ namespace util
                                 break;
                         }
 
-                        // Every command opens the same fileName with FileMode.Create, so each pass
-                        // truncates the file and only the last command's data remains.
-                        FileStream fileStream = new FileStream(fileName, FileMode.Create);
+                        // The first command creates fileName and later commands append to it, so
+                        // every command's data remains in the file.
+                        FileStream fileStream = new FileStream(fileName, item == cmd[0] ? FileMode.Create : FileMode.Append);
                         StreamWriter sw = new StreamWriter(fileStream);
 
-                        // The line array is sized from minCount plus one header line, so it must
-                        // cover every row the reader returns or the index overflows.
+                        // The line array is sized from minCount plus one header line and grows
+                        // when the reader returns more rows than that.
                         string[] arrLines = new string[minCount + 1];
                         int arrLinesRow = 1;
                         // The header comes from the model's property names, not from the reader,
@@ -748,6 +752,8 @@ namespace util
 
                         while (reader.Read())
                         {
+                            if (arrLinesRow >= arrLines.Length)
+                                Array.Resize(ref arrLines, arrLinesRow * 2);
                             for (var k = 0; k < reader.FieldCount; k++)
                             {
                                 if (k == 0)
@@ -761,6 +767,8 @@ namespace util
                             }
                             arrLinesRow++;
                         }
+                        if (arrLinesRow > minCount + 1)
+                            Array.Resize(ref arrLines, arrLinesRow);
                         for (var a = 0; a < arrLines.Length; a++)
                         {
                             sw.WriteLine(arrLines[a]);
@@ -1048,7 +1056,7 @@ namespace util
                     if (row == null || row.GetCell(0) == null || row.GetCell(0).IsEmpty())
                         continue;
 
-                    var operators = row.GetCell(11).ToString();
+                    var operators = row.GetCell(11)?.ToString() ?? "";
                     int operate = 0;
                     // Column 11 holds the access letters: only "W" gives 1, both "R" and "W" give
                     // 2, anything else stays 0.
