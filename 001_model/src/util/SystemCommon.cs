@@ -34,18 +34,17 @@ namespace util
         {
             try
             {
-                // When not initialising, the previous language's nine dictionaries are dropped
+                // When not initialising, the previous language's eleven dictionaries are dropped
                 // first, so switching languages does not keep stacking them.
                 if (!isInit)
                 {
                     int count = Application.Current.Resources.MergedDictionaries.Count();
-                    for (int i = 0; i < 9; i++)
+                    for (int i = 0; i < 11; i++)
                     {
-                        // Removing at index 11 nine times takes out the nine entries that sit from
-                        // position 11 onward, because each removal shifts the next one down. This
-                        // only holds if exactly 11 other dictionaries come first and this method
-                        // added the last nine.
-                        Application.Current.Resources.MergedDictionaries.RemoveAt(11);
+                        // Removing at index count - 11 eleven times takes out the last eleven
+                        // entries, because each removal shifts the next one down. This only holds
+                        // if this method added the last eleven.
+                        Application.Current.Resources.MergedDictionaries.RemoveAt(count - 11);
                     }
                 }
                 // The enum name in lower case is the file stem of every language resource, for
@@ -53,7 +52,7 @@ namespace util
                 string language_ = language.ToString().ToLower();
 
 
-                // Nine dictionaries are added here, and that count must match the nine removals
+                // Eleven dictionaries are added here, and that count must match the eleven removals
                 // above. Adding or removing a resource file means changing both places.
                 Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary
                 {
@@ -198,18 +197,18 @@ namespace util
         public static DateTime TimestampToTime(long TimeStamp, bool AccurateToMilliseconds = false)
         {
             //当地时区
-            DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+            DateTime dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             if (AccurateToMilliseconds)
             {
                 // Milliseconds times 10,000 ticks, for example 1,500 ms gives 15,000,000 ticks,
                 // which is 1.5 s.
-                return dateTime.AddTicks(TimeStamp * 10000);
+                return dateTime.AddTicks(TimeStamp * 10000).ToLocalTime();
             }
             else
             {
-                // Seconds times 10,000,000 ticks. The base is the epoch already shifted to local
-                // time, so the result is local time.
-                return dateTime.AddTicks(TimeStamp * 10000000);
+                // Seconds times 10,000,000 ticks. The UTC result is converted to local time
+                // with the offset that applies at that moment.
+                return dateTime.AddTicks(TimeStamp * 10000000).ToLocalTime();
             }
 
         }
