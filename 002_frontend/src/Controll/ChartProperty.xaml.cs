@@ -174,13 +174,13 @@ namespace frontend.Controll
         /// </summary>
         public void LoadView(){
             try{
-                // Clears the old items first so a repeated load never stacks duplicates; the cd
-                // panel is not in this list, so its items stay from an earlier load.
+                // Clears the old items first so a repeated load never stacks duplicates.
                 this.Dispatcher.Invoke(() => {
                     sys_panel.Children.Clear();
                     odu_panel.Children.Clear();
                     idu_panel.Children.Clear();
                     ms_panel.Children.Clear();
+                    cd_panel.Children.Clear();
                     var_panel.Children.Clear();
                     mBus_panel.Children.Clear();
                     mBus_tcp_panel.Children.Clear();
