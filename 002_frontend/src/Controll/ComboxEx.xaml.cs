@@ -305,6 +305,8 @@ namespace frontend.Controll
         /// </summary>
         public void ClearItems()
         {
+            _items = null;
+            combox.ItemsSource = null;
             combox.Items?.Clear();
         }
 
