@@ -449,8 +449,7 @@ namespace Controll
                             // The scale has three segments. 0 to 20 uses steps of 0.1 (12.5 gives
                             // 125). 21 to 40 adds 180 (21 gives 201). 42 to 80 uses steps of 2 (42
                             // gives 221). Inputs in the gaps (20 to 21, 40 to 42) or outside all
-                            // three segments leave curValue at its previous value, and the method
-                            // still returns true.
+                            // three segments are rejected.
                             if (v1 >= 0 && v1 <= 20)
                             {
                                 // Convert.ToInt32 rounds to the nearest value with banker's
@@ -466,6 +465,12 @@ namespace Controll
                             {
                                 curValue = Convert.ToInt32(v1 / 2 + 200);
                             }
+                            else
+                            {
+                                MsgBox.ShowMessage(TryFindResource("controllComboBox_msg_inputExceed")?.ToString(), false, 3, null);
+                                SendButton_Release(null, null);
+                                return false;
+                            }
                             break;
                         case 6:
                             curValue = (int)inputValue + 3;
@@ -477,12 +482,12 @@ namespace Controll
                             curValue = (int)inputValue + 4;
                             break;
                         case 10:
-                            // The value is truncated before scaling, so 1.05 sends 20, not 21. The
+                            // The value is scaled in decimal, so 1.05 sends 21. The
                             // 0.05 step check runs only after curValue is set.
-                            curValue = (int)inputValue * 20;
-                            // Float remainder against 0.05f is inexact, so some decimal multiples
-                            // of 0.05 may still be rejected.
-                            if (inputValue % 0.05f != 0)
+                            curValue = (int)((decimal)inputValue * 20);
+                            // The remainder is taken in decimal, so decimal multiples
+                            // of 0.05 pass.
+                            if ((decimal)inputValue % 0.05m != 0)
                             {
                                 MsgBox.ShowMessage(TryFindResource("controllComboBox_msg_hint2")?.ToString(), false, 3, null);
                                 SendButton_Release(null, null);
@@ -513,7 +518,7 @@ namespace Controll
                             float v2 = inputValue;
                             // This is a two-segment scale. 0.1 to 10 uses steps of 0.1 (2.5 gives
                             // 25). 11 to 150 maps to 101 through 240. Values below 0.1, between 10
-                            // and 11, or above 150 keep the previous curValue.
+                            // and 11, or above 150 are rejected.
                             if (v2 >= 0.1 && v2 <= 10)
                             {
                                 curValue = Convert.ToInt32(v2 * 10);
@@ -521,6 +526,12 @@ namespace Controll
                             else if(v2>=11 && v2<= 150)
                             {
                                 curValue = Convert.ToInt32(v2 - 11 + 101);
+                            }
+                            else
+                            {
+                                MsgBox.ShowMessage(TryFindResource("controllComboBox_msg_inputExceed")?.ToString(), false, 3, null);
+                                SendButton_Release(null, null);
+                                return false;
                             }
                             break;
                         case 15:
