@@ -158,8 +158,11 @@ namespace Controll
                 // which is two rows of 36 plus spacing, instead of 41.
                 if (deviceType==DeviceType.ms)
                 {
-                    this.pipe_grid.Visibility=Visibility.Visible;
-                    this.sv.Margin=new Thickness(0,82,6,0);
+                    Dispatcher.Invoke(() =>
+                    {
+                        this.pipe_grid.Visibility=Visibility.Visible;
+                        this.sv.Margin=new Thickness(0,82,6,0);
+                    });
                 }
 
                 // ItemsSource is set through the dispatcher so this method can be called from a
@@ -256,9 +259,11 @@ namespace Controll
                 this.BoxWrapPanel.BeginInit();
                 this.BoxWrapPanel.Children.Clear();
             });
-            // Only the combo list is cleared here. The two Modbus text-box lists keep their
-            // earlier entries across calls.
+            // The combo list and the two Modbus text-box lists are cleared here, matching the
+            // cleared panel.
             controllBoxList.Clear();
+            controllBoxList_mBus.Clear();
+            controllBoxList_mBus_tcp.Clear();
             List<string> tagArr = new List<string>();
            
             // Outdoor keys depend on the protocol version. For any version not listed, tagArr
