@@ -313,8 +313,8 @@ namespace frontend.Controll
                         item_modbusTcp.Visibility = Visibility.Visible;
                         controllDeviceModbusTcp = new ControllItem(curLevelType, DeviceType.modbus_tcp);
                         mBus_Tcp_WrapPanel.Children.Add(controllDeviceModbusTcp);
-                        // This selects the RTU tab, not the TCP tab that was just added.
-                        SwitchTab(DeviceType.modbus);
+                        // This selects the TCP tab that was just added.
+                        SwitchTab(DeviceType.modbus_tcp);
                     }
                 }
 
