@@ -64,8 +64,9 @@ namespace frontend.Controll
             {
                 return;
             }
-            foreach(int d in lists)
+            foreach(int? d in lists)
             {
+                if (d == null) continue;
                 FaultDiagnosisViewListItem item = new FaultDiagnosisViewListItem();
                 // The row label is the enum name, a space and the number. For example, device 3
                 // gives "<TypeName> 3".
