@@ -76,7 +76,10 @@ namespace frontend.Controll
                             // Null-conditional because items can change before the template is
                             // applied.
                             _ListBoxV?.SelectedItems.Add(setData);
-                            ChekedItems.Add(setData);
+                            if (ChekedItems.IndexOf(setData) < 0)
+                            {
+                                ChekedItems.Add(setData);
+                            }
                             if (string.IsNullOrEmpty(chk_str))
                             {
                                 chk_str += setData.ID.ToString();
@@ -171,7 +174,7 @@ namespace frontend.Controll
 
                         foreach (MultiCbxBaseData temp in ItemsSource)
                         {
-                            temp.IsCheck = true;
+                            temp.IsCheck = false;
                             _ListBoxV.SelectedItems.Remove(temp);
                         }
 
