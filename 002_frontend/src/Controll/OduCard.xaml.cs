@@ -186,7 +186,7 @@ namespace frontend.Controll
                 {
                     // After an "AA" prefix the third character becomes x, e.g. "AA5" becomes
                     // "AAx".
-                    faultCode = faultCode.Replace(faultCode.Substring(2, 1), "x");
+                    faultCode = faultCode.Substring(0, 2) + "x" + faultCode.Substring(3);
                 }
                 var cond = new { FaultCode = faultCode, DeviceType = 0 };
                 var entity = FaultCodeManageDAL.Instance.QueryData(JsonUtil.ToJson(cond));
