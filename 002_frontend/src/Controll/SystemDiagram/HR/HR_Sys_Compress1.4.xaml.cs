@@ -524,6 +524,8 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     pipeline9_4.Stop();
                     pipeline9_5.Stop();
+                    pipeline9_6.Stop();
+                    pipeline9_7.Stop();
                     pipeline9_11.Stop();
                 }
                 if (value == 0 && iduRunmode_1 == SystemDiagramRunmode.制热)
