@@ -482,13 +482,14 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (Ms_Merge_2)
                 {
-                    // Pipeline11_14 is missing from this idle stop. Once set by a merged run
-                    // branch, it stays animated until a later branch overwrites it.
+                    // Pipeline11_14 is part of this idle stop. Once set by a merged run branch,
+                    // it stays animated until this stop or a later branch overwrites it.
                     if (iduRunmode_2 == 0 || Odu_CompressorSpeed1 <= 0)
                     {
                         pipeline11_1.Stop();
                         pipeline11_2.Stop();
                         pipeline11_3.Stop();
+                        pipeline11_14.Stop();
                     }
                     if (value == 2250 && SystemRunmode_cool.Contains(iduRunmode_2) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
@@ -736,6 +737,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline12_1.Stop();
                         pipeline12_2.Stop();
                         pipeline12_3.Stop();
+                        pipeline12_14.Stop();
                     }
                     if (value == 2250 && SystemRunmode_cool.Contains(iduRunmode_3) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
