@@ -83,12 +83,12 @@ namespace frontend.Controll.SystemDiagram
         public void Stop()
         {
             this.cancel = true;
-            Task.Run(() =>
+            this.Dispatcher.Invoke(() =>
             {
                 for (int i = 0; i < 6; i++)
                 {
-                    // A Start issued while this task runs sets cancel back to false, and the
-                    // clearing stops partway.
+                    // Runs on the UI thread, which owns the dots. A Start that runs there first
+                    // sets cancel back to false, and the clearing is skipped.
                     if (cancel ==false)
                     {
                         return;
