@@ -97,10 +97,17 @@ namespace frontend.Controll.SystemDiagram
             get => _speed;
             set
             {
-                // The ratio is capped at 9; there is no lower limit here, and 0 halts the flow.
+                // The ratio is capped at 9; a value of 0 or below halts the flow.
                 if (value >= 9)
                 {
                     value = 9;
+                }
+                if (value <= 0)
+                {
+                    _speed = value;
+                    storyBoard1.Stop(this.flow);
+                    storyBoard2.Stop(this.flow);
+                    return;
                 }
 
                 // Restarting applies the new ratio at once; like Start, both boards begin and the
