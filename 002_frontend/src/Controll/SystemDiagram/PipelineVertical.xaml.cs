@@ -18,6 +18,7 @@ namespace frontend.Controll.SystemDiagram
         /// Same speed default as the two storyboards below.
         /// </summary>
         private double _speed = 0.5;
+        private OrientationEnum? _direction;
         private Storyboard storyBoard1;
         private Storyboard storyBoard2;
         private SolidColorBrush bordBackground;
@@ -61,15 +62,30 @@ namespace frontend.Controll.SystemDiagram
         }
 
         /// <summary>
-        /// The one begun last, storyBoard2, decides the visible direction.
+        /// Only the board for the last set Direction is begun; storyBoard2 until a Direction is set.
         /// </summary>
         public void Start()
         {
 
             bord.Background = this.bordBackground;
-            storyBoard1.Begin(this.flow, true);
-            storyBoard2.Begin(this.flow, true);
+            BeginFlow();
 
+        }
+
+        private void BeginFlow()
+        {
+            if (_speed <= 0)
+            {
+                return;
+            }
+            if (_direction == 0)
+            {
+                storyBoard1.Begin(this.flow, true);
+            }
+            else
+            {
+                storyBoard2.Begin(this.flow, true);
+            }
         }
 
         /// <summary>
@@ -97,15 +113,19 @@ namespace frontend.Controll.SystemDiagram
                     value = 9;
                 }
 
-                storyBoard1.Stop();
-                storyBoard2.Stop();
+                storyBoard1.Stop(this.flow);
+                storyBoard2.Stop(this.flow);
+                _speed = value;
+                if (value <= 0)
+                {
+                    return;
+                }
                 storyBoard1.SpeedRatio = _speed = value;
                 storyBoard2.SpeedRatio = _speed = value;
 
-                // Begun without the controllable flag, so Stop(this.flow) in Stop may not halt the
+                // Begun with the controllable flag, so Stop(this.flow) in Stop halts the
                 // boards after a speed change.
-                storyBoard1.Begin(this.flow);
-                storyBoard2.Begin(this.flow);
+                BeginFlow();
 
             }
         }
@@ -126,14 +146,8 @@ namespace frontend.Controll.SystemDiagram
             set
             {
                 // 0 selects the -30 direction, any other value the +30 direction.
-                if (value == 0)
-                {
-                    storyBoard1.Begin(this.flow, true);
-                }
-                else
-                {
-                    storyBoard2.Begin(this.flow, true);
-                }
+                _direction = value;
+                BeginFlow();
             }
         }
 
