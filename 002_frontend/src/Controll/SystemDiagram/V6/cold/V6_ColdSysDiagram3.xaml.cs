@@ -278,7 +278,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
             Dispatcher.Invoke(() =>
             {
                 odu_compressor2Bakckground.Height = 0.4867 * speed;
-                INVRunSttaus(speed > 0); 
+                INVRunSttaus(speed > 0 || Odu_CompressorSpeed1 > 0); 
             });
         }
 
