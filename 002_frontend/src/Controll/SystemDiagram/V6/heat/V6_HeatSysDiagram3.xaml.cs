@@ -219,8 +219,8 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 // gives 97.34. Nothing caps it, so very high speeds overflow the background area.
                 odu_compressor1Bakckground.Height = 0.4867 * speed;
                 // Either compressor reporting a speed redraws the whole refrigerant path from the
-                // shared run state. The other compressor's last speed is not consulted here.
-                INVRunSttaus(speed > 0);
+                // shared run state. The other compressor's last speed is consulted as well.
+                INVRunSttaus(speed > 0 || Odu_CompressorSpeed2 > 0);
             }));
         }
         private void V6_HeatSysDiagram3_Odu_CompressorSpeed2(int speed)
@@ -228,7 +228,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             Dispatcher.Invoke(new Action(() =>
             {
                 odu_compressor2Bakckground.Height = 0.4867 * speed;
-                INVRunSttaus(speed > 0);
+                INVRunSttaus(speed > 0 || Odu_CompressorSpeed1 > 0);
             }));
         }
         private void V6_HeatSysDiagram3_OduSv4(bool on)
