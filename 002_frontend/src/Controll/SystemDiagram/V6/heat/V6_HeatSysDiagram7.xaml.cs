@@ -279,9 +279,9 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 // The bar height grows linearly with speed. For example, 100 gives 48.67 and 0
                 // collapses the bar.
                 odu_compressor1Bakckground.Height = 0.4867 * speed;
-                // The flow is re-evaluated from this compressor's speed alone. The refrigerant
-                // animation therefore follows whichever compressor reported last.
-                INVRunSttaus(speed > 0);
+                // The flow is re-evaluated from this compressor's speed and the other compressor's
+                // last known speed.
+                INVRunSttaus(speed > 0 || Odu_CompressorSpeed2 > 0);
             });
         }
         /// <summary>
@@ -292,7 +292,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
             Dispatcher.Invoke(() =>
             {
                 odu_compressor2Bakckground.Height = 0.4867 * speed;
-                INVRunSttaus(speed > 0);
+                INVRunSttaus(speed > 0 || Odu_CompressorSpeed1 > 0);
             });
         }
         /// <summary>
