@@ -441,9 +441,9 @@ namespace frontend.Controll.SystemDiagram
                     pipeline2_25.Stop();
                     pipeline2_26.Stop();
                 }
-                // Any opening above 17 starts every leg of the branch, whatever the run mode. The
-                // valve checks that follow take back the legs that must stay still.
-                if (value > 17)
+                // An opening above 17 with the unit running and a valve on starts every leg of the
+                // branch. The valve checks that follow take back the legs that must stay still.
+                if (oduRunmode != SystemDiagramRunmode.关机 && value > 17 && !(Odu_Sv5.Equals("OFF") && Odu_Sv8A.Equals("OFF") && Odu_Sv8B.Equals("OFF")))
                 {
                     pipeline2_16.SetColor = colorHeat_Shallow;
                     pipeline2_16.Direction = OrientationEnum.Forward;
