@@ -665,6 +665,8 @@ namespace frontend.Controll.SystemDiagram
                 pipeline4_2.Stop();
                 pipeline4_3.Stop();
                 pipeline4_4.Stop();
+                pipeline4_5.Stop();
+                pipeline4_6.Stop();
                 pipeline4_9.Stop();
                 pipeline4_10.Stop();
             }
