@@ -302,7 +302,7 @@ namespace frontend.Form.Data
             try
             {
                 // A null selection is skipped here, which happens while the item list is being
-                // cleared or filled. The loading overlay is hidden again only on the success path.
+                // cleared or filled. The loading overlay is hidden again on both the success and error paths.
                 if (text_groupFrames.SelectedValue != null && text_groupFrames.SelectedValue.ToInt() >= 0)
                 {
                     this.loading.Visibility = Visibility.Visible;
@@ -361,7 +361,7 @@ namespace frontend.Form.Data
                                     // three fixed columns come first and dynamic column i binds to
                                     // DevicesFaultI at position i + 2. A property name with no
                                     // digits would make Convert.ToInt32 throw, and the catch block
-                                    // would then leave the loading overlay visible.
+                                    // would then log it and hide the loading overlay.
                                     int index = Convert.ToInt32(System.Text.RegularExpressions.Regex.Replace(property.Name, "[^0-9]+", ""));
                                     dataGrid_groupData.Columns[index + 2].Visibility = Visibility.Visible;
                                 }
@@ -452,6 +452,7 @@ namespace frontend.Form.Data
             catch (Exception ex)
             {
                 log.Error(ex);
+                this.loading.Visibility = Visibility.Hidden;
             }
         }
 
