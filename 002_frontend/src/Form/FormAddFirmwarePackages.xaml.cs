@@ -118,7 +118,8 @@ namespace frontend.Form
             }
             catch (Exception ex)
             {
-
+                log.Error("Adding firmware package failed", ex);
+                MsgBox.ShowWarning(ex.Message, false, 3);
             }
         }
 
