@@ -34,8 +34,8 @@ namespace frontend.Form
 
         /// <summary>
         /// Picks a data file if none is set, asks for a target .xlsx path, then runs the export off
-        /// the UI thread. Any exception is only logged, so the loading overlay can stay visible
-        /// after a failure.
+        /// the UI thread. Any exception is logged, the loading overlay is hidden and an error
+        /// message is shown.
         /// </summary>
         private async void Button_ok_Click(object sender, RoutedEventArgs e)
         {
@@ -124,8 +124,8 @@ namespace frontend.Form
                     MsgBox.ShowWarning(this.TryFindResource("export_msg_hint")?.ToString(), false, 3, null);
                     return;
                 }
-                // The save-data status is set before the export and cleared inside the worker once
-                // the export switch has run.
+                // The save-data status is set before the export and cleared once the export has
+                // run.
                 handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.SetSaveDataStatus(true);
                 loading.Visibility = Visibility.Visible;
                 // Only the first style (Normal) runs an export. For Batch, exportStatus stays
@@ -160,6 +160,7 @@ namespace frontend.Form
                     });
                 }
 
+                handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.SetSaveDataStatus(false);
                 // This runs after the await, back on the UI thread, so the overlays can be changed
                 // directly.
                 if (!exportStatus)
@@ -175,6 +176,9 @@ namespace frontend.Form
             catch (Exception ex)
             {
                 log.Error(ex);
+                handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.SetSaveDataStatus(false);
+                loading.Visibility = Visibility.Hidden;
+                MsgBox.ShowError(this.TryFindResource("export_msg_error")?.ToString() + "\n" + ex.Message, false, 3, null);
             }
         }
         private void Button_cancel_Click(object sender, RoutedEventArgs e)
