@@ -47,8 +47,8 @@ namespace frontend.Form
                         // The bitmap is decoded while the stream is open and then converted for
                         // WPF. It is kept in a field so that Unloaded can dispose it.
                         image = new Bitmap(fileStream);
+                        picture.Source = ImageTransition.BitmapToBitmapSource(image);
                     }
-                    picture.Source = ImageTransition.BitmapToBitmapSource(image);
                 }
                 catch (Exception)
                 {
@@ -170,12 +170,14 @@ namespace frontend.Form
             this.picWidth += e.Delta;
             totailPicHeight += e.Delta;
             totailpicWidth += e.Delta;
-            // Once the added width reaches 2727 the deltas are clamped and the method returns
+            // Once the added width reaches 2727 this step is undone and the method returns
             // before resizing. The image stays at its last applied size, at most 645+2727 wide.
             if (picWidth >= 2727)
             {
-                picHeight = 801;
-                picWidth = 2727;
+                picHeight -= e.Delta;
+                picWidth -= e.Delta;
+                totailPicHeight -= e.Delta;
+                totailpicWidth -= e.Delta;
                 return;
             }
             else if (picHeight < 0 || picWidth < 0)
