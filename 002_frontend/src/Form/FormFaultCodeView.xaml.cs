@@ -36,8 +36,8 @@ namespace frontend.Form
                 using (FileStream fileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + entity.PicturePath, FileMode.Open, FileAccess.Read))
                 {
                     image = new Bitmap(fileStream);
+                    picture.Source = ImageTransition.BitmapToBitmapSource(image);
                 }
-                picture.Source = ImageTransition.BitmapToBitmapSource(image);
             };
             this.Unloaded += (s, e) =>
             {
@@ -125,7 +125,7 @@ namespace frontend.Form
             // zero resets the pan state back to the origin.
             if (picWidth >= 2727)
             {
-                picHeight = 801;
+                picHeight -= picWidth - 2727;
                 picWidth = 2727;
                 return;
             }
