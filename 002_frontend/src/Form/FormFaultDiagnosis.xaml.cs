@@ -159,7 +159,7 @@ namespace frontend.Form
                 {
                     switch (diagnosisType)
                     {
-                        case DiagnosisType.Cold: await DiagnosisCold_Run();break;
+                        case DiagnosisType.Cold: await await DiagnosisCold_Run();break;
                         case DiagnosisType.Heat: break;
                     }
                 }
@@ -227,7 +227,7 @@ namespace frontend.Form
 
         /// <summary>
         /// Awaiting the outer task only waits for the data query. The analysis runs in the returned
-        /// inner task, so Btn_start_MouseUp resumes while the diagnosis is still in progress.
+        /// inner task, which Btn_start_MouseUp awaits as well, so its errors reach the caller.
         /// </summary>
         private async Task<Task> DiagnosisCold_Run()
         {
@@ -460,7 +460,7 @@ namespace frontend.Form
                 {
                     isSimpleDiagnosisAnomaly = true;
                     // 展示模块
-                    AddListView("faultDiagnosis_checkIfIduHaveFault", oduCount, checkIfIduHaveFault.Count > 0, checkIfIduHaveFault.Select(s => s.DeviceAddress).ToList(), DeviceTypeEnum.IDU);
+                    AddListView("faultDiagnosis_checkIfIduHaveFault", iduCount, checkIfIduHaveFault.Count > 0, checkIfIduHaveFault.Select(s => s.DeviceAddress).ToList(), DeviceTypeEnum.IDU);
                 }
                 return isSimpleDiagnosisAnomaly;
             }
@@ -487,7 +487,7 @@ namespace frontend.Form
                 {
                     isSensorAnomaly = true;
                     // 展示模块
-                    AddListView("faultDiagnosis_checkIfIduT1SensorExcption", oduCount, checkIfIduT1SensorExcption.Count > 0, checkIfIduT1SensorExcption.Select(s => s.DeviceAddress).ToList(), DeviceTypeEnum.IDU);
+                    AddListView("faultDiagnosis_checkIfIduT1SensorExcption", iduCount, checkIfIduT1SensorExcption.Count > 0, checkIfIduT1SensorExcption.Select(s => s.DeviceAddress).ToList(), DeviceTypeEnum.IDU);
                 }
                 if (TaskCancel()) return true;
 
@@ -496,7 +496,7 @@ namespace frontend.Form
                 {
                     isSensorAnomaly = true;
                     // 展示模块
-                    AddListView("faultDiagnosis_checkIfIduT2aSensorExcption", oduCount, checkIfIduT2aSensorExcption.Count > 0, checkIfIduT2aSensorExcption.Select(s => s.DeviceAddress).ToList(), DeviceTypeEnum.IDU);
+                    AddListView("faultDiagnosis_checkIfIduT2aSensorExcption", iduCount, checkIfIduT2aSensorExcption.Count > 0, checkIfIduT2aSensorExcption.Select(s => s.DeviceAddress).ToList(), DeviceTypeEnum.IDU);
                 }
                 if (TaskCancel()) return true;
 
@@ -505,7 +505,7 @@ namespace frontend.Form
                 {
                     isSensorAnomaly = true;
                     // 展示模块
-                    AddListView("faultDiagnosis_checkIfIduiduT2SensorExcption", oduCount, checkIfIduT2SensorExcption.Count > 0, checkIfIduT2SensorExcption.Select(s => s.DeviceAddress).ToList(), DeviceTypeEnum.IDU);
+                    AddListView("faultDiagnosis_checkIfIduiduT2SensorExcption", iduCount, checkIfIduT2SensorExcption.Count > 0, checkIfIduT2SensorExcption.Select(s => s.DeviceAddress).ToList(), DeviceTypeEnum.IDU);
                 }
                 if (TaskCancel()) return true;
 
@@ -514,7 +514,7 @@ namespace frontend.Form
                 {
                     isSensorAnomaly = true;
                     // 展示模块
-                    AddListView("faultDiagnosis_checkIfIduT2bSensorExcption", oduCount,  checkIfIduT2bSensorExcption.Count > 0, checkIfIduT2bSensorExcption.Select(s => s.DeviceAddress).ToList(), DeviceTypeEnum.IDU);
+                    AddListView("faultDiagnosis_checkIfIduT2bSensorExcption", iduCount,  checkIfIduT2bSensorExcption.Count > 0, checkIfIduT2bSensorExcption.Select(s => s.DeviceAddress).ToList(), DeviceTypeEnum.IDU);
                 }
                 return isSensorAnomaly;
             }
