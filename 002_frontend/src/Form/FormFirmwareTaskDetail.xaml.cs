@@ -59,8 +59,8 @@ namespace frontend.Form
             FirmwareInformation firInfo = new FirmwareInformation();
             FirmwareUpgradeTaskEntity deviceInfo = new FirmwareUpgradeTaskEntity();
             // detailEntities is null until the first poll completes, so clicking before then
-            // throws.
-            foreach (var item in detailEntities)
+            // queries nothing.
+            foreach (var item in detailEntities ?? new List<FirmwareUpgradeTaskDetailEntity>())
             {
                 firInfo.Unit_main_type = Convert.ToUInt16(item.MainType);
                 firInfo.Unit_sub_type = Convert.ToUInt16(item.SubType);
