@@ -72,9 +72,10 @@ namespace frontend.Form
                 if (dataGrid.CurrentColumn.SortMemberPath.Equals("Enabled"))
                 {
                     // Entering edit on the Enabled cell toggles the flag in memory between 0 and
-                    // 1, so a value of 2 becomes 0; this path never calls SetEnabled, so the
-                    // stored value is left unchanged.
+                    // 1, so a value of 2 becomes 0; the new value is then stored through
+                    // SetEnabled.
                     firmwareUpgradeTask.Enabled = firmwareUpgradeTask.Enabled == 0 ? 1 : 0;
+                    firmwareUpgradeTask_DAL.SetEnabled(firmwareUpgradeTask.Uid, firmwareUpgradeTask.Enabled);
                 }
             }
             catch (Exception ex)
