@@ -913,9 +913,8 @@ namespace frontend.Form
                             RemoveYaxis(propertyEntity.Value);
                         }
 
-                        // Removal by Contains can also remove series of other fields whose names
-                        // include this one.
-                        var series = pointLineSeriesList.Where(x => x.Tag.ToString().Contains(propertyEntity.Value)).ToList();
+                        // Series are matched by their exact field name.
+                        var series = pointLineSeriesList.Where(x => propertyEntity.Value.Equals(((PointLineSeriesEx)x).Fields)).ToList();
                         foreach (var serie in series)
                         {
                             pointLineSeriesList.Remove(serie);
@@ -1028,6 +1027,7 @@ namespace frontend.Form
             catch (Exception ex)
             {
                 log.Error(ex);
+                _chart.EndUpdate();
             }
         }
 
@@ -1044,7 +1044,7 @@ namespace frontend.Form
                         _chart.BeginUpdate();
                         _chart.ViewXY.YAxes.Remove(axisY);
 
-                        var series = pointLineSeriesList.Where(x => ((PointLineSeriesEx)x).T1.ToString().Contains(value) || x.Tag.ToString().Contains(value)).ToList();
+                        var series = pointLineSeriesList.Where(x => ((PointLineSeriesEx)x).T1.StartsWith(value + ":") || value.Equals(((PointLineSeriesEx)x).Fields)).ToList();
                         foreach (var serie in series)
                         {
                             pointLineSeriesList.Remove(serie);
@@ -1075,9 +1075,9 @@ namespace frontend.Form
                     else
                     {
                         oduQueryList.Remove(oduQueryList.Where(w => w == address).First());
-                        // Removal matches the T1 prefix built in CreatePointLineSeries. Contains
-                        // means "ODU-1" also matches "ODU-12".
-                        var series = pointLineSeriesList.Where(x => ((PointLineSeriesEx)x).T1.Contains($"ODU-{address.ToString()}")).ToList();
+                        // Removal matches the T1 prefix built in CreatePointLineSeries, including
+                        // the ":" separator.
+                        var series = pointLineSeriesList.Where(x => ((PointLineSeriesEx)x).T1.StartsWith($"ODU-{address.ToString()}:")).ToList();
                         foreach (PointLineSeries serie in series)
                         {
                             pointLineSeriesList.Remove(serie);
@@ -1094,7 +1094,7 @@ namespace frontend.Form
                     else
                     {
                         iduQueryList.Remove(iduQueryList.Where(w => w.Address == address).First());
-                        var series = pointLineSeriesList.Where(x => ((PointLineSeriesEx)x).T1.Contains($"IDU-{address.ToString()}")).ToList();
+                        var series = pointLineSeriesList.Where(x => ((PointLineSeriesEx)x).T1.StartsWith($"IDU-{address.ToString()}:")).ToList();
                         foreach (PointLineSeries serie in series)
                         {
                             pointLineSeriesList.Remove(serie);
@@ -1111,7 +1111,7 @@ namespace frontend.Form
                     else
                     {
                         msQueryList.Remove(address);
-                        var series = pointLineSeriesList.Where(x => ((PointLineSeriesEx)x).T1.Contains($"MS-{address.ToString()}")).ToList();
+                        var series = pointLineSeriesList.Where(x => ((PointLineSeriesEx)x).T1.StartsWith($"MS-{address.ToString()}:")).ToList();
                         foreach (PointLineSeries serie in series)
                         {
                             pointLineSeriesList.Remove(serie);
@@ -1129,7 +1129,7 @@ namespace frontend.Form
                     {
                         cdQueryList.Remove(address);
                         // CD series are titled "Device-", as set in CreatePointLineSeries.
-                        var series = pointLineSeriesList.Where(x => ((PointLineSeriesEx)x).T1.Contains($"Device-{address.ToString()}")).ToList();
+                        var series = pointLineSeriesList.Where(x => ((PointLineSeriesEx)x).T1.StartsWith($"Device-{address.ToString()}:")).ToList();
                         foreach (PointLineSeries serie in series)
                         {
                             pointLineSeriesList.Remove(serie);
@@ -1146,7 +1146,7 @@ namespace frontend.Form
                     else
                     {
                         sysQueryList.Remove(sysQueryList.Where(w => w == address).First());
-                        var series = pointLineSeriesList.Where(x => ((PointLineSeriesEx)x).T1.Contains($"SYS-{address.ToString()}")).ToList();
+                        var series = pointLineSeriesList.Where(x => ((PointLineSeriesEx)x).T1.StartsWith($"SYS-{address.ToString()}:")).ToList();
                         foreach (PointLineSeries serie in series)
                         {
                             pointLineSeriesList.Remove(serie);
@@ -1758,13 +1758,12 @@ namespace frontend.Form
                                         int k = 0;
                                         // A value that is present but renders as an empty string
                                         // is replaced by the nearest earlier non-empty value in
-                                        // the same column. The loop post-increments k, so after it
-                                        // exits k is one past the matching row, and rows[i - k]
-                                        // reads the row before the match. If no earlier row is
+                                        // the same column. The loop pre-increments k, so after it
+                                        // exits rows[i - k] is the matching row. If no earlier row is
                                         // non-empty, the index goes below zero and throws, which
                                         // the outer catch logs, and the whole series update is
                                         // skipped.
-                                        while (rows[i - k++][chartProperty.Value].ToString().Length == 0)
+                                        while (rows[i - ++k][chartProperty.Value].ToString().Length == 0)
                                         { }
                                         double.TryParse(rows[i - k][chartProperty.Value].ToString(), out value);
                                     }
@@ -1844,8 +1843,8 @@ namespace frontend.Form
                             this.pointLineSeries.ValueNum = value;
                             return;
                     }
-                    // The loop only repeats when reading the row throws. It retries until a read
-                    // succeeds.
+                    // The loop runs once. A read that throws is passed on to the outer catch,
+                    // which logs it.
                     while (true)
                     {
                         try
@@ -1883,7 +1882,7 @@ namespace frontend.Form
                         }
                         catch (Exception)
                         {
-                            continue;
+                            throw;
                         }
                     }
 
@@ -1926,8 +1925,8 @@ namespace frontend.Form
                 switch (deviceType)
                 {
                     case model.DeviceTypeEnum.ODU:
-                        // The T1 prefixes here are what the tree removal code matches with
-                        // Contains.
+                        // The T1 prefixes here, up to the ":", are what the tree removal code
+                        // matches.
                         enlish = "ODU-" + address + ":" + entity.Name;
                         break;
                     case model.DeviceTypeEnum.IDU:
