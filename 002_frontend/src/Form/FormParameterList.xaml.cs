@@ -123,7 +123,8 @@ namespace frontend.Form
                     }
                     else
                     { 
-                        ValueChanged(textMin.Text.Trim().ToInt());
+                        var typedFrame = textMin.Text.Trim().ToInt();
+                        Task.Run(() => ValueChanged(typedFrame));
                     }
                 }
             };
@@ -837,15 +838,21 @@ namespace frontend.Form
         private async void BeforeFrames()
         {
             var frames = minNum;
+            var atEnd = false;
             this.Dispatcher.Invoke(() =>
             {
                 // Stepping forward stops at maxNum. The text box is read through the dispatcher
                 // because auto-run calls this method from a background thread.
                 if (textMin.Text.Trim().ToInt() >= maxNum)
+                {
+                    atEnd = true;
                     return;
+                }
                 frames = textMin.Text.Trim().ToInt() + 1;
 
             });
+            if (atEnd)
+                return;
 
             await Task.Run(() =>
             {
@@ -1310,9 +1317,8 @@ namespace frontend.Form
 
                     //刷新数据
                     formParameterListViewModel.RefreshData();
-                    // The idu table is rebuilt, but idu_dataGrid still views the table bound in
-                    // IduDataViewColunmsLoad. Refresh only redraws the rows already bound to that
-                    // view.
+                    // GetIduViewData refills the same table in place, so the view bound in
+                    // IduDataViewColunmsLoad holds the new rows and Refresh redraws them.
                     iduDataTable = MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetIduViewData(formParameterListViewModel.iduQueryList);
                     this.Dispatcher.Invoke(() =>
                     {
