@@ -2338,8 +2338,7 @@ namespace frontend.Form
 
                 string inputAreaValue = this.searchArea.Text.Trim();
                 string condition = this.search.Text.Trim();
-                // condition and searchValue hold the same text, so the extra name test in each
-                // branch narrows nothing further when the term matched by device name alone.
+                // condition and searchValue hold the same text.
                 string searchValue = this.search.Text.Trim();
                 var deviceName = modbusTcpComboBox.GetDisplayVaule;
 
@@ -2349,8 +2348,7 @@ namespace frontend.Form
                 }
                 else if (inputAreaValue.Length <= 0 && searchValue.Length > 0)
                 {
-                    list = this.modbusDevicePointList.Where(w => (w.DeviceName.Contains(searchValue, StringComparison.OrdinalIgnoreCase) || w.ParametersName.Contains(searchValue, StringComparison.OrdinalIgnoreCase))
-                    && w.ParametersName.Contains(condition, StringComparison.OrdinalIgnoreCase)).ToList();
+                    list = this.modbusDevicePointList.Where(w => w.DeviceName.Contains(searchValue, StringComparison.OrdinalIgnoreCase) || w.ParametersName.Contains(searchValue, StringComparison.OrdinalIgnoreCase)).ToList();
                 }
                 else if (inputAreaValue.Length > 0 && searchValue.Length > 0)
                 {
