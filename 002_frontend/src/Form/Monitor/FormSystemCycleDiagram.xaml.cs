@@ -51,9 +51,9 @@ namespace frontend.Form.Monitor
         /// </summary>
         Controll.SystemDiagram.V6.SystemDiagramBaseV6 control_SystemDiagramV6 = null;
         /// <summary>
-        /// Holds the selected index of combox_selectOdu, not a number parsed from the "ODU-n" text.
-        /// The ODU tables are filtered with odu='&lt;index&gt;', so the item order must match the
-        /// unit addressing. -1 means nothing has been chosen yet.
+        /// Holds the ODU address parsed from the "ODU-n" text selected in combox_selectOdu.
+        /// The ODU tables are filtered with odu='&lt;address&gt;'. -1 means nothing has been
+        /// chosen yet.
         /// </summary>
         private int oduSelectAddress = -1;
         /// <summary>
@@ -186,7 +186,7 @@ namespace frontend.Form.Monitor
                 }
                 // Merge flags depend on which IDU sits in which slot, so they are reset and
                 // recomputed on the next refresh pass.
-                control_SystemDiagramV8.ResetMs_Merge();
+                control_SystemDiagramV8?.ResetMs_Merge();
                 // Rebuilds iduData under the lock so the refresh loop never reads a half-filled
                 // array.
                 LoadIduLoad();
@@ -403,8 +403,8 @@ namespace frontend.Form.Monitor
                     // frame holds at most one diagram, so index 0 is the current one.
                     frame.Children.RemoveAt(0);
                 }
-                // See oduSelectAddress: the list position is used as the ODU address.
-                oduSelectAddress = combox_selectOdu.SelectedIndex;
+                // See oduSelectAddress: the address is read from the selected "ODU-n" text.
+                oduSelectAddress = util.Extensions.ToInt(combox_selectOdu.SelectedItem?.ToString().Replace("ODU-", ""));
                 if (SystemInfo.Instance.ProtocolVersion == ProtocolVersionEnum.V8)
                 {
                     oduRow = handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetOduBaseData()?.Select(String.Format("odu='{0}'", oduSelectAddress))?.FirstOrDefault();
@@ -1072,11 +1072,11 @@ namespace frontend.Form.Monitor
                                     control_SystemDiagramV8.Idu_T2B_5 = System.Convert.ToDouble(Verify(iduData_ms[0]["Indoor_temp_t2b"]));
                                     control_SystemDiagramV8.Idu_Rotate_speed_5 = System.Convert.ToInt32(Verify(iduData_ms[0]["Rotate_speed"]));
                                     control_SystemDiagramV8.Idu_Ms_Pipeorifice_5 = System.Convert.ToInt32(Verify(iduData_ms[0]["Binding_mid_num"]));
-                                    control_SystemDiagramV8.Ms_F_ExvC1 = util.Extensions.ToInt(Math.Round(util.Extensions.ToDouble((msData[$"Ms_exv{control_SystemDiagramV8.Idu_Ms_Pipeorifice_5 + 1}_C"])) * 0.01 * (msData != null ? util.Extensions.ToDouble(msData["ExvnC_opening"]) : 0)));
-                                    control_SystemDiagramV8.Ms_F_ExvD1 = util.Extensions.ToInt(Math.Round(util.Extensions.ToDouble((msData[$"Ms_exv{control_SystemDiagramV8.Idu_Ms_Pipeorifice_5 + 1}_D"])) * 0.01 * (msData != null ? util.Extensions.ToDouble(msData["ExvnD_opening"]) : 0)));
+                                    control_SystemDiagramV8.Ms_F_ExvC1 = util.Extensions.ToInt(Math.Round(util.Extensions.ToDouble((msData?[$"Ms_exv{control_SystemDiagramV8.Idu_Ms_Pipeorifice_5 + 1}_C"])) * 0.01 * (msData != null ? util.Extensions.ToDouble(msData["ExvnC_opening"]) : 0)));
+                                    control_SystemDiagramV8.Ms_F_ExvD1 = util.Extensions.ToInt(Math.Round(util.Extensions.ToDouble((msData?[$"Ms_exv{control_SystemDiagramV8.Idu_Ms_Pipeorifice_5 + 1}_D"])) * 0.01 * (msData != null ? util.Extensions.ToDouble(msData["ExvnD_opening"]) : 0)));
                                     control_SystemDiagramV8.Ms_F_ExvC1_Name = $"EEVC-{control_SystemDiagramV8.Idu_Ms_Pipeorifice_5}";
                                     control_SystemDiagramV8.Ms_F_ExvD1_Name = $"EEVD-{control_SystemDiagramV8.Idu_Ms_Pipeorifice_5}";
-                                    control_SystemDiagramV8.Ms_Merge_5 = GetMerge(control_SystemDiagramV8.Idu_Ms_Pipeorifice_1, msData);
+                                    control_SystemDiagramV8.Ms_Merge_5 = GetMerge(control_SystemDiagramV8.Idu_Ms_Pipeorifice_5, msData);
                                     control_SystemDiagramV8.Idu_Address_5 = System.Convert.ToInt32(iduData_ms[0]["Idu"]);
                                 }
                                 // A merged slot 5 shows its second pipe in slot 6, and the second
@@ -1102,11 +1102,11 @@ namespace frontend.Form.Monitor
                                         control_SystemDiagramV8.Idu_T2B_6 = System.Convert.ToDouble(Verify(iduData_ms[1]["Indoor_temp_t2b"]));
                                         control_SystemDiagramV8.Idu_Rotate_speed_6 = System.Convert.ToInt32(Verify(iduData_ms[1]["Rotate_speed"]));
                                         control_SystemDiagramV8.Idu_Ms_Pipeorifice_6 = System.Convert.ToInt32(Verify(iduData_ms[1]["Binding_mid_num"]));
-                                        control_SystemDiagramV8.Ms_F_ExvC2 = util.Extensions.ToInt(Math.Round(util.Extensions.ToDouble((msData[$"Ms_exv{control_SystemDiagramV8.Idu_Ms_Pipeorifice_6 + 1}_C"])) * 0.01 * (msData != null ? util.Extensions.ToDouble(msData["ExvnC_opening"]) : 0)));
-                                        control_SystemDiagramV8.Ms_F_ExvD2 = util.Extensions.ToInt(Math.Round(util.Extensions.ToDouble((msData[$"Ms_exv{control_SystemDiagramV8.Idu_Ms_Pipeorifice_6 + 1}_D"])) * 0.01 * (msData != null ? util.Extensions.ToDouble(msData["ExvnD_opening"]) : 0)));
+                                        control_SystemDiagramV8.Ms_F_ExvC2 = util.Extensions.ToInt(Math.Round(util.Extensions.ToDouble((msData?[$"Ms_exv{control_SystemDiagramV8.Idu_Ms_Pipeorifice_6 + 1}_C"])) * 0.01 * (msData != null ? util.Extensions.ToDouble(msData["ExvnC_opening"]) : 0)));
+                                        control_SystemDiagramV8.Ms_F_ExvD2 = util.Extensions.ToInt(Math.Round(util.Extensions.ToDouble((msData?[$"Ms_exv{control_SystemDiagramV8.Idu_Ms_Pipeorifice_6 + 1}_D"])) * 0.01 * (msData != null ? util.Extensions.ToDouble(msData["ExvnD_opening"]) : 0)));
                                         control_SystemDiagramV8.Ms_F_ExvC2_Name = $"EEVC-{control_SystemDiagramV8.Idu_Ms_Pipeorifice_6}";
                                         control_SystemDiagramV8.Ms_F_ExvD2_Name = $"EEVD-{control_SystemDiagramV8.Idu_Ms_Pipeorifice_6}";
-                                        control_SystemDiagramV8.Ms_Merge_6 = GetMerge(control_SystemDiagramV8.Idu_Ms_Pipeorifice_1, msData);
+                                        control_SystemDiagramV8.Ms_Merge_6 = GetMerge(control_SystemDiagramV8.Idu_Ms_Pipeorifice_6, msData);
                                         control_SystemDiagramV8.Idu_Address_6 = System.Convert.ToInt32(iduData_ms[1]["Idu"]);
                                     }
                                 }
