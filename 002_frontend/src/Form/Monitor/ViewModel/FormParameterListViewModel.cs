@@ -376,9 +376,13 @@ namespace frontend.Form.Monitor.ViewModel
                         // Rows are re-selected for this area with the same visible and protocol
                         // filter used when the groups were built.
                         var rows = oduParamList.Select($"area={item.Key} and visible=1 and protocolVersion <> -1");
-                        // The indexer throws when this area has no group. Groups come from
+                        // Areas with no group are skipped. Groups come from
                         // LoadParamListOrigin, which fills oduDataGroup only when the protocol is
-                        // not Modbus TCP. The outer catch would then end this whole refresh pass.
+                        // not Modbus TCP.
+                        if (!oduDataGroup.ContainsKey(item.Key))
+                        {
+                            continue;
+                        }
                         var viewBases = oduDataGroup[item.Key];
                         OduDataLoad(viewBases, oduTable, rows);
                     }
