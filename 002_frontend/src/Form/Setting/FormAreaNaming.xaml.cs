@@ -44,7 +44,7 @@ namespace frontend.Form.Setting
             btn_save.Click += (s, e) =>
             {
                 // Ends any edit still open in the grid when Save is pressed.
-                this.dataGrid.CancelEdit();
+                this.dataGrid.CommitEdit(DataGridEditingUnit.Row, true);
             };
         }
 
