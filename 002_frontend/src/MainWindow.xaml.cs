@@ -1769,6 +1769,9 @@ namespace frontend
 
                                 });
                                 this.SetMonitorButtonStatus(false);
+                                serialPortServiceImpl.SerialPortService.CloseConnection();
+                                ModbusHelper.Instance.CloseConnection();
+                                return;
                             }
                         }
 
@@ -1948,7 +1951,7 @@ namespace frontend
                                 }
                             }
                             MonitorDeviceServiceImpl.Instance.MonitorDeviceService.SetIduList(iduList);
-                            isSelect = iduList.Count > 0;
+                            isSelect = isSelect || iduList.Count > 0;
                         }
 
                         if (isSelect)
