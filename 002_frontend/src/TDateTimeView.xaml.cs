@@ -95,7 +95,7 @@ namespace frontend
                 cT = calDate.SelectedDate;
             DateTime dt = Convert.ToDateTime(cT);
             // Pads each part to two digits. For example, 7:5:3 becomes "07:05:03".
-            string str = hour_list.SelectedValue.ToString().PadLeft(2,'0') + ":" + minute_list.SelectedValue.ToString().PadLeft(2, '0') + ":" + second_list.SelectedValue.ToString().PadLeft(2, '0');
+            string str = (hour_list.SelectedValue?.ToString() ?? "0").PadLeft(2,'0') + ":" + (minute_list.SelectedValue?.ToString() ?? "0").PadLeft(2, '0') + ":" + (second_list.SelectedValue?.ToString() ?? "0").PadLeft(2, '0');
             string stry = dt.ToString("yyyy-MM-dd");
             string totalTime = stry + " " + str;
             string nowString = string.Empty;
@@ -298,7 +298,9 @@ namespace frontend
                 if (str.Length < 4 || str.Length > 4)
                     return;
                 string yearStr = txt_year.Text + "-" + txt_month.Text + "-" + txt_day.Text;
-                DateTime cT = Convert.ToDateTime(yearStr);
+                DateTime cT;
+                if (!DateTime.TryParse(yearStr, out cT))
+                    return;
                 calDate.SelectedDate = cT;
             }
         }
