@@ -73,7 +73,7 @@ namespace frontend
         {
             // Each part is padded to two digits; hour "7", minute "5" and second "30" give
             // "07:05:30".
-            string str = hour_list.SelectedValue.ToString().PadLeft(2, '0') + ":" + minute_list.SelectedValue.ToString().PadLeft(2, '0') + ":" + second_list.SelectedValue.ToString().PadLeft(2, '0');
+            string str = (hour_list.SelectedValue?.ToString() ?? "0").PadLeft(2, '0') + ":" + (minute_list.SelectedValue?.ToString() ?? "0").PadLeft(2, '0') + ":" + (second_list.SelectedValue?.ToString() ?? "0").PadLeft(2, '0');
 
             var sdvv = str;
             string result = string.Empty;
