@@ -202,9 +202,8 @@ namespace Ms.Common.DBHelper
         /// <param name="e"></param>
         private void Conn_StateChange(object sender, StateChangeEventArgs e)
         {
-            // Any transition to Closed reopens the connection immediately. This includes readers
-            // opened with CommandBehavior.CloseConnection. Dispose removes this handler first so
-            // that its own Close stays closed.
+            // Any transition to Closed reopens the connection immediately. Dispose removes this
+            // handler first so that its own Close stays closed.
             if (e.CurrentState == ConnectionState.Closed)
             {
                 ConnOpen();

@@ -470,7 +470,8 @@ namespace Ms.Common.DBHelper
         /// <returns>结果集</returns>
         public List<T> GetAnyCol<T>(string sql, int Col = 0)
         {
-            // These reader overloads do not take the lock, unlike the other command methods.
+            // This overload takes the lock like the other command methods.
+            lock (this)
             try
             {
                 List<T> list = new List<T>();
@@ -807,6 +808,7 @@ namespace Ms.Common.DBHelper
         /// <returns>DataTable数据集表</returns>
         public DataTable GetTable(string sql)
         {
+            lock (this)
             try
             {
                 using (DbCommand _NewCommand = DbObjFactory.NewCommand(this.CurrentConnection.DataType))
@@ -931,10 +933,9 @@ namespace Ms.Common.DBHelper
                         if (Tran != null) _NewCommand.Transaction = Tran;
                         _NewCommand.CommandText = sql;
                         _NewCommand.Connection = CurrentConnection.Conn;
-                        // With CloseConnection, closing the reader closes the shared connection,
-                        // and the StateChange handler then reopens it. Until the reader is closed,
-                        // other commands on this connection may fail.
-                        DbDataReader dr = _NewCommand.ExecuteReader(CommandBehavior.CloseConnection);
+                        // Closing the reader leaves the shared connection open. Until the reader
+                        // is closed, other commands on this connection may fail.
+                        DbDataReader dr = _NewCommand.ExecuteReader();
                         return dr;
                     }
                 }
@@ -964,7 +965,7 @@ namespace Ms.Common.DBHelper
                 {
                     // The adapter is built from the sql text and CurrentConnection only, so the
                     // stored Tran is not attached here.
-                    using (DbDataAdapter adapter = DbObjFactory.NewAdapter(CurrentConnection, sql))
+                    DbDataAdapter adapter = DbObjFactory.NewAdapter(CurrentConnection, sql);
                     {
                         return adapter;
                     }
@@ -989,18 +990,17 @@ namespace Ms.Common.DBHelper
             {
                 try
                 {
-                    using (DbCommand _NewCommand = DbObjFactory.NewCommand(this.CurrentConnection.DataType))
+                    DbCommand _NewCommand = DbObjFactory.NewCommand(this.CurrentConnection.DataType);
                     {
                         if (Tran != null) _NewCommand.Transaction = Tran;
                         _NewCommand.CommandText = sql;
 
                         _NewCommand.Parameters.AddRange(Params);
                         _NewCommand.Connection = CurrentConnection.Conn;
-                        using (DbDataAdapter adapter = DbObjFactory.NewAdapter(CurrentConnection, _NewCommand))
+                        DbDataAdapter adapter = DbObjFactory.NewAdapter(CurrentConnection, _NewCommand);
                         {
-                            // Parameters are cleared before the adapter is returned, so they are
-                            // not attached when the caller later fills it.
-                            _NewCommand.Parameters.Clear();
+                            // Parameters stay attached, so they are used when the caller later
+                            // fills it.
                             return adapter;
                         }
                     }
@@ -1026,7 +1026,7 @@ namespace Ms.Common.DBHelper
             {
                 try
                 {
-                    using (DbCommand _NewCommand = DbObjFactory.NewCommand(this.CurrentConnection.DataType))
+                    DbCommand _NewCommand = DbObjFactory.NewCommand(this.CurrentConnection.DataType);
                     {
                         if (Tran != null) _NewCommand.Transaction = Tran;
                         _NewCommand.CommandText = sql;
@@ -1034,9 +1034,8 @@ namespace Ms.Common.DBHelper
                         _NewCommand.Parameters.AddRange(Params);
                         _NewCommand.CommandType = CmdType;
                         _NewCommand.Connection = CurrentConnection.Conn;
-                        using (DbDataAdapter adapter = DbObjFactory.NewAdapter(CurrentConnection, _NewCommand))
+                        DbDataAdapter adapter = DbObjFactory.NewAdapter(CurrentConnection, _NewCommand);
                         {
-                            _NewCommand.Parameters.Clear();
                             return adapter;
                         }
                     }
