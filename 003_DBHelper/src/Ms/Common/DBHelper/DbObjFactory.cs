@@ -89,9 +89,10 @@ namespace Ms.Common.DBHelper
                 case DataBaseType.Excel2003:
                     adapter = new OleDbDataAdapter(sql, conInfo.GetConnectionString);
                     break;
-                // Excel2007 and Oracle leave the adapter null, so the caller gets null back rather
+                // Oracle leaves the adapter null, so the caller gets null back rather
                 // than an exception.
                 case DataBaseType.Excel2007:
+                    adapter = new OleDbDataAdapter(sql, conInfo.GetConnectionString);
                     break;
                 case DataBaseType.Excel2010:
                     adapter = new OleDbDataAdapter(sql, conInfo.GetConnectionString);
@@ -138,8 +139,9 @@ namespace Ms.Common.DBHelper
                 case DataBaseType.Excel2003:
                     adapter = new OleDbDataAdapter((OleDbCommand)cmd);
                     break;
-                // As in the string overload, Excel2007 and Oracle return null here.
+                // As in the string overload, Oracle returns null here.
                 case DataBaseType.Excel2007:
+                    adapter = new OleDbDataAdapter((OleDbCommand)cmd);
                     break;
                 case DataBaseType.Excel2010:
                     adapter = new OleDbDataAdapter((OleDbCommand)cmd);
