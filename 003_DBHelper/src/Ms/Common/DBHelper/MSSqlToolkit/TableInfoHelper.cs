@@ -117,17 +117,16 @@ namespace Ms.Common.DBHelper.MSSqlToolkit
         /// <returns>获取指定表中下一个标识的值</returns>
         public static int GetIdentityNum(this MsSqlHelper helper, string tbName)
         {
-            // Inserts a copy of an existing row and reads @@IDENTITY inside a transaction that is
-            // then rolled back. For example, if the last identity is 41, the result is 42. An
-            // empty table inserts no row, so @@IDENTITY may come from earlier work in the session.
-            string fields = GetInsertFields(helper, tbName);
+            // Reads the identity metadata without inserting a row. For example, if the last
+            // identity is 41, the result is 42. A table whose identity has never been used
+            // returns the seed value.
             string quotedName = QuoteTableName(tbName);
-            string sql = "BEGIN TRAN INSERT INTO " + quotedName + "(" + fields + ") SELECT TOP 1 " + fields + " FROM " + quotedName +
-                " SELECT @@IDENTITY ROLLBACK TRAN";
-            object val = helper.ExcuteScalar(sql, (System.Data.Common.DbTransaction)null);
+            string sql = "SELECT CASE WHEN last_value IS NULL THEN CAST(seed_value AS bigint) ELSE CAST(last_value AS bigint) + CAST(increment_value AS bigint) END" +
+                " FROM sys.identity_columns WHERE object_id = OBJECT_ID(@tbName)";
+            object val = helper.ExcuteScalar(sql, new System.Data.SqlClient.SqlParameter("@tbName", quotedName));
             if (val == null || val == System.DBNull.Value)
                 throw new System.Exception("获取下一个标识的值时出错，出错语句：\r\n" + sql);
-            // @@IDENTITY is numeric, so a value beyond int range makes the Parse throw.
+            // The identity value is numeric, so a value beyond int range makes the Parse throw.
             return int.Parse(val.ToString());
         }
 
