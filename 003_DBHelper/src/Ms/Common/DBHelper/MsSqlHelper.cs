@@ -46,9 +46,9 @@ namespace Ms.Common.DBHelper
                 {
                     {
                         copy.DestinationTableName = tb.TableName;
-                        copy.WriteToServer(tb);
-                        // The handler is attached only after WriteToServer returns, so it never
-                        // fires for this copy.
+                        copy.NotifyAfter = 1;
+                        // The handler is attached before WriteToServer runs, so it fires for
+                        // this copy.
                         copy.SqlRowsCopied += (sender, e) =>
                            {
                                if (SqlRowsCopied != null)
@@ -56,6 +56,7 @@ namespace Ms.Common.DBHelper
                                    SqlRowsCopied(sender, e);
                                }
                            };
+                        copy.WriteToServer(tb);
                         return true;
                     }
                 }
@@ -74,7 +75,7 @@ namespace Ms.Common.DBHelper
                 using (SqlBulkCopy copy = new SqlBulkCopy(CurrentConnection.Conn as SqlConnection, option, tran))
                 {
                     copy.DestinationTableName = tb.TableName;
-                    copy.WriteToServer(tb);
+                    copy.NotifyAfter = 1;
                     copy.SqlRowsCopied += (sender, e) =>
                     {
                         if (SqlRowsCopied != null)
@@ -82,6 +83,7 @@ namespace Ms.Common.DBHelper
                             SqlRowsCopied(sender, e);
                         }
                     };
+                    copy.WriteToServer(tb);
                     return true;
                 }
             }
@@ -102,7 +104,7 @@ namespace Ms.Common.DBHelper
                 {
                     {
                         copy.DestinationTableName = tableName;
-                        copy.WriteToServer(rows);
+                        copy.NotifyAfter = 1;
                         copy.SqlRowsCopied += (sender, e) =>
                         {
                             if (SqlRowsCopied != null)
@@ -110,6 +112,7 @@ namespace Ms.Common.DBHelper
                                 SqlRowsCopied(sender, e);
                             }
                         };
+                        copy.WriteToServer(rows);
                         return true;
                     }
                 }
