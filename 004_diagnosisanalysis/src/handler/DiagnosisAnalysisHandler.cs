@@ -129,11 +129,11 @@ namespace diagnosis_analysis.handler
                 if (!isHaveComplexException && !isHaveRefrigerantException)
                 {
                     // Only rows with a non-null IduAddress count, and the last such row's
-                    // TimeStamp fixes the snapshot; a list with no addressed row makes
-                    // LastOrDefault return null and the member access throws. A null TimeStamp on
+                    // TimeStamp fixes the snapshot; a list with no addressed row also gives
+                    // DateTime's default. A null TimeStamp on
                     // that row gives DateTime's default, and then only rows whose TimeStamp equals
                     // that value can match.
-                    var lastTime = iduInformationList.Where(item => item.IduAddress != null).LastOrDefault().TimeStamp ?? default(DateTime);
+                    var lastTime = iduInformationList.Where(item => item.IduAddress != null).LastOrDefault()?.TimeStamp ?? default(DateTime);
                     // A unit is flagged when, in the last snapshot, its run mode is 2 or 6, it is
                     // switched on, it requests power and its T1 is at least 28. Null fields count
                     // as 0, so a row missing any of these never matches.
