@@ -166,7 +166,6 @@ namespace diagnosis_analysis.service
 
                                                 //diagnosis2
                                                 if (((odu_t4 >= 41 && odu_pc >= 2.98
-                                                    && ratioH < 0.95
                                                     && ratioH >= 0.95)
                                                 || (odu_t4 >= 31 && odu_t4 < 41 && odu_pc >= 2.98
                                                     && ratioH >= 0.95)
@@ -175,7 +174,6 @@ namespace diagnosis_analysis.service
                                                 || (odu_t4 >= 15 && odu_t4 < 26 && odu_pc >= 2.98
                                                     && ratioH >= 0.95)
                                                 || (odu_t4 < 15 && odu_pc >= 2.98
-                                                    && ratioH < 0.95
                                                     && ratioH >= 0.95)))
                                                 {
                                                     isDiagnosis2 = true;
