@@ -137,6 +137,7 @@ namespace diagnosis_analysis.service
 							closeValveTime = 0;
 						}
 						bool iduRefrigerantFlowLessTimeGroup = this.iduAvgRefrigerantFlowLessTimeGroup.Select(item => item.TimeStamp).Contains(currentDateTime);
+						isCloseValve = iduRefrigerantFlowLessTimeGroup;
 						// An alarm needs at least 10 minutes of hot-gas conditions and 20 minutes
 						// of closed valve together, checked row by row, so one unit can raise an
 						// alarm on many rows.
