@@ -53,7 +53,7 @@ namespace diagnosis_analysis.service
                 .Select(iduInformationGroup => new
                 {
                     iduInformationGroup.Key.TimeStamp,
-                    t1Avg = iduInformationGroup.Sum(item => new
+                    t1Avg = iduInformationGroup.Distinct().Sum(item => new
                     {
                         t1Avg = (item.Indoor_temp_t1 * item.Idu_run_horse) / oduTotalHorse
                     }.t1Avg)
