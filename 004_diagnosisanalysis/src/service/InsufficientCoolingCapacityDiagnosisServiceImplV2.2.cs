@@ -302,10 +302,10 @@ namespace diagnosis_analysis.service
             }
 
             // Distinct on (address, horsepower) pairs keeps repeated rows for one outdoor unit
-            // from being summed twice, though two units of equal horsepower at the same address
-            // still count once. If the sum is zero, the ratios below divide by zero.
+            // from being summed twice, though two outdoor units of equal horsepower at the same address
+            // still count once; indoor horsepower is also keyed by indoor address. If the sum is zero, the ratios below divide by zero.
             double oduTotalHorse =  specialInformationList.Select(specialInformation => new { OduAddress = specialInformation.OduAddress, Odu_run_horse = specialInformation.Odu_run_horse }).Distinct().Sum(item => item.Odu_run_horse).GetValueOrDefault();
-            double totalIduRunHourse = specialInformationList.Select(specialInformation => new { OduAddress = specialInformation.OduAddress, Idu_run_horse = specialInformation.Idu_run_horse }).Distinct().Sum(item => item.Idu_run_horse).GetValueOrDefault();
+            double totalIduRunHourse = specialInformationList.Select(specialInformation => new { OduAddress = specialInformation.OduAddress, IduAddress = specialInformation.IduAddress, Idu_run_horse = specialInformation.Idu_run_horse }).Distinct().Sum(item => item.Idu_run_horse).GetValueOrDefault();
 
             // For each timestamp, sums the horsepower of indoor units that are on, cooling and
             // really demanding power, divided by total outdoor horsepower; e.g. 8 of 10 gives 0.8.
