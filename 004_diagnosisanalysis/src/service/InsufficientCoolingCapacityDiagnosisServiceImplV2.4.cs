@@ -191,7 +191,7 @@ namespace diagnosis_analysis.service
                                 {
                                     AlarmStatus = true,
                                     DeviceAddress = address,
-                                    Blocking = bloking,
+                                    Blocking = preBlocking.GetValueOrDefault(),
                                     AlarmTime = preDateTime,
                                     TeMin = preTeMin,
                                     Tes = preTes
@@ -206,7 +206,7 @@ namespace diagnosis_analysis.service
                                 ResultEntity resultEntity = new ResultEntity() { 
                                     AlarmStatus = true,
                                     DeviceAddress = address,
-                                    Blocking = bloking,
+                                    Blocking = preBlocking.GetValueOrDefault(),
                                     AlarmTime = preDateTime,
                                     TeMin = preTeMin,
                                     Tes = preTes 
