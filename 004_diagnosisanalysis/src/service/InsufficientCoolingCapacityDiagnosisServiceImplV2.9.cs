@@ -19,7 +19,7 @@ namespace diagnosis_analysis.service
             // The window is anchored on the timestamp of the last list entry, not on the latest
             // timestamp. A null timestamp there becomes DateTime.MinValue, so the window then
             // admits every record that has a timestamp.
-            DateTime lastTime = oduInformationList.LastOrDefault().TimeStamp ?? default(DateTime);
+            DateTime lastTime = oduInformationList.LastOrDefault()?.TimeStamp ?? default(DateTime);
             // Rows with a null TimeStamp fail the lifted >= comparison and are dropped. For
             // example, if the last record is at 10:04, rows from 10:00 inclusive are kept.
             var oduList = oduInformationList.Where(oduInformation => oduInformation.OduAddress != null && oduInformation.TimeStamp >= lastTime.Subtract(TimeSpan.FromMinutes(4)))
@@ -28,22 +28,6 @@ namespace diagnosis_analysis.service
             // Makes a collection grouped by OduAddress
             // All records within 4 minutes of the most recent time
 
-
-            //Get deltas: temp - temin
-            List<MiddleDeviceStatus> oduDeltaList = oduInformationList.AsParallel().Select(oduInformation => new MiddleDeviceStatus
-            {
-                TimeStamp = oduInformation.TimeStamp ?? default(DateTime),
-                TgTemin = (oduInformation.Odu_tg ?? 0) - (oduInformation.System_teMin ?? 0)
-            }).ToList();
-
-            // Only rows with a running compressor are kept. The unordered PLINQ result is
-            // acceptable because only Min() is read from it.
-            List<MiddleDeviceStatus> iduTemps = oduInformationList.AsParallel().Where(item => item.Odu_compressor1_speed > 0 || item.Odu_compressor2_speed > 0).Select(oduInformation => new MiddleDeviceStatus()
-            {
-                TimeStamp = oduInformation.TimeStamp ?? default(DateTime),
-                T71Temin = (oduInformation.Odu_t71 ?? 0) - (oduInformation.System_teMin ?? 0),
-                T72Temin = (oduInformation.Odu_t72 ?? 0) - (oduInformation.System_teMin ?? 0)
-            }).ToList();
 
             // AlarmStatus is overwritten on every pass, so the returned value reflects only the
             // last ODU group enumerated. With no groups it stays false.
@@ -80,10 +64,12 @@ namespace diagnosis_analysis.service
                 double max_tl = group.Select(item => item.Odu_tl).Max() ?? default(double);
                 double min_tl = group.Select(item => item.Odu_tl).Min() ?? default(double);
 
-                List<double> oduDeltaTeminList = oduDeltaList.AsParallel().Select(s => s.TgTemin).ToList();
+                //Get deltas: temp - temin
+                List<double> oduDeltaTeminList = group.Select(s => (s.Odu_tg ?? 0) - (s.System_teMin ?? 0)).ToList();
 
-                List<double> iduT71Temps = iduTemps.AsParallel().Select(s => s.T71Temin).ToList();
-                List<double> iduT72Temps = iduTemps.AsParallel().Select(s => s.T72Temin).ToList();
+                // Only rows with a running compressor are kept.
+                List<double> iduT71Temps = group.Where(item => item.Odu_compressor1_speed > 0 || item.Odu_compressor2_speed > 0).Select(s => (s.Odu_t71 ?? 0) - (s.System_teMin ?? 0)).ToList();
+                List<double> iduT72Temps = group.Where(item => item.Odu_compressor1_speed > 0 || item.Odu_compressor2_speed > 0).Select(s => (s.Odu_t72 ?? 0) - (s.System_teMin ?? 0)).ToList();
 
                 // Because of the second clause, compressor 1 must be running (min > 0), whatever
                 // the first "or" allows. A stopped compressor 2 has a spread of 0 and passes its
