@@ -315,9 +315,9 @@ namespace diagnosis_analysis.service
             // and value. Two units with the same address and the same value count once. The same
             // value on different addresses counts for each address.
             double oduTotalHorse = specialInformationList.Select(specialInformation => new { specialInformation.OduAddress, specialInformation.Odu_run_horse }).Distinct().Select(item => item.Odu_run_horse).Sum() ?? default(double);
-            // The indoor total is built the same way from Idu_run_horse, still keyed on the
-            // outdoor address.
-            double iduTotalHorse = specialInformationList.Select(specialInformation => new { specialInformation.OduAddress, specialInformation.Idu_run_horse }).Distinct().Select(item => item.Idu_run_horse).Sum() ?? default(double);
+            // The indoor total is built the same way from Idu_run_horse, keyed on the outdoor
+            // and indoor address.
+            double iduTotalHorse = specialInformationList.Select(specialInformation => new { specialInformation.OduAddress, specialInformation.IduAddress, specialInformation.Idu_run_horse }).Distinct().Select(item => item.Idu_run_horse).Sum() ?? default(double);
             // Joins indoor rows to the special table on the indoor address. Only indoor units that
             // are on, in mode 3 and asking for power (Idu_need_power 1) take part.
             Dictionary<DateTime?, double?> iduResultDictionary = iduInformationList.Join(specialInformationList,
@@ -422,8 +422,8 @@ namespace diagnosis_analysis.service
                 double interval = 0;
                 // Type and horse come from the first special row with this indoor address. They
                 // are fixed for the whole group.
-                int iduType = specialInformationList.Where(item => item.IduAddress.Equals(iduAddress)).FirstOrDefault().IduType ?? default(int);
-                double hp = specialInformationList.Where(item => item.IduAddress.Equals(iduAddress)).FirstOrDefault().Idu_run_horse ?? default(double);
+                int iduType = specialInformationList.Where(item => item.IduAddress.Equals(iduAddress)).FirstOrDefault()?.IduType ?? default(int);
+                double hp = specialInformationList.Where(item => item.IduAddress.Equals(iduAddress)).FirstOrDefault()?.Idu_run_horse ?? default(double);
                 foreach (IduInformation iduInformation in iduInformationGroup)
                 {
                     DateTime time = iduInformation.TimeStamp ?? default(DateTime);
@@ -935,7 +935,7 @@ namespace diagnosis_analysis.service
             // This check does not follow a timeline. Every row where both compressor speeds are 0
             // and a fault code is present becomes an alarm. Codes of length 1, "0.0", codes
             // containing "U" or "d", and C26 and C21 are excluded.
-            resultEntityList = oduInformationList.Where(item => item.Odu_compressor1_speed == 0 && item.Odu_compressor2_speed == 0 && item.Odu_fault.Length > 1 && !item.Odu_fault.Contains("U") && !item.Odu_fault.Contains("d") && !item.Odu_fault.Equals("0.0") && !item.Odu_fault.Equals("C26") && !item.Odu_fault.Equals("C21")).Select(item => new ResultEntity { AlarmStatus = true, AlarmTime = item.TimeStamp, DeviceAddress = item.OduAddress, OduFault = item.Odu_fault }).ToList();
+            resultEntityList = oduInformationList.Where(item => item.Odu_compressor1_speed == 0 && item.Odu_compressor2_speed == 0 && item.Odu_fault != null && item.Odu_fault.Length > 1 && !item.Odu_fault.Contains("U") && !item.Odu_fault.Contains("d") && !item.Odu_fault.Equals("0.0") && !item.Odu_fault.Equals("C26") && !item.Odu_fault.Equals("C21")).Select(item => new ResultEntity { AlarmStatus = true, AlarmTime = item.TimeStamp, DeviceAddress = item.OduAddress, OduFault = item.Odu_fault }).ToList();
             if (resultEntityList.Count > 0)
             {
                 // Keeps the last matching fault row per outdoor address, in input order.
