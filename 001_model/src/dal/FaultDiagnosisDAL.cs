@@ -133,9 +133,10 @@ namespace dal
                         break;
                 }
                 // This query reads the same table family, full heat exchanger or ordinary, that
-                // the main query reads. The window's end is the newest indoor frame of that
-                // family.
-                DataTable dataTable = SQLiteHelper.Db.GetTable("select MAX(CreateDateTime) as time from " + tablenameidu_20_0);
+                // the main query reads. The window's end is the current system's newest indoor
+                // frame of that family.
+                DataTable dataTable = SQLiteHelper.Db.GetTable("select MAX(CreateDateTime) as time from " + tablenameidu_20_0 + " where Original_system_address = @SystemAddress",
+                    new System.Data.SQLite.SQLiteParameter("@SystemAddress", SystemInfo.Instance.SystemAddress));
                 DateTime endTime = (Convert.ToDateTime(dataTable.Rows[0]["time"]));
                 DateTime startTime = endTime.AddMinutes(-30);
 
@@ -161,7 +162,8 @@ namespace dal
         {
             try
             {
-                DataTable dataTable = SQLiteHelper.Db.GetTable("select MAX(CreateDateTime) as time from ODU_71");
+                DataTable dataTable = SQLiteHelper.Db.GetTable("select MAX(CreateDateTime) as time from ODU_71 where Original_system_address = @SystemAddress",
+                    new System.Data.SQLite.SQLiteParameter("@SystemAddress", SystemInfo.Instance.SystemAddress));
                 DateTime endTime = (Convert.ToDateTime(dataTable.Rows[0]["time"]));
                 DateTime startTime = endTime.AddMinutes(-30);
 
@@ -196,7 +198,8 @@ namespace dal
                         tablenameidu_2e_1 = "Ordinary_IDU_2e_1";
                         break;
                 }
-                DataTable dataTable = SQLiteHelper.Db.GetTable("select MAX(CreateDateTime) as time from " + tablenameidu_20_0);
+                DataTable dataTable = SQLiteHelper.Db.GetTable("select MAX(CreateDateTime) as time from " + tablenameidu_20_0 + " where Original_system_address = @SystemAddress",
+                    new System.Data.SQLite.SQLiteParameter("@SystemAddress", SystemInfo.Instance.SystemAddress));
                 DateTime endTime = (Convert.ToDateTime(dataTable.Rows[0]["time"]));
                 DateTime startTime = endTime.AddMinutes(-30);
 
