@@ -41,7 +41,7 @@ namespace backend.dal.modbus
         }
 
         /// <summary>
-        /// If the delete fails, the transaction is neither committed nor rolled back here.
+        /// If the delete fails, the transaction is rolled back here.
         /// </summary>
         public void DeleteModbusRtuPoints()
         {
@@ -55,6 +55,7 @@ namespace backend.dal.modbus
             catch (Exception ex)
             {
                 log.Error(ex.StackTrace.ToString(), ex);
+                SQLiteHelper.ConfigDb.RollBackTran();
             }
         }
 
