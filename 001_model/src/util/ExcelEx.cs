@@ -1140,7 +1140,7 @@ namespace util
                     if (row == null || row.GetCell(0) == null || row.GetCell(0).IsEmpty())
                         continue;
 
-                    var operators = row.GetCell(11).ToString();
+                    var operators = row.GetCell(11)?.ToString() ?? "";
                     int operate = 0;
                     if (operators.Contains("W"))
                     {
