@@ -25,12 +25,10 @@ namespace MDT.Tests.Serial
                 {
                     Thread.Sleep(1);
                     byte[] frame = null;
-                    lock (this)
-                    {
-                        if (sendControlQueue.Count > 0) frame = sendControlQueue.Dequeue();
-                        else if (sendQueryQueue.Count > 0) frame = sendQueryQueue.Dequeue();
-                        else if (sendControlJsonQueue.Count > 0) sendControlJsonQueue.Dequeue();
-                    }
+                    // Each queue under its own lock, as the service's send thread takes them.
+                    lock (sendControlQueue) if (sendControlQueue.Count > 0) frame = sendControlQueue.Dequeue();
+                    if (frame == null) lock (sendQueryQueue) if (sendQueryQueue.Count > 0) frame = sendQueryQueue.Dequeue();
+                    if (frame == null) lock (sendControlJsonQueue) if (sendControlJsonQueue.Count > 0) sendControlJsonQueue.Dequeue();
                     if (frame == null) continue;
                     lock (Sent) Sent.Add(frame);
                     byte[] answer = null;
