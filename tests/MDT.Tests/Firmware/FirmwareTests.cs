@@ -130,6 +130,42 @@ namespace MDT.Tests.Firmware
             };
         }
 
+        /// <summary>A detail row of the task for one device, as the handler makes one per online unit.</summary>
+        private static FirmwareUpgradeTaskDetailEntity Detail(FirmwareUpgradeTaskEntity task, int device)
+        {
+            return new FirmwareUpgradeTaskDetailEntity
+            {
+                Uid = Guid.NewGuid().ToString("N").Substring(0, 10).ToUpper(), BUid = task.Uid, SystemAddress = 0,
+                DeviceAddress = device, Versions = task.Versions, UpgradeStatus = 2, MainType = 1, SubType = 2,
+            };
+        }
+
+        [Fact]
+        public void TaskDetails_OneRowPerDeviceIsKeptAndARerunReplacesThatDevicesRow()
+        {
+            var task = new FirmwareUpgradeTaskEntity
+            {
+                Uid = Guid.NewGuid().ToString("N").Substring(0, 10).ToUpper(), TaskName = "t" + Guid.NewGuid().ToString("N"),
+                Versions = "V1", Period = 99, TaskStatus = 0, TaskType = 0, PackagesUid = "", MainType = 1, SubType = 2,
+                IsBroadcast = 1, SystemAddress = 0, DeviceAddress = 255, Enabled = 1,
+                CreateDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), ModeType = FirmwareUpgradeModeTypeEnum.本地模式,
+            };
+            try
+            {
+                Assert.True(FirmwareUpgradeTask_DAL.Instance.Add(task, new List<FirmwareUpgradeTaskDetailEntity> { Detail(task, 0x80), Detail(task, 0x81) }));
+                Func<int[]> devices = () => FirmwareUpgradeTaskDetail_DAL.Instance.QueryData(util.JsonUtil.ToJson(new { BUid = task.Uid }))
+                    .Select(d => d.DeviceAddress).OrderBy(d => d).ToArray();
+                Assert.Equal(new[] { 0x80, 0x81 }, devices());
+
+                Assert.True(FirmwareUpgradeTaskDetail_DAL.Instance.Add(Detail(task, 0x81)));
+                Assert.Equal(new[] { 0x80, 0x81 }, devices());
+            }
+            finally
+            {
+                FirmwareUpgradeTask_DAL.Instance.Delete(task.Uid);
+            }
+        }
+
         [Fact]
         public void AddPackage_StoresTheHeadersTypeVersionAndRefusesTheSameVersion()
         {
