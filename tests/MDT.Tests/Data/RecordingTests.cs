@@ -102,8 +102,10 @@ namespace MDT.Tests.Data
             Assert.Equal(55, monitor.GetOduOnLineInfo().Single().InvRps1);
         }
 
-        [Fact]
-        public void FaultDiagnosisOnThirtyRecordedMinutesFlagsOnlyTheUnitWhoseCompressorsBothStopped()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void FaultDiagnosisOnThirtyRecordedMinutesFlagsOnlyTheUnitWhoseCompressorsBothStopped(bool otherSystemLoggedLater)
         {
             for (int m = 0; m <= 30; m++)
             {
@@ -113,6 +115,15 @@ namespace MDT.Tests.Data
                 Ordinary_IDU_20_0_DAL.Instance.Save(new Ordinary_IDU_20_0
                 {
                     DataFrames = m, CreateDateTime = T0.AddMinutes(m), Original_system_address = 0, Original_device_address = 0, Idu_fault = "--"
+                });
+            }
+            if (otherSystemLoggedLater)
+            {
+                // System 1 on the same line, recorded a quarter of an hour after system 0's last frame.
+                ODU_71_DAL.Instance.Save(new ODU_71 { DataFrames = 45, CreateDateTime = T0.AddMinutes(45), Original_system_address = 1, Original_device_address = 0, Odu_fault = "--" });
+                Ordinary_IDU_20_0_DAL.Instance.Save(new Ordinary_IDU_20_0
+                {
+                    DataFrames = 45, CreateDateTime = T0.AddMinutes(45), Original_system_address = 1, Original_device_address = 0, Idu_fault = "--"
                 });
             }
 
@@ -125,6 +136,37 @@ namespace MDT.Tests.Data
 
             var faults = InsufficientCoolingCapacityDiagnosisServiceImplV2.Instance.CheckIfOduHaveFault(odus, idus, special);
             Assert.Equal(new int?[] { 0 }, faults.Select(f => f.DeviceAddress).ToArray());
+        }
+
+        [Fact]
+        public void V6PlaybackListsTheIndoorUnitsOfEveryC1Kind()
+        {
+            foreach (Type type in new[] { typeof(model.v6.IDU_D1x), typeof(model.v6.IDU_C1_Humidify), typeof(model.v6.IDU_C1_Hydraulic), typeof(model.v6.IDU_C1_Other) })
+            {
+                DatabaseUtil.CreateExpportTable(type.Name, type, SQLiteHelper.Db);
+            }
+            dal.v6.IDU_D1x_DAL.Instance.Save(new model.v6.IDU_D1x { DataFrames = 1, CreateDateTime = T0, Original_high_address = 0, Original_low_address = 1, IduDeviceType = (int)IduTypeEnum.G挂壁 });
+            dal.v6.IDU_C1_Humidify_DAL.Instance.Save(new model.v6.IDU_C1_Humidify { DataFrames = 1, CreateDateTime = T0, Original_high_address = 0, Original_low_address = 2, IduDeviceType = (int)IduTypeEnum.加湿器 });
+            dal.v6.IDU_C1_Hydraulic_DAL.Instance.Save(new model.v6.IDU_C1_Hydraulic { DataFrames = 1, CreateDateTime = T0, Original_high_address = 0, Original_low_address = 3, IduDeviceType = (int)IduTypeEnum.高温水力模块 });
+            dal.v6.IDU_C1_Other_DAL.Instance.Save(new model.v6.IDU_C1_Other { DataFrames = 1, CreateDateTime = T0, Original_high_address = 0, Original_low_address = 4, IduDeviceType = (int)IduTypeEnum.新风机 });
+
+            // As HistoricalDataHandlerV6 asks for the selected system's indoor units.
+            var units = dal.v6.SYS_E0_DAL.Instance.GetIduOnlineCount(0);
+            Assert.Equal(new[] { "1 " + IduTypeEnum.G挂壁, "2 " + IduTypeEnum.加湿器, "3 " + IduTypeEnum.高温水力模块, "4 " + IduTypeEnum.新风机 },
+                units.Select(u => u.Address + " " + u.IduType).ToArray());
+        }
+
+        [Fact]
+        public void PlaybackListsEveryIndoorUnitAlsoOnesWithoutA2EFrame()
+        {
+            Ordinary_IDU_20_0_DAL.Instance.Save(new Ordinary_IDU_20_0 { DataFrames = 1, CreateDateTime = T0, Original_system_address = 0, Original_device_address = 0 });
+            Ordinary_IDU_20_0_DAL.Instance.Save(new Ordinary_IDU_20_0 { DataFrames = 1, CreateDateTime = T0, Original_system_address = 0, Original_device_address = 1 });
+            Ordinary_IDU_2e_1_DAL.Instance.Save(new Ordinary_IDU_2e_1 { DataFrames = 1, CreateDateTime = T0, Original_system_address = 0, Original_device_address = 1, Binding_mid_addr = 5 });
+            FullHeat_IDU_20_0_DAL.Instance.Save(new FullHeat_IDU_20_0 { DataFrames = 1, CreateDateTime = T0, Original_system_address = 0, Original_device_address = 2 });
+
+            // As HistoricalDataHandlerV8.LoadIduOnline asks for the selected system's indoor units.
+            var units = Ordinary_IDU_20_0_DAL.Instance.GetIduOnlineCount(0);
+            Assert.Equal(new[] { "0 -1 ", "1 5 ", "2 -1 " + IduTypeEnum.全热交换器 }, units.Select(u => u.Address + " " + u.Mid_addr + " " + u.IduType).ToArray());
         }
     }
 }
