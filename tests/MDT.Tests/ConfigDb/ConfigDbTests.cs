@@ -149,6 +149,8 @@ namespace MDT.Tests.ConfigDb
             var language = SystemInfo.Instance.Language;
             SystemInfo.Instance.Language = LanguageEnum.ZH;
             SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
+            // The same code of another protocol (V6) first.
+            SQLiteHelper.ConfigDb.ExcuteNonQuery("insert into FaultCodeZH (FaultCode, FaultName, DeviceType, Versions) values ('E4', 'V6', 1, 1)");
             SQLiteHelper.ConfigDb.ExcuteNonQuery("insert into FaultCodeZH (FaultCode, DeviceType, Versions) values ('E4', 0, 0), ('E4', 1, 0), ('P1', 1, 0)");
             try
             {
@@ -157,6 +159,9 @@ namespace MDT.Tests.ConfigDb
                 Assert.Equal(("E4", 1), (found.Single().FaultCode, Convert.ToInt32(found.Single().DeviceType)));
                 // On opening nothing is chosen (index -1): every code is listed.
                 Assert.Equal(3, (await FaultCodeManageDAL.Instance.QueryDatas(JsonUtil.ToJson(new { FaultCode = "", DeviceType = -1 }))).Count);
+                // IduCard's lookup of the card's code: the current protocol's row.
+                var card = FaultCodeManageDAL.Instance.QueryData(JsonUtil.ToJson(new { FaultCode = "E4", DeviceType = 1 }));
+                Assert.Equal((0, (string)null), (Convert.ToInt32(card.Versions), card.FaultName));
             }
             finally
             {
