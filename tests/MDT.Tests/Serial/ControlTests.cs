@@ -47,6 +47,24 @@ namespace MDT.Tests.Serial
         }
     }
 
+    public class ControlValueTests
+    {
+        /// <summary>
+        /// A control entry merged from five byte parameters: the value set on it goes out most
+        /// significant byte first, and the byte above an int's four is 0.
+        /// </summary>
+        [Fact]
+        public void ValueSetOnAFiveByteEntry_SplitsMostSignificantFirstWithLeadingZero()
+        {
+            var entry = new ControlDeviceConfigData(new DeviceCommandParameterInformation { addr = 9 }, "2B_1", 0x2B);
+            for (int a = 10; a <= 13; a++) entry.AddDevParamDbObject(new DeviceCommandParameterInformation { addr = a });
+
+            entry.OnValueSet(0x01020304);
+
+            Assert.Equal(new[] { 0, 1, 2, 3, 4 }, entry.myDev_list.ConvertAll(d => d.valueToSet).ToArray());
+        }
+    }
+
     internal static class Bytes
     {
         public static byte[] Slice(this byte[] b, int count, int from = 0)
