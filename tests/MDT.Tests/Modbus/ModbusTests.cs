@@ -185,5 +185,42 @@ namespace MDT.Tests.Modbus
             Assert.Equal(-2146233088, tcp.HResult);
             Assert.Contains("exception code 2", rtu.Message);
         }
+
+        /// <summary>
+        /// FormParameterSetting's point-file import (RTU and TCP readers): a row whose access column
+        /// is left blank keeps its point with no access, and the rows after it are read too.
+        /// </summary>
+        [Fact]
+        public void PointFileImport_ARowWithoutTheAccessCellIsKeptAndTheNextRowsRead()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "mdt-points-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            var book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            var sheet = book.CreateSheet("points");
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("SlaveId");
+            for (int r = 1; r <= 2; r++)
+            {
+                var row = sheet.CreateRow(r);
+                double[] numbers = { 1, 3, r, 0, 2, 10 };
+                for (int c = 0; c < numbers.Length; c++) if (c != 3) row.CreateCell(c).SetCellValue(numbers[c]);
+                row.CreateCell(6).SetCellValue("℃");
+                row.CreateCell(7).SetCellValue("℉");
+                row.CreateCell(8).SetCellValue("temp" + r);
+                row.CreateCell(9).SetCellValue(0);
+                row.CreateCell(10).SetCellValue(100);
+                if (r == 2) row.CreateCell(11).SetCellValue("RW");
+            }
+            using (var stream = File.Create(file)) book.Write(stream);
+            try
+            {
+                foreach (var points in new[] { ExcelEx.ReadModbusConfigFiles(file), ExcelEx.ReadModbusTcpConfigFiles(file) })
+                {
+                    Assert.Equal(new[] { "temp1 0", "temp2 2" }, points.Select(p => p.ParametersName + " " + p.Operate).ToArray());
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }
