@@ -184,8 +184,7 @@ namespace handler
 
                 // Point values for this frame are written straight onto the shared point objects,
                 // so the monitoring view sees the replayed values.
-                SQLiteDataReader dataReader = ModbusPointDataDAL.Instance.GetAnyCol(JsonUtil.ToJson(new { frames }));
-
+                using (SQLiteDataReader dataReader = ModbusPointDataDAL.Instance.GetAnyCol(JsonUtil.ToJson(new { frames })))
                 while (dataReader.Read())
                 {
                     // Column 2 holds the point id; rows with no matching point are skipped.
