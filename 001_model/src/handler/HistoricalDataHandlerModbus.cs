@@ -99,9 +99,9 @@ namespace handler
                 }
 
                 //Refresh modbus data
-                SQLiteDataReader dataReader = ModbusPointDataDAL.Instance.GetAnyCol(JsonUtil.ToJson(new { frames }));
                 // Each row is matched to a point by the id in column 2; rows whose id has no point
                 // are skipped.
+                using (SQLiteDataReader dataReader = ModbusPointDataDAL.Instance.GetAnyCol(JsonUtil.ToJson(new { frames })))
                 while (dataReader.Read())
                 {
                     ModbusDevicePointInfo modbusDeviceInfo = modbusDevicePoints.FirstOrDefault(f => f.Id.Equals(dataReader[2].ToString()));
@@ -143,8 +143,8 @@ namespace handler
                 {
                     modbusTcpDevicePoints = modbus.ModbusTcpPointDataDAL.Instance.GetParameterData();
                 }
-                SQLiteDataReader tcpDataReader = modbus.ModbusTcpPointDataDAL.Instance.GetAnyCol(JsonUtil.ToJson(new { frames }));
                 // TCP rows are read with a fixed layout: value at 3, time at 5.
+                using (SQLiteDataReader tcpDataReader = modbus.ModbusTcpPointDataDAL.Instance.GetAnyCol(JsonUtil.ToJson(new { frames })))
                 while (tcpDataReader.Read())
                 {
                     ModbusDevicePointInfo modbusTcpPointInfo = modbusTcpDevicePoints.FirstOrDefault(f => f.Id.Equals(tcpDataReader[2].ToString()));
