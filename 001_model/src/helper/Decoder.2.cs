@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 
 namespace helper
@@ -414,7 +415,7 @@ namespace helper
                             // text that double.Parse cannot read as a number.
                             string host_electric_str = Convert.ToString(response_7a_0[11], 16).PadLeft(2, '0') + Convert.ToString(response_7a_0[10], 16).PadLeft(2, '0') + Convert.ToString(response_7a_0[9], 16).PadLeft(2, '0') + "." + Convert.ToString(response_7a_0[8], 16).PadLeft(2, '0');
 
-                            odu_7a_0.Host_electric = double.Parse(host_electric_str);          //主机电流
+                            odu_7a_0.Host_electric = double.Parse(host_electric_str, CultureInfo.InvariantCulture);          //主机电流
                         }
                     }
                     // Same four-byte layout as the host current, at indices 12..15. The same rule
@@ -424,7 +425,7 @@ namespace helper
                         if (response_7a_0[12] != 255 && response_7a_0[13] != 255 && response_7a_0[14] != 255 && response_7a_0[15] != 255)
                         {
                             string slave1_electric_str = Convert.ToString(response_7a_0[15], 16).PadLeft(2, '0') + Convert.ToString(response_7a_0[14], 16).PadLeft(2, '0') + Convert.ToString(response_7a_0[13], 16).PadLeft(2, '0') + "." + Convert.ToString(response_7a_0[12], 16).PadLeft(2, '0');
-                            odu_7a_0.Slave1_electric = double.Parse(slave1_electric_str);       //从机1电流 
+                            odu_7a_0.Slave1_electric = double.Parse(slave1_electric_str, CultureInfo.InvariantCulture);       //从机1电流 
                         }
                     }
                     if (data_length >= 19)
@@ -432,7 +433,7 @@ namespace helper
                         if (response_7a_0[16] != 255 && response_7a_0[17] != 255 && response_7a_0[18] != 255 && response_7a_0[19] != 255)
                         {
                             string slave2_electric_str = Convert.ToString(response_7a_0[19], 16).PadLeft(2, '0') + Convert.ToString(response_7a_0[18], 16).PadLeft(2, '0') + Convert.ToString(response_7a_0[17], 16).PadLeft(2, '0') + "." + Convert.ToString(response_7a_0[16], 16).PadLeft(2, '0');
-                            odu_7a_0.Slave2_electric = double.Parse(slave2_electric_str);          //从机2电流 
+                            odu_7a_0.Slave2_electric = double.Parse(slave2_electric_str, CultureInfo.InvariantCulture);          //从机2电流 
                         }
                     }
                     if (data_length >= 23)
@@ -441,7 +442,7 @@ namespace helper
                         {
                             string slave3_electric_str = Convert.ToString(response_7a_0[23], 16).PadLeft(2, '0') + Convert.ToString(response_7a_0[22], 16).PadLeft(2, '0') + Convert.ToString(response_7a_0[21], 16).PadLeft(2, '0') + "." + Convert.ToString(response_7a_0[20], 16).PadLeft(2, '0');
                             // The slave 3 current is stored in Slave3_electric2.
-                            odu_7a_0.Slave3_electric2 = double.Parse(slave3_electric_str);          //从机3电流 
+                            odu_7a_0.Slave3_electric2 = double.Parse(slave3_electric_str, CultureInfo.InvariantCulture);          //从机3电流 
                         }
                     }
                     if (data_length >= 25)
