@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using log4net;
 using model.v6;
 using model;
@@ -226,7 +227,7 @@ namespace helper
                         // the fraction. For example, 10=0x00, 9=0x12, 8=0x34, 7=0x25 builds
                         // "001234.25", which gives 1234.25.
                         string number = response_EA[10].ToString("X2").PadLeft(2, '0') + response_EA[9].ToString("X2").PadLeft(2, '0') + response_EA[8].ToString("X2").PadLeft(2, '0') + "." + response_EA[7].ToString("X2").PadLeft(2, '0');
-                        sysInfo.MasterDeviceElectricity = Convert.ToDouble(number);
+                        sysInfo.MasterDeviceElectricity = Convert.ToDouble(number, CultureInfo.InvariantCulture);
                     }
                 }
                 //读取11（低），12（中），13（高），14（小数）个字节：从机1功率 
@@ -235,7 +236,7 @@ namespace helper
                     if ((response_EA[11] != 0xFF) && (response_EA[12] != 0xFF) && (response_EA[13] != 0xFF) && (response_EA[14] != 0xFF))
                     {
                         string number = response_EA[14].ToString("X2").PadLeft(2, '0') + response_EA[13].ToString("X2").PadLeft(2, '0') + response_EA[12].ToString("X2").PadLeft(2, '0') + "." + response_EA[11].ToString("X2").PadLeft(2, '0');
-                        sysInfo.Slave1DeviceElectricity = Convert.ToDouble(number);
+                        sysInfo.Slave1DeviceElectricity = Convert.ToDouble(number, CultureInfo.InvariantCulture);
                     }
                 }
                 //读取15（低），16（中），17（高），18（小数）个字节：从机2功率  
@@ -244,7 +245,7 @@ namespace helper
                     if ((response_EA[15] != 0xFF) && (response_EA[16] != 0xFF) && (response_EA[17] != 0xFF) && (response_EA[18] != 0xFF))
                     {
                         string number = response_EA[18].ToString("X2").PadLeft(2, '0') + response_EA[17].ToString("X2").PadLeft(2, '0') + response_EA[16].ToString("X2").PadLeft(2, '0') + "." + response_EA[15].ToString("X2").PadLeft(2, '0');
-                        sysInfo.Slave2DeviceElectricity = Convert.ToDouble(number);
+                        sysInfo.Slave2DeviceElectricity = Convert.ToDouble(number, CultureInfo.InvariantCulture);
                     }
                 }
                 //读取19（低），20（中），21（高），22（小数）个字节：从机3功率  
@@ -253,7 +254,7 @@ namespace helper
                     if ((response_EA[19] != 0xFF) && (response_EA[20] != 0xFF) && (response_EA[21] != 0xFF) && (response_EA[22] != 0xFF))
                     {
                         string number = response_EA[22].ToString("X2").PadLeft(2, '0') + response_EA[21].ToString("X2").PadLeft(2, '0') + response_EA[20].ToString("X2").PadLeft(2, '0') + "." + response_EA[19].ToString("X2").PadLeft(2, '0');
-                        sysInfo.Slave3DeviceElectricity = Convert.ToDouble(number);
+                        sysInfo.Slave3DeviceElectricity = Convert.ToDouble(number, CultureInfo.InvariantCulture);
                     }
                 }
 
