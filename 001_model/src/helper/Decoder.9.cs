@@ -22,7 +22,7 @@ namespace helper
             {
                 return fullHeat_IDU_2E_1;
             }
-            if (response_2e_1.Length < 6)
+            if (response_2e_1.Length < 7)
             {
                 return null;
             }
@@ -508,7 +508,7 @@ namespace helper
             {
                 return sys_2b;
             }
-            if (response_2b.Length < 6)
+            if (response_2b.Length < 7)
             {
                 return null;
             }
@@ -566,7 +566,7 @@ namespace helper
         public static IDU_2a_0 Decoder_IDU_2a_0(byte[] response_2a_0)
         {
             IDU_2a_0 iDU_2A_0 = null;
-            if (response_2a_0 == null || response_2a_0.Length < 6)
+            if (response_2a_0 == null || response_2a_0.Length < 7)
             {
                 return null;
             }
@@ -616,7 +616,7 @@ namespace helper
         public static IDU_2a_2 Decoder_IDU_2a_2(byte[] response_2a_2)
         {
             IDU_2a_2 iDU_2A_2 = null;
-            if (response_2a_2 == null || response_2a_2.Length < 6)
+            if (response_2a_2 == null || response_2a_2.Length < 7)
             {
                 return null;
             }
