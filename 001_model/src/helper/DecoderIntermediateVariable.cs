@@ -167,7 +167,7 @@ namespace helper
                             }
                             else if (item.Bytes == 4)
                             {
-                                if (stop >= start + item.Bitnum + 3)
+                                if (stop > start + item.Bitnum + 3)
                                 {
                                     double character = 0;
                                     if (item.IsUint)
