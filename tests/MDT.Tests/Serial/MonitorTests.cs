@@ -154,6 +154,81 @@ namespace MDT.Tests.Serial
             }
         }
 
+        /// <summary>An earlier unanswered query leaves the shared retry counter at its maximum; the outdoor query still waits for a reply.</summary>
+        [Fact]
+        public void V6_OduOnlineQueryAfterAnUnansweredQuery_WaitsForTheReply()
+        {
+            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V6;
+            bool answer = false;
+            // The E0 reply of the V6 test above (ODU 0 online), sent 100 ms after the query.
+            Unit.Use(q =>
+            {
+                if (q[2] != 0xE0 || !answer) return null;
+                System.Threading.Thread.Sleep(100);
+                var r = new byte[] { 0xAA, 0xE0, 0x00, 0x80, 0x80, 0x00, 8, 0, 0x01, 0, 0, 0, 37, 0, 90, 0, 0x55 };
+                r[15] = Unit.Sum(r, 1, 14);
+                return r;
+            });
+            var v6 = V6MonitorDeviceHandler.Instance;
+            MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = v6;
+            DeviceParameterConfigHandler.Init(ProtocolVersionEnum.V6);
+
+            Assert.False(v6.QuerySystemInfo(0));
+            answer = true;
+            Assert.Equal(new[] { 0 }, v6.GetOduOnlineInfo(0).ToArray());
+        }
+
+        /// <summary>The system view's outdoor-error column names the faulted outdoor units of a 70 frame (byte 9 bits 4-7).</summary>
+        [Theory]
+        [InlineData(0x41, "2")]
+        [InlineData(0xA1, "1,3")]
+        public void V8_SystemView_NamesTheFaultedOutdoorUnits(byte onlineAndError, string expected)
+        {
+            SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V8;
+            SystemInfo.Instance.SystemAddress = 0;
+            var v8 = V8MonitorDeviceHandler.Instance;
+            MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = v8;
+            DeviceParameterConfigHandler.Init(ProtocolVersionEnum.V8);
+            v8.LoadParameter(true);
+            v8.CreateView();
+
+            v8.LoadSystemViewData(Decoder.Decoder_70_0(Unit.V8(0x70, 0x80, 0x10, 0x00, 0, onlineAndError, 0, 7)), 0);
+            Assert.True(Unit.WaitFor(() => expected.Equals(Cell(v8.GetSystemAllData(), "Is_odu_error")?.ToString())));
+        }
+
+        /// <summary>Fields decoded from their own page and bytes: 70 page 2, the V6 E0 monitoring signals of byte 22.</summary>
+        [Fact]
+        public void Decoders_70Page2AndE0Signals()
+        {
+            // 70 page 2: PS1 0x03E8 = 1000 => 10.
+            ODU_70_2 page2 = Decoder.Decoder_70_2(Unit.V8(0x70, 0x80, 0x10, 0x02, 0xE8, 0x03));
+            Assert.NotNull(page2);
+            Assert.Equal(10.0, page2.Major_MS_PS1);
+
+            // E0 with L=16 (bytes 7..22), byte 22 = 0x04: only the third signal, ability down.
+            var e0 = new byte[25];
+            e0[0] = 0xAA; e0[1] = 0xE0; e0[3] = 0x80; e0[4] = 0x80; e0[6] = 16; e0[22] = 0x04; e0[24] = 0x55;
+            e0[23] = Unit.Sum(e0, 1, 22);
+            model.v6.SYS_E0 sys = DecoderV6.Decoder_E0(e0);
+            Assert.Equal(new int?[] { 0, 0, 1, 0, 0 }, new[] { sys.AntiCondensationSignal, sys.RefrigerantHeatDissipationProtectionSignal,
+                sys.AbilityDownSignal, sys.ShutdownOfHydraulicModuleSignal, sys.StartOfHydraulicModuleSignal });
+        }
+
+        /// <summary>
+        /// Full-heat 2f page 0 (bytes 8..21): the support flags come from byte 16 (not the major
+        /// version at 8), and byte 21 is split into serial and tunnel count in Idu_mode 1 (byte 12), whatever the machine type (byte 10).
+        /// </summary>
+        [Theory]
+        [InlineData(1, 0, null)]
+        [InlineData(0, 1, 2)]
+        public void Decoders_FullHeat2f_SupportByteAndMode(byte machineType, byte mode, int? tunnels)
+        {
+            var fh = Decoder.Decoder_FullHeat_IDU_2f_0(Unit.V8(0x2F, 0x01, 0x20, 0x00, 1, 0, machineType, 0, mode, 0, 0, 0, 0x02, 0, 0, 0, 0, 0x21));
+            Assert.Equal(0, Convert.ToInt32(fh.Is_support_exhaust_air));
+            Assert.Equal(1, Convert.ToInt32(fh.Is_support_bypass));
+            Assert.Equal(tunnels, fh.Tunnel_count);
+        }
+
         [Fact]
         public void ProtocolProbe1F_ReadsVersionFromThe7FReply()
         {
