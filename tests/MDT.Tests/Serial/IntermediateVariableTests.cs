@@ -62,5 +62,21 @@ namespace MDT.Tests.Serial
                 iv.InitIntermediateVariableConfig(true, false);
             }
         }
+
+        /// <summary>A variable whose last byte falls on the stop byte (0x55) of a short reply is left out, not read from the terminator.</summary>
+        [Theory]
+        [InlineData(1, 3)]
+        [InlineData(2, 2)]
+        [InlineData(4, 0)]
+        public void ShortReply_VariableEndingOnTheStopByteIsLeftOut(int bytes, int bitnum)
+        {
+            // Data from index 2; the stop byte is at 5.
+            var reply = new byte[] { 0xAA, 0xC0, 0x01, 0x17, 0x00, 0x55 };
+            var config = new List<IntermediateVariableConfigEntity>
+            {
+                new IntermediateVariableConfigEntity { Keys = "T", ParametersName = "T", Bytes = bytes, Bitnum = bitnum, IsUint = true }
+            };
+            Assert.Empty(DecoderIntermediateVariable.Decoder_IntermediateVariable(reply, config));
+        }
     }
 }
