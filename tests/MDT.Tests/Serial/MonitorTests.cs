@@ -229,6 +229,27 @@ namespace MDT.Tests.Serial
             Assert.Equal(tunnels, fh.Tunnel_count);
         }
 
+        /// <summary>The packed-decimal currents (7a pages 0 and 1, V6 EA) decode alike where the decimal separator is a comma.</summary>
+        [Fact]
+        public void Decoders_PackedDecimalCurrents_UnderACommaCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                // Four bytes, low first: 0x25 0x34 0x12 0x00 => "001234.25".
+                Assert.Equal(1234.25, Decoder.Decoder_ODU_7a_0(Unit.V8(0x7A, 0x80, 0x10, 0x00, 0x25, 0x34, 0x12, 0x00)).Host_electric);
+                Assert.Equal(1234.25, Decoder.Decoder_ODU_7a_1(Unit.V8(0x7A, 0x80, 0x10, 0x01, 0x25, 0x34, 0x12, 0x00)).Host_AC_electric);
+                var ea = new byte[] { 0xAA, 0xEA, 0x00, 0x80, 0x80, 0x00, 4, 0x25, 0x34, 0x12, 0x00, 0, 0x55 };
+                ea[11] = Unit.Sum(ea, 1, 10);
+                Assert.Equal(1234.25, DecoderV6.Decoder_EA(ea).MasterDeviceElectricity);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         [Fact]
         public void ProtocolProbe1F_ReadsVersionFromThe7FReply()
         {
