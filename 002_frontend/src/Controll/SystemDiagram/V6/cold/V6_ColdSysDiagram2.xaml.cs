@@ -249,10 +249,9 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                 // Bar height grows linearly with speed. A speed of 100 gives 48.67 and 0 collapses
                 // the bar.
                 odu_compressor1Bakckground.Height = 0.4867 * speed;
-                // Both compressors feed the same flow switch. The most recent speed event from
-                // either one decides whether the pipes animate, so a 0 from one compressor stops
-                // the flow even while the other reports a speed.
-                INVRunSttaus(speed > 0);
+                // Both compressors feed the same flow switch. Each speed event also consults the
+                // other compressor's last speed, so the flow stops only when both are at 0.
+                INVRunSttaus(speed > 0 || Odu_CompressorSpeed2 > 0);
             }));
         }
 
@@ -261,7 +260,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
             Dispatcher.Invoke(new Action(() =>
             {
                 odu_compressor2Bakckground.Height = 0.4867 * speed;
-                INVRunSttaus(speed > 0);
+                INVRunSttaus(speed > 0 || Odu_CompressorSpeed1 > 0);
             }));
         }
 
