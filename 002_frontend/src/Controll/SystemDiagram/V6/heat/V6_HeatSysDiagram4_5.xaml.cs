@@ -280,9 +280,9 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 				// The bar height grows linearly with compressor speed, e.g. speed 100 gives a
 				// height of 48.67. A negative speed would give a negative height.
 				this.odu_compressor1Bakckground.Height = 0.4867 * speed;
-				// Both compressors call INVRunSttaus with only their own speed. Whichever
-				// compressor reports last decides whether the main lines run or are all stopped.
-				INVRunSttaus(speed > 0);
+				// Both compressors call INVRunSttaus with their own speed and the other
+				// compressor's last speed, so the main lines stop only when both are at 0.
+				INVRunSttaus(speed > 0 || Odu_CompressorSpeed2 > 0);
 			});
 		}
 		//室外压缩机2
@@ -291,7 +291,7 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 			this.Dispatcher.Invoke(() =>
 			{
 				this.odu_compressor2Bakckground.Height = 0.4867 * speed;
-				INVRunSttaus(speed > 0);
+				INVRunSttaus(speed > 0 || Odu_CompressorSpeed1 > 0);
 			});
 		}
 		//SV4 ON主图显示V066，OFF显示V065图片
