@@ -269,7 +269,7 @@ namespace frontend.Controll.SystemDiagram.V6.cold
                 odu_compressor1Bakckground.Height = 0.4867 * speed;
                 // Both compressor handlers drive the same pipe state. The pipe colours and the
                 // valve checks themselves use only Odu_CompressorSpeed1.
-                INVRunSttaus(speed > 0); 
+                INVRunSttaus(speed > 0 || Odu_CompressorSpeed2 > 0); 
             });
         }
 
