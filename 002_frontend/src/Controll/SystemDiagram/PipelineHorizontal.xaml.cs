@@ -19,6 +19,7 @@ namespace frontend.Controll.SystemDiagram
         /// 0.5 too.
         /// </summary>
         private double _speed =0.5;
+        private OrientationEnum? _direction;
         private Storyboard storyBoard1;
         private Storyboard storyBoard2;
         private SolidColorBrush bordBackground;
@@ -66,16 +67,30 @@ namespace frontend.Controll.SystemDiagram
         }
 
         /// <summary>
-        /// Starting both on the same property lets the one begun last take over, so storyBoard2's
-        /// direction shows.
+        /// Only the board for the last set Direction is begun; storyBoard2 until a Direction is set.
         /// </summary>
         public void Start()
         {
 
             bord.Background = this.bordBackground;
-            storyBoard1.Begin(this.flow, true);
-            storyBoard2.Begin(this.flow, true);
+            BeginFlow();
 
+        }
+
+        private void BeginFlow()
+        {
+            if (_speed <= 0)
+            {
+                return;
+            }
+            if (_direction == 0)
+            {
+                storyBoard1.Begin(this.flow, true);
+            }
+            else
+            {
+                storyBoard2.Begin(this.flow, true);
+            }
         }
 
         /// <summary>
@@ -110,15 +125,14 @@ namespace frontend.Controll.SystemDiagram
                     return;
                 }
 
-                // Restarting applies the new ratio at once; like Start, both boards begin and the
-                // second one controls the line.
+                // Restarting applies the new ratio at once; like Start, only the board for the set
+                // Direction begins.
                 storyBoard1.Stop();
                 storyBoard2.Stop();
                 storyBoard1.SpeedRatio = _speed = value;
                 storyBoard2.SpeedRatio = _speed = value;
 
-                storyBoard1.Begin(this.flow, true);
-                storyBoard2.Begin(this.flow, true);
+                BeginFlow();
 
             }
         }
@@ -140,14 +154,8 @@ namespace frontend.Controll.SystemDiagram
             {
                 // Value 0 runs storyBoard1 (offset towards -30); any other value runs storyBoard2.
                 // The other board is not stopped first.
-                if (value == 0)
-                {
-                    storyBoard1.Begin(this.flow, true);
-                }
-                else
-                {
-                    storyBoard2.Begin(this.flow, true);
-                }
+                _direction = value;
+                BeginFlow();
             }
         }
     }
