@@ -388,9 +388,10 @@ namespace frontend.Controll.SystemDiagram
                     pipeline2_25.Stop();
                     pipeline2_26.Stop();
                 }
-                // Above 17 the whole group is first coloured and animated. The checks below then
-                // stop the branches whose valve reads "OFF", so they must stay after this block.
-                if (value > 17)
+                // Above 17 with the unit running and a valve on, the whole group is first coloured
+                // and animated. The checks below then stop the branches whose valve reads "OFF", so
+                // they must stay after this block.
+                if (oduRunmode != SystemDiagramRunmode.关机 && value > 17 && !(Odu_Sv5.Equals("OFF") && Odu_Sv8A.Equals("OFF") && Odu_Sv8B.Equals("OFF")))
                 {
                     pipeline2_16.SetColor = colorHeat_Shallow;
                     pipeline2_16.Direction = OrientationEnum.Reverse;
