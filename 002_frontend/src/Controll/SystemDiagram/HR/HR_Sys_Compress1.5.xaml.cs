@@ -114,10 +114,9 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         pipeline10_4.Stop();
                         pipeline10_5.Stop();
+                        pipeline10_6.Stop();
+                        pipeline10_7.Stop();
                         pipeline10_11.Stop();
-                        // Only pipes 10_4, 10_5, 10_11 and 10_13 are stopped here. Pipes 10_6 and
-                        // 10_7 stay as the idle check or an earlier call left them, so a closed
-                        // valve in cooling with compressor 1 running can leave them animated.
                         pipeline10_13.Stop();
                     }
 
@@ -181,6 +180,8 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         pipeline10_4.Stop();
                         pipeline10_5.Stop();
+                        pipeline10_6.Stop();
+                        pipeline10_7.Stop();
                         pipeline10_11.Stop();
                     }
 
@@ -373,6 +374,8 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         pipeline11_4.Stop();
                         pipeline11_5.Stop();
+                        pipeline11_6.Stop();
+                        pipeline11_7.Stop();
                         pipeline11_11.Stop();
                     }
 
@@ -429,6 +432,8 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         pipeline11_4.Stop();
                         pipeline11_5.Stop();
+                        pipeline11_6.Stop();
+                        pipeline11_7.Stop();
                         pipeline11_11.Stop();
                     }
 
@@ -615,6 +620,8 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         pipeline12_4.Stop();
                         pipeline12_5.Stop();
+                        pipeline12_6.Stop();
+                        pipeline12_7.Stop();
                         pipeline12_11.Stop();
                     }
 
@@ -671,6 +678,8 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         pipeline12_4.Stop();
                         pipeline12_5.Stop();
+                        pipeline12_6.Stop();
+                        pipeline12_7.Stop();
                         pipeline12_11.Stop();
                     }
 
