@@ -241,13 +241,14 @@ namespace frontend.Controll.SystemDiagram.HR
                 #endregion
                 #region вҳ… Cool Mode
                 // A closed valve (value exactly 0) in the cooling modes stops pipes even if the
-                // compressors are off. This block does not stop 9_6 and 9_7, so their previous
-                // state is kept unless zero mode has already stopped them.
+                // compressors are off.
                 if ((value == 0) && SystemRunmode_cool.Contains(iduRunmode_1)) // Cool Mode, Cooling Only, Dehum
                 {
                     // Liquid Pipe
                     pipeline9_4.Stop();      // Liquid Pipe
                     pipeline9_5.Stop();      // Liquid Pipe
+                    pipeline9_6.Stop();      // Liquid Pipe
+                    pipeline9_7.Stop();      // Liquid Pipe
                     pipeline9_11.Stop();    // Liquid Pip
                 }
                 #endregion
@@ -411,6 +412,8 @@ namespace frontend.Controll.SystemDiagram.HR
                         // Liquid Pipe
                         pipeline10_4.Stop();    // Liquid Pipe
                         pipeline10_5.Stop();    // Liquid Pipe
+                        pipeline10_6.Stop();    // Liquid Pipe
+                        pipeline10_7.Stop();    // Liquid Pipe
                         pipeline10_11.Stop();   // Liquid Pipe
                         pipeline10_13.Stop();   // Liquid Pipe
                     }
@@ -483,6 +486,8 @@ namespace frontend.Controll.SystemDiagram.HR
                         // Liquid Pipe
                         pipeline10_4.Stop();    // Liquid Pipe
                         pipeline10_5.Stop();    // Liquid Pipe
+                        pipeline10_6.Stop();    // Liquid Pipe
+                        pipeline10_7.Stop();    // Liquid Pipe
                         pipeline10_11.Stop();   // Liquid Pipe
                     }
 
@@ -707,6 +712,8 @@ namespace frontend.Controll.SystemDiagram.HR
                         // Liquid Pipe
                         pipeline11_4.Stop();    // Liquid Pipe
                         pipeline11_5.Stop();    // Liquid Pipe
+                        pipeline11_6.Stop();    // Liquid Pipe
+                        pipeline11_7.Stop();    // Liquid Pipe
                         pipeline11_11.Stop();   // Liquid Pipe
                     }
                     #endregion
@@ -780,6 +787,8 @@ namespace frontend.Controll.SystemDiagram.HR
                         // Liquid Pipe
                         pipeline11_4.Stop();    // Liquid Pipe
                         pipeline11_5.Stop();    // Liquid Pipe
+                        pipeline11_6.Stop();    // Liquid Pipe
+                        pipeline11_7.Stop();    // Liquid Pipe
                         pipeline11_11.Stop();   // Liquid Pipe
                     }
                     #endregion
