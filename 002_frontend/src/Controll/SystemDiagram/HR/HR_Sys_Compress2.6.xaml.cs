@@ -48,6 +48,7 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         this.pipeline12_4.Stop();
                         this.pipeline12_5.Stop();
+                        this.pipeline12_6.Stop();
                         this.pipeline12_7.Stop();
                         this.pipeline12_11.Stop();
                     }
@@ -98,6 +99,8 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         this.pipeline12_4.Stop();
                         this.pipeline12_5.Stop();
+                        this.pipeline12_6.Stop();
+                        this.pipeline12_7.Stop();
                         this.pipeline12_11.Stop();
                     }
                     if (value == 0 && iduRunmode_4 == SystemDiagramRunmode.制热)
@@ -257,10 +260,11 @@ namespace frontend.Controll.SystemDiagram.HR
                 {
                     this.pipeline14_4.Stop();
                     this.pipeline14_5.Stop();
+                    this.pipeline14_6.Stop();
+                    this.pipeline14_7.Stop();
                     this.pipeline14_11.Stop();
                 }
-                // Valve closed while heating stops all of segments 4–7, unlike the
-                // closed-while-cooling case, which leaves 6 and 7 running.
+                // Valve closed while heating stops all of segments 4–7.
                 if (value == 0 && iduRunmode_5 == SystemDiagramRunmode.制热)
                 {
                     this.pipeline14_4.Stop();
@@ -349,6 +353,8 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         this.pipeline15_4.Stop();
                         this.pipeline15_5.Stop();
+                        this.pipeline15_6.Stop();
+                        this.pipeline15_7.Stop();
                         this.pipeline15_11.Stop();
                     }
                     if (value == 0 && iduRunmode_5 == SystemDiagramRunmode.制热)
@@ -389,6 +395,8 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         this.pipeline15_4.Stop();
                         this.pipeline15_5.Stop();
+                        this.pipeline15_6.Stop();
+                        this.pipeline15_7.Stop();
                         this.pipeline15_11.Stop();
                     }
                     if (value == 0 && iduRunmode_6 == SystemDiagramRunmode.制热)
