@@ -860,6 +860,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline11_1.Stop();
                         pipeline11_2.Stop();
                         pipeline11_3.Stop();
+                        pipeline11_14.Stop();
                     }
                     #endregion
 
