@@ -152,6 +152,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline12_1.Stop();
                         this.pipeline12_2.Stop();
                         this.pipeline12_3.Stop();
+                        this.pipeline12_14.Stop();
                     }
                     // The 2250 branches stop the opposite segments before colouring, so only a
                     // single segment stays animated.
@@ -445,6 +446,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         this.pipeline15_1.Stop();
                         this.pipeline15_2.Stop();
                         this.pipeline15_3.Stop();
+                        this.pipeline15_14.Stop();
                     }
                     if (value == 2250 && SystemRunmode_cool.Contains(iduRunmode_5) && (this.Odu_CompressorSpeed1 > 0 || this.Odu_CompressorSpeed2 > 0))
                     {
