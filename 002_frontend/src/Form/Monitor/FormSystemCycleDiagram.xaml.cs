@@ -217,7 +217,7 @@ namespace frontend.Form.Monitor
                     default:
                         break;
                 }
-                control_SystemDiagramV8.ResetMs_Merge();
+                control_SystemDiagramV8?.ResetMs_Merge();
                 LoadIduLoad_Ms();
             };
             selectIduImg_ms.MouseLeftButtonDown += (s, e) =>
