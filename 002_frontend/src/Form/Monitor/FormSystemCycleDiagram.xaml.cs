@@ -1334,8 +1334,7 @@ namespace frontend.Form.Monitor
                 control_SystemDiagramV8.Ms_ExvD4 = util.Extensions.ToInt(Math.Round((util.Extensions.ToDouble(ms_row?[$"Ms_exv{control_SystemDiagramV8.Idu_Ms_Pipeorifice_4 + 1}_D"]) * 0.01) * (util.Extensions.ToDouble(ms_row?["ExvnD_opening"]))));
                 control_SystemDiagramV8.Ms_ExvC4_Name = $"EEVC-{control_SystemDiagramV8.Idu_Ms_Pipeorifice_4}";
                 control_SystemDiagramV8.Ms_ExvD4_Name = $"EEVD-{control_SystemDiagramV8.Idu_Ms_Pipeorifice_4}";
-                // The merge flag for slot 4 is read from the orifice of slot 3, not slot 4.
-                control_SystemDiagramV8.Ms_Merge_4 = GetMerge(control_SystemDiagramV8.Idu_Ms_Pipeorifice_3, ms_row);
+                control_SystemDiagramV8.Ms_Merge_4 = GetMerge(control_SystemDiagramV8.Idu_Ms_Pipeorifice_4, ms_row);
                 control_SystemDiagramV8.Idu_Address_4 = System.Convert.ToInt32(row["Idu"]);
             }
         }
