@@ -177,10 +177,9 @@ namespace frontend.Controll
             {
                 string faultCode = errorCode.Content.ToString();
                 // A leading digit becomes x before lookup, e.g. "3E01" becomes "xE01".
-                // string.Replace changes every occurrence of that digit.
                 if (RegularUtil.IsNumber(faultCode.Substring(0, 1)))
                 {
-                    faultCode = faultCode.Replace(faultCode.Substring(0, 1), "x");
+                    faultCode = "x" + faultCode.Substring(1);
                 }
                 else if (faultCode.Substring(0, 2).Equals("AA"))
                 {
