@@ -398,7 +398,9 @@ namespace frontend
 
             txt_month.Text = txt_month.Text.PadLeft(2, '0');
             string monthStr = txt_year.Text + "-" + txt_month.Text + "-" + txt_day.Text;
-            DateTime cT = Convert.ToDateTime(monthStr);
+            DateTime cT;
+            if (!DateTime.TryParse(monthStr, out cT))
+                return;
             calDate.SelectedDate = cT;
         }
 
@@ -421,7 +423,9 @@ namespace frontend
 
             txt_day.Text = txt_day.Text.PadLeft(2, '0');
             string monthStr = txt_year.Text + "-" + txt_month.Text + "-" + txt_day.Text;
-            DateTime cT = Convert.ToDateTime(monthStr);
+            DateTime cT;
+            if (!DateTime.TryParse(monthStr, out cT))
+                return;
             calDate.SelectedDate = cT;
         }
     }
