@@ -811,9 +811,8 @@ namespace frontend.Form
         {
             foreach (var series in pointLineSeriesList)
             {
-                // Series are matched with Contains on the tag, so a field name that is a substring
-                // of another field recolours both.
-                if (series.Tag.ToString().Contains(propertyEntity.Value))
+                // Series are matched by their exact field name.
+                if (propertyEntity.Value.Equals(((PointLineSeriesEx)series).Fields))
                 {
                     series.LineStyle.Color = propertyEntity.Colors.Color;
                 }
