@@ -2413,8 +2413,7 @@ namespace frontend.Form
                 }
                 else if (inputAreaValue.Length <= 0 && searchValue.Length > 0)
                 {
-                    list = this.modbusTcpDevicePointList.Where(w => (w.DeviceName.Contains(searchValue, StringComparison.OrdinalIgnoreCase) || w.ParametersName.Contains(searchValue, StringComparison.OrdinalIgnoreCase)) 
-                    && w.ParametersName.Contains(condition, StringComparison.OrdinalIgnoreCase)).ToList();
+                    list = this.modbusTcpDevicePointList.Where(w => w.DeviceName.Contains(searchValue, StringComparison.OrdinalIgnoreCase) || w.ParametersName.Contains(searchValue, StringComparison.OrdinalIgnoreCase)).ToList();
                 }
                 else if (inputAreaValue.Length > 0 && searchValue.Length > 0)
                 {
@@ -2477,8 +2476,7 @@ namespace frontend.Form
                 }
                 else if (inputAreaValue.Length <= 0 && searchValue.Length > 0)
                 {
-                    list = this.modbusTcpDevicePointList.Where(w => (w.DeviceName.Contains(searchValue, StringComparison.OrdinalIgnoreCase) || w.ParametersName.Contains(searchValue, StringComparison.OrdinalIgnoreCase))
-                    && w.ParametersName.Contains(condition, StringComparison.OrdinalIgnoreCase)).ToList();
+                    list = this.modbusTcpDevicePointList.Where(w => w.DeviceName.Contains(searchValue, StringComparison.OrdinalIgnoreCase) || w.ParametersName.Contains(searchValue, StringComparison.OrdinalIgnoreCase)).ToList();
                 }
                 else if (inputAreaValue.Length > 0 && searchValue.Length > 0)
                 {
@@ -2541,8 +2539,7 @@ namespace frontend.Form
                 }
                 else if (inputAreaValue.Length <= 0 && searchValue.Length > 0)
                 {
-                    list = this.modbusDevicePointList.Where(w => (w.DeviceName.Contains(searchValue, StringComparison.OrdinalIgnoreCase) || w.ParametersName.Contains(searchValue, StringComparison.OrdinalIgnoreCase))
-                    && w.ParametersName.Contains(condition, StringComparison.OrdinalIgnoreCase)).ToList();
+                    list = this.modbusDevicePointList.Where(w => w.DeviceName.Contains(searchValue, StringComparison.OrdinalIgnoreCase) || w.ParametersName.Contains(searchValue, StringComparison.OrdinalIgnoreCase)).ToList();
                 }
                 else if (inputAreaValue.Length > 0 && searchValue.Length > 0)
                 {
@@ -2605,8 +2602,7 @@ namespace frontend.Form
                 }
                 else if (inputAreaValue.Length <= 0 && searchValue.Length > 0)
                 {
-                    list = this.modbusTcpDevicePointList.Where(w => (w.DeviceName.Contains(searchValue, StringComparison.OrdinalIgnoreCase) || w.ParametersName.Contains(searchValue, StringComparison.OrdinalIgnoreCase))
-                    && w.ParametersName.Contains(condition, StringComparison.OrdinalIgnoreCase)).ToList();
+                    list = this.modbusTcpDevicePointList.Where(w => w.DeviceName.Contains(searchValue, StringComparison.OrdinalIgnoreCase) || w.ParametersName.Contains(searchValue, StringComparison.OrdinalIgnoreCase)).ToList();
                 }
                 else if (inputAreaValue.Length > 0 && searchValue.Length > 0)
                 {
