@@ -509,6 +509,7 @@ namespace Ms.Common.DBHelper
         /// <returns>结果集</returns>
         public List<T> GetAnyCol<T>(string sql, int Col = 0, params DbParameter[] Params)
         {
+            lock (this)
             try
             {
                 List<T> list = new List<T>();
@@ -547,6 +548,7 @@ namespace Ms.Common.DBHelper
 
         public List<T> GetAnyCol<T>(string sql, CommandType CmdType, int Col = 0, params DbParameter[] Params)
         {
+            lock (this)
             try
             {
                 List<T> list = new List<T>();
@@ -584,6 +586,7 @@ namespace Ms.Common.DBHelper
         /// <returns>字符集,全部转成字符串</returns>
         public List<string> GetAnyCol(string sql, int Col = 0, string prefixStr = "", string suffixStr = "")
         {
+            lock (this)
             try
             {
                 List<string> list = new List<string>();
@@ -617,6 +620,7 @@ namespace Ms.Common.DBHelper
         /// <returns>字符集,全部转成字符串</returns>
         public List<string> GetAnyCol(string sql, int Col = 0, string prefixStr = "", string suffixStr = "", params DbParameter[] Params)
         {
+            lock (this)
             try
             {
                 List<string> list = new List<string>();
@@ -657,6 +661,7 @@ namespace Ms.Common.DBHelper
         /// <returns>字符集,全部转成字符串</returns>
         public List<string> GetAnyCol(string sql, CommandType CmdType, int Col = 0, string prefixStr = "", string suffixStr = "", params DbParameter[] Params)
         {
+            lock (this)
             try
             {
                 List<string> list = new List<string>();
