@@ -136,9 +136,9 @@ namespace diagnosis_analysis.service
                 AlarmStatus = true
             };
 
-            // LastOrDefault returns null when no row has an OduAddress, and reading TimeStamp then
-            // throws. The window is 6 minutes back from the last addressed row.
-            DateTime lastTime = oduInformationList.Where(item => item.OduAddress.HasValue).LastOrDefault().TimeStamp.GetValueOrDefault();
+            // With no addressed row, lastTime is DateTime's default and the window holds no row.
+            // The window is 6 minutes back from the last addressed row.
+            DateTime lastTime = oduInformationList.Where(item => item.OduAddress.HasValue).LastOrDefault()?.TimeStamp ?? default(DateTime);
             var lastFiveMinList = oduInformationList.Where(w => w.OduAddress.HasValue && w.TimeStamp >= lastTime.Subtract(TimeSpan.FromMinutes(6)));
             foreach (var odu in lastFiveMinList)
             {
