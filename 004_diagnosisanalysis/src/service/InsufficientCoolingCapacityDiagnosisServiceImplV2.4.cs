@@ -254,7 +254,7 @@ namespace diagnosis_analysis.service
             //故障信息提取
             //机组故障
             resultList = oduInformationList.Where(item =>
-                item.Odu_compressor1_speed == 0 && item.Odu_compressor2_speed == 0 && item.Odu_fault.Length > 1 &&
+                item.Odu_compressor1_speed == 0 && item.Odu_compressor2_speed == 0 && item.Odu_fault != null && item.Odu_fault.Length > 1 &&
                 !item.Odu_fault.Contains("U") && !item.Odu_fault.Contains("d") && !item.Odu_fault.Equals("0.0")).Select(
                 item => new ResultEntity()
                 {
