@@ -873,7 +873,7 @@ namespace diagnosis_analysis.service
                             {
                                 AlarmStatus = true,
                                 DeviceAddress = deviceAddress,
-                                Blocking = blocking,
+                                Blocking = preBlocking,
                                 AlarmTime = preDateTime,
                                 TeMin = preTeMin,
                                 Tes = preTes,
@@ -889,7 +889,7 @@ namespace diagnosis_analysis.service
                             {
                                 AlarmStatus = true,
                                 DeviceAddress = deviceAddress,
-                                Blocking = blocking,
+                                Blocking = preBlocking,
                                 AlarmTime = preDateTime,
                                 TeMin = preTeMin,
                                 Tes = preTes,
