@@ -27,11 +27,10 @@ namespace diagnosis_analysis.service
                 var accLastTime = 0.0;
 
 
-                // FirstOrDefault on a unit with no matching special record returns null, and
-                // reading IduType from it throws. Each IDU address in the readings needs a
-                // SpecialInformation entry.
-                var iduType = specialInformationList.Where(special => special.IduAddress.Equals(iduAddress)).FirstOrDefault().IduType ?? 0;
-                double specialIduAddress = specialInformationList.Where(special => special.IduAddress.Equals(iduAddress)).FirstOrDefault().Idu_run_horse ?? 0;
+                // A unit with no matching special record gets type 0 and horse 0, so it gets no
+                // reference static pressure.
+                var iduType = specialInformationList.Where(special => special.IduAddress.Equals(iduAddress)).FirstOrDefault()?.IduType ?? 0;
+                double specialIduAddress = specialInformationList.Where(special => special.IduAddress.Equals(iduAddress)).FirstOrDefault()?.Idu_run_horse ?? 0;
 
                 foreach (var myItem in item)
                 {
