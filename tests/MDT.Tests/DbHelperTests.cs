@@ -61,5 +61,27 @@ namespace MDT.Tests
             Assert.Single(table.Rows);
             Assert.Equal("a", table.Rows[0]["Property"]);
         }
+
+        [Fact]
+        public void ClosingAReaderKeepsThePendingTransaction()
+        {
+            db.BeginTran();
+            db.ExcuteNonQuery("INSERT INTO Common VALUES('a', '1')", db.Tran);
+            db.GetDataReader("SELECT Value FROM Common").Dispose();
+            db.CommitTran();
+
+            Assert.True(db.Exists("SELECT 1 FROM Common WHERE Property='a'"));
+        }
+
+        [Fact]
+        public void AdapterWithParametersFillsForTheCaller()
+        {
+            db.ExcuteNonQuery("INSERT INTO Common VALUES('a', '1')", (System.Data.Common.DbTransaction)null);
+            var table = new DataTable();
+            db.GetAdapter("SELECT Value FROM Common WHERE Property=@p", new SQLiteParameter("@p", "a")).Fill(table);
+
+            Assert.Single(table.Rows);
+            Assert.Equal("1", table.Rows[0]["Value"]);
+        }
     }
 }
