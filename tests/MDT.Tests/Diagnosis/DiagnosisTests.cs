@@ -157,6 +157,61 @@ namespace MDT.Tests.Diagnosis
         }
 
         [Fact]
+        public void RealTimeCoolingWithoutAddressedIndoorRowsGivesAResult()
+        {
+            var result = JObject.Parse(Handler().HandlerCoolingCapacityDiagnosis("[]", JsonConvert.SerializeObject(Odus(30)), "[]"));
+
+            Assert.True((bool)result["IsSystemStable"]["AlarmStatus"]);
+            Assert.True((bool)result["IsRealTimeSystemNoException"]["AlarmStatus"]);
+        }
+
+        [Fact]
+        public void NoOutdoorRowsGiveAnUnstableSystemInsteadOfAnError()
+        {
+            var none = new List<OduInformation>();
+            Assert.True(V2.CheckIfT4Available(none).AlarmStatus);
+            Assert.False(V2.CheckIfSystemStable(none, Idus(1, 10), new List<SpecialInformation>()).AlarmStatus);
+        }
+
+        [Fact]
+        public void StabilityLooksAtTheLastFourMinutesOnly()
+        {
+            // Compressor 1 moves by 7 in the window, so the deltas decide; Tg is at Temin only before the window.
+            var odu = Odus(10, (m, o) => { o.Odu_compressor1_speed = m == 9 ? 47 : 40; o.Odu_tg = m < 5 ? 5 : 10; o.Odu_t71 = o.Odu_t72 = 25; });
+            Assert.True(V2.CheckIfSystemStable(odu, Idus(1, 10), new List<SpecialInformation>()).AlarmStatus);
+        }
+
+        [Fact]
+        public void HistoryTakesUnitsWithoutFaultCodeOrSpecialRow()
+        {
+            // Unit 3 is not in the device shadow; the outdoor unit stands still without a fault code.
+            Action<IduInformation> heating = i => { i.System_run_mode = 3; i.Idu_run_mode = 3; i.Indoor_temp_t1 = i.Controller_temp_t1 = 20; };
+            var idu = Idus(3, 30, heating);
+            var odu = Odus(30, (m, o) => { o.System_run_mode = 3; o.Odu_compressor1_speed = 0; o.Odu_fault = null; });
+            var result = JObject.Parse(Handler().HandlerHeatingCapacityDiagnosis(JsonConvert.SerializeObject(idu), JsonConvert.SerializeObject(odu), "[]"));
+
+            Assert.Empty(result["OduHadFault"]);
+            Assert.Empty(result["IduFilterDirtyPlugging"]);
+            Assert.Empty(V2.CheckIfOduHaveFault(odu, Idus(3, 30), new List<SpecialInformation>()));
+            Assert.Empty(V2.CheckIfIduFilterDirtyPlugging(Idus(3, 30), new List<SpecialInformation>()));
+        }
+
+        [Fact]
+        public void DirtyBlockingAlarmGivesTheBlockingOfItsOwnSample()
+        {
+            // Blocked at level 5 for 22 minutes, clear at minute 22: the last alarm is stamped minute 21.
+            Action<int, OduInformation> blocked = (m, o) => o.Odu_blocking_situation = m < 22 ? 5 : 0;
+            var cooling = Assert.Single(V2.CheckIfOduDirtyBlocking(Odus(23, blocked), new List<SpecialInformation>()));
+            var heating = Assert.Single(InsufficientHeatCapacityDiagnosisServiceImpl.Instance.CheckIfOduDirtyBlocking(
+                Odus(23, (m, o) => { blocked(m, o); o.System_run_mode = 3; }), new List<SpecialInformation> { new SpecialInformation { Protocol_version = 0 } }));
+
+            Assert.Equal(T0.AddMinutes(21), cooling.AlarmTime);
+            Assert.Equal(5, cooling.Blocking);
+            Assert.Equal(T0.AddMinutes(21), heating.AlarmTime);
+            Assert.Equal(5, heating.Blocking);
+        }
+
+        [Fact]
         public void LackOfRefrigerantKeepsTheTypeTwoValveLimitOf2000()
         {
             // Protocol 1, a 5 HP unit with valve type 2: wide open means at least 95 % of 2000.
