@@ -65,10 +65,11 @@ namespace dal
         {
             try
             {
-                // The window ends at the newest ODU_71 row, not at the current time, so data
-                // logged long ago can still be analysed. If the table is empty, MAX returns NULL
-                // and the conversion throws, which makes the method return null.
-                DataTable dataTable = SQLiteHelper.Db.GetTable("select MAX(CreateDateTime) as time from ODU_71");
+                // The window ends at the current system's newest ODU_71 row, not at the current
+                // time, so data logged long ago can still be analysed. If the system has no rows,
+                // MAX returns NULL and the conversion throws, which makes the method return null.
+                DataTable dataTable = SQLiteHelper.Db.GetTable("select MAX(CreateDateTime) as time from ODU_71 where Original_system_address = @SystemAddress",
+                    new System.Data.SQLite.SQLiteParameter("@SystemAddress", SystemInfo.Instance.SystemAddress));
                 DateTime endTime = (Convert.ToDateTime(dataTable.Rows[0]["time"]));
                 // With a newest row at 10:45:00, the window runs from 10:15:00 to 10:45:00, and
                 // both ends are included.
@@ -132,9 +133,10 @@ namespace dal
                         break;
                 }
                 // This query reads the same table family, full heat exchanger or ordinary, that
-                // the main query reads. The window's end is the newest indoor frame of that
-                // family.
-                DataTable dataTable = SQLiteHelper.Db.GetTable("select MAX(CreateDateTime) as time from " + tablenameidu_20_0);
+                // the main query reads. The window's end is the current system's newest indoor
+                // frame of that family.
+                DataTable dataTable = SQLiteHelper.Db.GetTable("select MAX(CreateDateTime) as time from " + tablenameidu_20_0 + " where Original_system_address = @SystemAddress",
+                    new System.Data.SQLite.SQLiteParameter("@SystemAddress", SystemInfo.Instance.SystemAddress));
                 DateTime endTime = (Convert.ToDateTime(dataTable.Rows[0]["time"]));
                 DateTime startTime = endTime.AddMinutes(-30);
 
@@ -160,7 +162,8 @@ namespace dal
         {
             try
             {
-                DataTable dataTable = SQLiteHelper.Db.GetTable("select MAX(CreateDateTime) as time from ODU_71");
+                DataTable dataTable = SQLiteHelper.Db.GetTable("select MAX(CreateDateTime) as time from ODU_71 where Original_system_address = @SystemAddress",
+                    new System.Data.SQLite.SQLiteParameter("@SystemAddress", SystemInfo.Instance.SystemAddress));
                 DateTime endTime = (Convert.ToDateTime(dataTable.Rows[0]["time"]));
                 DateTime startTime = endTime.AddMinutes(-30);
 
@@ -195,7 +198,8 @@ namespace dal
                         tablenameidu_2e_1 = "Ordinary_IDU_2e_1";
                         break;
                 }
-                DataTable dataTable = SQLiteHelper.Db.GetTable("select MAX(CreateDateTime) as time from " + tablenameidu_20_0);
+                DataTable dataTable = SQLiteHelper.Db.GetTable("select MAX(CreateDateTime) as time from " + tablenameidu_20_0 + " where Original_system_address = @SystemAddress",
+                    new System.Data.SQLite.SQLiteParameter("@SystemAddress", SystemInfo.Instance.SystemAddress));
                 DateTime endTime = (Convert.ToDateTime(dataTable.Rows[0]["time"]));
                 DateTime startTime = endTime.AddMinutes(-30);
 

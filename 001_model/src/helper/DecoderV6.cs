@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using log4net;
 using model.v6;
 using model;
@@ -111,10 +112,10 @@ namespace helper
                 if (end >= 22)
                 {
                     sysInfo.AntiCondensationSignal = Convert.ToInt32(response_E0[22]) & 1;
-                    sysInfo.RefrigerantHeatDissipationProtectionSignal = Convert.ToInt32(response_E0[22]) & 1;
-                    sysInfo.AbilityDownSignal = Convert.ToInt32(response_E0[22]) & 1;
-                    sysInfo.ShutdownOfHydraulicModuleSignal = Convert.ToInt32(response_E0[22]) & 1;
-                    sysInfo.StartOfHydraulicModuleSignal = Convert.ToInt32(response_E0[22]) & 1;
+                    sysInfo.RefrigerantHeatDissipationProtectionSignal = (Convert.ToInt32(response_E0[22]) & 2) >> 1;
+                    sysInfo.AbilityDownSignal = (Convert.ToInt32(response_E0[22]) & 4) >> 2;
+                    sysInfo.ShutdownOfHydraulicModuleSignal = (Convert.ToInt32(response_E0[22]) & 8) >> 3;
+                    sysInfo.StartOfHydraulicModuleSignal = (Convert.ToInt32(response_E0[22]) & 16) >> 4;
                 }
                 //读取23字节：是否开启室外机自动清潔
                 if (end >= 23)
@@ -226,7 +227,7 @@ namespace helper
                         // the fraction. For example, 10=0x00, 9=0x12, 8=0x34, 7=0x25 builds
                         // "001234.25", which gives 1234.25.
                         string number = response_EA[10].ToString("X2").PadLeft(2, '0') + response_EA[9].ToString("X2").PadLeft(2, '0') + response_EA[8].ToString("X2").PadLeft(2, '0') + "." + response_EA[7].ToString("X2").PadLeft(2, '0');
-                        sysInfo.MasterDeviceElectricity = Convert.ToDouble(number);
+                        sysInfo.MasterDeviceElectricity = Convert.ToDouble(number, CultureInfo.InvariantCulture);
                     }
                 }
                 //读取11（低），12（中），13（高），14（小数）个字节：从机1功率 
@@ -235,7 +236,7 @@ namespace helper
                     if ((response_EA[11] != 0xFF) && (response_EA[12] != 0xFF) && (response_EA[13] != 0xFF) && (response_EA[14] != 0xFF))
                     {
                         string number = response_EA[14].ToString("X2").PadLeft(2, '0') + response_EA[13].ToString("X2").PadLeft(2, '0') + response_EA[12].ToString("X2").PadLeft(2, '0') + "." + response_EA[11].ToString("X2").PadLeft(2, '0');
-                        sysInfo.Slave1DeviceElectricity = Convert.ToDouble(number);
+                        sysInfo.Slave1DeviceElectricity = Convert.ToDouble(number, CultureInfo.InvariantCulture);
                     }
                 }
                 //读取15（低），16（中），17（高），18（小数）个字节：从机2功率  
@@ -244,7 +245,7 @@ namespace helper
                     if ((response_EA[15] != 0xFF) && (response_EA[16] != 0xFF) && (response_EA[17] != 0xFF) && (response_EA[18] != 0xFF))
                     {
                         string number = response_EA[18].ToString("X2").PadLeft(2, '0') + response_EA[17].ToString("X2").PadLeft(2, '0') + response_EA[16].ToString("X2").PadLeft(2, '0') + "." + response_EA[15].ToString("X2").PadLeft(2, '0');
-                        sysInfo.Slave2DeviceElectricity = Convert.ToDouble(number);
+                        sysInfo.Slave2DeviceElectricity = Convert.ToDouble(number, CultureInfo.InvariantCulture);
                     }
                 }
                 //读取19（低），20（中），21（高），22（小数）个字节：从机3功率  
@@ -253,7 +254,7 @@ namespace helper
                     if ((response_EA[19] != 0xFF) && (response_EA[20] != 0xFF) && (response_EA[21] != 0xFF) && (response_EA[22] != 0xFF))
                     {
                         string number = response_EA[22].ToString("X2").PadLeft(2, '0') + response_EA[21].ToString("X2").PadLeft(2, '0') + response_EA[20].ToString("X2").PadLeft(2, '0') + "." + response_EA[19].ToString("X2").PadLeft(2, '0');
-                        sysInfo.Slave3DeviceElectricity = Convert.ToDouble(number);
+                        sysInfo.Slave3DeviceElectricity = Convert.ToDouble(number, CultureInfo.InvariantCulture);
                     }
                 }
 
@@ -772,7 +773,7 @@ namespace helper
                     if (end >= 12)
                     {
                         sysInfo.HeatingLock = Convert.ToInt32(response_D1[12]) & 3;
-                        sysInfo.HotWaterLock = (Convert.ToInt32(response_D1[12]) & 12) >> 1;
+                        sysInfo.HotWaterLock = (Convert.ToInt32(response_D1[12]) & 12) >> 2;
                     }
                     //37
                     if (end >= 16)
@@ -1144,7 +1145,7 @@ namespace helper
                         // capped at 0.9. For example, 4 gives 0.4, and 12 gives 0.9.
                         sysInfo.TempRadixPoint = readBit >= 9 ? 0.9 : readBit * 0.1;
                         // note: 旧plasma板卡使用。新plasma driver使用10进制设值。
-                        sysInfo.AirQuality = (Convert.ToInt32(response_D0[22]) & 48) >> 5;
+                        sysInfo.AirQuality = (Convert.ToInt32(response_D0[22]) & 48) >> 4;
                         sysInfo.SelfClean = (Convert.ToInt32(response_D0[22]) & 192) >> 7;
                     }
                     //读取23个字节:是否灭菌开关

@@ -177,16 +177,15 @@ namespace frontend.Controll
             {
                 string faultCode = errorCode.Content.ToString();
                 // A leading digit becomes x before lookup, e.g. "3E01" becomes "xE01".
-                // string.Replace changes every occurrence of that digit.
                 if (RegularUtil.IsNumber(faultCode.Substring(0, 1)))
                 {
-                    faultCode = faultCode.Replace(faultCode.Substring(0, 1), "x");
+                    faultCode = "x" + faultCode.Substring(1);
                 }
                 else if (faultCode.Substring(0, 2).Equals("AA"))
                 {
                     // After an "AA" prefix the third character becomes x, e.g. "AA5" becomes
                     // "AAx".
-                    faultCode = faultCode.Replace(faultCode.Substring(2, 1), "x");
+                    faultCode = faultCode.Substring(0, 2) + "x" + faultCode.Substring(3);
                 }
                 var cond = new { FaultCode = faultCode, DeviceType = 0 };
                 var entity = FaultCodeManageDAL.Instance.QueryData(JsonUtil.ToJson(cond));

@@ -114,10 +114,9 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         pipeline10_4.Stop();
                         pipeline10_5.Stop();
+                        pipeline10_6.Stop();
+                        pipeline10_7.Stop();
                         pipeline10_11.Stop();
-                        // Only pipes 10_4, 10_5, 10_11 and 10_13 are stopped here. Pipes 10_6 and
-                        // 10_7 stay as the idle check or an earlier call left them, so a closed
-                        // valve in cooling with compressor 1 running can leave them animated.
                         pipeline10_13.Stop();
                     }
 
@@ -181,6 +180,8 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         pipeline10_4.Stop();
                         pipeline10_5.Stop();
+                        pipeline10_6.Stop();
+                        pipeline10_7.Stop();
                         pipeline10_11.Stop();
                     }
 
@@ -373,6 +374,8 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         pipeline11_4.Stop();
                         pipeline11_5.Stop();
+                        pipeline11_6.Stop();
+                        pipeline11_7.Stop();
                         pipeline11_11.Stop();
                     }
 
@@ -429,6 +432,8 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         pipeline11_4.Stop();
                         pipeline11_5.Stop();
+                        pipeline11_6.Stop();
+                        pipeline11_7.Stop();
                         pipeline11_11.Stop();
                     }
 
@@ -482,13 +487,14 @@ namespace frontend.Controll.SystemDiagram.HR
             {
                 if (Ms_Merge_2)
                 {
-                    // Pipeline11_14 is missing from this idle stop. Once set by a merged run
-                    // branch, it stays animated until a later branch overwrites it.
+                    // Pipeline11_14 is part of this idle stop. Once set by a merged run branch,
+                    // it stays animated until this stop or a later branch overwrites it.
                     if (iduRunmode_2 == 0 || Odu_CompressorSpeed1 <= 0)
                     {
                         pipeline11_1.Stop();
                         pipeline11_2.Stop();
                         pipeline11_3.Stop();
+                        pipeline11_14.Stop();
                     }
                     if (value == 2250 && SystemRunmode_cool.Contains(iduRunmode_2) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
@@ -614,6 +620,8 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         pipeline12_4.Stop();
                         pipeline12_5.Stop();
+                        pipeline12_6.Stop();
+                        pipeline12_7.Stop();
                         pipeline12_11.Stop();
                     }
 
@@ -670,6 +678,8 @@ namespace frontend.Controll.SystemDiagram.HR
                     {
                         pipeline12_4.Stop();
                         pipeline12_5.Stop();
+                        pipeline12_6.Stop();
+                        pipeline12_7.Stop();
                         pipeline12_11.Stop();
                     }
 
@@ -736,6 +746,7 @@ namespace frontend.Controll.SystemDiagram.HR
                         pipeline12_1.Stop();
                         pipeline12_2.Stop();
                         pipeline12_3.Stop();
+                        pipeline12_14.Stop();
                     }
                     if (value == 2250 && SystemRunmode_cool.Contains(iduRunmode_3) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                     {
