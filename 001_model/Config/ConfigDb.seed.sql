@@ -1594,15 +1594,15 @@ INSERT INTO ODUParameter (fields, visible, chartVisible, colors, viewVisible, Pr
 INSERT INTO Command_23_1 (uid, name, zh, byteofs, bitofs, bitnum, "values", visible, protocolVersion) VALUES ('23_1_g00', '', '', 8, 0, 8, 0, 0, 0);
 -- bit offset not given by the code or its comments; set here to a free bit of the data byte
 INSERT INTO Command_23_1 (uid, name, zh, byteofs, bitofs, bitnum, "values", visible, protocolVersion) VALUES ('23_1_power', '开关机', '开关机', 9, 6, 1, 0, 1, 0);
--- bits as the 0x20 status frame decodes the same setting (Decoder.7.cs); the control frame layout is not given by the code (Run_mode bits 0-4); values Fan 1, Cool 2, Heat 3, Dry 6 (HomeControll)
+-- bits as the 0x20 status frame decodes the same setting (Decoder.Idu20.cs); the control frame layout is not given by the code (Run_mode bits 0-4); values Fan 1, Cool 2, Heat 3, Dry 6 (HomeControll)
 INSERT INTO Command_23_1 (uid, name, zh, byteofs, bitofs, bitnum, "values", visible, protocolVersion) VALUES ('23_1_mode', '模式', '模式', 9, 0, 5, 0, 1, 0);
--- bits as the 0x20 status frame decodes the same setting (Decoder.7.cs); the control frame layout is not given by the code (Is_auto_mode bit 7)
+-- bits as the 0x20 status frame decodes the same setting (Decoder.Idu20.cs); the control frame layout is not given by the code (Is_auto_mode bit 7)
 INSERT INTO Command_23_1 (uid, name, zh, byteofs, bitofs, bitnum, "values", visible, protocolVersion) VALUES ('23_1_auto', '自动模式', '自动模式', 9, 7, 1, 0, 1, 0);
 -- group 0x01: fan speed
 INSERT INTO Command_23_1 (uid, name, zh, byteofs, bitofs, bitnum, "values", visible, protocolVersion) VALUES ('23_1_g01', '', '', 10, 0, 8, 1, 0, 0);
--- bits as the 0x20 status frame decodes the same setting (Decoder.7.cs); the control frame layout is not given by the code (Fan_set_speed bits 0-3)
+-- bits as the 0x20 status frame decodes the same setting (Decoder.Idu20.cs); the control frame layout is not given by the code (Fan_set_speed bits 0-3)
 INSERT INTO Command_23_1 (uid, name, zh, byteofs, bitofs, bitnum, "values", visible, protocolVersion) VALUES ('23_1_fan', '风速', '风速', 11, 0, 4, 0, 1, 0);
--- bits as the 0x20 status frame decodes the same setting (Decoder.7.cs); the control frame layout is not given by the code (Is_auto_fan_set bit 7)
+-- bits as the 0x20 status frame decodes the same setting (Decoder.Idu20.cs); the control frame layout is not given by the code (Is_auto_fan_set bit 7)
 INSERT INTO Command_23_1 (uid, name, zh, byteofs, bitofs, bitnum, "values", visible, protocolVersion) VALUES ('23_1_fan_auto', '风速自动', '风速自动', 11, 7, 1, 0, 1, 0);
 -- groups 0x02-0x04: set temperatures, a whole byte each, value = degrees C x 2 + 80 (HomeControll)
 INSERT INTO Command_23_1 (uid, name, zh, byteofs, bitofs, bitnum, "values", visible, protocolVersion) VALUES ('23_1_g02', '', '', 12, 0, 8, 2, 0, 0);
@@ -1613,9 +1613,9 @@ INSERT INTO Command_23_1 (uid, name, zh, byteofs, bitofs, bitnum, "values", visi
 INSERT INTO Command_23_1 (uid, name, zh, byteofs, bitofs, bitnum, "values", visible, protocolVersion) VALUES ('23_1_temp_heat', '自动模式制热温度', '自动模式制热温度', 17, 0, 8, 0, 1, 0);
 -- group 0x09: both swing axes, values 14 auto and 15 unchanged (HomeControll), so four bits each
 INSERT INTO Command_23_1 (uid, name, zh, byteofs, bitofs, bitnum, "values", visible, protocolVersion) VALUES ('23_1_g09', '', '', 18, 0, 8, 9, 0, 0);
--- bits as the 0x20 status frame decodes the same setting (Decoder.7.cs); the control frame layout is not given by the code (Up_down_swing bits 0-3)
+-- bits as the 0x20 status frame decodes the same setting (Decoder.Idu20.cs); the control frame layout is not given by the code (Up_down_swing bits 0-3)
 INSERT INTO Command_23_1 (uid, name, zh, byteofs, bitofs, bitnum, "values", visible, protocolVersion) VALUES ('23_1_swing_ud', '上下摆风', '上下摆风', 19, 0, 4, 0, 1, 0);
--- bits as the 0x20 status frame decodes the same setting (Decoder.7.cs); the control frame layout is not given by the code (Left_right_swing bits 4-7)
+-- bits as the 0x20 status frame decodes the same setting (Decoder.Idu20.cs); the control frame layout is not given by the code (Left_right_swing bits 4-7)
 INSERT INTO Command_23_1 (uid, name, zh, byteofs, bitofs, bitnum, "values", visible, protocolVersion) VALUES ('23_1_swing_lr', '左右摆风', '左右摆风', 19, 4, 4, 0, 1, 0);
 -- group 0x0D: HomeControll writes both locks into data byte 9
 INSERT INTO Command_24_1 (uid, name, zh, byteofs, bitofs, bitnum, "values", visible, protocolVersion) VALUES ('24_1_g0d', '', '', 8, 0, 8, 13, 0, 0);
