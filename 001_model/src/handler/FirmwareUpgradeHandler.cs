@@ -165,7 +165,7 @@ namespace handler
                 // query_response_retry times. After that the command is sent again after
                 // load_request_timeout ms, up to query_retry more times. With the defaults this is
                 // up to 6 sends and about 10 polls of 200 ms for each send.
-                Label:
+                SendAgain:
                 while (true)
                 {
                     serialPortCommunicationService.SendCommand(upgradeCommandRequest.UpgradeCommandBuffer, false);
@@ -184,7 +184,7 @@ namespace handler
                                     // 0x05 means wait and read again without sending again. 0x06
                                     // sends the same command again.
                                     case 0x05: Thread.Sleep(receipt_timeout); continue;
-                                    case 0x06: Thread.Sleep(receipt_timeout); goto Label;
+                                    case 0x06: Thread.Sleep(receipt_timeout); goto SendAgain;
                                 }
                             }
                             else
@@ -203,7 +203,7 @@ namespace handler
                                         retryCount = 0;
                                         retrySend++;
                                         Thread.Sleep(load_request_timeout);
-                                        goto Label;
+                                        goto SendAgain;
                                     }
                                     else
                                     {
@@ -852,7 +852,7 @@ namespace handler
                             instructionId: 0x07,
                             frameNum: 0, frameSize: null);
                     UpgradeCommandRequest upgradeCommandRequest = Encoder.BuildUpgradeCommand(ref upgradeCommandInformation);
-                    Label:
+                    SendAgain:
                     while (true)
                     {
                         //检查是否外部手动取消执行枪船
@@ -881,11 +881,11 @@ namespace handler
                                             case 0x03:
                                                 success = false;
                                                 remarkInfo = "upgrade request command error code:0x03";
-                                                goto Label2;
+                                                goto ReplyHandled;
                                             case 0x04:
                                                 success = false;
                                                 remarkInfo = "upgrade request command error code:0x04";
-                                                goto Label2;
+                                                goto ReplyHandled;
                                             case 0x05:
                                                 success = false;
                                                 Thread.Sleep(receipt_timeout);
@@ -893,7 +893,7 @@ namespace handler
                                             case 0x06:
                                                 success = false;
                                                 Thread.Sleep(load_request_timeout);
-                                                goto Label;
+                                                goto SendAgain;
                                         }
                                         // Is_upgrade 1, or any value not listed, means the device
                                         // accepts. Values 0, 2, 3 and 4 reject the request and
@@ -925,7 +925,7 @@ namespace handler
                                                 Thread.Sleep(30);
                                                 break;
                                         }
-                                        Label2:;
+                                        ReplyHandled:;
                                     }
                                 }
                                 else
@@ -944,7 +944,7 @@ namespace handler
                                             retryCount = 0;
                                             retrySend++;
                                             Thread.Sleep(load_request_timeout);
-                                            goto Label;
+                                            goto SendAgain;
                                         }
                                         else
                                         {
@@ -1022,7 +1022,7 @@ namespace handler
                             instructionId: 0x14,
                             frameNum: 0, frameSize: BitConverter.GetBytes(queueEntity.UpgradeProgress));
                     UpgradeCommandRequest upgradeCommandRequest = Encoder.BuildUpgradeCommand(ref upgradeCommandInformation);
-                    Label:
+                    SendAgain:
                     while (true)
                     {
                         //检查是否外部手动取消执行枪船
@@ -1048,11 +1048,11 @@ namespace handler
                                             case 0x03:
                                                 success = false;
                                                 remarkInfo = "upgrade request command error code:0x03";
-                                                goto Label2;
+                                                goto ReplyHandled;
                                             case 0x04:
                                                 success = false;
                                                 remarkInfo = "upgrade request command error code:0x04";
-                                                goto Label2;
+                                                goto ReplyHandled;
                                             case 0x05:
                                                 success = false;
                                                 Thread.Sleep(receipt_timeout);
@@ -1060,7 +1060,7 @@ namespace handler
                                             case 0x06:
                                                 success = false;
                                                 Thread.Sleep(load_request_timeout);
-                                                goto Label;
+                                                goto SendAgain;
                                         }
 
                                         Thread.Sleep(30);
@@ -1074,7 +1074,7 @@ namespace handler
                                                 log.Info("OTA sensory upgrade in progress");
                                                 break;
                                         }
-                                        Label2:;
+                                        ReplyHandled:;
                                     }
                                 }
                                 else
@@ -1093,7 +1093,7 @@ namespace handler
                                             retryCount = 0;
                                             retrySend++;
                                             Thread.Sleep(load_request_timeout);
-                                            goto Label;
+                                            goto SendAgain;
                                         }
                                         else
                                         {
@@ -1167,7 +1167,7 @@ namespace handler
                             instructionId: 0x01,
                             frameNum: 0, frameSize: null);
                     UpgradeCommandRequest upgradeCommandRequest = Encoder.BuildUpgradeCommand(ref upgradeCommandInformation);
-                    Label:
+                    SendAgain:
                     while (true)
                     {
                         //检查是否外部手动取消执行枪船
@@ -1193,11 +1193,11 @@ namespace handler
                                             case 0x03:
                                                 success = false;
                                                 remarkInfo = "upgrade request command error code:0x03";
-                                                goto Label2;
+                                                goto ReplyHandled;
                                             case 0x04:
                                                 success = false;
                                                 remarkInfo = "upgrade request command error code:0x04";
-                                                goto Label2;
+                                                goto ReplyHandled;
                                             case 0x05:
                                                 success = false;
                                                 Thread.Sleep(receipt_timeout);
@@ -1205,7 +1205,7 @@ namespace handler
                                             case 0x06:
                                                 success = false;
                                                 Thread.Sleep(load_start_timeout);
-                                                goto Label;
+                                                goto SendAgain;
                                         }
                                         if (request.Load_firmware_frame_length.ToInt() > 0)
                                         {
@@ -1216,7 +1216,7 @@ namespace handler
                                         // before the first data frame. The no-reply path waits 20
                                         // s.
                                         Thread.Sleep(20500);
-                                        Label2:;
+                                        ReplyHandled:;
                                     }
                                 }
                                 else
@@ -1235,7 +1235,7 @@ namespace handler
                                             retryCount = 0;
                                             retrySend++;
                                             Thread.Sleep(load_start_timeout);
-                                            goto Label;
+                                            goto SendAgain;
                                         }
                                         else
                                         {
@@ -1341,7 +1341,7 @@ namespace handler
                         upgradeCommandInformation.FrameSize = (byte)readSize;
                         upgradeCommandInformation.SequenceNum = (byte)i;
                         UpgradeCommandRequest upgradeCommandRequest = Encoder.BuildUpgradeCommand(ref upgradeCommandInformation);
-                        Label:
+                        SendAgain:
                         while (true)
                         {
                             log.Info("send request sequenceNum : " + i);
@@ -1365,11 +1365,11 @@ namespace handler
                                                 case 0x03:
                                                     success = false;
                                                     remarkInfo = "upgrade request command error code:0x03";
-                                                    goto Label2;
+                                                    goto ReplyHandled;
                                                 case 0x04:
                                                     success = false;
                                                     remarkInfo = "upgrade request command error code:0x04";
-                                                    goto Label2;
+                                                    goto ReplyHandled;
                                                 case 0x05:
                                                     success = false;
                                                     Thread.Sleep(receipt_timeout);
@@ -1377,18 +1377,18 @@ namespace handler
                                                 case 0x06:
                                                     success = false;
                                                     Thread.Sleep(load_data_timeout);
-                                                    goto Label;
+                                                    goto SendAgain;
                                             }
                                             // When the device echoes a different frame number, the
                                             // same frame is sent again. This does not count
                                             // against any retry limit.
                                             if (i != request.Load_firmware_frame_number)
                                             {
-                                                goto Label;
+                                                goto SendAgain;
                                             }
                                             success = true;
                                             Thread.Sleep(30);
-                                            Label2:;
+                                            ReplyHandled:;
                                         }
                                     }
                                     else
@@ -1416,7 +1416,7 @@ namespace handler
                                                 retryCount = 0;
                                                 retrySend++;
                                                 Thread.Sleep(load_data_timeout);
-                                                goto Label;
+                                                goto SendAgain;
                                             }
                                             else
                                             {
@@ -1510,7 +1510,7 @@ namespace handler
 
                     UpgradeCommandRequest upgradeCommandRequest = Encoder.BuildUpgradeCommand(ref upgradeCommandInformation);
                     uint crc32 = firmware.Crc32;
-                    Label:
+                    SendAgain:
                     while (true)
                     {
                         //检查是否外部手动取消执行枪船
@@ -1536,11 +1536,11 @@ namespace handler
                                             case 0x03:
                                                 success = false;
                                                 remarkInfo = "upgrade request command error code:0x03";
-                                                goto Label2;
+                                                goto ReplyHandled;
                                             case 0x04:
                                                 success = false;
                                                 remarkInfo = "upgrade request command error code:0x04";
-                                                goto Label2;
+                                                goto ReplyHandled;
                                             case 0x05:
                                                 success = false;
                                                 Thread.Sleep(receipt_timeout);
@@ -1548,7 +1548,7 @@ namespace handler
                                             case 0x06:
                                                 success = false;
                                                 Thread.Sleep(receipt_timeout);
-                                                goto Label;
+                                                goto SendAgain;
                                         }
                                         // A unit that keeps reporting another CRC32 gets the
                                         // command query_retry more times, then the task fails.
@@ -1558,15 +1558,15 @@ namespace handler
                                             if (retrySend < query_retry)
                                             {
                                                 retrySend++;
-                                                goto Label;
+                                                goto SendAgain;
                                             }
                                             remarkInfo = "upgrade load data finish crc32 error";
-                                            goto Label2;
+                                            goto ReplyHandled;
                                         }
                                         success = true;
                                         int sleepTime = 30;
                                         Thread.Sleep(sleepTime);
-                                        Label2:;
+                                        ReplyHandled:;
                                     }
                                 }
                                 else
@@ -1588,7 +1588,7 @@ namespace handler
                                             // command is sent again after activate_timeout, which
                                             // is 10 s.
                                             Thread.Sleep(activate_timeout);
-                                            goto Label;
+                                            goto SendAgain;
                                         }
                                         else
                                         {
@@ -1663,7 +1663,7 @@ namespace handler
                             instructionId: 0x04,
                             frameNum: 0, frameSize: null);
                     UpgradeCommandRequest upgradeCommandRequest = Encoder.BuildUpgradeCommand(ref upgradeCommandInformation);
-                    Label:
+                    SendAgain:
                     while (true)
                     {
                         //检查是否外部手动取消执行枪船
@@ -1689,11 +1689,11 @@ namespace handler
                                             case 0x03:
                                                 success = false;
                                                 remarkInfo = "upgrade request command error code:0x03";
-                                                goto Label2;
+                                                goto ReplyHandled;
                                             case 0x04:
                                                 success = false;
                                                 remarkInfo = "upgrade request command error code:0x04";
-                                                goto Label2;
+                                                goto ReplyHandled;
                                             case 0x05:
                                                 success = false;
                                                 Thread.Sleep(receipt_timeout);
@@ -1701,10 +1701,10 @@ namespace handler
                                             case 0x06:
                                                 success = false;
                                                 Thread.Sleep(receipt_timeout);
-                                                goto Label;
+                                                goto SendAgain;
                                         }
                                         success = true;
-                                        Label2:;
+                                        ReplyHandled:;
                                     }
                                 }
                                 else
@@ -1723,7 +1723,7 @@ namespace handler
                                             retryCount = 0;
                                             retrySend++;
                                             Thread.Sleep(activate_timeout);
-                                            goto Label;
+                                            goto SendAgain;
                                         }
                                         else
                                         {
@@ -1793,7 +1793,7 @@ namespace handler
                         instructionId: 0x05,
                         frameNum: 0, frameSize: null);
                 UpgradeCommandRequest upgradeCommandRequest = Encoder.BuildUpgradeCommand(ref upgradeCommandInformation);
-                Label:
+                SendAgain:
                 while (true)
                 {
                     serialPortCommunicationService.SendCommand(upgradeCommandRequest.UpgradeCommandBuffer, false);
@@ -1809,22 +1809,22 @@ namespace handler
                                 {
                                     case 0x03:
                                         log.Warn("upgrade status query errcode:0x03");
-                                        goto Label2;
+                                        goto ReplyHandled;
                                     case 0x04:
                                         log.Warn("upgrade status query errcode:0x04");
-                                        goto Label2;
+                                        goto ReplyHandled;
                                     case 0x05:
                                         Thread.Sleep(receipt_timeout);
                                         continue;
                                     case 0x06:
                                         Thread.Sleep(query_upgrade_status_timeout);
-                                        goto Label;
+                                        goto SendAgain;
                                 }
                                 // The numeric status from the device is mapped directly onto
                                 // FirmwareUpgradeStatusEnum values.
                                 upStatus = (FirmwareUpgradeStatusEnum)request.Upgrade_status.ToInt();
                                 success = true;
-                                Label2:;
+                                ReplyHandled:;
                             }
                         }
                         else
@@ -1843,7 +1843,7 @@ namespace handler
                                     retryCount = 0;
                                     retrySend++;
                                     Thread.Sleep(query_upgrade_status_timeout);
-                                    goto Label;
+                                    goto SendAgain;
                                 }
                                 else
                                 {
@@ -1893,7 +1893,7 @@ namespace handler
                             instructionId: 0x0D,
                             frameNum: 0, frameSize: null);
                     UpgradeCommandRequest upgradeCommandRequest = Encoder.BuildUpgradeCommand(ref upgradeCommandInformation);
-                    Label:
+                    SendAgain:
                     while (true)
                     {
                         serialPortCommunicationService.SendCommand(upgradeCommandRequest.UpgradeCommandBuffer, false);
@@ -1912,11 +1912,11 @@ namespace handler
                                             case 0x03:
                                                 success = false;
                                                 log.Warn("Terminate Upgrade errcode:0x03");
-                                                goto Label2;
+                                                goto ReplyHandled;
                                             case 0x04:
                                                 success = false;
                                                 log.Warn("Terminate Upgrade errcode:0x04");
-                                                goto Label2;
+                                                goto ReplyHandled;
                                             case 0x05:
                                                 success = false;
                                                 Thread.Sleep(receipt_timeout);
@@ -1924,10 +1924,10 @@ namespace handler
                                             case 0x06:
                                                 success = false;
                                                 Thread.Sleep(terminate_timout);
-                                                goto Label;
+                                                goto SendAgain;
                                         }
                                         success = true;
-                                        Label2:;
+                                        ReplyHandled:;
                                     }
                                 }
                                 else
@@ -1946,7 +1946,7 @@ namespace handler
                                             retryCount = 0;
                                             retrySend++;
                                             Thread.Sleep(terminate_timout);
-                                            goto Label;
+                                            goto SendAgain;
                                         }
                                         else
                                         {
