@@ -83,9 +83,9 @@ namespace diagnosis_analysis.service
                 // Null addresses were filtered out above, so the -1 fallback is never taken.
                 var oduAddress = group.Key ?? -1;
 
-                DateTime thisYohourCreateTime = new DateTime();
-                var thisYohourRunTimeDuration = 0D;
-                int? oduServiceYohourRunMode = null;
+                DateTime previousCreateTime = new DateTime();
+                var coolRunDuration = 0D;
+                int? previousSystemRunMode = null;
 
                 foreach (var item in group)
                 {
@@ -97,22 +97,22 @@ namespace diagnosis_analysis.service
 
 
                     // Mode is judged from the previous sample, not this one, so the first sample
-                    // of each outdoor unit always resets the run because oduServiceYohourRunMode
+                    // of each outdoor unit always resets the run because previousSystemRunMode
                     // starts as null.
-                    if (oduServiceYohourRunMode == 2 || oduServiceYohourRunMode == 4)
+                    if (previousSystemRunMode == 2 || previousSystemRunMode == 4)
                     {
                         //过滤得出连锁制冷运行时间
-                        thisYohourRunTimeDuration += CalculationTimeDisparity(thisCreateTime, thisYohourCreateTime);
+                        coolRunDuration += CalculationTimeDisparity(thisCreateTime, previousCreateTime);
                     }
                     else
                     {
-                        thisYohourRunTimeDuration = 0;
+                        coolRunDuration = 0;
                     }
 
                     // A run only counts once more than 30 units of CalculationTimeDisparity have
                     // built up while the previous sample was in mode 2 or 4; any other mode resets
                     // it to zero.
-                    if (thisYohourRunTimeDuration > 30)
+                    if (coolRunDuration > 30)
                     {
                         //查询当前时间是否有正在运行的室内机
                         var totalRunCoolIduHorse = totalRunCoolIduHorseGroup.ContainsKey(thisCreateTime) ? totalRunCoolIduHorseGroup[thisCreateTime] ?? 0 : 0;
@@ -153,13 +153,13 @@ namespace diagnosis_analysis.service
                         // Every sample still inside a short run is recorded, so the reported
                         // duration is the longest partial run seen before any run passed the
                         // threshold.
-                        oduRunCoolEnoughTime.Add(thisYohourRunTimeDuration);
+                        oduRunCoolEnoughTime.Add(coolRunDuration);
                     }
                     // The previous timestamp and mode are carried forward even when this sample
                     // was skipped, so the next interval is always measured from the sample just
                     // before it.
-                    thisYohourCreateTime = thisCreateTime;
-                    oduServiceYohourRunMode = thisSystemRunMode;
+                    previousCreateTime = thisCreateTime;
+                    previousSystemRunMode = thisSystemRunMode;
 
                 }
             }
@@ -218,9 +218,9 @@ namespace diagnosis_analysis.service
             {
                 var oduAddress = group.Key ?? -1;
 
-                DateTime thisYohourCreateTime = new DateTime();
-                var thisYohourRunTimeDuration = 0D;
-                int? oduServiceYohourRunMode = null;
+                DateTime previousCreateTime = new DateTime();
+                var coolRunDuration = 0D;
+                int? previousSystemRunMode = null;
 
                 foreach (var item in group)
                 {
@@ -230,19 +230,19 @@ namespace diagnosis_analysis.service
                     var thisOduT4 = item.Odu_t4 ?? 0;
                     var compressorStartSignal = item.Compressor_start_signal ?? 0;
 
-                    if (oduServiceYohourRunMode == 2 || oduServiceYohourRunMode == 4)
+                    if (previousSystemRunMode == 2 || previousSystemRunMode == 4)
                     {
                         //过滤得出连锁制冷运行时间
-                        thisYohourRunTimeDuration += CalculationTimeDisparity(thisCreateTime, thisYohourCreateTime);
+                        coolRunDuration += CalculationTimeDisparity(thisCreateTime, previousCreateTime);
                     }
                     else
                     {
-                        thisYohourRunTimeDuration = 0;
+                        coolRunDuration = 0;
                     }
 
                     // Same 30-unit run threshold and previous-sample mode rule as the indoor
                     // check.
-                    if (thisYohourRunTimeDuration > 30)
+                    if (coolRunDuration > 30)
                     {
                         var totalRunCoolIduHorse = totalRunCoolIduHorseGroup.ContainsKey(thisCreateTime) ? totalRunCoolIduHorseGroup[thisCreateTime] ?? 0 : 0;
 
@@ -264,10 +264,10 @@ namespace diagnosis_analysis.service
                     }
                     else
                     {
-                        oduRunCoolEnoughTime.Add(thisYohourRunTimeDuration);
+                        oduRunCoolEnoughTime.Add(coolRunDuration);
                     }
-                    thisYohourCreateTime = thisCreateTime;
-                    oduServiceYohourRunMode = thisSystemRunMode;
+                    previousCreateTime = thisCreateTime;
+                    previousSystemRunMode = thisSystemRunMode;
                 }
             }
             // The longest short run reported here covers all outdoor units together, not each one
