@@ -30,7 +30,7 @@ namespace diagnosis_analysis.service
                 foreach (var iduInfo in iduGroup)
                 {
                     var iduRunElasT = iduInfo.TimeStamp.GetValueOrDefault();
-                    var iduSchon = iduInfo.Idu_onoff.GetValueOrDefault();
+                    var iduOnOff = iduInfo.Idu_onoff.GetValueOrDefault();
                     var iduRunModeE = iduInfo.Idu_run_mode.GetValueOrDefault();
                     var iduNeedPowerNE = iduInfo.Idu_need_power.GetValueOrDefault();
                     var indoorTempT1E = iduInfo.Indoor_temp_t1.GetValueOrDefault();
@@ -83,7 +83,7 @@ namespace diagnosis_analysis.service
                     // The flags are set after the alarm test on purpose: the current sample only
                     // affects the time added at the next sample, so a sample's own readings never
                     // count toward its own gap.
-                    if ((iduRunModeE == 2 || iduRunModeE == 6) && iduNeedPowerNE == 1 && iduSchon == 1)
+                    if ((iduRunModeE == 2 || iduRunModeE == 6) && iduNeedPowerNE == 1 && iduOnOff == 1)
                     {
                         flagT2DiffLowMax8Or2Or3Or5Begin = true;
                     }
@@ -164,7 +164,7 @@ namespace diagnosis_analysis.service
                 foreach (var iduInfo in iduGroup)
                 {
                     var iduRunElasT = iduInfo.TimeStamp.GetValueOrDefault();
-                    var iduSchon = iduInfo.Idu_onoff.GetValueOrDefault();
+                    var iduOnOff = iduInfo.Idu_onoff.GetValueOrDefault();
                     var iduRunModeE = iduInfo.Idu_run_mode.GetValueOrDefault();
                     var iduNeedPowerNE = iduInfo.Idu_need_power.GetValueOrDefault();
                     var indoorTempT1E = iduInfo.Indoor_temp_t1.GetValueOrDefault();
@@ -205,7 +205,7 @@ namespace diagnosis_analysis.service
                     }
 
 
-                    if ((iduRunModeE == 2 || iduRunModeE == 6) && iduNeedPowerNE == 1 && iduSchon == 1)
+                    if ((iduRunModeE == 2 || iduRunModeE == 6) && iduNeedPowerNE == 1 && iduOnOff == 1)
                     {
                         flagT2DiffLowMax8Or2Or3Or5Begin = true;
                     }
