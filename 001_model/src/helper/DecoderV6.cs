@@ -351,7 +351,7 @@ namespace helper
         /// <returns></returns>
         public static ODU_E1 Decoder_E1(byte[] response_E1, model.enums.v6.OduTypeEnum oduTypeEnum)
         {
-            ODU_E1 sysInfo = null;
+            ODU_E1 oduInfo = null;
             if (response_E1 == null || response_E1.Length < 7)
             {
                 return null;
@@ -361,15 +361,15 @@ namespace helper
             int end = response_E1[6] + 6;
             if (response_E1.Length > end + 2 && response_E1[end + 2] == 0x55)
             {
-                sysInfo = new ODU_E1();
+                oduInfo = new ODU_E1();
                 //目标地址
-                sysInfo.Target_low_address = Convert.ToInt32(response_E1[2]);
-                sysInfo.Target_high_address = Convert.ToInt32(response_E1[3]);
+                oduInfo.Target_low_address = Convert.ToInt32(response_E1[2]);
+                oduInfo.Target_high_address = Convert.ToInt32(response_E1[3]);
                 //源地址
-                sysInfo.Original_low_address = Convert.ToInt32(response_E1[4]);
-                sysInfo.Original_high_address = Convert.ToInt32(response_E1[5]);
+                oduInfo.Original_low_address = Convert.ToInt32(response_E1[4]);
+                oduInfo.Original_high_address = Convert.ToInt32(response_E1[5]);
                 //后面字节总数
-                sysInfo.ContentLength = Convert.ToInt32(response_E1[6]);
+                oduInfo.ContentLength = Convert.ToInt32(response_E1[6]);
                 //读取8，9个字节：室外机故障
                 if (end >= 8)
                 {
@@ -382,7 +382,7 @@ namespace helper
 
                     // Decoding of this triple is done by Decoder.get_fault, not by the
                     // single-argument get_fault in this class.
-                    sysInfo.Odu_fault = Decoder.get_fault(fault_number, fault_sub_code_main, fault_subcode_sub);
+                    oduInfo.Odu_fault = Decoder.get_fault(fault_number, fault_sub_code_main, fault_subcode_sub);
                 }
 
                 //读取10个字节：T3温度
@@ -390,130 +390,130 @@ namespace helper
                 {
                     // 0xFF marks a missing sensor and is passed through as 255 instead of being
                     // scaled. Callers must check for 255 before treating the value as degrees.
-                    sysInfo.T3 = (response_E1[10] != 0xFF) ? (Convert.ToDouble(response_E1[10]) - 50) / 2 : Convert.ToInt32(response_E1[10]);
+                    oduInfo.T3 = (response_E1[10] != 0xFF) ? (Convert.ToDouble(response_E1[10]) - 50) / 2 : Convert.ToInt32(response_E1[10]);
                 }
                 //读取11个字节：T4温度
                 if (end >= 11)
                 {
-                    sysInfo.T4 = (response_E1[11] != 0xFF) ? (Convert.ToDouble(response_E1[11]) - 50) / 2 : Convert.ToInt32(response_E1[11]);
+                    oduInfo.T4 = (response_E1[11] != 0xFF) ? (Convert.ToDouble(response_E1[11]) - 50) / 2 : Convert.ToInt32(response_E1[11]);
                 }
                 //读取15个字节：运行需能
                 if (end >= 15)
                 {
-                    sysInfo.RunningNeedEnergy = Convert.ToInt32(response_E1[15]);
+                    oduInfo.RunningNeedEnergy = Convert.ToInt32(response_E1[15]);
                 }
                 //读取16个字节：SV1,SV2,SV3,SV4,SV5,SV6,SV7,SV8
                 if (end >= 16)
                 {
-                    sysInfo.Sv1 = Convert.ToInt32(response_E1[16]) & 1;
-                    sysInfo.Sv2 = (Convert.ToInt32(response_E1[16]) & 2) >> 1;
-                    sysInfo.Sv3 = (Convert.ToInt32(response_E1[16]) & 4) >> 2;
-                    sysInfo.Sv4 = (Convert.ToInt32(response_E1[16]) & 8) >> 3;
-                    sysInfo.Sv5 = (Convert.ToInt32(response_E1[16]) & 16) >> 4;
-                    sysInfo.Sv6 = (Convert.ToInt32(response_E1[16]) & 32) >> 5;
-                    sysInfo.Sv7 = (Convert.ToInt32(response_E1[16]) & 64) >> 6;
-                    sysInfo.Sv8 = (Convert.ToInt32(response_E1[16]) & 128) >> 7;
+                    oduInfo.Sv1 = Convert.ToInt32(response_E1[16]) & 1;
+                    oduInfo.Sv2 = (Convert.ToInt32(response_E1[16]) & 2) >> 1;
+                    oduInfo.Sv3 = (Convert.ToInt32(response_E1[16]) & 4) >> 2;
+                    oduInfo.Sv4 = (Convert.ToInt32(response_E1[16]) & 8) >> 3;
+                    oduInfo.Sv5 = (Convert.ToInt32(response_E1[16]) & 16) >> 4;
+                    oduInfo.Sv6 = (Convert.ToInt32(response_E1[16]) & 32) >> 5;
+                    oduInfo.Sv7 = (Convert.ToInt32(response_E1[16]) & 64) >> 6;
+                    oduInfo.Sv8 = (Convert.ToInt32(response_E1[16]) & 128) >> 7;
                 }
                 //读取17个字节：ST1,ST2,ST3,SV8,SV9,保留,电辅1,电辅2
                 if (end >= 17)
                 {
-                    sysInfo.St1 = Convert.ToInt32(response_E1[17]) & 1;
-                    sysInfo.St2 = (Convert.ToInt32(response_E1[17]) & 2) >> 1;
-                    sysInfo.St3 = (Convert.ToInt32(response_E1[17]) & 4) >> 2;
-                    sysInfo.Sv8b = (Convert.ToInt32(response_E1[17]) & 8) >> 3;
-                    sysInfo.Sv9 = (Convert.ToInt32(response_E1[17]) & 16) >> 4;
-                    sysInfo.ElectricAuxiliaryHeat1 = (Convert.ToInt32(response_E1[17]) & 64) >> 6;
-                    sysInfo.ElectricAuxiliaryHeat2 = (Convert.ToInt32(response_E1[17]) & 128) >> 7;
+                    oduInfo.St1 = Convert.ToInt32(response_E1[17]) & 1;
+                    oduInfo.St2 = (Convert.ToInt32(response_E1[17]) & 2) >> 1;
+                    oduInfo.St3 = (Convert.ToInt32(response_E1[17]) & 4) >> 2;
+                    oduInfo.Sv8b = (Convert.ToInt32(response_E1[17]) & 8) >> 3;
+                    oduInfo.Sv9 = (Convert.ToInt32(response_E1[17]) & 16) >> 4;
+                    oduInfo.ElectricAuxiliaryHeat1 = (Convert.ToInt32(response_E1[17]) & 64) >> 6;
+                    oduInfo.ElectricAuxiliaryHeat2 = (Convert.ToInt32(response_E1[17]) & 128) >> 7;
                 }
                 //读取20个字节：1号机压机频率
                 if (end >= 20)
                 {
-                    sysInfo.Compressor1Frequency = Convert.ToInt32(response_E1[20]);
+                    oduInfo.Compressor1Frequency = Convert.ToInt32(response_E1[20]);
                 }
                 //读取21个字节：1号机风机档位
                 if (end >= 21)
                 {
-                    sysInfo.WindProfile1 = Convert.ToInt32(response_E1[21]);
+                    oduInfo.WindProfile1 = Convert.ToInt32(response_E1[21]);
                 }
                 //读取22个字节：1号机电子膨胀阀
                 if (end >= 22)
                 {
                     // The valve opening is sent divided by 4. For example, 120 gives 480 steps,
                     // while 0xFF is kept as 255 and not 1020.
-                    sysInfo.OduDeviceElectronicExpansion1 = (int)((response_E1[22] != 0xFF) ? response_E1[22] * 4 : response_E1[22]);
+                    oduInfo.OduDeviceElectronicExpansion1 = (int)((response_E1[22] != 0xFF) ? response_E1[22] * 4 : response_E1[22]);
                 }
                 //读取23个字节：1号机排气温度
                 if (end >= 23)
                 {
-                    sysInfo.OduDeviceExhaustTemp1 = Convert.ToInt32(response_E1[23]);
+                    oduInfo.OduDeviceExhaustTemp1 = Convert.ToInt32(response_E1[23]);
                 }
                 //读取24个字节：1号机压机电流
                 if (end >= 24)
                 {
-                    sysInfo.CompressorCurrent1 = Convert.ToDouble(response_E1[24]);
+                    oduInfo.CompressorCurrent1 = Convert.ToDouble(response_E1[24]);
                 }
                 //读取27个字节：2号机电子膨胀阀
                 if (end >= 27)
                 {
-                    sysInfo.OduDeviceElectronicExpansion2 = (int)((response_E1[27] != 0xFF) ? response_E1[27] * 4 : response_E1[27]);
+                    oduInfo.OduDeviceElectronicExpansion2 = (int)((response_E1[27] != 0xFF) ? response_E1[27] * 4 : response_E1[27]);
                 }
                 //读取28个字节：2号机排气温度
                 if (end >= 28)
                 {
-                    sysInfo.OduDeviceExhaustTemp2 = Convert.ToInt32(response_E1[28]);
+                    oduInfo.OduDeviceExhaustTemp2 = Convert.ToInt32(response_E1[28]);
                 }
                 //读取29个字节：2号机压机电流
                 if (end >= 29)
                 {
-                    sysInfo.CompressorCurrent2 = Convert.ToDouble(response_E1[29]);
+                    oduInfo.CompressorCurrent2 = Convert.ToDouble(response_E1[29]);
                 }
                 //读取35个字节：T3B温度
                 if (end >= 35)
                 {
-                    sysInfo.T3b = (response_E1[35] != 0xFF) ? (Convert.ToDouble(response_E1[35]) - 50) / 2 : Convert.ToInt32(response_E1[35]);
+                    oduInfo.T3b = (response_E1[35] != 0xFF) ? (Convert.ToDouble(response_E1[35]) - 50) / 2 : Convert.ToInt32(response_E1[35]);
                 }
                 //读取36个字节：电控输入电压
                 if (end >= 36)
                 {
                     // The input voltage is sent as (V − 100) / 2. For example, 60 gives 220 V,
                     // while 0xFF is kept as 255.
-                    sysInfo.AcVoltage = (int)((response_E1[36] != 0xFF) ? Convert.ToInt32(response_E1[36]) * 2 + 100 : Convert.ToInt32(response_E1[36]));
+                    oduInfo.AcVoltage = (int)((response_E1[36] != 0xFF) ? Convert.ToInt32(response_E1[36]) * 2 + 100 : Convert.ToInt32(response_E1[36]));
                 }
                 //读取37个字节：控制器供电电压1
                 if (end >= 37)
                 {
                     // The byte is in units of 10. For example, 31 gives 310, while 0xFF is kept as
                     // 255.
-                    sysInfo.DcVoltage1 = (response_E1[37] != 0xFF) ? Convert.ToInt32(response_E1[37]) * 10 : Convert.ToInt32(response_E1[37]);
+                    oduInfo.DcVoltage1 = (response_E1[37] != 0xFF) ? Convert.ToInt32(response_E1[37]) * 10 : Convert.ToInt32(response_E1[37]);
                 }
                 //读取38个字节：控制器供电电压2
                 if (end >= 38)
                 {
-                    sysInfo.DcVoltage2 = (response_E1[38] != 0xFF) ? Convert.ToInt32(response_E1[38]) * 10 : Convert.ToInt32(response_E1[38]);
+                    oduInfo.DcVoltage2 = (response_E1[38] != 0xFF) ? Convert.ToInt32(response_E1[38]) * 10 : Convert.ToInt32(response_E1[38]);
                 }
 
                 if (end >= 39)
                 {
-                    sysInfo.T8 = (response_E1[39] != 0xFF) ? (Convert.ToDouble(response_E1[39]) - 50) / 2 : Convert.ToInt32(response_E1[39]);
+                    oduInfo.T8 = (response_E1[39] != 0xFF) ? (Convert.ToDouble(response_E1[39]) - 50) / 2 : Convert.ToInt32(response_E1[39]);
                 }
 
                 if (end >= 40)
                 {
-                    sysInfo.Tl = (response_E1[40] != 0xFF) ? (Convert.ToDouble(response_E1[40]) - 50) / 2 : Convert.ToInt32(response_E1[40]);
+                    oduInfo.Tl = (response_E1[40] != 0xFF) ? (Convert.ToDouble(response_E1[40]) - 50) / 2 : Convert.ToInt32(response_E1[40]);
                 }
 
                 if (end >= 41)
                 {
-                    sysInfo.T9 = (response_E1[41] != 0xFF) ? (Convert.ToDouble(response_E1[41]) - 50) / 2 : Convert.ToInt32(response_E1[41]);
+                    oduInfo.T9 = (response_E1[41] != 0xFF) ? (Convert.ToDouble(response_E1[41]) - 50) / 2 : Convert.ToInt32(response_E1[41]);
                 }
 
                 if (end >= 42)
                 {
-                    sysInfo.Tg = (response_E1[42] != 0xFF) ? (Convert.ToDouble(response_E1[42]) - 50) / 2 : Convert.ToInt32(response_E1[42]);
+                    oduInfo.Tg = (response_E1[42] != 0xFF) ? (Convert.ToDouble(response_E1[42]) - 50) / 2 : Convert.ToInt32(response_E1[42]);
                 }
                 if (end >= 43)
                 {
-                    sysInfo.T5 = (response_E1[43] != 0xFF) ? (Convert.ToDouble(response_E1[43]) - 50) / 2 : Convert.ToInt32(response_E1[43]);
+                    oduInfo.T5 = (response_E1[43] != 0xFF) ? (Convert.ToDouble(response_E1[43]) - 50) / 2 : Convert.ToInt32(response_E1[43]);
                 }
 
 
@@ -529,17 +529,17 @@ namespace helper
                         bool isInt = (response_E1[9] * 10) < 260;
                         if (isInt)
                         {
-                            sysInfo.OduHp = 8;
+                            oduInfo.OduHp = 8;
                         }
                         else
                         {
-                            sysInfo.OduHp = Convert.ToInt32(Convert.ToInt32(((response_E1[9] * 10) + 14) / 28));
+                            oduInfo.OduHp = Convert.ToInt32(Convert.ToInt32(((response_E1[9] * 10) + 14) / 28));
                         }
                     }
                     //读取12个字节：散热器温度
                     if (end >= 12)
                     {
-                        sysInfo.RadiatorTemp = Convert.ToDouble(response_E1[12]);
+                        oduInfo.RadiatorTemp = Convert.ToDouble(response_E1[12]);
                     }
                     //读取13个字节：高压（数值需转换）
                     if (end >= 13)
@@ -547,61 +547,61 @@ namespace helper
                         // High pressure is in tenths and low pressure (next) in hundredths. For
                         // example, 25 gives 2.5 here, and 85 gives 0.85 below. 0xFF is kept as
                         // 255.
-                        sysInfo.HighPressure = (response_E1[13] != 0xFF) ? Convert.ToDouble(response_E1[13]) / 10 : Convert.ToInt32(response_E1[13]); ;
+                        oduInfo.HighPressure = (response_E1[13] != 0xFF) ? Convert.ToDouble(response_E1[13]) / 10 : Convert.ToInt32(response_E1[13]); ;
                     }
                     //读取14个字节：低压（数值需转换）
                     if (end >= 14)
                     {
-                        sysInfo.LowerPressure = (response_E1[14] != 0xFF) ? Convert.ToDouble(response_E1[14]) / 100 : Convert.ToInt32(response_E1[14]);
+                        oduInfo.LowerPressure = (response_E1[14] != 0xFF) ? Convert.ToDouble(response_E1[14]) / 100 : Convert.ToInt32(response_E1[14]);
                     }
                     //读取18个字节：制冷散热温度
                     if (end >= 18)
                     {
-                        sysInfo.RefrigerantHeatDissipationTemp = (response_E1[18] != 0xFF) ? (Convert.ToDouble(response_E1[18]) - 50) / 2 : Convert.ToInt32(response_E1[18]);
+                        oduInfo.RefrigerantHeatDissipationTemp = (response_E1[18] != 0xFF) ? (Convert.ToDouble(response_E1[18]) - 50) / 2 : Convert.ToInt32(response_E1[18]);
                     }
                     //读取19个字节：制热散热温度
                     if (end >= 19)
                     {
-                        sysInfo.SuperHeat = Convert.ToInt32(response_E1[19]);
+                        oduInfo.SuperHeat = Convert.ToInt32(response_E1[19]);
                     }
                     //读取25个字节：2号机压机频率
                     if (end >= 25)
                     {
-                        sysInfo.Compressor2Frequency = Convert.ToInt32(response_E1[25]);
+                        oduInfo.Compressor2Frequency = Convert.ToInt32(response_E1[25]);
                     }
                     //读取26个字节：2号机风机档位
                     if (end >= 26)
                     {
-                        sysInfo.WindProfile2 = Convert.ToInt32(response_E1[26]);
+                        oduInfo.WindProfile2 = Convert.ToInt32(response_E1[26]);
                     }
                     //读取30个字节：T6B温度
                     if (end >= 30)
                     {
-                        sysInfo.T6b = (response_E1[30] != 0xFF) ? (Convert.ToDouble(response_E1[30]) - 50) / 2 : Convert.ToInt32(response_E1[30]);
+                        oduInfo.T6b = (response_E1[30] != 0xFF) ? (Convert.ToDouble(response_E1[30]) - 50) / 2 : Convert.ToInt32(response_E1[30]);
                     }
                     //读取31个字节：T6A温度
                     if (end >= 31)
                     {
-                        sysInfo.T6a = (response_E1[31] != 0xFF) ? (Convert.ToDouble(response_E1[31]) - 50) / 2 : Convert.ToInt32(response_E1[31]);
+                        oduInfo.T6a = (response_E1[31] != 0xFF) ? (Convert.ToDouble(response_E1[31]) - 50) / 2 : Convert.ToInt32(response_E1[31]);
                     }
                     //读取32个字节：3号机电子膨胀阀
                     if (end >= 32)
                     {
-                        sysInfo.OduDeviceElectronicExpansion3 = (int)((response_E1[32] != 0xFF) ? response_E1[32] * 4 : response_E1[32]);
+                        oduInfo.OduDeviceElectronicExpansion3 = (int)((response_E1[32] != 0xFF) ? response_E1[32] * 4 : response_E1[32]);
                     }
                     //读取33个字节：室外机软件版本号
                     if (end >= 33)
                     {
-                        sysInfo.OduDeviceSoftVersion = Convert.ToInt32(response_E1[33]);
+                        oduInfo.OduDeviceSoftVersion = Convert.ToInt32(response_E1[33]);
                     }
                     //读取34个字节：风冷换热器温度/中央空调和高温水力模块室外机水温度传感器温度
                     if (end >= 34)
                     {
-                        sysInfo.RadiatorOrIHTemp = Convert.ToInt32(response_E1[34]);
+                        oduInfo.RadiatorOrIHTemp = Convert.ToInt32(response_E1[34]);
                     }
                 }
             }
-            return sysInfo;
+            return oduInfo;
         }
 
         #endregion
@@ -614,7 +614,7 @@ namespace helper
         /// <returns></returns>
         public static IDU_D1x Decoder_D1(byte[] response_D1)
         {
-            IDU_D1x sysInfo = null;
+            IDU_D1x iduInfo = null;
             if (response_D1 == null || response_D1.Length < 6)
             {   
                 return null;
@@ -627,22 +627,22 @@ namespace helper
             // reads against null or very short input.
             if (response_D1.Length >= end && response_D1[end - 1] == 0x55)
             {
-                sysInfo = new IDU_D1x();
+                iduInfo = new IDU_D1x();
                 //目标地址
-                sysInfo.Target_low_address = Convert.ToInt32(response_D1[2]);
-                sysInfo.Target_high_address = Convert.ToInt32(response_D1[3]);
+                iduInfo.Target_low_address = Convert.ToInt32(response_D1[2]);
+                iduInfo.Target_high_address = Convert.ToInt32(response_D1[3]);
                 //源地址
-                sysInfo.Original_low_address = Convert.ToInt32(response_D1[4]);
-                sysInfo.Original_high_address = Convert.ToInt32(response_D1[5]);
+                iduInfo.Original_low_address = Convert.ToInt32(response_D1[4]);
+                iduInfo.Original_high_address = Convert.ToInt32(response_D1[5]);
                 //读取第7个字节：内机类型 风机类弐 舆家
                 if (end >= 6)
                 {
                     // The low five bits are the indoor type. That value later selects which
                     // meaning bytes 9, 10 and 12 take.
-                    sysInfo.IduDeviceType = Convert.ToInt32(response_D1[6]) & 31;
+                    iduInfo.IduDeviceType = Convert.ToInt32(response_D1[6]) & 31;
                     // note: FanDeviceType 与 IduFanSpeedType 挥一 （定义确实混乱
-                    sysInfo.FanDeviceType = (Convert.ToInt32(response_D1[6]) & 64) >> 6;
-                    sysInfo.MyHome = (Convert.ToInt32(response_D1[6]) & 128) >> 7;
+                    iduInfo.FanDeviceType = (Convert.ToInt32(response_D1[6]) & 64) >> 6;
+                    iduInfo.MyHome = (Convert.ToInt32(response_D1[6]) & 128) >> 7;
                 }
                 //读第8个字节：内机容量
                 if (end >= 7)
@@ -660,27 +660,27 @@ namespace helper
                     //221-240 内机容量=40+(字段读出数值-220)*2
                     if (iduHp > 220 && iduHp < 241) { realHp = 40 + (iduHp - 220) * 2; }
 
-                    sysInfo.IduHp = realHp;
+                    iduInfo.IduHp = realHp;
                 }
                 //读取第9个字节最大匹配
                 if (end >= 8)
                 {
-                    sysInfo.IduDeviceGroupNum = Convert.ToInt32(response_D1[8]);
+                    iduInfo.IduDeviceGroupNum = Convert.ToInt32(response_D1[8]);
                 }
 
                 //12    室内机风速锁定
                 if (end >= 11)
                 {
-                    sysInfo.IsLockHighSpeed = Convert.ToInt32(response_D1[11]) & 1;
-                    sysInfo.IsLockMiddleSpeed = (Convert.ToInt32(response_D1[11]) & 2) >> 1;
-                    sysInfo.IsLockLowSpeed = (Convert.ToInt32(response_D1[11]) & 4) >> 2;
+                    iduInfo.IsLockHighSpeed = Convert.ToInt32(response_D1[11]) & 1;
+                    iduInfo.IsLockMiddleSpeed = (Convert.ToInt32(response_D1[11]) & 2) >> 1;
+                    iduInfo.IsLockLowSpeed = (Convert.ToInt32(response_D1[11]) & 4) >> 2;
                     // Bits 3–6 form a four-bit field. Bit 7 is not read.
-                    sysInfo.DcWindSpeed = (Convert.ToInt32(response_D1[11]) & 120) >> 3;
+                    iduInfo.DcWindSpeed = (Convert.ToInt32(response_D1[11]) & 120) >> 3;
                 }
                 //14    静压机电压档位
                 if (end >= 13)
                 {
-                    sysInfo.StaticPress = Convert.ToInt32(response_D1[13]);
+                    iduInfo.StaticPress = Convert.ToInt32(response_D1[13]);
                 }
                 //15    室内机版本号
                 if (end >= 14)
@@ -689,68 +689,68 @@ namespace helper
                     // rather than set to 0.
                     if (response_D1[14] != 0)
                     {
-                        sysInfo.IduSoftwareVersion = Convert.ToInt32(response_D1[14]);
+                        iduInfo.IduSoftwareVersion = Convert.ToInt32(response_D1[14]);
                     }
                 }
                 //16    风速类型
                 if (end >= 15)
                 {
-                    sysInfo.IduFanSpeedType = Convert.ToInt32(response_D1[15]) & 15;
+                    iduInfo.IduFanSpeedType = Convert.ToInt32(response_D1[15]) & 15;
                     // A high nibble of 15 means "no type". IduType is then left unassigned.
                     if ((Convert.ToInt32(response_D1[15]) & 240) >> 4 != 15)
                     {
-                        sysInfo.IduType = ((response_D1[15]) & 240) >> 4;
+                        iduInfo.IduType = ((response_D1[15]) & 240) >> 4;
                     }
                 }
                 //27    
                 if (end >= 26)
                 {
-                    sysInfo.IsSelfClean = Convert.ToInt32(response_D1[26]) & 1;
-                    sysInfo.IsDirtyCheck = (Convert.ToInt32(response_D1[26]) & 2) >> 1;
+                    iduInfo.IsSelfClean = Convert.ToInt32(response_D1[26]) & 1;
+                    iduInfo.IsDirtyCheck = (Convert.ToInt32(response_D1[26]) & 2) >> 1;
                 }
                 //28
                 if (end >= 27)
                 {
                     // note: 加湿 VS 湿度传感器
-                    sysInfo.IsHumiditySensor = Convert.ToInt32(response_D1[27]) & 1;
-                    sysInfo.IsSetLight = (Convert.ToInt32(response_D1[27]) & 2) >> 1;
-                    sysInfo.IsSleep = (Convert.ToInt32(response_D1[27]) & 4) >> 2;
-                    sysInfo.IsBuzzer = (Convert.ToInt32(response_D1[27]) & 8) >> 3;
-                    sysInfo.IsHumanSensor = (Convert.ToInt32(response_D1[27]) & 16) >> 4;
-                    sysInfo.IsTakeWithYou = (Convert.ToInt32(response_D1[27]) & 32) >> 5;
+                    iduInfo.IsHumiditySensor = Convert.ToInt32(response_D1[27]) & 1;
+                    iduInfo.IsSetLight = (Convert.ToInt32(response_D1[27]) & 2) >> 1;
+                    iduInfo.IsSleep = (Convert.ToInt32(response_D1[27]) & 4) >> 2;
+                    iduInfo.IsBuzzer = (Convert.ToInt32(response_D1[27]) & 8) >> 3;
+                    iduInfo.IsHumanSensor = (Convert.ToInt32(response_D1[27]) & 16) >> 4;
+                    iduInfo.IsTakeWithYou = (Convert.ToInt32(response_D1[27]) & 32) >> 5;
                     // note： IsRefreshing VS IsFreshAirRefresh
-                    sysInfo.IsRefreshing = (Convert.ToInt32(response_D1[27]) & 64) >> 6;
-                    sysInfo.IsSmartEye = (Convert.ToInt32(response_D1[27]) & 128) >> 7;
+                    iduInfo.IsRefreshing = (Convert.ToInt32(response_D1[27]) & 64) >> 6;
+                    iduInfo.IsSmartEye = (Convert.ToInt32(response_D1[27]) & 128) >> 7;
                 }
                 //29
                 if (end >= 28)
                 {
-                    sysInfo.IsSubFive = Convert.ToInt32(response_D1[28]) & 1;
-                    sysInfo.IsSevenWind = (Convert.ToInt32(response_D1[28]) & 2) >> 1;
-                    sysInfo.IsDownMemory = (Convert.ToInt32(response_D1[28]) & 4) >> 2;
-                    sysInfo.IsAloneSwing = (Convert.ToInt32(response_D1[28]) & 8) >> 3;
-                    sysInfo.IsFiveAngle = (Convert.ToInt32(response_D1[28]) & 16) >> 4;
-                    sysInfo.IsElectricHeat = (Convert.ToInt32(response_D1[28]) & 32) >> 5;
-                    sysInfo.IsPanel = (Convert.ToInt32(response_D1[28]) & 64) >> 6;
-                    sysInfo.IsHumidity = (Convert.ToInt32(response_D1[28]) & 128) >> 7;
+                    iduInfo.IsSubFive = Convert.ToInt32(response_D1[28]) & 1;
+                    iduInfo.IsSevenWind = (Convert.ToInt32(response_D1[28]) & 2) >> 1;
+                    iduInfo.IsDownMemory = (Convert.ToInt32(response_D1[28]) & 4) >> 2;
+                    iduInfo.IsAloneSwing = (Convert.ToInt32(response_D1[28]) & 8) >> 3;
+                    iduInfo.IsFiveAngle = (Convert.ToInt32(response_D1[28]) & 16) >> 4;
+                    iduInfo.IsElectricHeat = (Convert.ToInt32(response_D1[28]) & 32) >> 5;
+                    iduInfo.IsPanel = (Convert.ToInt32(response_D1[28]) & 64) >> 6;
+                    iduInfo.IsHumidity = (Convert.ToInt32(response_D1[28]) & 128) >> 7;
                 }
                 //31
                 if (end >= 29)
                 {
                     if (response_D1[29] != 0)
                     {
-                        sysInfo.ProtocolVersion = Convert.ToInt32(response_D1[29]);
+                        iduInfo.ProtocolVersion = Convert.ToInt32(response_D1[29]);
                     }
                 }
                 // The hydraulic module reuses bytes 9, 10, 12, 16 and 17 with different meanings,
                 // so the branch must be chosen from IduDeviceType read above.
-                if ((IduTypeEnum)(sysInfo.IduDeviceType) == IduTypeEnum.高温水力模块)
+                if ((IduTypeEnum)(iduInfo.IduDeviceType) == IduTypeEnum.高温水力模块)
                 {
                     //32
                     if (end >= 9)
                     {
                         // note: 是否有小数？
-                        sysInfo.SetHotWaterTemperature = Convert.ToDouble((Convert.ToInt32(response_D1[9]) & 63));
+                        iduInfo.SetHotWaterTemperature = Convert.ToDouble((Convert.ToInt32(response_D1[9]) & 63));
                     }
                     //33
                     if (end >= 10)
@@ -759,10 +759,10 @@ namespace helper
                         // bit 7 adds 0.5. For example, 0x9A gives 26 + 0.5 = 26.5.
                         if (Convert.ToInt32(response_D1[10]) != 255)
                         {
-                            sysInfo.LockHeatTemperatureUpLimit = Convert.ToDouble((Convert.ToInt32(response_D1[10]) & 63));
+                            iduInfo.LockHeatTemperatureUpLimit = Convert.ToDouble((Convert.ToInt32(response_D1[10]) & 63));
                             if ((Convert.ToInt32(response_D1[10]) & 128) >> 7 == 1)
                             {
-                                sysInfo.LockHeatTemperatureUpLimit = sysInfo.LockHeatTemperatureUpLimit + 0.5;
+                                iduInfo.LockHeatTemperatureUpLimit = iduInfo.LockHeatTemperatureUpLimit + 0.5;
                             }
                         }
                     }
@@ -772,25 +772,25 @@ namespace helper
                     // {1: '正常', 2: '锁生活热水', 3: '锁关'}
                     if (end >= 12)
                     {
-                        sysInfo.HeatingLock = Convert.ToInt32(response_D1[12]) & 3;
-                        sysInfo.HotWaterLock = (Convert.ToInt32(response_D1[12]) & 12) >> 2;
+                        iduInfo.HeatingLock = Convert.ToInt32(response_D1[12]) & 3;
+                        iduInfo.HotWaterLock = (Convert.ToInt32(response_D1[12]) & 12) >> 2;
                     }
                     //37
                     if (end >= 16)
                     {
                         // In this branch byte 16 is read with a seven-bit mask (0–127), unlike the
                         // six-bit limits on bytes 9 and 10.
-                        sysInfo.AdoptWarmUpTemperature = Convert.ToDouble(Convert.ToInt32(response_D1[16]) & 127);
+                        iduInfo.AdoptWarmUpTemperature = Convert.ToDouble(Convert.ToInt32(response_D1[16]) & 127);
                     }
                     //38
                     if (end >= 17)
                     {
                         if (Convert.ToInt32(response_D1[17]) != 255)
                         {
-                            sysInfo.LockColdTemperatureDownLimit = Convert.ToDouble(Convert.ToInt32(response_D1[17]) & 127);
+                            iduInfo.LockColdTemperatureDownLimit = Convert.ToDouble(Convert.ToInt32(response_D1[17]) & 127);
                             if ((Convert.ToInt32(response_D1[17]) & 128) >> 7 == 1)
                             {
-                                sysInfo.LockColdTemperatureDownLimit = sysInfo.LockColdTemperatureDownLimit + 0.5;
+                                iduInfo.LockColdTemperatureDownLimit = iduInfo.LockColdTemperatureDownLimit + 0.5;
                             }
                         }
                     }
@@ -804,10 +804,10 @@ namespace helper
                         // low six bits are degrees, and bit 7 adds half a degree.
                         if (Convert.ToInt32(response_D1[9]) != 255)
                         {
-                            sysInfo.LockColdTemperatureDownLimit = Convert.ToDouble(Convert.ToInt32(response_D1[9]) & 63);
+                            iduInfo.LockColdTemperatureDownLimit = Convert.ToDouble(Convert.ToInt32(response_D1[9]) & 63);
                             if ((Convert.ToInt32(response_D1[9]) & 128) >> 7 == 1)
                             {
-                                sysInfo.LockColdTemperatureDownLimit = sysInfo.LockColdTemperatureDownLimit + 0.5;
+                                iduInfo.LockColdTemperatureDownLimit = iduInfo.LockColdTemperatureDownLimit + 0.5;
                             }
                         }
                     }
@@ -816,10 +816,10 @@ namespace helper
                     {
                         if (Convert.ToInt32(response_D1[10]) != 255)
                         {
-                            sysInfo.LockHeatTemperatureUpLimit = Convert.ToDouble(Convert.ToInt32(response_D1[10]) & 63);
+                            iduInfo.LockHeatTemperatureUpLimit = Convert.ToDouble(Convert.ToInt32(response_D1[10]) & 63);
                             if ((Convert.ToInt32(response_D1[10]) & 128) >> 7 == 1)
                             {
-                                sysInfo.LockHeatTemperatureUpLimit = sysInfo.LockHeatTemperatureUpLimit + 0.5;
+                                iduInfo.LockHeatTemperatureUpLimit = iduInfo.LockHeatTemperatureUpLimit + 0.5;
                             }
                         }
                     }
@@ -834,16 +834,16 @@ namespace helper
                     {
                         // The bits are read from low to high. Bits 3–5 form a three-bit mode lock
                         // value from 0 to 7.
-                        sysInfo.IsLineControlLock = Convert.ToInt32(response_D1[12]) & 1;
-                        sysInfo.IsRemoteControlLock = (Convert.ToInt32(response_D1[12]) & 2) >> 1;
-                        sysInfo.IsUpDownSwingLock = (Convert.ToInt32(response_D1[12]) & 4) >> 2;
-                        sysInfo.ModeLock = (Convert.ToInt32(response_D1[12]) & 56) >> 3;
-                        sysInfo.LockClose = (Convert.ToInt32(response_D1[12]) & 64) >> 6;
-                        sysInfo.LockOpen = (Convert.ToInt32(response_D1[12]) & 128) >> 7;
+                        iduInfo.IsLineControlLock = Convert.ToInt32(response_D1[12]) & 1;
+                        iduInfo.IsRemoteControlLock = (Convert.ToInt32(response_D1[12]) & 2) >> 1;
+                        iduInfo.IsUpDownSwingLock = (Convert.ToInt32(response_D1[12]) & 4) >> 2;
+                        iduInfo.ModeLock = (Convert.ToInt32(response_D1[12]) & 56) >> 3;
+                        iduInfo.LockClose = (Convert.ToInt32(response_D1[12]) & 64) >> 6;
+                        iduInfo.LockOpen = (Convert.ToInt32(response_D1[12]) & 128) >> 7;
                     }
                 }
             }
-            return sysInfo;
+            return iduInfo;
         }
         #endregion
 
@@ -855,7 +855,7 @@ namespace helper
         /// <returns></returns>
         public static IDU_D0 Decoder_D0(byte[] response_D0, OnLineIdu devrice)
         {
-            IDU_D0 sysInfo = null;
+            IDU_D0 iduInfo = null;
             if (response_D0 == null || response_D0.Length < 6)
             {
                 return null;
@@ -864,22 +864,22 @@ namespace helper
             int end = 32;
             if (response_D0.Length >= end && response_D0[end - 1] == 0x55)
             {
-                sysInfo = new IDU_D0();
+                iduInfo = new IDU_D0();
                 //目标地址
-                sysInfo.Target_low_address = Convert.ToInt32(response_D0[2]);
-                sysInfo.Target_high_address = Convert.ToInt32(response_D0[3]);
+                iduInfo.Target_low_address = Convert.ToInt32(response_D0[2]);
+                iduInfo.Target_high_address = Convert.ToInt32(response_D0[3]);
                 //源地址
-                sysInfo.Original_low_address = Convert.ToInt32(response_D0[4]);
-                sysInfo.Original_high_address = Convert.ToInt32(response_D0[5]);
+                iduInfo.Original_low_address = Convert.ToInt32(response_D0[4]);
+                iduInfo.Original_high_address = Convert.ToInt32(response_D0[5]);
 
                 //读取第7个字节： 模式 0:内风 1:自动 2:制冷 3:除湿 4:制热 6:送风
                 if (end >= 6)
                 {
-                    sysInfo.RunMode = Convert.ToInt32(response_D0[6]) & 15;
-                    sysInfo.EnergyNeedOrMode = (Convert.ToInt32(response_D0[6]) & 16) >> 4;
-                    sysInfo.IsEnergyNeed = (Convert.ToInt32(response_D0[6]) & 32) >> 5;
-                    sysInfo.IsModeConflict = (Convert.ToInt32(response_D0[6]) & 64) >> 6;
-                    sysInfo.IsAutoMode = (Convert.ToInt32(response_D0[6]) & 128) >> 7;
+                    iduInfo.RunMode = Convert.ToInt32(response_D0[6]) & 15;
+                    iduInfo.EnergyNeedOrMode = (Convert.ToInt32(response_D0[6]) & 16) >> 4;
+                    iduInfo.IsEnergyNeed = (Convert.ToInt32(response_D0[6]) & 32) >> 5;
+                    iduInfo.IsModeConflict = (Convert.ToInt32(response_D0[6]) & 64) >> 6;
+                    iduInfo.IsAutoMode = (Convert.ToInt32(response_D0[6]) & 128) >> 7;
                 }
                 //读第8个字节风速
                 if (end >= 7)
@@ -888,41 +888,41 @@ namespace helper
                     if (devrice != null && devrice.FanType == FanSpeedTypeEnum._3档风)
                     {
                         //微速
-                        sysInfo.IsMicroSpeed = Convert.ToInt32(response_D0[7]) & 1;
+                        iduInfo.IsMicroSpeed = Convert.ToInt32(response_D0[7]) & 1;
                         //低
-                        sysInfo.IsLowSpeed = (Convert.ToInt32(response_D0[7]) & 2) >> 1;
+                        iduInfo.IsLowSpeed = (Convert.ToInt32(response_D0[7]) & 2) >> 1;
                         //中
-                        sysInfo.IsMiddleSpeed = (Convert.ToInt32(response_D0[7]) & 4) >> 2;
+                        iduInfo.IsMiddleSpeed = (Convert.ToInt32(response_D0[7]) & 4) >> 2;
                         //高
-                        sysInfo.IsHighSpeed = (Convert.ToInt32(response_D0[7]) & 8) >> 3;
+                        iduInfo.IsHighSpeed = (Convert.ToInt32(response_D0[7]) & 8) >> 3;
                         //超高
-                        sysInfo.IsSuperSpeed = (Convert.ToInt32(response_D0[7]) & 16) >> 4;
+                        iduInfo.IsSuperSpeed = (Convert.ToInt32(response_D0[7]) & 16) >> 4;
                     }
                     else
                     {
                         // 非三级风速 WindSpeed[D0[9] & 0x0F]
-                        sysInfo.WindSpeedLevel = Convert.ToInt32(response_D0[7]) & 15;
+                        iduInfo.WindSpeedLevel = Convert.ToInt32(response_D0[7]) & 15;
                     }
                     //是否自动
-                    sysInfo.IsAutoSpeed = (Convert.ToInt32(response_D0[7]) & 128) >> 7;
+                    iduInfo.IsAutoSpeed = (Convert.ToInt32(response_D0[7]) & 128) >> 7;
                 }
                 //读第9个字节当前设置温度：包括机内温器
                 if (end >= 8)
                 {
                     // Bit 7 adds half a degree to the six-bit value. For example, 0x98 gives 24 +
                     // 0.5 = 24.5, and 0x18 gives 24.
-                    sysInfo.SetTemperature = ((Convert.ToInt32(response_D0[8]) & 128) >> 7) == 1 ? ((double)(Convert.ToInt32(response_D0[8]) & 63)+0.5) : Convert.ToInt32(response_D0[8]) & 63;
-                    sysInfo.HalfTemperature = (Convert.ToInt32(response_D0[8]) & 128) >> 7;
+                    iduInfo.SetTemperature = ((Convert.ToInt32(response_D0[8]) & 128) >> 7) == 1 ? ((double)(Convert.ToInt32(response_D0[8]) & 63)+0.5) : Convert.ToInt32(response_D0[8]) & 63;
+                    iduInfo.HalfTemperature = (Convert.ToInt32(response_D0[8]) & 128) >> 7;
                 }
                 //读取14个字节: 运行标志
                 if (end >= 13)
                 {
-                    sysInfo.IsEconomicRun = Convert.ToInt32(response_D0[13]) & 1;
-                    sysInfo.IsElectricAuxiliaryHeatSwitch = (Convert.ToInt32(response_D0[13]) & 2) >> 1;
-                    sysInfo.AutoUpDownSwing = (Convert.ToInt32(response_D0[13]) & 4) >> 2;
-                    sysInfo.IsLeftRightSwing = (Convert.ToInt32(response_D0[13]) & 8) >> 3;
-                    sysInfo.SwingAngle = (Convert.ToInt32(response_D0[13]) & 112) >> 4;
-                    sysInfo.InfoChange = (Convert.ToInt32(response_D0[13]) & 128) >> 7;
+                    iduInfo.IsEconomicRun = Convert.ToInt32(response_D0[13]) & 1;
+                    iduInfo.IsElectricAuxiliaryHeatSwitch = (Convert.ToInt32(response_D0[13]) & 2) >> 1;
+                    iduInfo.AutoUpDownSwing = (Convert.ToInt32(response_D0[13]) & 4) >> 2;
+                    iduInfo.IsLeftRightSwing = (Convert.ToInt32(response_D0[13]) & 8) >> 3;
+                    iduInfo.SwingAngle = (Convert.ToInt32(response_D0[13]) & 112) >> 4;
+                    iduInfo.InfoChange = (Convert.ToInt32(response_D0[13]) & 128) >> 7;
                 }
                 //方向1
                 if (end >= 15)
@@ -930,14 +930,14 @@ namespace helper
                     // This is the single-byte mapping defined at the end of this class. It is a
                     // different lookup from the nine-bit Decoder.get_fault used by the E1 and D2
                     // decoders.
-                    sysInfo.IduFaultCode = get_fault(Convert.ToInt32(response_D0[15]));
+                    iduInfo.IduFaultCode = get_fault(Convert.ToInt32(response_D0[15]));
                 }
                 //方向2
                 if (end >= 17)
                 {
                     // Bytes 17 and 18 form a big-endian value scaled by 10. For example, 0x00 and
                     // 0x64 give 1000.
-                    sysInfo.EnergyNeed = (Convert.ToInt32(response_D0[17]) * 256 + Convert.ToInt32(response_D0[18])) * 10;
+                    iduInfo.EnergyNeed = (Convert.ToInt32(response_D0[17]) * 256 + Convert.ToInt32(response_D0[18])) * 10;
                 }
                 //如果是加湿器
                 if (devrice != null && devrice.IduType == IduTypeEnum.加湿器)
@@ -945,73 +945,73 @@ namespace helper
                     //1
                     if (end >= 9)
                     {
-                        sysInfo.Humidify1Address = Convert.ToInt32(response_D0[9]);
+                        iduInfo.Humidify1Address = Convert.ToInt32(response_D0[9]);
                     }
                     //2
                     if (end >= 10)
                     {
-                        sysInfo.Humidify2Address = Convert.ToInt32(response_D0[10]);
+                        iduInfo.Humidify2Address = Convert.ToInt32(response_D0[10]);
                     }
                     //3
                     if (end >= 11)
                     {
-                        sysInfo.Humidify3Address = Convert.ToInt32(response_D0[11]);
+                        iduInfo.Humidify3Address = Convert.ToInt32(response_D0[11]);
                     }
                     //4
                     if (end >= 12)
                     {
-                        sysInfo.Humidify4Address = Convert.ToInt32(response_D0[12]);
+                        iduInfo.Humidify4Address = Convert.ToInt32(response_D0[12]);
                     }
                     //读取第14个字节
                     if (end >= 14)
                     {
-                        sysInfo.Ptc1Status = Convert.ToInt32(response_D0[14]) & 1;
-                        sysInfo.Ptc2Status = (Convert.ToInt32(response_D0[14]) & 2) >> 1;
-                        sysInfo.Ptc3Status = (Convert.ToInt32(response_D0[14]) & 4) >> 2;
-                        sysInfo.Ptc4Status = (Convert.ToInt32(response_D0[14]) & 8) >> 3;
-                        sysInfo.WaterOff1Status = (Convert.ToInt32(response_D0[14]) & 16) >> 4;
-                        sysInfo.WaterOff2Status = (Convert.ToInt32(response_D0[14]) & 32) >> 5;
-                        sysInfo.WaterOff3Status = (Convert.ToInt32(response_D0[14]) & 64) >> 6;
-                        sysInfo.WaterOff4Status = (Convert.ToInt32(response_D0[14]) & 128) >> 7;
+                        iduInfo.Ptc1Status = Convert.ToInt32(response_D0[14]) & 1;
+                        iduInfo.Ptc2Status = (Convert.ToInt32(response_D0[14]) & 2) >> 1;
+                        iduInfo.Ptc3Status = (Convert.ToInt32(response_D0[14]) & 4) >> 2;
+                        iduInfo.Ptc4Status = (Convert.ToInt32(response_D0[14]) & 8) >> 3;
+                        iduInfo.WaterOff1Status = (Convert.ToInt32(response_D0[14]) & 16) >> 4;
+                        iduInfo.WaterOff2Status = (Convert.ToInt32(response_D0[14]) & 32) >> 5;
+                        iduInfo.WaterOff3Status = (Convert.ToInt32(response_D0[14]) & 64) >> 6;
+                        iduInfo.WaterOff4Status = (Convert.ToInt32(response_D0[14]) & 128) >> 7;
                     }
                     //读取出16个字节：通道设置
                     if (end >= 16)
                     {
-                        sysInfo.IsChannelConfig = Convert.ToInt32(response_D0[16]) & 1;
+                        iduInfo.IsChannelConfig = Convert.ToInt32(response_D0[16]) & 1;
                     }
                     //5
                     if (end >= 20)
                     {
                         // Byte 21 is skipped here because the humidifier layout places no address
                         // there.
-                        sysInfo.Humidify5Address = Convert.ToInt32(response_D0[20]);
+                        iduInfo.Humidify5Address = Convert.ToInt32(response_D0[20]);
                     }
                     //6
                     if (end >= 22)
                     {
-                        sysInfo.Humidify6Address = Convert.ToInt32(response_D0[22]);
+                        iduInfo.Humidify6Address = Convert.ToInt32(response_D0[22]);
                     }
                     //7
                     if (end >= 23)
                     {
-                        sysInfo.Humidify7Address = Convert.ToInt32(response_D0[23]);
+                        iduInfo.Humidify7Address = Convert.ToInt32(response_D0[23]);
                     }
                     //8
                     if (end >= 24)
                     {
-                        sysInfo.Humidify8Address = Convert.ToInt32(response_D0[24]);
+                        iduInfo.Humidify8Address = Convert.ToInt32(response_D0[24]);
                     }
                     //D0第26个字节是Room editout_ptc3~6、editout_water3~6
                     if (end >= 25)
                     {
-                        sysInfo.Ptc5Status = Convert.ToInt32(response_D0[25]) & 1;
-                        sysInfo.Ptc6Status = (Convert.ToInt32(response_D0[25]) & 2) >> 1;
-                        sysInfo.Ptc7Status = (Convert.ToInt32(response_D0[25]) & 4) >> 2;
-                        sysInfo.Ptc8Status = (Convert.ToInt32(response_D0[25]) & 8) >> 3;
-                        sysInfo.WaterOff5Status = (Convert.ToInt32(response_D0[25]) & 16) >> 4;
-                        sysInfo.WaterOff6Status = (Convert.ToInt32(response_D0[25]) & 32) >> 5;
-                        sysInfo.WaterOff7Status = (Convert.ToInt32(response_D0[25]) & 64) >> 6;
-                        sysInfo.WaterOff8Status = (Convert.ToInt32(response_D0[25]) & 128) >> 7;
+                        iduInfo.Ptc5Status = Convert.ToInt32(response_D0[25]) & 1;
+                        iduInfo.Ptc6Status = (Convert.ToInt32(response_D0[25]) & 2) >> 1;
+                        iduInfo.Ptc7Status = (Convert.ToInt32(response_D0[25]) & 4) >> 2;
+                        iduInfo.Ptc8Status = (Convert.ToInt32(response_D0[25]) & 8) >> 3;
+                        iduInfo.WaterOff5Status = (Convert.ToInt32(response_D0[25]) & 16) >> 4;
+                        iduInfo.WaterOff6Status = (Convert.ToInt32(response_D0[25]) & 32) >> 5;
+                        iduInfo.WaterOff7Status = (Convert.ToInt32(response_D0[25]) & 64) >> 6;
+                        iduInfo.WaterOff8Status = (Convert.ToInt32(response_D0[25]) & 128) >> 7;
                     }
                 }
                 //如果是一拖一
@@ -1020,14 +1020,14 @@ namespace helper
                     //锁频率档位
                     if (end >= 24)
                     {
-                        sysInfo.LockFrequencyGear = Convert.ToInt32(response_D0[24]);
+                        iduInfo.LockFrequencyGear = Convert.ToInt32(response_D0[24]);
                     }
                     if (end >= 25)
                     {
-                        sysInfo.LockSpeedPlus = (Convert.ToInt32(response_D0[25]) & 16) >> 4;
-                        sysInfo.LockSpeedMinus = (Convert.ToInt32(response_D0[25]) & 32) >> 5;
-                        sysInfo.LockFrequencyPlus = (Convert.ToInt32(response_D0[25]) & 64) >> 6;
-                        sysInfo.LockFrequencyMinus = (Convert.ToInt32(response_D0[25]) & 128) >> 7;
+                        iduInfo.LockSpeedPlus = (Convert.ToInt32(response_D0[25]) & 16) >> 4;
+                        iduInfo.LockSpeedMinus = (Convert.ToInt32(response_D0[25]) & 32) >> 5;
+                        iduInfo.LockFrequencyPlus = (Convert.ToInt32(response_D0[25]) & 64) >> 6;
+                        iduInfo.LockFrequencyMinus = (Convert.ToInt32(response_D0[25]) & 128) >> 7;
                     }
                 }
                 else
@@ -1039,19 +1039,19 @@ namespace helper
                         //如果是正压控制
                         if (end >= 21)
                         {
-                            sysInfo.LineFullHeatExchangerAirSupplyMode = Convert.ToInt32(response_D0[21]) & 1;//正压
-                            sysInfo.LineFullHeatExchangerExhaustMode = (Convert.ToInt32(response_D0[21]) & 2) >> 1;//负压
-                            sysInfo.LineFullHeatExchangerBypassMode = (Convert.ToInt32(response_D0[21]) & 4) >> 2;//旁通
-                            sysInfo.LineFullHeatExchangerHeatExchangeMode = (Convert.ToInt32(response_D0[21]) & 8) >> 3; //热交换
-                            sysInfo.LineFullHeatExchangerAutomaticMode = (Convert.ToInt32(response_D0[21]) & 16) >> 4; //记忆
-                            sysInfo.LineControlPower = (Convert.ToInt32(response_D0[21]) & 128) >> 7;
+                            iduInfo.LineFullHeatExchangerAirSupplyMode = Convert.ToInt32(response_D0[21]) & 1;//正压
+                            iduInfo.LineFullHeatExchangerExhaustMode = (Convert.ToInt32(response_D0[21]) & 2) >> 1;//负压
+                            iduInfo.LineFullHeatExchangerBypassMode = (Convert.ToInt32(response_D0[21]) & 4) >> 2;//旁通
+                            iduInfo.LineFullHeatExchangerHeatExchangeMode = (Convert.ToInt32(response_D0[21]) & 8) >> 3; //热交换
+                            iduInfo.LineFullHeatExchangerAutomaticMode = (Convert.ToInt32(response_D0[21]) & 16) >> 4; //记忆
+                            iduInfo.LineControlPower = (Convert.ToInt32(response_D0[21]) & 128) >> 7;
                         }
                         //读取25字节：出风温度
                         if (end >= 25)
                         {
                             // No 0xFF check is made here. A raw 255 decodes as (255 − 50) / 2 =
                             // 102.5.
-                            sysInfo.FreshTATemperature = (Convert.ToDouble(response_D0[25]) - 50) / 2;
+                            iduInfo.FreshTATemperature = (Convert.ToDouble(response_D0[25]) - 50) / 2;
                         }
                     }
                     else
@@ -1059,12 +1059,12 @@ namespace helper
                         //读取21个字节：新风状态
                         if (end >= 21)
                         {
-                            sysInfo.LineControlAirSupplyMode = Convert.ToInt32(response_D0[21]) & 1;
-                            sysInfo.LineControlDryMode = (Convert.ToInt32(response_D0[21]) & 2) >> 1;
-                            sysInfo.LineControlHeatMode = (Convert.ToInt32(response_D0[21]) & 4) >> 2;
-                            sysInfo.LineControlColdMode = (Convert.ToInt32(response_D0[21]) & 8) >> 3;
-                            sysInfo.LineControlAutoMode = (Convert.ToInt32(response_D0[21]) & 16) >> 4;
-                            sysInfo.LineControlPower = (Convert.ToInt32(response_D0[21]) & 128) >> 7;
+                            iduInfo.LineControlAirSupplyMode = Convert.ToInt32(response_D0[21]) & 1;
+                            iduInfo.LineControlDryMode = (Convert.ToInt32(response_D0[21]) & 2) >> 1;
+                            iduInfo.LineControlHeatMode = (Convert.ToInt32(response_D0[21]) & 4) >> 2;
+                            iduInfo.LineControlColdMode = (Convert.ToInt32(response_D0[21]) & 8) >> 3;
+                            iduInfo.LineControlAutoMode = (Convert.ToInt32(response_D0[21]) & 16) >> 4;
+                            iduInfo.LineControlPower = (Convert.ToInt32(response_D0[21]) & 128) >> 7;
                         }
                         //或者如果是新风机/独立控制盒
                         if (devrice != null &&
@@ -1076,7 +1076,7 @@ namespace helper
                             //读取25字节：出风温度
                             if (end >= 25)
                             {
-                                sysInfo.FreshTATemperature = (Convert.ToDouble(response_D0[25]) - 50) / 2;
+                                iduInfo.FreshTATemperature = (Convert.ToDouble(response_D0[25]) - 50) / 2;
                             }
                         }
                         else
@@ -1086,8 +1086,8 @@ namespace helper
                             {
                                 // The low seven bits give humidity (0–127), and bit 7 gives the
                                 // humidify switch.
-                                sysInfo.HumidityValue = Convert.ToInt32(response_D0[25]) & 127;
-                                sysInfo.IsOpenHumidification = (Convert.ToInt32(response_D0[25]) & 128) >> 7;
+                                iduInfo.HumidityValue = Convert.ToInt32(response_D0[25]) & 127;
+                                iduInfo.IsOpenHumidification = (Convert.ToInt32(response_D0[25]) & 128) >> 7;
                             }
                         }
                     }
@@ -1097,45 +1097,45 @@ namespace helper
                     {
                         // 255 is passed through raw as a "no sensor" value. Any other byte uses
                         // the (v − 50) / 2 temperature scale.
-                        sysInfo.IduT1Temperature = (Convert.ToInt32(response_D0[9]) != 255) ? (Convert.ToDouble(response_D0[9]) - 50) / 2 : Convert.ToInt32(response_D0[9]);
+                        iduInfo.IduT1Temperature = (Convert.ToInt32(response_D0[9]) != 255) ? (Convert.ToDouble(response_D0[9]) - 50) / 2 : Convert.ToInt32(response_D0[9]);
                     }
                     //读取10个字节：Tas 内机管温传感器
                     if (end >= 10)
                     {
-                        sysInfo.IduT2Temperature = (Convert.ToInt32(response_D0[10]) != 255) ? (Convert.ToDouble(response_D0[10]) - 50) / 2 : Convert.ToInt32(response_D0[10]);
+                        iduInfo.IduT2Temperature = (Convert.ToInt32(response_D0[10]) != 255) ? (Convert.ToDouble(response_D0[10]) - 50) / 2 : Convert.ToInt32(response_D0[10]);
                     }
                     //读取11个字节：Tbs 内机管温传感器
                     if (end >= 11)
                     {
-                        sysInfo.IduT2bTemperature = (Convert.ToInt32(response_D0[11]) != 255) ? (Convert.ToDouble(response_D0[11]) - 50) / 2 : Convert.ToInt32(response_D0[11]);
+                        iduInfo.IduT2bTemperature = (Convert.ToInt32(response_D0[11]) != 255) ? (Convert.ToDouble(response_D0[11]) - 50) / 2 : Convert.ToInt32(response_D0[11]);
                     }
                     //读取12个字节：Twin 进水温度传感器
                     if (end >= 12)
                     {
-                        sysInfo.IduT2aTemperature = (Convert.ToInt32(response_D0[12]) != 255) ? (Convert.ToDouble(response_D0[12]) - 50) / 2 : Convert.ToInt32(response_D0[12]);
+                        iduInfo.IduT2aTemperature = (Convert.ToInt32(response_D0[12]) != 255) ? (Convert.ToDouble(response_D0[12]) - 50) / 2 : Convert.ToInt32(response_D0[12]);
                     }
 
                     //读取14个字节：是否停机留数据
                     //14
                     if (end >= 14)
                     {
-                        sysInfo.HumanSenseTime = Convert.ToInt32(response_D0[14]) & 7;
-                        sysInfo.IsRefrigerantLeakage = (Convert.ToInt32(response_D0[14]) & 8) >> 3;
-                        sysInfo.WindAndHuman = (Convert.ToInt32(response_D0[14]) & 48) >> 4;
-                        sysInfo.IsDirtyWall = (Convert.ToInt32(response_D0[14]) & 64) >> 6;
-                        sysInfo.IsEnableSleep = (Convert.ToInt32(response_D0[14]) & 128) >> 7;
+                        iduInfo.HumanSenseTime = Convert.ToInt32(response_D0[14]) & 7;
+                        iduInfo.IsRefrigerantLeakage = (Convert.ToInt32(response_D0[14]) & 8) >> 3;
+                        iduInfo.WindAndHuman = (Convert.ToInt32(response_D0[14]) & 48) >> 4;
+                        iduInfo.IsDirtyWall = (Convert.ToInt32(response_D0[14]) & 64) >> 6;
+                        iduInfo.IsEnableSleep = (Convert.ToInt32(response_D0[14]) & 128) >> 7;
                     }
                     //读取16个字节Exv-高精度
                     if (end >= 16)
                     {
                         // The valve opening is sent divided by 8. For example, 60 gives 480.
-                        sysInfo.Exv = Convert.ToInt32(response_D0[16]) * 8;
+                        iduInfo.Exv = Convert.ToInt32(response_D0[16]) * 8;
                     }
                     if (end >= 20)
                     {
                         // Same half-degree encoding as SetTemperature: the low six bits are
                         // degrees and bit 7 adds 0.5.
-                        sysInfo.AutoModeHeatTemperature = (Convert.ToInt32(response_D0[20]) & 128) >> 7 == 1 ? Convert.ToDouble(Convert.ToInt32(response_D0[20]) & 63) + 0.5 : Convert.ToInt32(response_D0[20]) & 63;
+                        iduInfo.AutoModeHeatTemperature = (Convert.ToInt32(response_D0[20]) & 128) >> 7 == 1 ? Convert.ToDouble(Convert.ToInt32(response_D0[20]) & 63) + 0.5 : Convert.ToInt32(response_D0[20]) & 63;
                     }
                     //读取22个字节：室温小树位
                     if (end >= 22)
@@ -1143,31 +1143,31 @@ namespace helper
                         int readBit = Convert.ToInt32(response_D0[22]) & 15;
                         // The low nibble gives a tenths digit, and any value of 9 or more is
                         // capped at 0.9. For example, 4 gives 0.4, and 12 gives 0.9.
-                        sysInfo.TempRadixPoint = readBit >= 9 ? 0.9 : readBit * 0.1;
+                        iduInfo.TempRadixPoint = readBit >= 9 ? 0.9 : readBit * 0.1;
                         // note: 旧plasma板卡使用。新plasma driver使用10进制设值。
-                        sysInfo.AirQuality = (Convert.ToInt32(response_D0[22]) & 48) >> 4;
-                        sysInfo.SelfClean = (Convert.ToInt32(response_D0[22]) & 192) >> 7;
+                        iduInfo.AirQuality = (Convert.ToInt32(response_D0[22]) & 48) >> 4;
+                        iduInfo.SelfClean = (Convert.ToInt32(response_D0[22]) & 192) >> 7;
                     }
                     //读取23个字节:是否灭菌开关
                     if (end >= 23)
                     {
-                        sysInfo.SterilizeSwitch = Convert.ToInt32(response_D0[23]) & 1;
-                        sysInfo.HumiditySwitch = (Convert.ToInt32(response_D0[23]) & 2) >> 1;
-                        sysInfo.HumiditySwitchStatus = (Convert.ToInt32(response_D0[23]) & 4) >> 2;
-                        sysInfo.HumidityFaultCode = (Convert.ToInt32(response_D0[23]) & 8) >> 3;
-                        sysInfo.HumidityPipelineMatch = (Convert.ToInt32(response_D0[23]) & 16) >> 4;
-                        sysInfo.OneKeyWater = (Convert.ToInt32(response_D0[23]) & 32) >> 5;
-                        sysInfo.IsRemoteShutdown = (Convert.ToInt32(response_D0[23]) & 64) >> 6;
-                        sysInfo.IsRefrigerantSignal = (Convert.ToInt32(response_D0[23]) & 128) >> 7;
+                        iduInfo.SterilizeSwitch = Convert.ToInt32(response_D0[23]) & 1;
+                        iduInfo.HumiditySwitch = (Convert.ToInt32(response_D0[23]) & 2) >> 1;
+                        iduInfo.HumiditySwitchStatus = (Convert.ToInt32(response_D0[23]) & 4) >> 2;
+                        iduInfo.HumidityFaultCode = (Convert.ToInt32(response_D0[23]) & 8) >> 3;
+                        iduInfo.HumidityPipelineMatch = (Convert.ToInt32(response_D0[23]) & 16) >> 4;
+                        iduInfo.OneKeyWater = (Convert.ToInt32(response_D0[23]) & 32) >> 5;
+                        iduInfo.IsRemoteShutdown = (Convert.ToInt32(response_D0[23]) & 64) >> 6;
+                        iduInfo.IsRefrigerantSignal = (Convert.ToInt32(response_D0[23]) & 128) >> 7;
                     }
                     //读取24个字节:内机回风温度
                     if (end >= 24)
                     {
-                        sysInfo.DetectTemperature = Convert.ToInt32(response_D0[24]);
+                        iduInfo.DetectTemperature = Convert.ToInt32(response_D0[24]);
                     }
                 }
             }
-            return sysInfo;
+            return iduInfo;
         }
         #endregion
 
@@ -1179,7 +1179,7 @@ namespace helper
         /// <returns></returns>
         public static IDU_C1_Other Decoder_C1_Other(byte[] response_C1)
         {
-            IDU_C1_Other sysInfo = null;
+            IDU_C1_Other iduInfo = null;
             if (response_C1 == null || response_C1.Length < 6)
             {
                 return null;
@@ -1188,92 +1188,92 @@ namespace helper
             int end = 32;
             if (response_C1.Length >= end && response_C1[end - 1] == 0x55)
             {
-                sysInfo = new IDU_C1_Other();
+                iduInfo = new IDU_C1_Other();
                 //目标地址
-                sysInfo.Target_low_address = Convert.ToInt32(response_C1[2]);
-                sysInfo.Target_high_address = Convert.ToInt32(response_C1[3]);
+                iduInfo.Target_low_address = Convert.ToInt32(response_C1[2]);
+                iduInfo.Target_high_address = Convert.ToInt32(response_C1[3]);
                 //源地址
-                sysInfo.Original_low_address = Convert.ToInt32(response_C1[4]);
-                sysInfo.Original_high_address = Convert.ToInt32(response_C1[5]);
+                iduInfo.Original_low_address = Convert.ToInt32(response_C1[4]);
+                iduInfo.Original_high_address = Convert.ToInt32(response_C1[5]);
 
                 //读取7个字节：C1_m_RoomTemp 能需
                 if (end >= 6)
                 {
                     // The value is sent in tenths. For example, 75 gives 7.5, while 0xFF stays
                     // 255.
-                    sysInfo.EnergyNeed = response_C1[6] != 0xFF ? Convert.ToDouble(response_C1[6]) / 10 : Convert.ToInt32(response_C1[6]);
+                    iduInfo.EnergyNeed = response_C1[6] != 0xFF ? Convert.ToDouble(response_C1[6]) / 10 : Convert.ToInt32(response_C1[6]);
                 }
                 //读取9个字节：C1_m_ExvA 室内机电子膨胀阀
                 if (end >= 8)
                 {
                     // Steps are ×8. For example, 50 gives 400, while 0xFF stays 255.
-                    sysInfo.Exv = Convert.ToInt32(response_C1[8]) != 0xFF ? Convert.ToInt32(response_C1[8]) * 8 : Convert.ToInt32(response_C1[8]);
+                    iduInfo.Exv = Convert.ToInt32(response_C1[8]) != 0xFF ? Convert.ToInt32(response_C1[8]) * 8 : Convert.ToInt32(response_C1[8]);
                 }
                 //读取10个字节：C1__m_ExvB 室内机电子膨胀阀
                 if (end >= 9)
                 {
-                    sysInfo.Exv2 = Convert.ToInt32(response_C1[9]) != 0xFF ? Convert.ToInt32(response_C1[9]) * 8 : Convert.ToInt32(response_C1[9]);
+                    iduInfo.Exv2 = Convert.ToInt32(response_C1[9]) != 0xFF ? Convert.ToInt32(response_C1[9]) * 8 : Convert.ToInt32(response_C1[9]);
                 }
                 //15个字节：开关机
                 if (end >= 15)
                 {
-                    sysInfo.IsHumidity = (Convert.ToInt32(response_C1[15]) & 64) >> 6;
-                    sysInfo.IsRemoteShutdown = (Convert.ToInt32(response_C1[15]) & 128) >> 7;
+                    iduInfo.IsHumidity = (Convert.ToInt32(response_C1[15]) & 64) >> 6;
+                    iduInfo.IsRemoteShutdown = (Convert.ToInt32(response_C1[15]) & 128) >> 7;
                 }
                 //16个字节：风机类型
                 if (end >= 16)
                 {
-                    sysInfo.IduFanSpeedType = Convert.ToInt32(response_C1[16]) & 15;
+                    iduInfo.IduFanSpeedType = Convert.ToInt32(response_C1[16]) & 15;
                 }
                 //17个字节：自动制热室温
                 if (end >= 17)
                 {
-                    sysInfo.AutoModeHeatTemperature = Convert.ToInt32(response_C1[17]) & 127;
+                    iduInfo.AutoModeHeatTemperature = Convert.ToInt32(response_C1[17]) & 127;
                 }
                 //19个字节：室内机出水或回水传感器
                 if (end >= 19)
                 {
-                    sysInfo.IduT2aTemperature = Convert.ToInt32(response_C1[19]) != 255 ? (Convert.ToDouble(response_C1[19]) - 50) / 2 : Convert.ToInt32(response_C1[19]);
+                    iduInfo.IduT2aTemperature = Convert.ToInt32(response_C1[19]) != 255 ? (Convert.ToDouble(response_C1[19]) - 50) / 2 : Convert.ToInt32(response_C1[19]);
                 }
                 //21个字节：版本号
                 if (end >= 20)
                 {
                     if (response_C1[20] != 0)
                     {
-                        sysInfo.IduSoftwareVersion = Convert.ToInt32(response_C1[20]);
+                        iduInfo.IduSoftwareVersion = Convert.ToInt32(response_C1[20]);
                     }
                 }
                 //22个字节：弱/强风
                 if (end >= 21)
                 {
-                    sysInfo.FanDeviceType = (Convert.ToInt32(response_C1[21]) & 2) >> 1;
-                    sysInfo.IsEnableSleep = (Convert.ToInt32(response_C1[21]) & 4) >> 2;
-                    sysInfo.IsLineControlLock = (Convert.ToInt32(response_C1[21]) & 8) >> 3;
-                    sysInfo.ProtocolVersion = (Convert.ToInt32(response_C1[21]) & 240) >> 4;
+                    iduInfo.FanDeviceType = (Convert.ToInt32(response_C1[21]) & 2) >> 1;
+                    iduInfo.IsEnableSleep = (Convert.ToInt32(response_C1[21]) & 4) >> 2;
+                    iduInfo.IsLineControlLock = (Convert.ToInt32(response_C1[21]) & 8) >> 3;
+                    iduInfo.ProtocolVersion = (Convert.ToInt32(response_C1[21]) & 240) >> 4;
                 }
                 //23个字节：风器档位读取8个
                 if (end >= 22)
                 {
-                    sysInfo.DcWindSpeed = Convert.ToInt32(response_C1[22]) & 15;
-                    sysInfo.HeatHalfTemperature = (Convert.ToInt32(response_C1[22]) & 64) >> 6;
-                    sysInfo.ColdHalfTemperature = (Convert.ToInt32(response_C1[22]) & 128) >> 7;
+                    iduInfo.DcWindSpeed = Convert.ToInt32(response_C1[22]) & 15;
+                    iduInfo.HeatHalfTemperature = (Convert.ToInt32(response_C1[22]) & 64) >> 6;
+                    iduInfo.ColdHalfTemperature = (Convert.ToInt32(response_C1[22]) & 128) >> 7;
                 }
                 //24个字节：
                 if (end >= 24)
                 {
-                    sysInfo.BigMatchGroup = Convert.ToInt32(response_C1[24]);
+                    iduInfo.BigMatchGroup = Convert.ToInt32(response_C1[24]);
                 }
                 //25个字节：
                 if (end >= 25)
                 {
-                    sysInfo.IduDeviceGroupNum = Convert.ToInt32(response_C1[25]);
+                    iduInfo.IduDeviceGroupNum = Convert.ToInt32(response_C1[25]);
                 }
                 //27个字节：
                 if (end >= 26)
                 {
                     // IduDeviceType is set here before the type comparisons below, which depend on
                     // it. Moving this line after them would make them compare the default value.
-                    sysInfo.IduDeviceType = response_C1[26];
+                    iduInfo.IduDeviceType = response_C1[26];
                 }
                 //读取27个字节
                 if (end >= 27)
@@ -1289,64 +1289,64 @@ namespace helper
                     //221-240 内机容量=40+(字段读出数值-220)*2
                     if (iduHp > 220 && iduHp < 241) { realHp = 40 + (iduHp - 220) * 2; }
 
-                    sysInfo.IduHp = realHp;
+                    iduInfo.IduHp = realHp;
                 }
                 //读取28个字节
                 if (end >= 28)
                 {
-                    sysInfo.CoolTempLowerLimit = Convert.ToDouble(response_C1[28]);
+                    iduInfo.CoolTempLowerLimit = Convert.ToDouble(response_C1[28]);
                 }
                 //读取29个字节
                 if (end >= 29)
                 {
-                    sysInfo.HeatTempUpperLimit = Convert.ToDouble(response_C1[29]);
+                    iduInfo.HeatTempUpperLimit = Convert.ToDouble(response_C1[29]);
                 }
                 //如果是机身加湿器
-                if ((Convert.ToInt32(sysInfo.IsHumidity) == 1))
+                if ((Convert.ToInt32(iduInfo.IsHumidity) == 1))
                 {
                     //edit_humid
                     if (end >= 11)
                     {
-                        sysInfo.HumidityValue = Convert.ToInt32(response_C1[11]) & 127;
-                        sysInfo.IsOpenHumidification = (Convert.ToInt32(response_C1[11]) & 128) >> 7;
+                        iduInfo.HumidityValue = Convert.ToInt32(response_C1[11]) & 127;
+                        iduInfo.IsOpenHumidification = (Convert.ToInt32(response_C1[11]) & 128) >> 7;
                     }
                     if (end >= 12)
                     {
-                        sysInfo.OneKeyWater = Convert.ToInt32(response_C1[12]) & 1;
-                        sysInfo.HumidityPipelineMatch = (Convert.ToInt32(response_C1[12]) & 2) >> 1;
-                        sysInfo.HumiditySwitchStatus = (Convert.ToInt32(response_C1[12]) & 4) >> 2;
-                        sysInfo.HumidityFaultCode = (Convert.ToInt32(response_C1[12]) & 8) >> 3;
-                        sysInfo.IsValidForHumidityValue = (Convert.ToInt32(response_C1[12]) & 16) >> 4;
+                        iduInfo.OneKeyWater = Convert.ToInt32(response_C1[12]) & 1;
+                        iduInfo.HumidityPipelineMatch = (Convert.ToInt32(response_C1[12]) & 2) >> 1;
+                        iduInfo.HumiditySwitchStatus = (Convert.ToInt32(response_C1[12]) & 4) >> 2;
+                        iduInfo.HumidityFaultCode = (Convert.ToInt32(response_C1[12]) & 8) >> 3;
+                        iduInfo.IsValidForHumidityValue = (Convert.ToInt32(response_C1[12]) & 16) >> 4;
                     }
                     if (end >= 13)
                     {
-                        sysInfo.DetectTemperature = Convert.ToInt32(response_C1[13]);
+                        iduInfo.DetectTemperature = Convert.ToInt32(response_C1[13]);
                     }
 
                 }
                 //如果内机类型是新风机
-                if (Convert.ToInt32(sysInfo.IduDeviceType) == (int)DuctlessIduStypeEnums.新风机 || Convert.ToInt32(sysInfo.IduDeviceType) == (int)DuctlessIduStypeEnums.独立控制盒 || Convert.ToInt32(sysInfo.IduDeviceType) == (int)DuctlessIduStypeEnums.常温小风量新风机)
+                if (Convert.ToInt32(iduInfo.IduDeviceType) == (int)DuctlessIduStypeEnums.新风机 || Convert.ToInt32(iduInfo.IduDeviceType) == (int)DuctlessIduStypeEnums.独立控制盒 || Convert.ToInt32(iduInfo.IduDeviceType) == (int)DuctlessIduStypeEnums.常温小风量新风机)
                 {
                     //读取11个字节：新风出风温度
                     if (end >= 11)
                     {
                         // No 0xFF check is made. A raw 255 decodes as 102.5.
-                        sysInfo.FreshTATemperature = (Convert.ToDouble(response_C1[11]) - 50) / 2;
+                        iduInfo.FreshTATemperature = (Convert.ToDouble(response_C1[11]) - 50) / 2;
                     }
                 }
-                else if (Convert.ToInt32(sysInfo.IduDeviceType) == (int)DuctlessIduStypeEnums.全热交换器)
+                else if (Convert.ToInt32(iduInfo.IduDeviceType) == (int)DuctlessIduStypeEnums.全热交换器)
                 {
                     //读取18个字节:全热交换器正负压控制
                     if (end >= 18)
                     {
                         // Byte 18 is read with different field sets for the heat exchanger and for
                         // other types. Only LineControlPower, bit 7, is common to both.
-                        sysInfo.LineFullHeatExchangerAirSupplyMode = Convert.ToInt32(response_C1[18]) & 1;//正压
-                        sysInfo.LineFullHeatExchangerExhaustMode = (Convert.ToInt32(response_C1[18]) & 2) >> 1;//负压
-                        sysInfo.LineFullHeatExchangerBypassMode = (Convert.ToInt32(response_C1[18]) & 4) >> 2;//旁通
-                        sysInfo.LineFullHeatExchangerHeatExchangeMode = (Convert.ToInt32(response_C1[18]) & 8) >> 3; //热交换
-                        sysInfo.LineFullHeatExchangerAutomaticMode = (Convert.ToInt32(response_C1[18]) & 16) >> 4; //记忆
-                        sysInfo.LineControlPower = (Convert.ToInt32(response_C1[18]) & 128) >> 7;
+                        iduInfo.LineFullHeatExchangerAirSupplyMode = Convert.ToInt32(response_C1[18]) & 1;//正压
+                        iduInfo.LineFullHeatExchangerExhaustMode = (Convert.ToInt32(response_C1[18]) & 2) >> 1;//负压
+                        iduInfo.LineFullHeatExchangerBypassMode = (Convert.ToInt32(response_C1[18]) & 4) >> 2;//旁通
+                        iduInfo.LineFullHeatExchangerHeatExchangeMode = (Convert.ToInt32(response_C1[18]) & 8) >> 3; //热交换
+                        iduInfo.LineFullHeatExchangerAutomaticMode = (Convert.ToInt32(response_C1[18]) & 16) >> 4; //记忆
+                        iduInfo.LineControlPower = (Convert.ToInt32(response_C1[18]) & 128) >> 7;
                     }
                 }
                 else
@@ -1354,16 +1354,16 @@ namespace helper
                     //读取18个字节：继电器控制状态   
                     if (end >= 18)
                     {
-                        sysInfo.LineControlAirSupplyMode = Convert.ToInt32(response_C1[18]) & 1;
-                        sysInfo.LineControlDryMode = (Convert.ToInt32(response_C1[18]) & 2) >> 1;
-                        sysInfo.LineControlHeatMode = (Convert.ToInt32(response_C1[18]) & 4) >> 2;
-                        sysInfo.LineControlColdMode = (Convert.ToInt32(response_C1[18]) & 8) >> 3;
-                        sysInfo.LineControlAutoMode = (Convert.ToInt32(response_C1[18]) & 16) >> 4;
-                        sysInfo.LineControlPower = (Convert.ToInt32(response_C1[18]) & 128) >> 7;
+                        iduInfo.LineControlAirSupplyMode = Convert.ToInt32(response_C1[18]) & 1;
+                        iduInfo.LineControlDryMode = (Convert.ToInt32(response_C1[18]) & 2) >> 1;
+                        iduInfo.LineControlHeatMode = (Convert.ToInt32(response_C1[18]) & 4) >> 2;
+                        iduInfo.LineControlColdMode = (Convert.ToInt32(response_C1[18]) & 8) >> 3;
+                        iduInfo.LineControlAutoMode = (Convert.ToInt32(response_C1[18]) & 16) >> 4;
+                        iduInfo.LineControlPower = (Convert.ToInt32(response_C1[18]) & 128) >> 7;
                     }
                 }
             }
-            return sysInfo;
+            return iduInfo;
         }
         #endregion
 
@@ -1375,7 +1375,7 @@ namespace helper
         /// <returns></returns>
         public static IDU_C1_Hydraulic Decoder_C1_Hydraulic(byte[] response_C1)
         {
-            IDU_C1_Hydraulic sysInfo = null;
+            IDU_C1_Hydraulic iduInfo = null;
             if (response_C1 == null || response_C1.Length < 6)
             {
                 return null;
@@ -1384,42 +1384,42 @@ namespace helper
             int end = 32;
             if (response_C1.Length >= end && response_C1[end - 1] == 0x55)
             {
-                sysInfo = new IDU_C1_Hydraulic();
+                iduInfo = new IDU_C1_Hydraulic();
                 //目标地址
-                sysInfo.Target_low_address = Convert.ToInt32(response_C1[2]);
-                sysInfo.Target_high_address = Convert.ToInt32(response_C1[3]);
+                iduInfo.Target_low_address = Convert.ToInt32(response_C1[2]);
+                iduInfo.Target_high_address = Convert.ToInt32(response_C1[3]);
                 //源地址
-                sysInfo.Original_low_address = Convert.ToInt32(response_C1[4]);
-                sysInfo.Original_high_address = Convert.ToInt32(response_C1[5]);
+                iduInfo.Original_low_address = Convert.ToInt32(response_C1[4]);
+                iduInfo.Original_high_address = Convert.ToInt32(response_C1[5]);
 
                 //读取7个字节：C1_m_RoomTemp 能需
                 if (end >= 6)
                 {
                     // The value is sent in tenths. For example, 75 gives 7.5, while 0xFF stays
                     // 255.
-                    sysInfo.EnergyNeed = response_C1[6] != 0xFF ? Convert.ToDouble(response_C1[6]) / 10 : Convert.ToInt32(response_C1[6]);
+                    iduInfo.EnergyNeed = response_C1[6] != 0xFF ? Convert.ToDouble(response_C1[6]) / 10 : Convert.ToInt32(response_C1[6]);
                 }
                 //16个字节：
                 if (end >= 15)
                 {
-                    sysInfo.IsRemoteShutdown = (Convert.ToInt32(response_C1[15]) & 128) >> 7;
+                    iduInfo.IsRemoteShutdown = (Convert.ToInt32(response_C1[15]) & 128) >> 7;
                 }
                 //17个字节：
                 if (end >= 16)
                 {
-                    sysInfo.AdoptWarmUpTemperature = Convert.ToInt32(response_C1[16]) & 127;
+                    iduInfo.AdoptWarmUpTemperature = Convert.ToInt32(response_C1[16]) & 127;
                 }
                 //18个字节：
                 if (end >= 17)
                 {
-                    sysInfo.LockColdTemperatureDownLimit = Convert.ToInt32(response_C1[17]) & 127;
+                    iduInfo.LockColdTemperatureDownLimit = Convert.ToInt32(response_C1[17]) & 127;
                 }
                 //21个字节：版本号
                 if (end >= 20)
                 {
                     if (response_C1[20] != 0)
                     {
-                        sysInfo.IduSoftwareVersion = Convert.ToInt32(response_C1[20]);
+                        iduInfo.IduSoftwareVersion = Convert.ToInt32(response_C1[20]);
                     }
                 }
                 //23个字节：
@@ -1427,18 +1427,18 @@ namespace helper
                 {
                     // The low two bits hold the heating lock, and bits 2–3 hold the hot-water
                     // lock.
-                    sysInfo.HeatingLock = Convert.ToInt32(response_C1[22]) & 3;//ui_radio_room_prior;//ROOM_PRIOR; 房间  23 房间优先, 24 生活热水优先
-                    sysInfo.HotWaterLock = (Convert.ToInt32(response_C1[22]) & 12) >> 2;
+                    iduInfo.HeatingLock = Convert.ToInt32(response_C1[22]) & 3;//ui_radio_room_prior;//ROOM_PRIOR; 房间  23 房间优先, 24 生活热水优先
+                    iduInfo.HotWaterLock = (Convert.ToInt32(response_C1[22]) & 12) >> 2;
                 }
                 //26个字节：
                 if (end >= 25)
                 {
-                    sysInfo.LineControlGroup = Convert.ToInt32(response_C1[25]);
+                    iduInfo.LineControlGroup = Convert.ToInt32(response_C1[25]);
                 }
                 //27个字节：
                 if (end >= 26)
                 {
-                    sysInfo.IduDeviceType = Convert.ToInt32(response_C1[26]);
+                    iduInfo.IduDeviceType = Convert.ToInt32(response_C1[26]);
                 }
                 //28个字节：内机容量
                 if (end >= 27)
@@ -1454,21 +1454,21 @@ namespace helper
                     //221-240 内机容量=40+(字段读出数值-220)*2
                     if (iduHp > 220 && iduHp < 241) { realHp = 40 + (iduHp - 220) * 2; }
 
-                    sysInfo.IduHp = realHp;
+                    iduInfo.IduHp = realHp;
                 }
                 //29个个字节：设置热水
                 if (end >= 28)
                 {
                     // Seven-bit whole degrees with no half-degree flag, unlike Decoder_D1.
-                    sysInfo.SetHotWaterTemperature = Convert.ToInt32(response_C1[28]) & 127;
+                    iduInfo.SetHotWaterTemperature = Convert.ToInt32(response_C1[28]) & 127;
                 }
                 //30个字节：
                 if (end >= 29)
                 {
-                    sysInfo.LockHeatTemperatureUpLimit = Convert.ToInt32(response_C1[29]) & 127;
+                    iduInfo.LockHeatTemperatureUpLimit = Convert.ToInt32(response_C1[29]) & 127;
                 }
             }
-            return sysInfo;
+            return iduInfo;
         }
         #endregion
 
@@ -1480,7 +1480,7 @@ namespace helper
         /// <returns></returns>
         public static IDU_C1_Humidify Decoder_C1_Humidify(byte[] response_C1)
         {
-            IDU_C1_Humidify sysInfo = null;
+            IDU_C1_Humidify iduInfo = null;
             if (response_C1 == null || response_C1.Length < 6)
             {
                 return null;
@@ -1489,85 +1489,85 @@ namespace helper
             int end = 32;
             if (response_C1.Length >= end && response_C1[end - 1] == 0x55)
             {
-                sysInfo = new IDU_C1_Humidify();
+                iduInfo = new IDU_C1_Humidify();
                 //目标地址
-                sysInfo.Target_low_address = Convert.ToInt32(response_C1[2]);
-                sysInfo.Target_high_address = Convert.ToInt32(response_C1[3]);
+                iduInfo.Target_low_address = Convert.ToInt32(response_C1[2]);
+                iduInfo.Target_high_address = Convert.ToInt32(response_C1[3]);
                 //源地址
-                sysInfo.Original_low_address = Convert.ToInt32(response_C1[4]);
-                sysInfo.Original_high_address = Convert.ToInt32(response_C1[5]);
+                iduInfo.Original_low_address = Convert.ToInt32(response_C1[4]);
+                iduInfo.Original_high_address = Convert.ToInt32(response_C1[5]);
 
                 //读取7个字节：C1_m_RoomTemp 能需
                 if (end >= 6)
                 {
                     // The value is sent in tenths. For example, 75 gives 7.5, while 0xFF stays
                     // 255.
-                    sysInfo.EnergyNeed = response_C1[6] != 0xFF ? (double)response_C1[6] / 10 : response_C1[6];
+                    iduInfo.EnergyNeed = response_C1[6] != 0xFF ? (double)response_C1[6] / 10 : response_C1[6];
                 }
                 if (end >= 7)
                 {
                     // In C1, modules 5–8 come first (bytes 7–11) and modules 1–4 follow (bytes
                     // 15–19). This is the reverse of the D0 and D2 order.
-                    sysInfo.Humidify5Address = Convert.ToInt32(response_C1[7]);
+                    iduInfo.Humidify5Address = Convert.ToInt32(response_C1[7]);
                 }
                 if (end >= 8)
                 {
-                    sysInfo.Humidify6Address = Convert.ToInt32(response_C1[8]);
+                    iduInfo.Humidify6Address = Convert.ToInt32(response_C1[8]);
                 }
                 if (end >= 9)
                 {
-                    sysInfo.Humidify7Address = Convert.ToInt32(response_C1[9]);
+                    iduInfo.Humidify7Address = Convert.ToInt32(response_C1[9]);
                 }
                 if (end >= 10)
                 {
-                    sysInfo.Humidify8Address = Convert.ToInt32(response_C1[10]);
+                    iduInfo.Humidify8Address = Convert.ToInt32(response_C1[10]);
                 }
                 //读取11个字节
                 if (end >= 11)
                 {
-                    sysInfo.Ptc5Status = Convert.ToInt32(response_C1[11]) & 1;
-                    sysInfo.Ptc6Status = (Convert.ToInt32(response_C1[11]) & 2) >> 1;
-                    sysInfo.Ptc7Status = (Convert.ToInt32(response_C1[11]) & 4) >> 2;
-                    sysInfo.Ptc8Status = (Convert.ToInt32(response_C1[11]) & 8) >> 3;
-                    sysInfo.WaterOff5Status = (Convert.ToInt32(response_C1[11]) & 16) >> 4;
-                    sysInfo.WaterOff6Status = (Convert.ToInt32(response_C1[11]) & 32) >> 5;
-                    sysInfo.WaterOff7Status = (Convert.ToInt32(response_C1[11]) & 64) >> 6;
-                    sysInfo.WaterOff8Status = (Convert.ToInt32(response_C1[11]) & 128) >> 7;
+                    iduInfo.Ptc5Status = Convert.ToInt32(response_C1[11]) & 1;
+                    iduInfo.Ptc6Status = (Convert.ToInt32(response_C1[11]) & 2) >> 1;
+                    iduInfo.Ptc7Status = (Convert.ToInt32(response_C1[11]) & 4) >> 2;
+                    iduInfo.Ptc8Status = (Convert.ToInt32(response_C1[11]) & 8) >> 3;
+                    iduInfo.WaterOff5Status = (Convert.ToInt32(response_C1[11]) & 16) >> 4;
+                    iduInfo.WaterOff6Status = (Convert.ToInt32(response_C1[11]) & 32) >> 5;
+                    iduInfo.WaterOff7Status = (Convert.ToInt32(response_C1[11]) & 64) >> 6;
+                    iduInfo.WaterOff8Status = (Convert.ToInt32(response_C1[11]) & 128) >> 7;
                 }
                 if (end >= 15)
                 {
-                    sysInfo.Humidify1Address = Convert.ToInt32(response_C1[15]);
+                    iduInfo.Humidify1Address = Convert.ToInt32(response_C1[15]);
                 }
                 if (end >= 16)
                 {
-                    sysInfo.Humidify2Address = Convert.ToInt32(response_C1[16]);
+                    iduInfo.Humidify2Address = Convert.ToInt32(response_C1[16]);
                 }
                 if (end >= 17)
                 {
-                    sysInfo.Humidify3Address = Convert.ToInt32(response_C1[17]);
+                    iduInfo.Humidify3Address = Convert.ToInt32(response_C1[17]);
                 }
                 if (end >= 18)
                 {
-                    sysInfo.Humidify4Address = Convert.ToInt32(response_C1[18]);
+                    iduInfo.Humidify4Address = Convert.ToInt32(response_C1[18]);
                 }
                 //读取19个字节
                 if (end >= 19)
                 {
-                    sysInfo.Ptc1Status = Convert.ToInt32(response_C1[19]) & 1;
-                    sysInfo.Ptc2Status = (Convert.ToInt32(response_C1[19]) & 2) >> 1;
-                    sysInfo.Ptc3Status = (Convert.ToInt32(response_C1[19]) & 4) >> 2;
-                    sysInfo.Ptc4Status = (Convert.ToInt32(response_C1[19]) & 8) >> 3;
-                    sysInfo.WaterOff1Status = (Convert.ToInt32(response_C1[19]) & 16) >> 4;
-                    sysInfo.WaterOff2Status = (Convert.ToInt32(response_C1[19]) & 32) >> 5;
-                    sysInfo.WaterOff3Status = (Convert.ToInt32(response_C1[19]) & 64) >> 6;
-                    sysInfo.WaterOff4Status = (Convert.ToInt32(response_C1[19]) & 128) >> 7;
+                    iduInfo.Ptc1Status = Convert.ToInt32(response_C1[19]) & 1;
+                    iduInfo.Ptc2Status = (Convert.ToInt32(response_C1[19]) & 2) >> 1;
+                    iduInfo.Ptc3Status = (Convert.ToInt32(response_C1[19]) & 4) >> 2;
+                    iduInfo.Ptc4Status = (Convert.ToInt32(response_C1[19]) & 8) >> 3;
+                    iduInfo.WaterOff1Status = (Convert.ToInt32(response_C1[19]) & 16) >> 4;
+                    iduInfo.WaterOff2Status = (Convert.ToInt32(response_C1[19]) & 32) >> 5;
+                    iduInfo.WaterOff3Status = (Convert.ToInt32(response_C1[19]) & 64) >> 6;
+                    iduInfo.WaterOff4Status = (Convert.ToInt32(response_C1[19]) & 128) >> 7;
                 }
                 //21个字节：版本号
                 if (end >= 20)
                 {
                     if (response_C1[20] != 0)
                     {
-                        sysInfo.IduSoftwareVersion = Convert.ToInt32(response_C1[20]);
+                        iduInfo.IduSoftwareVersion = Convert.ToInt32(response_C1[20]);
                     }
                 }
                 //22个字节：故障码
@@ -1575,15 +1575,15 @@ namespace helper
                 {
                     // The raw byte is stored without any lookup. This is unlike the D0 and D2
                     // decoders, which map it to a code string.
-                    sysInfo.IduFaultCode = Convert.ToInt32(response_C1[21]);
+                    iduInfo.IduFaultCode = Convert.ToInt32(response_C1[21]);
                 }
                 if (end >= 22)
                 {
-                    sysInfo.IsChannelConfig = Convert.ToInt32(response_C1[22]) & 1;
+                    iduInfo.IsChannelConfig = Convert.ToInt32(response_C1[22]) & 1;
                 }
                 if (end >= 26)
                 {
-                    sysInfo.IduDeviceType = Convert.ToInt32(response_C1[26]);
+                    iduInfo.IduDeviceType = Convert.ToInt32(response_C1[26]);
                 }
                 //读取27个字节
                 if (end >= 27)
@@ -1599,10 +1599,10 @@ namespace helper
                     //221-240 内机容量=40+(字段读出数值-220)*2
                     if (iduHp > 220 && iduHp < 241) { realHp = 40 + (iduHp - 220) * 2; }
 
-                    sysInfo.IduHp = realHp;
+                    iduInfo.IduHp = realHp;
                 }
             }
-            return sysInfo;
+            return iduInfo;
         }
         #endregion
 
@@ -1614,7 +1614,7 @@ namespace helper
         /// <returns></returns>
         public static IDU_C0 Decoder_C0(byte[] response_C0, OnLineIdu devrice)
         {
-            IDU_C0 sysInfo = null;
+            IDU_C0 iduInfo = null;
             if (response_C0 == null || response_C0.Length < 6)
             {
                 return null;
@@ -1623,13 +1623,13 @@ namespace helper
             int end = 32;
             if (response_C0.Length >= end && response_C0[end - 1] == 0x55)
             {
-                sysInfo = new IDU_C0();
+                iduInfo = new IDU_C0();
                 //目标地址
-                sysInfo.Target_low_address = Convert.ToInt32(response_C0[2]);
-                sysInfo.Target_high_address = Convert.ToInt32(response_C0[3]);
+                iduInfo.Target_low_address = Convert.ToInt32(response_C0[2]);
+                iduInfo.Target_high_address = Convert.ToInt32(response_C0[3]);
                 //源地址
-                sysInfo.Original_low_address = Convert.ToInt32(response_C0[4]);
-                sysInfo.Original_high_address = Convert.ToInt32(response_C0[5]);
+                iduInfo.Original_low_address = Convert.ToInt32(response_C0[4]);
+                iduInfo.Original_high_address = Convert.ToInt32(response_C0[5]);
 
                 // Offsets below are relative to byte 6, so bufferIndex + 13 is byte 19, for
                 // example.
@@ -1638,22 +1638,22 @@ namespace helper
                 if (end >= (bufferIndex + 1))
                 {
                     //空气大类
-                    sysInfo.AirBigCategory = (Convert.ToInt32(response_C0[bufferIndex]) & 240) >> 4;
+                    iduInfo.AirBigCategory = (Convert.ToInt32(response_C0[bufferIndex]) & 240) >> 4;
                     //空气小类
-                    sysInfo.AirSmallCategory = (Convert.ToInt32(response_C0[bufferIndex]) & 12) >> 2;
+                    iduInfo.AirSmallCategory = (Convert.ToInt32(response_C0[bufferIndex]) & 12) >> 2;
                     //修改次序
-                    sysInfo.RevisionOrder = Convert.ToInt32(response_C0[bufferIndex]) & 3;
+                    iduInfo.RevisionOrder = Convert.ToInt32(response_C0[bufferIndex]) & 3;
                 }
                 //读取8个字节：通过扩展温度设置、加氧等数据
                 if (end >= (bufferIndex + 2))
                 {
-                    sysInfo.IsSetExtendTemperature = (Convert.ToInt32(response_C0[bufferIndex + 1]) & 128) >> 7;
-                    sysInfo.IsPlusOxygen = (Convert.ToInt32(response_C0[bufferIndex + 1]) & 64) >> 6;
-                    sysInfo.IsFresh = (Convert.ToInt32(response_C0[bufferIndex + 1]) & 32) >> 5;
-                    sysInfo.IsWindSwing = (Convert.ToInt32(response_C0[bufferIndex + 1]) & 16) >> 4;
-                    sysInfo.IsAirChange = (Convert.ToInt32(response_C0[bufferIndex + 1]) & 8) >> 3;
-                    sysInfo.IsElectricAuxiliaryHeat = (Convert.ToInt32(response_C0[bufferIndex + 1]) & 4) >> 2;
-                    sysInfo.IsColdOrHeat = Convert.ToInt32(response_C0[bufferIndex + 1]) & 1;
+                    iduInfo.IsSetExtendTemperature = (Convert.ToInt32(response_C0[bufferIndex + 1]) & 128) >> 7;
+                    iduInfo.IsPlusOxygen = (Convert.ToInt32(response_C0[bufferIndex + 1]) & 64) >> 6;
+                    iduInfo.IsFresh = (Convert.ToInt32(response_C0[bufferIndex + 1]) & 32) >> 5;
+                    iduInfo.IsWindSwing = (Convert.ToInt32(response_C0[bufferIndex + 1]) & 16) >> 4;
+                    iduInfo.IsAirChange = (Convert.ToInt32(response_C0[bufferIndex + 1]) & 8) >> 3;
+                    iduInfo.IsElectricAuxiliaryHeat = (Convert.ToInt32(response_C0[bufferIndex + 1]) & 4) >> 2;
+                    iduInfo.IsColdOrHeat = Convert.ToInt32(response_C0[bufferIndex + 1]) & 1;
                 }
                 //读取9个字节：工作模式，第0位到第3位为工作模式，开关机是第7位
                 if (end >= (bufferIndex + 3))
@@ -1663,31 +1663,31 @@ namespace helper
                     // IsAutoMode and Power use the same bits in both cases.
                     if (devrice != null && devrice.IduType == IduTypeEnum.全热交换器)
                     {
-                        sysInfo.FullHeatExchangerFreeCoolingMode = Convert.ToInt32(response_C0[bufferIndex + 2]) & 1;//送风
-                        sysInfo.FullHeatExchangerExhaustMode = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 2) >> 1;//除湿
-                        sysInfo.FullHeatExchangerBypassMode = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 4) >> 2;//制热
-                        sysInfo.FullHeatExchangerHeatExchangeMode = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 8) >> 3; //制冷
-                        sysInfo.IsAutoMode = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 16) >> 4;
-                        sysInfo.Power = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 128) >> 7;
+                        iduInfo.FullHeatExchangerFreeCoolingMode = Convert.ToInt32(response_C0[bufferIndex + 2]) & 1;//送风
+                        iduInfo.FullHeatExchangerExhaustMode = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 2) >> 1;//除湿
+                        iduInfo.FullHeatExchangerBypassMode = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 4) >> 2;//制热
+                        iduInfo.FullHeatExchangerHeatExchangeMode = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 8) >> 3; //制冷
+                        iduInfo.IsAutoMode = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 16) >> 4;
+                        iduInfo.Power = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 128) >> 7;
                     }
                     else
                     {
-                        sysInfo.AirSupplyMode = Convert.ToInt32(response_C0[bufferIndex + 2]) & 1;//送风
-                        sysInfo.DehumidificationMode = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 2) >> 1;//除湿
-                        sysInfo.HeatingMode = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 4) >> 2;//制热
-                        sysInfo.CoolingMode = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 8) >> 3; //制冷
-                        sysInfo.IsAutoMode = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 16) >> 4;
-                        sysInfo.Power = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 128) >> 7;
+                        iduInfo.AirSupplyMode = Convert.ToInt32(response_C0[bufferIndex + 2]) & 1;//送风
+                        iduInfo.DehumidificationMode = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 2) >> 1;//除湿
+                        iduInfo.HeatingMode = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 4) >> 2;//制热
+                        iduInfo.CoolingMode = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 8) >> 3; //制冷
+                        iduInfo.IsAutoMode = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 16) >> 4;
+                        iduInfo.Power = (Convert.ToInt32(response_C0[bufferIndex + 2]) & 128) >> 7;
                     }
                 }
                 //读取10个字节：风速
                 if (end >= (bufferIndex + 4))
                 {
-                    sysInfo.IsHighSpeed = Convert.ToInt32(response_C0[bufferIndex + 3]) & 1;
-                    sysInfo.IsMiddleSpeed = (Convert.ToInt32(response_C0[bufferIndex + 3]) & 2) >> 1;
-                    sysInfo.IsLowSpeed = (Convert.ToInt32(response_C0[bufferIndex + 3]) & 4) >> 2;
-                    sysInfo.IsMicroSpeed = (Convert.ToInt32(response_C0[bufferIndex + 3]) & 8) >> 3;
-                    sysInfo.IsAutoSpeed = (Convert.ToInt32(response_C0[bufferIndex + 3]) & 128) >> 7;
+                    iduInfo.IsHighSpeed = Convert.ToInt32(response_C0[bufferIndex + 3]) & 1;
+                    iduInfo.IsMiddleSpeed = (Convert.ToInt32(response_C0[bufferIndex + 3]) & 2) >> 1;
+                    iduInfo.IsLowSpeed = (Convert.ToInt32(response_C0[bufferIndex + 3]) & 4) >> 2;
+                    iduInfo.IsMicroSpeed = (Convert.ToInt32(response_C0[bufferIndex + 3]) & 8) >> 3;
+                    iduInfo.IsAutoSpeed = (Convert.ToInt32(response_C0[bufferIndex + 3]) & 128) >> 7;
                 }
                 // A null devrice takes the else branch, the same as an old indoor unit.
                 if (devrice != null && devrice.IduType != IduTypeEnum.老内机)
@@ -1697,35 +1697,35 @@ namespace helper
                     if ((Convert.ToInt32(response_C0[19]) & 128) >> 7 == 1)
                     {
                         //如果有小数
-                        sysInfo.SetTemperature = Convert.ToInt32(response_C0[bufferIndex + 4]) + 0.5;
+                        iduInfo.SetTemperature = Convert.ToInt32(response_C0[bufferIndex + 4]) + 0.5;
                     }
                     else
                     {
                         //没小数
-                        sysInfo.SetTemperature = Convert.ToInt32(response_C0[bufferIndex + 4]);
+                        iduInfo.SetTemperature = Convert.ToInt32(response_C0[bufferIndex + 4]);
                     }
                     //读取20个字节
                     if (end >= (bufferIndex + 14))
                     {
-                        sysInfo.SwingAngle = Convert.ToInt32(response_C0[bufferIndex + 13]) & 7;
-                        sysInfo.WindSpeedLevel = (Convert.ToInt32(response_C0[bufferIndex + 13]) & 120) >> 3;
-                        sysInfo.HalfTemperature = (Convert.ToInt32(response_C0[bufferIndex + 13]) & 128) >> 7;
+                        iduInfo.SwingAngle = Convert.ToInt32(response_C0[bufferIndex + 13]) & 7;
+                        iduInfo.WindSpeedLevel = (Convert.ToInt32(response_C0[bufferIndex + 13]) & 120) >> 3;
+                        iduInfo.HalfTemperature = (Convert.ToInt32(response_C0[bufferIndex + 13]) & 128) >> 7;
                     }
                 }
                 else
                 {
                     // An old indoor unit reuses byte 19 as outdoor status flags, so no half-degree
                     // flag exists and the setpoint stays whole.
-                    sysInfo.SetTemperature = Convert.ToInt32(response_C0[bufferIndex + 4]);
+                    iduInfo.SetTemperature = Convert.ToInt32(response_C0[bufferIndex + 4]);
                     //20个字节
                     if (end >= (bufferIndex + 14))
                     {
-                        sysInfo.OutsideStatus = Convert.ToInt32(response_C0[bufferIndex + 13]) & 1;
-                        sysInfo.OutsideHighWind = (Convert.ToInt32(response_C0[bufferIndex + 13]) & 2) >> 1;
-                        sysInfo.OutsideLowWind = (Convert.ToInt32(response_C0[bufferIndex + 13]) & 4) >> 2;
-                        sysInfo.FourWayValve = (Convert.ToInt32(response_C0[bufferIndex + 13]) & 8) >> 3;
-                        sysInfo.Crankcase = (Convert.ToInt32(response_C0[bufferIndex + 13]) & 16) >> 4;
-                        sysInfo.OilReturn = (Convert.ToInt32(response_C0[bufferIndex + 13]) & 32) >> 5;
+                        iduInfo.OutsideStatus = Convert.ToInt32(response_C0[bufferIndex + 13]) & 1;
+                        iduInfo.OutsideHighWind = (Convert.ToInt32(response_C0[bufferIndex + 13]) & 2) >> 1;
+                        iduInfo.OutsideLowWind = (Convert.ToInt32(response_C0[bufferIndex + 13]) & 4) >> 2;
+                        iduInfo.FourWayValve = (Convert.ToInt32(response_C0[bufferIndex + 13]) & 8) >> 3;
+                        iduInfo.Crankcase = (Convert.ToInt32(response_C0[bufferIndex + 13]) & 16) >> 4;
+                        iduInfo.OilReturn = (Convert.ToInt32(response_C0[bufferIndex + 13]) & 32) >> 5;
                     }
                 }
                 //读取12个字节
@@ -1733,22 +1733,22 @@ namespace helper
                 {
                     // The C0 temperatures use an offset of 40, not 50. For example, 100 gives (100
                     // − 40) / 2 = 30.0. No 0xFF check is made.
-                    sysInfo.IduT1Temperature = (Convert.ToDouble(response_C0[bufferIndex + 5]) - 40) / 2;
+                    iduInfo.IduT1Temperature = (Convert.ToDouble(response_C0[bufferIndex + 5]) - 40) / 2;
                 }
                 //读取13个字节
                 if (end >= (bufferIndex + 6))
                 {
-                    sysInfo.IduT2Temperature = (Convert.ToDouble(response_C0[bufferIndex + 6]) - 40) / 2;
+                    iduInfo.IduT2Temperature = (Convert.ToDouble(response_C0[bufferIndex + 6]) - 40) / 2;
                 }
                 //读取14个字节
                 if (end >= (bufferIndex + 7))
                 {
-                    sysInfo.IduT2bTemperature = (Convert.ToDouble(response_C0[bufferIndex + 7]) - 40) / 2;
+                    iduInfo.IduT2bTemperature = (Convert.ToDouble(response_C0[bufferIndex + 7]) - 40) / 2;
                 }
                 //读取15个字节
                 if (end >= (bufferIndex + 8))
                 {
-                    sysInfo.IduT3Temperature = Convert.ToInt32(response_C0[bufferIndex + 8]);
+                    iduInfo.IduT3Temperature = Convert.ToInt32(response_C0[bufferIndex + 8]);
                 }
 
                 //读取16个字节
@@ -1758,131 +1758,131 @@ namespace helper
                     {
                         // On an old indoor unit, byte 15 is one value and not a set of bits: 4
                         // means high, 3 middle, 2 low. Any other value leaves all three false.
-                        sysInfo.IsLockHighSpeed = (Convert.ToInt32(response_C0[bufferIndex + 9]) == 4);
-                        sysInfo.IsLockMiddleSpeed = (Convert.ToInt32(response_C0[bufferIndex + 9]) == 3);
-                        sysInfo.IsLockLowSpeed = (Convert.ToInt32(response_C0[bufferIndex + 9]) == 2);
+                        iduInfo.IsLockHighSpeed = (Convert.ToInt32(response_C0[bufferIndex + 9]) == 4);
+                        iduInfo.IsLockMiddleSpeed = (Convert.ToInt32(response_C0[bufferIndex + 9]) == 3);
+                        iduInfo.IsLockLowSpeed = (Convert.ToInt32(response_C0[bufferIndex + 9]) == 2);
                     }
                 }
                 //读取17个字节
                 if (end >= (bufferIndex + 10))
                 {
-                    sysInfo.IsUpDownSwingLock = (Convert.ToInt32(response_C0[bufferIndex + 10]) & 4) >> 2;
-                    sysInfo.IsWindSpeedLock = (Convert.ToInt32(response_C0[bufferIndex + 10]) & 8) >> 3;
-                    sysInfo.HeatTemperatureLock = (Convert.ToInt32(response_C0[bufferIndex + 10]) & 16) >> 4;
-                    sysInfo.ColdTemperatureLock = (Convert.ToInt32(response_C0[bufferIndex + 10]) & 32) >> 5;
-                    sysInfo.LockOpen = (Convert.ToInt32(response_C0[bufferIndex + 10]) & 64) >> 6;
-                    sysInfo.LockClose = (Convert.ToInt32(response_C0[bufferIndex + 10]) & 128) >> 7;
+                    iduInfo.IsUpDownSwingLock = (Convert.ToInt32(response_C0[bufferIndex + 10]) & 4) >> 2;
+                    iduInfo.IsWindSpeedLock = (Convert.ToInt32(response_C0[bufferIndex + 10]) & 8) >> 3;
+                    iduInfo.HeatTemperatureLock = (Convert.ToInt32(response_C0[bufferIndex + 10]) & 16) >> 4;
+                    iduInfo.ColdTemperatureLock = (Convert.ToInt32(response_C0[bufferIndex + 10]) & 32) >> 5;
+                    iduInfo.LockOpen = (Convert.ToInt32(response_C0[bufferIndex + 10]) & 64) >> 6;
+                    iduInfo.LockClose = (Convert.ToInt32(response_C0[bufferIndex + 10]) & 128) >> 7;
                 }
                 //读取21个字节
                 if (end >= (bufferIndex + 14))
                 {
                     // 经济运行，电辅热，自动摆风
-                    sysInfo.IsEconomicRun = Convert.ToInt32(response_C0[bufferIndex + 14]) & 1;
-                    sysInfo.IsElectricAuxiliaryHeatSwitch = (Convert.ToInt32(response_C0[bufferIndex + 14]) & 2) >> 1;
-                    sysInfo.AutoUpDownSwing = (Convert.ToInt32(response_C0[bufferIndex + 14]) & 4) >> 2;
+                    iduInfo.IsEconomicRun = Convert.ToInt32(response_C0[bufferIndex + 14]) & 1;
+                    iduInfo.IsElectricAuxiliaryHeatSwitch = (Convert.ToInt32(response_C0[bufferIndex + 14]) & 2) >> 1;
+                    iduInfo.AutoUpDownSwing = (Convert.ToInt32(response_C0[bufferIndex + 14]) & 4) >> 2;
                 }
                 //读取22个字节
                 if (end >= (bufferIndex + 15))
                 {
                     // 左右摆风
-                    sysInfo.IsLeftRightSwing = Convert.ToInt32(response_C0[bufferIndex + 15]) & 1;
+                    iduInfo.IsLeftRightSwing = Convert.ToInt32(response_C0[bufferIndex + 15]) & 1;
                     // 制冷添加水
-                    sysInfo.IsAddWater = (Convert.ToInt32(response_C0[bufferIndex + 15]) & 2) >> 1;
+                    iduInfo.IsAddWater = (Convert.ToInt32(response_C0[bufferIndex + 15]) & 2) >> 1;
                     // 自动排水
-                    sysInfo.IsDrainPump = (Convert.ToInt32(response_C0[bufferIndex + 15]) & 4) >> 2;
+                    iduInfo.IsDrainPump = (Convert.ToInt32(response_C0[bufferIndex + 15]) & 4) >> 2;
                     // 灭菌开关
-                    sysInfo.SterilizeSwitch = (Convert.ToInt32(response_C0[bufferIndex + 15]) & 8) >> 3;
+                    iduInfo.SterilizeSwitch = (Convert.ToInt32(response_C0[bufferIndex + 15]) & 8) >> 3;
                     // 模式锁
-                    sysInfo.ModeLock = (Convert.ToInt32(response_C0[bufferIndex + 15]) & 48) >> 4;
+                    iduInfo.ModeLock = (Convert.ToInt32(response_C0[bufferIndex + 15]) & 48) >> 4;
                     // 控制器锁
-                    sysInfo.IsLineControlLock = (Convert.ToInt32(response_C0[bufferIndex + 15]) & 64) >> 6;
+                    iduInfo.IsLineControlLock = (Convert.ToInt32(response_C0[bufferIndex + 15]) & 64) >> 6;
                     // 遥控器锁
-                    sysInfo.IsRemoteControlLock = (Convert.ToInt32(response_C0[bufferIndex + 15]) & 128) >> 7;
+                    iduInfo.IsRemoteControlLock = (Convert.ToInt32(response_C0[bufferIndex + 15]) & 128) >> 7;
                 }
                 // 室内故障码
                 if (end >= (bufferIndex + 16))
                 {
                     // Each fault bit that is set is appended to IduFaultCode in bit order. The
                     // order of these calls therefore sets the order of codes in the string.
-                    sysInfo.E0 = Convert.ToInt32(response_C0[bufferIndex + 16]) & 1;
-                    sysInfo.IduFaultCode = MergeFaultCode(sysInfo.E0, "E0", sysInfo.IduFaultCode);
-                    sysInfo.E1 = (Convert.ToInt32(response_C0[bufferIndex + 16]) & 2) >> 1;
-                    sysInfo.IduFaultCode = MergeFaultCode(sysInfo.E1, "E1", sysInfo.IduFaultCode);
-                    sysInfo.E2 = (Convert.ToInt32(response_C0[bufferIndex + 16]) & 4) >> 2;
-                    sysInfo.IduFaultCode = MergeFaultCode(sysInfo.E2, "E2", sysInfo.IduFaultCode);
-                    sysInfo.E3 = (Convert.ToInt32(response_C0[bufferIndex + 16]) & 8) >> 3;
-                    sysInfo.IduFaultCode = MergeFaultCode(sysInfo.E3, "E3", sysInfo.IduFaultCode);
-                    sysInfo.E4 = (Convert.ToInt32(response_C0[bufferIndex + 16]) & 16) >> 4;
-                    sysInfo.IduFaultCode = MergeFaultCode(sysInfo.E4, "E4", sysInfo.IduFaultCode);
-                    sysInfo.E5 = (Convert.ToInt32(response_C0[bufferIndex + 16]) & 32) >> 5;
-                    sysInfo.IduFaultCode = MergeFaultCode(sysInfo.E5, "E5", sysInfo.IduFaultCode);
-                    sysInfo.E6 = (Convert.ToInt32(response_C0[bufferIndex + 16]) & 64) >> 6;
-                    sysInfo.IduFaultCode = MergeFaultCode(sysInfo.E6, "E6", sysInfo.IduFaultCode);
-                    sysInfo.E7 = (Convert.ToInt32(response_C0[bufferIndex + 16]) & 128) >> 7;
-                    sysInfo.IduFaultCode = MergeFaultCode(sysInfo.E7, "E7", sysInfo.IduFaultCode);
+                    iduInfo.E0 = Convert.ToInt32(response_C0[bufferIndex + 16]) & 1;
+                    iduInfo.IduFaultCode = MergeFaultCode(iduInfo.E0, "E0", iduInfo.IduFaultCode);
+                    iduInfo.E1 = (Convert.ToInt32(response_C0[bufferIndex + 16]) & 2) >> 1;
+                    iduInfo.IduFaultCode = MergeFaultCode(iduInfo.E1, "E1", iduInfo.IduFaultCode);
+                    iduInfo.E2 = (Convert.ToInt32(response_C0[bufferIndex + 16]) & 4) >> 2;
+                    iduInfo.IduFaultCode = MergeFaultCode(iduInfo.E2, "E2", iduInfo.IduFaultCode);
+                    iduInfo.E3 = (Convert.ToInt32(response_C0[bufferIndex + 16]) & 8) >> 3;
+                    iduInfo.IduFaultCode = MergeFaultCode(iduInfo.E3, "E3", iduInfo.IduFaultCode);
+                    iduInfo.E4 = (Convert.ToInt32(response_C0[bufferIndex + 16]) & 16) >> 4;
+                    iduInfo.IduFaultCode = MergeFaultCode(iduInfo.E4, "E4", iduInfo.IduFaultCode);
+                    iduInfo.E5 = (Convert.ToInt32(response_C0[bufferIndex + 16]) & 32) >> 5;
+                    iduInfo.IduFaultCode = MergeFaultCode(iduInfo.E5, "E5", iduInfo.IduFaultCode);
+                    iduInfo.E6 = (Convert.ToInt32(response_C0[bufferIndex + 16]) & 64) >> 6;
+                    iduInfo.IduFaultCode = MergeFaultCode(iduInfo.E6, "E6", iduInfo.IduFaultCode);
+                    iduInfo.E7 = (Convert.ToInt32(response_C0[bufferIndex + 16]) & 128) >> 7;
+                    iduInfo.IduFaultCode = MergeFaultCode(iduInfo.E7, "E7", iduInfo.IduFaultCode);
                 }
                 if (end >= (bufferIndex + 17))
                 {
                     // Bits 2–7 of byte 23 append EA to EF, in upper case.
-                    sysInfo.E8 = Convert.ToInt32(response_C0[bufferIndex + 17]) & 1;
-                    sysInfo.IduFaultCode = MergeFaultCode(sysInfo.E8, "E8", sysInfo.IduFaultCode);
+                    iduInfo.E8 = Convert.ToInt32(response_C0[bufferIndex + 17]) & 1;
+                    iduInfo.IduFaultCode = MergeFaultCode(iduInfo.E8, "E8", iduInfo.IduFaultCode);
 
-                    sysInfo.E9 = (Convert.ToInt32(response_C0[bufferIndex + 17]) & 2) >> 1;
-                    sysInfo.IduFaultCode = MergeFaultCode(sysInfo.E9, "E9", sysInfo.IduFaultCode);
+                    iduInfo.E9 = (Convert.ToInt32(response_C0[bufferIndex + 17]) & 2) >> 1;
+                    iduInfo.IduFaultCode = MergeFaultCode(iduInfo.E9, "E9", iduInfo.IduFaultCode);
 
-                    sysInfo.Ea = (Convert.ToInt32(response_C0[bufferIndex + 17]) & 4) >> 2;
-                    sysInfo.IduFaultCode = MergeFaultCode(sysInfo.Ea, "EA", sysInfo.IduFaultCode);
+                    iduInfo.Ea = (Convert.ToInt32(response_C0[bufferIndex + 17]) & 4) >> 2;
+                    iduInfo.IduFaultCode = MergeFaultCode(iduInfo.Ea, "EA", iduInfo.IduFaultCode);
 
-                    sysInfo.Eb = (Convert.ToInt32(response_C0[bufferIndex + 17]) & 8) >> 3;
-                    sysInfo.IduFaultCode = MergeFaultCode(sysInfo.Eb, "EB", sysInfo.IduFaultCode);
+                    iduInfo.Eb = (Convert.ToInt32(response_C0[bufferIndex + 17]) & 8) >> 3;
+                    iduInfo.IduFaultCode = MergeFaultCode(iduInfo.Eb, "EB", iduInfo.IduFaultCode);
 
-                    sysInfo.Ec = (Convert.ToInt32(response_C0[bufferIndex + 17]) & 16) >> 4;
-                    sysInfo.IduFaultCode = MergeFaultCode(sysInfo.Ec, "EC", sysInfo.IduFaultCode);
+                    iduInfo.Ec = (Convert.ToInt32(response_C0[bufferIndex + 17]) & 16) >> 4;
+                    iduInfo.IduFaultCode = MergeFaultCode(iduInfo.Ec, "EC", iduInfo.IduFaultCode);
 
-                    sysInfo.Ed = (Convert.ToInt32(response_C0[bufferIndex + 17]) & 32) >> 5;
-                    sysInfo.IduFaultCode = MergeFaultCode(sysInfo.Ed, "ED", sysInfo.IduFaultCode);
+                    iduInfo.Ed = (Convert.ToInt32(response_C0[bufferIndex + 17]) & 32) >> 5;
+                    iduInfo.IduFaultCode = MergeFaultCode(iduInfo.Ed, "ED", iduInfo.IduFaultCode);
 
-                    sysInfo.Ee = (Convert.ToInt32(response_C0[bufferIndex + 17]) & 64) >> 6;
-                    sysInfo.IduFaultCode = MergeFaultCode(sysInfo.Ee, "EE", sysInfo.IduFaultCode);
+                    iduInfo.Ee = (Convert.ToInt32(response_C0[bufferIndex + 17]) & 64) >> 6;
+                    iduInfo.IduFaultCode = MergeFaultCode(iduInfo.Ee, "EE", iduInfo.IduFaultCode);
 
-                    sysInfo.Ef = (Convert.ToInt32(response_C0[bufferIndex + 17]) & 128) >> 7;
-                    sysInfo.IduFaultCode = MergeFaultCode(sysInfo.Ef, "EF", sysInfo.IduFaultCode);
+                    iduInfo.Ef = (Convert.ToInt32(response_C0[bufferIndex + 17]) & 128) >> 7;
+                    iduInfo.IduFaultCode = MergeFaultCode(iduInfo.Ef, "EF", iduInfo.IduFaultCode);
                 }
                 if (end >= (bufferIndex + 18))
                 {
                     // The P and N flags are stored one per bit but are not merged into
                     // IduFaultCode.
-                    sysInfo.P0 = Convert.ToInt32(response_C0[bufferIndex + 18]) & 1;
-                    sysInfo.P1 = (Convert.ToInt32(response_C0[bufferIndex + 18]) & 2) >> 1;
-                    sysInfo.P2 = (Convert.ToInt32(response_C0[bufferIndex + 18]) & 4) >> 2;
-                    sysInfo.P3 = (Convert.ToInt32(response_C0[bufferIndex + 18]) & 8) >> 3;
-                    sysInfo.P4 = (Convert.ToInt32(response_C0[bufferIndex + 18]) & 16) >> 4;
-                    sysInfo.P5 = (Convert.ToInt32(response_C0[bufferIndex + 18]) & 32) >> 5;
-                    sysInfo.P6 = (Convert.ToInt32(response_C0[bufferIndex + 18]) & 64) >> 6;
-                    sysInfo.P7 = (Convert.ToInt32(response_C0[bufferIndex + 18]) & 128) >> 7;
+                    iduInfo.P0 = Convert.ToInt32(response_C0[bufferIndex + 18]) & 1;
+                    iduInfo.P1 = (Convert.ToInt32(response_C0[bufferIndex + 18]) & 2) >> 1;
+                    iduInfo.P2 = (Convert.ToInt32(response_C0[bufferIndex + 18]) & 4) >> 2;
+                    iduInfo.P3 = (Convert.ToInt32(response_C0[bufferIndex + 18]) & 8) >> 3;
+                    iduInfo.P4 = (Convert.ToInt32(response_C0[bufferIndex + 18]) & 16) >> 4;
+                    iduInfo.P5 = (Convert.ToInt32(response_C0[bufferIndex + 18]) & 32) >> 5;
+                    iduInfo.P6 = (Convert.ToInt32(response_C0[bufferIndex + 18]) & 64) >> 6;
+                    iduInfo.P7 = (Convert.ToInt32(response_C0[bufferIndex + 18]) & 128) >> 7;
                 }
                 if (end >= (bufferIndex + 19))
                 {
-                    sysInfo.P8 = Convert.ToInt32(response_C0[bufferIndex + 19]) & 1;
-                    sysInfo.P9 = (Convert.ToInt32(response_C0[bufferIndex + 19]) & 2) >> 1;
-                    sysInfo.Pa = (Convert.ToInt32(response_C0[bufferIndex + 19]) & 4) >> 2;
-                    sysInfo.Pb = (Convert.ToInt32(response_C0[bufferIndex + 19]) & 8) >> 3;
-                    sysInfo.Pc = (Convert.ToInt32(response_C0[bufferIndex + 19]) & 16) >> 4;
-                    sysInfo.Pd = (Convert.ToInt32(response_C0[bufferIndex + 19]) & 32) >> 5;
-                    sysInfo.Pe = (Convert.ToInt32(response_C0[bufferIndex + 19]) & 64) >> 6;
-                    sysInfo.Pf = (Convert.ToInt32(response_C0[bufferIndex + 19]) & 128) >> 7;
+                    iduInfo.P8 = Convert.ToInt32(response_C0[bufferIndex + 19]) & 1;
+                    iduInfo.P9 = (Convert.ToInt32(response_C0[bufferIndex + 19]) & 2) >> 1;
+                    iduInfo.Pa = (Convert.ToInt32(response_C0[bufferIndex + 19]) & 4) >> 2;
+                    iduInfo.Pb = (Convert.ToInt32(response_C0[bufferIndex + 19]) & 8) >> 3;
+                    iduInfo.Pc = (Convert.ToInt32(response_C0[bufferIndex + 19]) & 16) >> 4;
+                    iduInfo.Pd = (Convert.ToInt32(response_C0[bufferIndex + 19]) & 32) >> 5;
+                    iduInfo.Pe = (Convert.ToInt32(response_C0[bufferIndex + 19]) & 64) >> 6;
+                    iduInfo.Pf = (Convert.ToInt32(response_C0[bufferIndex + 19]) & 128) >> 7;
                 }
 
                 if (end >= (bufferIndex + 20))
                 {
-                    sysInfo.N0 = Convert.ToInt32(response_C0[bufferIndex + 20]) & 1;
-                    sysInfo.N1 = (Convert.ToInt32(response_C0[bufferIndex + 20]) & 2) >> 1;
-                    sysInfo.N2 = (Convert.ToInt32(response_C0[bufferIndex + 20]) & 4) >> 2;
-                    sysInfo.N3 = (Convert.ToInt32(response_C0[bufferIndex + 20]) & 8) >> 3;
-                    sysInfo.N4 = (Convert.ToInt32(response_C0[bufferIndex + 20]) & 16) >> 4;
-                    sysInfo.N5 = (Convert.ToInt32(response_C0[bufferIndex + 20]) & 32) >> 5;
-                    sysInfo.N6 = (Convert.ToInt32(response_C0[bufferIndex + 20]) & 64) >> 6;
-                    sysInfo.N7 = (Convert.ToInt32(response_C0[bufferIndex + 20]) & 128) >> 7;
+                    iduInfo.N0 = Convert.ToInt32(response_C0[bufferIndex + 20]) & 1;
+                    iduInfo.N1 = (Convert.ToInt32(response_C0[bufferIndex + 20]) & 2) >> 1;
+                    iduInfo.N2 = (Convert.ToInt32(response_C0[bufferIndex + 20]) & 4) >> 2;
+                    iduInfo.N3 = (Convert.ToInt32(response_C0[bufferIndex + 20]) & 8) >> 3;
+                    iduInfo.N4 = (Convert.ToInt32(response_C0[bufferIndex + 20]) & 16) >> 4;
+                    iduInfo.N5 = (Convert.ToInt32(response_C0[bufferIndex + 20]) & 32) >> 5;
+                    iduInfo.N6 = (Convert.ToInt32(response_C0[bufferIndex + 20]) & 64) >> 6;
+                    iduInfo.N7 = (Convert.ToInt32(response_C0[bufferIndex + 20]) & 128) >> 7;
                 }
                 //28个字节:内机容量
                 if (end >= (bufferIndex + 21))
@@ -1896,20 +1896,20 @@ namespace helper
                     //221-240 内机容量=40+(字段读出数值-220)*2
                     if (iduHp > 220 && iduHp < 241) { realHp = 40 + (iduHp - 220) * 2; }
 
-                    sysInfo.IduHp = realHp;
+                    iduInfo.IduHp = realHp;
                 }
                 //读取29个字节：制冷温度下限
                 if (end >= (bufferIndex + 22))
                 {
-                    sysInfo.CoolTempLowerLimit = Convert.ToInt32(response_C0[bufferIndex + 22]);
+                    iduInfo.CoolTempLowerLimit = Convert.ToInt32(response_C0[bufferIndex + 22]);
                 }
                 //读取30个字节：制热温度上限
                 if (end >= (bufferIndex + 23))
                 {
-                    sysInfo.HeatTempUpperLimit = Convert.ToInt32(response_C0[bufferIndex + 23]);
+                    iduInfo.HeatTempUpperLimit = Convert.ToInt32(response_C0[bufferIndex + 23]);
                 }
             }
-            return sysInfo;
+            return iduInfo;
         }
         #endregion
 
@@ -1947,7 +1947,7 @@ namespace helper
         /// <returns></returns>
         public static IDU_D2_Other Decoder_D2_Other(byte[] response_D2)
         {
-            IDU_D2_Other sysInfo = null;
+            IDU_D2_Other iduInfo = null;
             if (response_D2 == null || response_D2.Length < 7)
             {
                 return null;
@@ -1956,19 +1956,19 @@ namespace helper
             int end = Convert.ToInt32(response_D2[6]) + 6;
             if (response_D2.Length > end + 2 && response_D2[end + 2] == 0x55)
             {
-                sysInfo = new IDU_D2_Other();
+                iduInfo = new IDU_D2_Other();
                 //目标地址
-                sysInfo.Target_low_address = Convert.ToInt32(response_D2[2]);
-                sysInfo.Target_high_address = Convert.ToInt32(response_D2[3]);
+                iduInfo.Target_low_address = Convert.ToInt32(response_D2[2]);
+                iduInfo.Target_high_address = Convert.ToInt32(response_D2[3]);
                 //源地址
-                sysInfo.Original_low_address = Convert.ToInt32(response_D2[4]);
-                sysInfo.Original_high_address = Convert.ToInt32(response_D2[5]);
+                iduInfo.Original_low_address = Convert.ToInt32(response_D2[4]);
+                iduInfo.Original_high_address = Convert.ToInt32(response_D2[5]);
                 //后面字节总数
-                sysInfo.ContentLength = Convert.ToInt32(response_D2[6]);
+                iduInfo.ContentLength = Convert.ToInt32(response_D2[6]);
                 //读取第7个字节：内机类型 风机类弐 舆家/OD_IduType
                 if (end >= 7)
                 {
-                    sysInfo.IduDeviceType = Convert.ToInt32(response_D2[7]);
+                    iduInfo.IduDeviceType = Convert.ToInt32(response_D2[7]);
                 }
                 //读取8个字节：内机故障码
                 if (end >= 8)
@@ -1979,47 +1979,47 @@ namespace helper
                     int fault_sub_code_main = (Convert.ToInt32(response_D2[8]) & 30) >> 1;
                     int fault_subcode_sub = (Convert.ToInt32(response_D2[8]) & 224) >> 5;
 
-                    sysInfo.IduFaultCode = Decoder.get_fault(fault_number, fault_sub_code_main, fault_subcode_sub);
+                    iduInfo.IduFaultCode = Decoder.get_fault(fault_number, fault_sub_code_main, fault_subcode_sub);
                 }
 
                 //读取10个字节：子机加湿模块地址  //OD_Address1
                 if (end >= 10)
                 {
-                    sysInfo.LineHumidityAddress = Convert.ToInt32(response_D2[10]);
+                    iduInfo.LineHumidityAddress = Convert.ToInt32(response_D2[10]);
                 }
                 //读取11个字节：子机加湿模块地址  //PipeNo1
                 if (end >= 11)
                 {
-                    sysInfo.LineHumidityPipeNo = Convert.ToInt32(response_D2[11]);
+                    iduInfo.LineHumidityPipeNo = Convert.ToInt32(response_D2[11]);
                 }
                 //读取12个字节：*目标湿度值低7位、5加湿开关控制强制控制位  //HyT_Value editHumidPipe
                 if (end >= 12)
                 {
-                    sysInfo.SetHumidity = Convert.ToInt32(response_D2[12]) & 127;
-                    sysInfo.IsOpenHumidification = (Convert.ToInt32(response_D2[12]) & 128) >> 7;
+                    iduInfo.SetHumidity = Convert.ToInt32(response_D2[12]) & 127;
+                    iduInfo.IsOpenHumidification = (Convert.ToInt32(response_D2[12]) & 128) >> 7;
                 }
                 //读取13个字节：1略家2低3中4高5自动6:手动0停机、8强制7高湿（专用）、境外版舍内侧舍器、夫锁器  //HyS_Speed
                 if (end >= 13)
                 {
                     // The low nibble, bits 4–6 and bit 7 are split into three fields.
-                    sysInfo.HumidityValue = Convert.ToInt32(response_D2[13]) & 15;
-                    sysInfo.WindAndHuman = (Convert.ToInt32(response_D2[13]) & 112) >> 4;
-                    sysInfo.IsEnableSleep = (Convert.ToInt32(response_D2[13]) & 128) >> 7;
+                    iduInfo.HumidityValue = Convert.ToInt32(response_D2[13]) & 15;
+                    iduInfo.WindAndHuman = (Convert.ToInt32(response_D2[13]) & 112) >> 4;
+                    iduInfo.IsEnableSleep = (Convert.ToInt32(response_D2[13]) & 128) >> 7;
                 }
                 //读取14个字节：*实际湿度值  //m OD_m_HumidValue adoptHumid
                 if (end >= 14)
                 {
-                    sysInfo.AdoptHumidity = Convert.ToInt32(response_D2[14]);
+                    iduInfo.AdoptHumidity = Convert.ToInt32(response_D2[14]);
                 }
                 // 读取15个字节： 是否安装加湿管  //m 是否手动控制参数选择  //bD2[15] & 0x01
                 //无水：bD2[15] &0x10
                 if (end >= 15)
                 {
-                    sysInfo.IsHumidityPipe = Convert.ToInt32(response_D2[15]) & 1;
-                    sysInfo.IsValidForHumidityValue = (Convert.ToInt32(response_D2[15]) & 2) >> 1;
+                    iduInfo.IsHumidityPipe = Convert.ToInt32(response_D2[15]) & 1;
+                    iduInfo.IsValidForHumidityValue = (Convert.ToInt32(response_D2[15]) & 2) >> 1;
                 }
             }
-            return sysInfo;
+            return iduInfo;
         }
 
         #region 发送查询内机D2加湿模块类型的应答的解析方法 IDU_D2_Humidify
@@ -2030,7 +2030,7 @@ namespace helper
         /// <returns></returns>
         public static IDU_D2_Humidify Decoder_D2_Humidification(byte[] response_D2)
         {
-            IDU_D2_Humidify sysInfo = null;
+            IDU_D2_Humidify iduInfo = null;
             if (response_D2 == null || response_D2.Length < 7)
             {
                 return null;
@@ -2039,20 +2039,20 @@ namespace helper
             int end = Convert.ToInt32(response_D2[6]) + 6;
             if (response_D2.Length > end + 2 && response_D2[end + 2] == 0x55)
             {
-                sysInfo = new IDU_D2_Humidify();
+                iduInfo = new IDU_D2_Humidify();
                 //目标地址
-                sysInfo.Target_low_address = Convert.ToInt32(response_D2[2]);
-                sysInfo.Target_high_address = Convert.ToInt32(response_D2[3]);
+                iduInfo.Target_low_address = Convert.ToInt32(response_D2[2]);
+                iduInfo.Target_high_address = Convert.ToInt32(response_D2[3]);
                 //源地址
-                sysInfo.Original_low_address = Convert.ToInt32(response_D2[4]);
-                sysInfo.Original_high_address = Convert.ToInt32(response_D2[5]);
+                iduInfo.Original_low_address = Convert.ToInt32(response_D2[4]);
+                iduInfo.Original_high_address = Convert.ToInt32(response_D2[5]);
                 //后面字节总数
-                sysInfo.ContentLength = Convert.ToInt32(response_D2[6]);
+                iduInfo.ContentLength = Convert.ToInt32(response_D2[6]);
 
                 //读取9个字节：室内机外机类型 //OD_IduType
                 if (end >= 7)
                 {
-                    sysInfo.IduDeviceType = Convert.ToInt32(response_D2[7]);
+                    iduInfo.IduDeviceType = Convert.ToInt32(response_D2[7]);
                 }
                 //读取10个字节：室内机故障码
                 if (end >= 8)
@@ -2063,75 +2063,75 @@ namespace helper
                     int fault_sub_code_main = (Convert.ToInt32(response_D2[8]) & 30) >> 1;
                     int fault_subcode_sub = (Convert.ToInt32(response_D2[8]) & 224) >> 5;
 
-                    sysInfo.IduFaultCode = Decoder.get_fault(fault_number, fault_sub_code_main, fault_subcode_sub);
+                    iduInfo.IduFaultCode = Decoder.get_fault(fault_number, fault_sub_code_main, fault_subcode_sub);
                 }
                 //读取11个字节：加湿模块1地址  //OD_Address1
                 if (end >= 10)
                 {
-                    sysInfo.Humidify1Address = Convert.ToInt32(response_D2[10]);
+                    iduInfo.Humidify1Address = Convert.ToInt32(response_D2[10]);
                 }
                 //读取12个字节：加湿模块2地址  //OD_Address2
                 if (end >= 11)
                 {
-                    sysInfo.Humidify2Address = Convert.ToInt32(response_D2[11]);
+                    iduInfo.Humidify2Address = Convert.ToInt32(response_D2[11]);
                 }
                 //读取13个字节：加湿模块3地址  //OD_Address3
                 if (end >= 12)
                 {
-                    sysInfo.Humidify3Address = Convert.ToInt32(response_D2[12]);
+                    iduInfo.Humidify3Address = Convert.ToInt32(response_D2[12]);
                 }
                 //读取14个字节：加湿模块4地址  //OD_Address4
                 if (end >= 13)
                 {
-                    sysInfo.Humidify4Address = Convert.ToInt32(response_D2[13]);
+                    iduInfo.Humidify4Address = Convert.ToInt32(response_D2[13]);
                 }
                 //读取15个字节：加湿模块1加湿管及缺水保护器状态
                 if (end >= 14)
                 {
-                    sysInfo.Ptc1Status = Convert.ToInt32(response_D2[14]) & 1; //PTC1
-                    sysInfo.Ptc2Status = (Convert.ToInt32(response_D2[14]) & 2) >> 1; //PTC2
-                    sysInfo.Ptc3Status = (Convert.ToInt32(response_D2[14]) & 4) >> 2; //PTC3
-                    sysInfo.Ptc4Status = (Convert.ToInt32(response_D2[14]) & 8) >> 3; //PTC4
-                    sysInfo.WaterOff1Status = (Convert.ToInt32(response_D2[14]) & 16) >> 4;//缺水1保护
-                    sysInfo.WaterOff2Status = (Convert.ToInt32(response_D2[14]) & 32) >> 5;//缺水2保护
-                    sysInfo.WaterOff3Status = (Convert.ToInt32(response_D2[14]) & 64) >> 6;//缺水3保护
-                    sysInfo.WaterOff4Status = (Convert.ToInt32(response_D2[14]) & 128) >> 7;//缺水4保护 
+                    iduInfo.Ptc1Status = Convert.ToInt32(response_D2[14]) & 1; //PTC1
+                    iduInfo.Ptc2Status = (Convert.ToInt32(response_D2[14]) & 2) >> 1; //PTC2
+                    iduInfo.Ptc3Status = (Convert.ToInt32(response_D2[14]) & 4) >> 2; //PTC3
+                    iduInfo.Ptc4Status = (Convert.ToInt32(response_D2[14]) & 8) >> 3; //PTC4
+                    iduInfo.WaterOff1Status = (Convert.ToInt32(response_D2[14]) & 16) >> 4;//缺水1保护
+                    iduInfo.WaterOff2Status = (Convert.ToInt32(response_D2[14]) & 32) >> 5;//缺水2保护
+                    iduInfo.WaterOff3Status = (Convert.ToInt32(response_D2[14]) & 64) >> 6;//缺水3保护
+                    iduInfo.WaterOff4Status = (Convert.ToInt32(response_D2[14]) & 128) >> 7;//缺水4保护 
                 }
 
                 //读取16个字节：加湿模块1地址  //OD_Address5
                 if (end >= 15)
                 {
-                    sysInfo.Humidify5Address = Convert.ToInt32(response_D2[15]);
+                    iduInfo.Humidify5Address = Convert.ToInt32(response_D2[15]);
                 }
                 //读取17个字节：加湿模块2地址  //OD_Address6
                 if (end >= 16)
                 {
-                    sysInfo.Humidify6Address = Convert.ToInt32(response_D2[16]);
+                    iduInfo.Humidify6Address = Convert.ToInt32(response_D2[16]);
                 }
                 //读取18个字节：加湿模块3地址  //OD_Address7
                 if (end >= 17)
                 {
-                    sysInfo.Humidify7Address = Convert.ToInt32(response_D2[17]);
+                    iduInfo.Humidify7Address = Convert.ToInt32(response_D2[17]);
                 }
                 //读取19个字节：加湿模块4地址  //OD_Address8
                 if (end >= 18)
                 {
-                    sysInfo.Humidify8Address = Convert.ToInt32(response_D2[18]);
+                    iduInfo.Humidify8Address = Convert.ToInt32(response_D2[18]);
                 }
                 //读取20个字节：加湿模块1加湿管及缺水保护器状态
                 if (end >= 19)
                 {
-                    sysInfo.Ptc5Status = Convert.ToInt32(response_D2[19]) & 1; //PTC5
-                    sysInfo.Ptc6Status = (Convert.ToInt32(response_D2[19]) & 2) >> 1; //PTC6
-                    sysInfo.Ptc7Status = (Convert.ToInt32(response_D2[19]) & 4) >> 2; //PTC7
-                    sysInfo.Ptc8Status = (Convert.ToInt32(response_D2[19]) & 8) >> 3; //PTC8
-                    sysInfo.WaterOff5Status = (Convert.ToInt32(response_D2[19]) & 16) >> 4;//缺水5保护
-                    sysInfo.WaterOff6Status = (Convert.ToInt32(response_D2[19]) & 32) >> 5;//缺水6保护
-                    sysInfo.WaterOff7Status = (Convert.ToInt32(response_D2[19]) & 64) >> 6;//缺水7保护
-                    sysInfo.WaterOff8Status = (Convert.ToInt32(response_D2[19]) & 128) >> 7;//缺水8保护 
+                    iduInfo.Ptc5Status = Convert.ToInt32(response_D2[19]) & 1; //PTC5
+                    iduInfo.Ptc6Status = (Convert.ToInt32(response_D2[19]) & 2) >> 1; //PTC6
+                    iduInfo.Ptc7Status = (Convert.ToInt32(response_D2[19]) & 4) >> 2; //PTC7
+                    iduInfo.Ptc8Status = (Convert.ToInt32(response_D2[19]) & 8) >> 3; //PTC8
+                    iduInfo.WaterOff5Status = (Convert.ToInt32(response_D2[19]) & 16) >> 4;//缺水5保护
+                    iduInfo.WaterOff6Status = (Convert.ToInt32(response_D2[19]) & 32) >> 5;//缺水6保护
+                    iduInfo.WaterOff7Status = (Convert.ToInt32(response_D2[19]) & 64) >> 6;//缺水7保护
+                    iduInfo.WaterOff8Status = (Convert.ToInt32(response_D2[19]) & 128) >> 7;//缺水8保护 
                 }
             }
-            return sysInfo;
+            return iduInfo;
         }
         #endregion
 
@@ -2143,7 +2143,7 @@ namespace helper
         /// <returns></returns>
         public static IDU_D2_Hydraulic Decoder_D2_Hydraulic(byte[] response_D2)
         {
-            IDU_D2_Hydraulic sysInfo = null;
+            IDU_D2_Hydraulic iduInfo = null;
             if (response_D2 == null || response_D2.Length < 7)
             {
                 return null;
@@ -2152,20 +2152,20 @@ namespace helper
             int end = Convert.ToInt32(response_D2[6]) + 6;
             if (response_D2.Length > end + 2 && response_D2[end + 2] == 0x55)
             {
-                sysInfo = new IDU_D2_Hydraulic();
+                iduInfo = new IDU_D2_Hydraulic();
                 //目标地址
-                sysInfo.Target_low_address = Convert.ToInt32(response_D2[2]);
-                sysInfo.Target_high_address = Convert.ToInt32(response_D2[3]);
+                iduInfo.Target_low_address = Convert.ToInt32(response_D2[2]);
+                iduInfo.Target_high_address = Convert.ToInt32(response_D2[3]);
                 //源地址
-                sysInfo.Original_low_address = Convert.ToInt32(response_D2[4]);
-                sysInfo.Original_high_address = Convert.ToInt32(response_D2[5]);
+                iduInfo.Original_low_address = Convert.ToInt32(response_D2[4]);
+                iduInfo.Original_high_address = Convert.ToInt32(response_D2[5]);
                 //后面字节总数
-                sysInfo.ContentLength = Convert.ToInt32(response_D2[6]);
+                iduInfo.ContentLength = Convert.ToInt32(response_D2[6]);
 
                 //读取7个字节：D0_m_RoomTemp 2.4.7
                 if (end >= 7)
                 {
-                    sysInfo.IduDeviceType = response_D2[7];
+                    iduInfo.IduDeviceType = response_D2[7];
                 }
                 //读取9个字节：IduD2_10_5:故障码
                 if (end >= 9)
@@ -2176,141 +2176,141 @@ namespace helper
                     int fault_sub_code_main = (Convert.ToInt32(response_D2[9]) & 30) >> 1;
                     int fault_subcode_sub = (Convert.ToInt32(response_D2[9]) & 224) >> 5;
 
-                    sysInfo.IduFaultCode = Decoder.get_fault(fault_number, fault_sub_code_main, fault_subcode_sub);
+                    iduInfo.IduFaultCode = Decoder.get_fault(fault_number, fault_sub_code_main, fault_subcode_sub);
                 }
                 //读取10个字节
                 if (end >= 10)
                 {
                     //读取双循环出水温度 2.5.5
-                    sysInfo.SetTwoutsWaterTemperature = Convert.ToDouble(Convert.ToInt32(response_D2[10])) / 2;
+                    iduInfo.SetTwoutsWaterTemperature = Convert.ToDouble(Convert.ToInt32(response_D2[10])) / 2;
                 }
                 //读取11个字节
                 if (end >= 11)
                 {
                     //拉拢 2.5.6 / 2.9.1
-                    sysInfo.SetTasRoomTemperature = Convert.ToDouble(Convert.ToInt32(response_D2[11])) / 2;
+                    iduInfo.SetTasRoomTemperature = Convert.ToDouble(Convert.ToInt32(response_D2[11])) / 2;
                 }
                 //读取12个字节 
                 if (end >= 12)
                 {
                     //读取双循环出水温度 2.5.7 / 2.9.2
-                    sysInfo.SetTtanksWaterBoxTemperature = Convert.ToDouble(Convert.ToInt32(response_D2[12])) / 2;
+                    iduInfo.SetTtanksWaterBoxTemperature = Convert.ToDouble(Convert.ToInt32(response_D2[12])) / 2;
                 }
                 //读取13个字节 
                 if (end >= 13)
                 {
                     //读取冷凝压力 2.5.8/2.9.3 oD_m_PC
-                    sysInfo.SetPcPressure = Convert.ToDouble(Convert.ToInt32(response_D2[13])) / 10;
+                    iduInfo.SetPcPressure = Convert.ToDouble(Convert.ToInt32(response_D2[13])) / 10;
                 }
                 //读取14个字节
                 if (end >= 14)
                 {
                     //读取蒸散压力 2.5.9/2.9.4 oD_m_PE
-                    sysInfo.SetPePressure = Convert.ToDouble(Convert.ToInt32(response_D2[14])) / 100;
+                    iduInfo.SetPePressure = Convert.ToDouble(Convert.ToInt32(response_D2[14])) / 100;
                 }
                 //读取15个字节
                 if (end >= 15)
                 {
                     //读取冷凝温度 2.6.0 /2.9.5 oD_m_TC
-                    sysInfo.SetTcTemperature = Convert.ToDouble(Convert.ToInt32(response_D2[15])) - 25;
+                    iduInfo.SetTcTemperature = Convert.ToDouble(Convert.ToInt32(response_D2[15])) - 25;
                 }
                 //读取16个字节
                 if (end >= 16)
                 {
                     //读取蒸散温度 2.6.1 / 2.9.6 oD_m_TE
-                    sysInfo.SetTeTemperature = (Convert.ToDouble(Convert.ToInt32(response_D2[16])) - 50) / 2;
+                    iduInfo.SetTeTemperature = (Convert.ToDouble(Convert.ToInt32(response_D2[16])) - 50) / 2;
                 }
                 //读取17个字节
                 if (end >= 17)
                 {
                     //读取7C液管温度 2.6.2 / 2.9.7 OD_m_TL
-                    sysInfo.SetT7cTemperature = Convert.ToDouble(Convert.ToInt32(response_D2[17]));
+                    iduInfo.SetT7cTemperature = Convert.ToDouble(Convert.ToInt32(response_D2[17]));
                 }
                 //读取18个字节
                 if (end >= 18)
                 {
                     //读取7液管温度 2.6.3 / 2.9.8 OD_m_T7
-                    sysInfo.SetT7Temperature = (Convert.ToDouble(Convert.ToInt32(response_D2[18])) - 50) / 2;
+                    iduInfo.SetT7Temperature = (Convert.ToDouble(Convert.ToInt32(response_D2[18])) - 50) / 2;
                 }
                 //读取19个字节
                 if (end >= 19)
                 {
                     //读取3气管温度 2.6.4 / 2.9.9 OD_m_T3
-                    sysInfo.IduT3Temperature = (Convert.ToDouble(Convert.ToInt32(response_D2[19])) - 50) / 2;
+                    iduInfo.IduT3Temperature = (Convert.ToDouble(Convert.ToInt32(response_D2[19])) - 50) / 2;
                 }
                 //读取20个字节
                 if (end >= 20)
                 {
                     //读取2气管温度 2.6.5 / 3.0.0 OD_m_T2a
-                    sysInfo.SetT2aTemperature = (Convert.ToDouble(Convert.ToInt32(response_D2[20])) - 50) / 2;
+                    iduInfo.SetT2aTemperature = (Convert.ToDouble(Convert.ToInt32(response_D2[20])) - 50) / 2;
                 }
                 //读取21个字节
                 if (end >= 21)
                 {
                     //读进水温度 2.6.6 / 3.0.1 OD_m_TF
-                    sysInfo.SetTfTemperature = Convert.ToDouble(Convert.ToInt32(response_D2[21]));
+                    iduInfo.SetTfTemperature = Convert.ToDouble(Convert.ToInt32(response_D2[21]));
                 }
                 //读取22个字节
                 if (end >= 22)
                 {
                     //2.9.3/3.0.2 OD_m_Twin
-                    sysInfo.SetTwinTemperature = (Convert.ToDouble(Convert.ToInt32(response_D2[22])) - 50) / 2;
+                    iduInfo.SetTwinTemperature = (Convert.ToDouble(Convert.ToInt32(response_D2[22])) - 50) / 2;
                 }
                 //读取23个字节
                 if (end >= 23)
                 {
                     //2.6.8 /3.0.3 OD_m_Twout
-                    sysInfo.SetTwoutTemperature = (Convert.ToDouble(Convert.ToInt32(response_D2[23])) - 50) / 2;
+                    iduInfo.SetTwoutTemperature = (Convert.ToDouble(Convert.ToInt32(response_D2[23])) - 50) / 2;
                 }
                 //读取24个字节
                 if (end >= 24)
                 {
                     //read(".m.Ttank", C.d2) buf[24] 2.6.9 /3.1.0 
-                    sysInfo.SetTtankTemperature = (Convert.ToDouble(Convert.ToInt32(response_D2[24])) - 50) / 2;
+                    iduInfo.SetTtankTemperature = (Convert.ToDouble(Convert.ToInt32(response_D2[24])) - 50) / 2;
                 }
                 //读取25个字节
                 if (end >= 25)
                 {
                     //2.7.0 /3.1.1 
-                    sysInfo.SetFrequency = Convert.ToInt32(response_D2[25]);
+                    iduInfo.SetFrequency = Convert.ToInt32(response_D2[25]);
                 }
                 //读取26个字节
                 if (end >= 26)
                 {
                     //EXV刚般 2.7.1 /3.1.2
-                    sysInfo.Exv = Convert.ToInt32(response_D2[26]) * 8;
+                    iduInfo.Exv = Convert.ToInt32(response_D2[26]) * 8;
                 }
                 //读取27个字节
                 if (end >= 27)
                 {
                     //Exv2 2.7.2 /3.1.3 
-                    sysInfo.Exv2 = Convert.ToInt32(response_D2[27]) * 24;
+                    iduInfo.Exv2 = Convert.ToInt32(response_D2[27]) * 24;
                 }
                 //读取28，29个字节
                 if (end >= 29)
                 {
                     //里家求 2.7.3 buf29-28 /3.1.4
-                    sysInfo.EnergyNeed = ((Convert.ToInt32(response_D2[29]) * 256 + Convert.ToInt32(response_D2[28])) * 10);
+                    iduInfo.EnergyNeed = ((Convert.ToInt32(response_D2[29]) * 256 + Convert.ToInt32(response_D2[28])) * 10);
                 }
                 //读取30个字节
                 if (end >= 30)
                 {
                     //操型 2.7.5 /3.1.6 
-                    sysInfo.RunMode = Convert.ToInt32(response_D2[30]) & 15;
+                    iduInfo.RunMode = Convert.ToInt32(response_D2[30]) & 15;
                     // Bit 4 of byte 30 is not read.
-                    sysInfo.IsEnergyNeed = (Convert.ToInt32(response_D2[30]) & 32) >> 5;
+                    iduInfo.IsEnergyNeed = (Convert.ToInt32(response_D2[30]) & 32) >> 5;
                 }
                 //读取31个字节
                 if (end >= 31)
                 {
                     //里容量 2.7.6 /3.1.7 
-                    sysInfo.HeatingCapacity = Convert.ToInt32(response_D2[31]) * 100;
+                    iduInfo.HeatingCapacity = Convert.ToInt32(response_D2[31]) * 100;
                 }
                 //读取33，32个字节
                 if (end >= 33)
                 {
                     //1、2.7.8 buf33-32/3.2.0  2、实际算式＝（浪头+256）
-                    sysInfo.EnergyNeed = Convert.ToInt32(response_D2[33] * 256 + Convert.ToInt32(response_D2[32]));
+                    iduInfo.EnergyNeed = Convert.ToInt32(response_D2[33] * 256 + Convert.ToInt32(response_D2[32]));
                 }
                 //读取34个字节
                 if (end >= 34)
@@ -2326,23 +2326,23 @@ namespace helper
                     //C E_V2     OD_Electric_V2
                     //C E_V3     OD_Electric_V3
                     //C E_V4     OD_Electric_V4
-                    sysInfo.Fan_ipm = Convert.ToInt32(response_D2[34]) & 1;
-                    sysInfo.Sv1 = (Convert.ToInt32(response_D2[34]) & 2) >> 1;
-                    sysInfo.Sv2 = (Convert.ToInt32(response_D2[34]) & 4) >> 2;
-                    sysInfo.Sv3 = (Convert.ToInt32(response_D2[34]) & 8) >> 3;
-                    sysInfo.Pumpo = (Convert.ToInt32(response_D2[34]) & 16) >> 4;
-                    sysInfo.Pumpd = (Convert.ToInt32(response_D2[34]) & 32) >> 5;
-                    sysInfo.Pumps = (Convert.ToInt32(response_D2[34]) & 64) >> 6;
-                    sysInfo.Pumpc = (Convert.ToInt32(response_D2[34]) & 128) >> 7;
+                    iduInfo.Fan_ipm = Convert.ToInt32(response_D2[34]) & 1;
+                    iduInfo.Sv1 = (Convert.ToInt32(response_D2[34]) & 2) >> 1;
+                    iduInfo.Sv2 = (Convert.ToInt32(response_D2[34]) & 4) >> 2;
+                    iduInfo.Sv3 = (Convert.ToInt32(response_D2[34]) & 8) >> 3;
+                    iduInfo.Pumpo = (Convert.ToInt32(response_D2[34]) & 16) >> 4;
+                    iduInfo.Pumpd = (Convert.ToInt32(response_D2[34]) & 32) >> 5;
+                    iduInfo.Pumps = (Convert.ToInt32(response_D2[34]) & 64) >> 6;
+                    iduInfo.Pumpc = (Convert.ToInt32(response_D2[34]) & 128) >> 7;
                 }
                 //读取35个字节
                 if (end >= 35)
                 {
                     //翠追晨 3.3.8
-                    sysInfo.InfoChange = (Convert.ToInt32(response_D2[35]) & 128) >> 7;
+                    iduInfo.InfoChange = (Convert.ToInt32(response_D2[35]) & 128) >> 7;
                 }
             }
-            return sysInfo;
+            return iduInfo;
         }
         #endregion
 
@@ -2354,7 +2354,7 @@ namespace helper
         /// <returns></returns>
         public static IDU_D2_FullHeat Decoder_D2_FullHeat(byte[] response_D2)
         {
-            IDU_D2_FullHeat sysInfo = null;
+            IDU_D2_FullHeat iduInfo = null;
             if (response_D2 == null || response_D2.Length < 7)
             {
                 return null;
@@ -2363,20 +2363,20 @@ namespace helper
             int end = Convert.ToInt32(response_D2[6]) + 6;
             if (response_D2.Length > end + 2 && response_D2[end + 2] == 0x55)
             {
-                sysInfo = new IDU_D2_FullHeat();
+                iduInfo = new IDU_D2_FullHeat();
                 //目标地址
-                sysInfo.Target_low_address = Convert.ToInt32(response_D2[2]);
-                sysInfo.Target_high_address = Convert.ToInt32(response_D2[3]);
+                iduInfo.Target_low_address = Convert.ToInt32(response_D2[2]);
+                iduInfo.Target_high_address = Convert.ToInt32(response_D2[3]);
                 //源地址
-                sysInfo.Original_low_address = Convert.ToInt32(response_D2[4]);
-                sysInfo.Original_high_address = Convert.ToInt32(response_D2[5]);
+                iduInfo.Original_low_address = Convert.ToInt32(response_D2[4]);
+                iduInfo.Original_high_address = Convert.ToInt32(response_D2[5]);
                 //后面字节总数
-                sysInfo.ContentLength = Convert.ToInt32(response_D2[6]);
+                iduInfo.ContentLength = Convert.ToInt32(response_D2[6]);
 
                 //读取7个字节：D0_m_RoomTemp 2.4.7
                 if (end >= 7)
                 {
-                    sysInfo.IduDeviceType = Convert.ToInt32(response_D2[7]);
+                    iduInfo.IduDeviceType = Convert.ToInt32(response_D2[7]);
                 }
                 //读取9个字节：IduD2_10_5:故障码
                 if (end >= 9)
@@ -2387,55 +2387,55 @@ namespace helper
                     int fault_sub_code_main = (Convert.ToInt32(response_D2[9]) & 30) >> 1;
                     int fault_subcode_sub = (Convert.ToInt32(response_D2[9]) & 224) >> 5;
 
-                    sysInfo.IduFaultCode = Decoder.get_fault(fault_number, fault_sub_code_main, fault_subcode_sub);
+                    iduInfo.IduFaultCode = Decoder.get_fault(fault_number, fault_sub_code_main, fault_subcode_sub);
                 }
                 //读取10个字节
                 if (end >= 10)
                 {
-                    sysInfo.RunMode = Convert.ToInt32(response_D2[10]) & 15;
-                    sysInfo.IsAutoMode = (Convert.ToInt32(response_D2[10]) & 128) >> 7;
+                    iduInfo.RunMode = Convert.ToInt32(response_D2[10]) & 15;
+                    iduInfo.IsAutoMode = (Convert.ToInt32(response_D2[10]) & 128) >> 7;
                 }
                 //读取11个字节
                 if (end >= 11)
                 {
-                    sysInfo.WindSpeedLevel = Convert.ToInt32(response_D2[11]) & 15;
+                    iduInfo.WindSpeedLevel = Convert.ToInt32(response_D2[11]) & 15;
                     // Bits 4–6 are a separate three-bit speed. Bit 7 is the auto flag.
-                    sysInfo.WindSpeed3 = (Convert.ToInt32(response_D2[11]) & 112) >> 4;
-                    sysInfo.IsAutoSpeed = (Convert.ToInt32(response_D2[11]) & 128) >> 7;
+                    iduInfo.WindSpeed3 = (Convert.ToInt32(response_D2[11]) & 112) >> 4;
+                    iduInfo.IsAutoSpeed = (Convert.ToInt32(response_D2[11]) & 128) >> 7;
                 }
                 //读取12个字节 
                 if (end >= 12)
                 {
-                    sysInfo.Fan1Run3WindSpeed = Convert.ToInt32(response_D2[12]) & 15;
-                    sysInfo.Fan1Run7WindSpeed = (Convert.ToInt32(response_D2[12]) & 240) >> 4;
+                    iduInfo.Fan1Run3WindSpeed = Convert.ToInt32(response_D2[12]) & 15;
+                    iduInfo.Fan1Run7WindSpeed = (Convert.ToInt32(response_D2[12]) & 240) >> 4;
                 }
                 //读取13个字节 
                 if (end >= 13)
                 {
-                    sysInfo.Fan2Run3WindSpeed = Convert.ToInt32(response_D2[13]) & 15;
-                    sysInfo.Fan2Run7WindSpeed = (Convert.ToInt32(response_D2[13]) & 240) >> 4;
+                    iduInfo.Fan2Run3WindSpeed = Convert.ToInt32(response_D2[13]) & 15;
+                    iduInfo.Fan2Run7WindSpeed = (Convert.ToInt32(response_D2[13]) & 240) >> 4;
                 }
                 //读取14个字节
                 if (end >= 14)
                 {
-                    sysInfo.H1Humidity = Convert.ToInt32(response_D2[14]);
+                    iduInfo.H1Humidity = Convert.ToInt32(response_D2[14]);
                 }
                 //Tc
                 if (end >= 15)
                 {
                     // These sensors use an offset of 60. For example, 100 gives (100 − 60) / 2 =
                     // 20.0, while 0xFF stays 255.
-                    sysInfo.TcTemperature = response_D2[15] != 0xFF ? (Convert.ToDouble(response_D2[15]) - 60) / 2 : Convert.ToDouble(response_D2[15]);
+                    iduInfo.TcTemperature = response_D2[15] != 0xFF ? (Convert.ToDouble(response_D2[15]) - 60) / 2 : Convert.ToDouble(response_D2[15]);
                 }
                 //T4传感器 
                 if (end >= 16)
                 {
-                    sysInfo.T4Temperature = response_D2[16] != 0xFF ? (Convert.ToDouble(response_D2[16]) - 60) / 2 : Convert.ToDouble(response_D2[16]);
+                    iduInfo.T4Temperature = response_D2[16] != 0xFF ? (Convert.ToDouble(response_D2[16]) - 60) / 2 : Convert.ToDouble(response_D2[16]);
                 }
                 //T1传感器 
                 if (end >= 17)
                 {
-                    sysInfo.T1Temperature = response_D2[17] != 0xFF ? (Convert.ToDouble(response_D2[17]) - 60) / 2 : Convert.ToDouble(response_D2[17]);
+                    iduInfo.T1Temperature = response_D2[17] != 0xFF ? (Convert.ToDouble(response_D2[17]) - 60) / 2 : Convert.ToDouble(response_D2[17]);
                 }
                 //读取18,19个字节
                 if (end >= 19)
@@ -2443,93 +2443,93 @@ namespace helper
                     // A big-endian 16-bit reading. Only the low byte is tested for 0xFF, and when
                     // it matches the result is 255 whatever the high byte holds. For example,
                     // 18=0x01 and 19=0x2C give 300.
-                    sysInfo.Pm25Value = (int?)(response_D2[19] != 0xFF ? Convert.ToInt32(response_D2[18]) * 256 + Convert.ToInt32(response_D2[19]) : Convert.ToInt32(response_D2[19]));
+                    iduInfo.Pm25Value = (int?)(response_D2[19] != 0xFF ? Convert.ToInt32(response_D2[18]) * 256 + Convert.ToInt32(response_D2[19]) : Convert.ToInt32(response_D2[19]));
                 }
                 //读取20,21个字节
                 if (end >= 21)
                 {
-                    sysInfo.Co2Value = (int?)(response_D2[21] != 0xFF ? Convert.ToInt32(response_D2[20]) * 256 + Convert.ToInt32(response_D2[21]) : Convert.ToInt32(response_D2[21]));
+                    iduInfo.Co2Value = (int?)(response_D2[21] != 0xFF ? Convert.ToInt32(response_D2[20]) * 256 + Convert.ToInt32(response_D2[21]) : Convert.ToInt32(response_D2[21]));
                 }
                 //读取22,23个字节
                 if (end >= 23)
                 {
                     // A big-endian value in tenths. For example, 0x01F4 gives 50.0. A low byte of
                     // 0xFF gives 255.
-                    sysInfo.HumidityValue = response_D2[23] != 0xFF ? (double?)((Convert.ToInt32(response_D2[22]) * 256 + Convert.ToInt32(response_D2[23])) / 10.0) : Convert.ToInt32(response_D2[23]);
+                    iduInfo.HumidityValue = response_D2[23] != 0xFF ? (double?)((Convert.ToInt32(response_D2[22]) * 256 + Convert.ToInt32(response_D2[23])) / 10.0) : Convert.ToInt32(response_D2[23]);
                 }
                 //读取24,25个字节
                 if (end >= 25)
                 {
-                    sysInfo.Ch2oValue = (int?)(response_D2[25] != 0xFF ? Convert.ToInt32(response_D2[24]) * 256 + Convert.ToInt32(response_D2[25]) : Convert.ToInt32(response_D2[25]));
+                    iduInfo.Ch2oValue = (int?)(response_D2[25] != 0xFF ? Convert.ToInt32(response_D2[24]) * 256 + Convert.ToInt32(response_D2[25]) : Convert.ToInt32(response_D2[25]));
                 }
                 //空气质量、pm质量
                 if (end >= 26)
                 {
                     // Four two-bit levels packed from low to high: air quality, PM2.5, CO2, HCHO.
-                    sysInfo.AirQuality = Convert.ToInt32(response_D2[26]) & 3;
-                    sysInfo.IduPm25Level = (Convert.ToInt32(response_D2[26]) & 12) >> 2;
-                    sysInfo.IduCo2Level = (Convert.ToInt32(response_D2[26]) & 48) >> 4;
-                    sysInfo.IduHchoLevel = (Convert.ToInt32(response_D2[26]) & 192) >> 6;
+                    iduInfo.AirQuality = Convert.ToInt32(response_D2[26]) & 3;
+                    iduInfo.IduPm25Level = (Convert.ToInt32(response_D2[26]) & 12) >> 2;
+                    iduInfo.IduCo2Level = (Convert.ToInt32(response_D2[26]) & 48) >> 4;
+                    iduInfo.IduHchoLevel = (Convert.ToInt32(response_D2[26]) & 192) >> 6;
                 }
                 //Tvoc质量
                 if (end >= 27)
                 {
-                    sysInfo.IduTvocLevel = Convert.ToInt32(response_D2[27]) & 3;
+                    iduInfo.IduTvocLevel = Convert.ToInt32(response_D2[27]) & 3;
                 }
                 if (end >= 28)
                 {
-                    sysInfo.IsFrozenStatus = Convert.ToInt32(response_D2[28]) & 1;
-                    sysInfo.IsCondensationStatus = (Convert.ToInt32(response_D2[28]) & 2) >> 1;
-                    sysInfo.IsOpenHumidification = (Convert.ToInt32(response_D2[28]) & 4) >> 2;
-                    sysInfo.IsElectricAuxiliaryHeatSwitch = (Convert.ToInt32(response_D2[28]) & 8) >> 3;
-                    sysInfo.IsRemoveDust = (Convert.ToInt32(response_D2[28]) & 16) >> 4;
+                    iduInfo.IsFrozenStatus = Convert.ToInt32(response_D2[28]) & 1;
+                    iduInfo.IsCondensationStatus = (Convert.ToInt32(response_D2[28]) & 2) >> 1;
+                    iduInfo.IsOpenHumidification = (Convert.ToInt32(response_D2[28]) & 4) >> 2;
+                    iduInfo.IsElectricAuxiliaryHeatSwitch = (Convert.ToInt32(response_D2[28]) & 8) >> 3;
+                    iduInfo.IsRemoveDust = (Convert.ToInt32(response_D2[28]) & 16) >> 4;
                     // Bit 5 of byte 28 is not read.
-                    sysInfo.IsReplaceHighFilter = (Convert.ToInt32(response_D2[28]) & 64) >> 6;
-                    sysInfo.IsCleanLowFilter = (Convert.ToInt32(response_D2[28]) & 128) >> 7;
+                    iduInfo.IsReplaceHighFilter = (Convert.ToInt32(response_D2[28]) & 64) >> 6;
+                    iduInfo.IsCleanLowFilter = (Convert.ToInt32(response_D2[28]) & 128) >> 7;
                 }
                 if (end >= 29)
                 {
-                    sysInfo.IsLinkage = Convert.ToInt32(response_D2[29]) & 1;
-                    sysInfo.IsEnableSleep = (Convert.ToInt32(response_D2[29]) & 2) >> 1;
-                    sysInfo.IsEconomicRun = (Convert.ToInt32(response_D2[29]) & 4) >> 2;
-                    sysInfo.IsPreHeat = (Convert.ToInt32(response_D2[29]) & 8) >> 3;
-                    sysInfo.IsPressure = (Convert.ToInt32(response_D2[29]) & 16) >> 4;
+                    iduInfo.IsLinkage = Convert.ToInt32(response_D2[29]) & 1;
+                    iduInfo.IsEnableSleep = (Convert.ToInt32(response_D2[29]) & 2) >> 1;
+                    iduInfo.IsEconomicRun = (Convert.ToInt32(response_D2[29]) & 4) >> 2;
+                    iduInfo.IsPreHeat = (Convert.ToInt32(response_D2[29]) & 8) >> 3;
+                    iduInfo.IsPressure = (Convert.ToInt32(response_D2[29]) & 16) >> 4;
                 }
 
                 // Byte 30 is not read.
                 if (end >= 31)
                 {
-                    sysInfo.IsElectricAuxiliaryHeat = Convert.ToInt32(response_D2[31]) & 1;
-                    sysInfo.HasTvocSensor = (Convert.ToInt32(response_D2[31]) & 2) >> 1;
-                    sysInfo.HasCo2Sensor = (Convert.ToInt32(response_D2[31]) & 4) >> 2;
-                    sysInfo.HasHchoSensor = (Convert.ToInt32(response_D2[31]) & 8) >> 3;
-                    sysInfo.HasRemoveDust = (Convert.ToInt32(response_D2[31]) & 16) >> 4;
-                    sysInfo.IsHumidity = (Convert.ToInt32(response_D2[31]) & 32) >> 5;
-                    sysInfo.HasPm25Sensor = (Convert.ToInt32(response_D2[31]) & 64) >> 6;
-                    sysInfo.HasHumiditySensor = (Convert.ToInt32(response_D2[31]) & 128) >> 7;
+                    iduInfo.IsElectricAuxiliaryHeat = Convert.ToInt32(response_D2[31]) & 1;
+                    iduInfo.HasTvocSensor = (Convert.ToInt32(response_D2[31]) & 2) >> 1;
+                    iduInfo.HasCo2Sensor = (Convert.ToInt32(response_D2[31]) & 4) >> 2;
+                    iduInfo.HasHchoSensor = (Convert.ToInt32(response_D2[31]) & 8) >> 3;
+                    iduInfo.HasRemoveDust = (Convert.ToInt32(response_D2[31]) & 16) >> 4;
+                    iduInfo.IsHumidity = (Convert.ToInt32(response_D2[31]) & 32) >> 5;
+                    iduInfo.HasPm25Sensor = (Convert.ToInt32(response_D2[31]) & 64) >> 6;
+                    iduInfo.HasHumiditySensor = (Convert.ToInt32(response_D2[31]) & 128) >> 7;
                 }
                 //各种传感器使用时间
                 if (end >= 32)
                 {
-                    sysInfo.IsPm25UseLife = Convert.ToInt32(response_D2[32]) & 1;
-                    sysInfo.IsCo2UseLife = (Convert.ToInt32(response_D2[32]) & 2) >> 1;
-                    sysInfo.IsHchoUseLife = (Convert.ToInt32(response_D2[32]) & 4) >> 2;
-                    sysInfo.IsTvocUseLife = (Convert.ToInt32(response_D2[32]) & 8) >> 3;
+                    iduInfo.IsPm25UseLife = Convert.ToInt32(response_D2[32]) & 1;
+                    iduInfo.IsCo2UseLife = (Convert.ToInt32(response_D2[32]) & 2) >> 1;
+                    iduInfo.IsHchoUseLife = (Convert.ToInt32(response_D2[32]) & 4) >> 2;
+                    iduInfo.IsTvocUseLife = (Convert.ToInt32(response_D2[32]) & 8) >> 3;
                 }
                 //新风机类型
                 if (end >= 33)
                 {
-                    sysInfo.FreshAirType = response_D2[33];
+                    iduInfo.FreshAirType = response_D2[33];
                 }
                 //软件版本
                 if (end >= 34)
                 {
-                    sysInfo.IduSoftwareVersion = Convert.ToInt32(response_D2[34]);
+                    iduInfo.IduSoftwareVersion = Convert.ToInt32(response_D2[34]);
                 }
 
 
             }
-            return sysInfo;
+            return iduInfo;
         }
         #endregion
 
@@ -2541,7 +2541,7 @@ namespace helper
         /// <returns></returns>
         public static MS_D8 Decoder_D8(byte[] response_D8)
         {
-            MS_D8 sysInfo = null;
+            MS_D8 msInfo = null;
             if (response_D8 == null || response_D8.Length < 7)
             {
                 return null;
@@ -2550,55 +2550,55 @@ namespace helper
             int end = Convert.ToInt32(response_D8[6]) + 6;
             if (response_D8.Length > end + 2 && response_D8[end + 2] == 0x55)
             {
-                sysInfo = new MS_D8();
+                msInfo = new MS_D8();
                 //目标地址
-                sysInfo.Target_low_address = Convert.ToInt32(response_D8[2]);
-                sysInfo.Target_high_address = Convert.ToInt32(response_D8[3]);
+                msInfo.Target_low_address = Convert.ToInt32(response_D8[2]);
+                msInfo.Target_high_address = Convert.ToInt32(response_D8[3]);
                 //源地址
-                sysInfo.Original_low_address = Convert.ToInt32(response_D8[4]);
-                sysInfo.Original_high_address = Convert.ToInt32(response_D8[5]);
+                msInfo.Original_low_address = Convert.ToInt32(response_D8[4]);
+                msInfo.Original_high_address = Convert.ToInt32(response_D8[5]);
                 //后面字节总数
-                sysInfo.ContentLength = Convert.ToInt32(response_D8[6]);
+                msInfo.ContentLength = Convert.ToInt32(response_D8[6]);
 
                 if (end >= 7)
                 {
-                    sysInfo.MsAddress = Convert.ToInt32(response_D8[7]);
+                    msInfo.MsAddress = Convert.ToInt32(response_D8[7]);
                 }
                 if (end >= 8)
                 {
-                    sysInfo.Tube = Convert.ToInt32(response_D8[8]);
+                    msInfo.Tube = Convert.ToInt32(response_D8[8]);
                 }
                 if (end >= 9)
                 {
-                    sysInfo.MsSoftwareVersion = Convert.ToInt32(response_D8[9]);
+                    msInfo.MsSoftwareVersion = Convert.ToInt32(response_D8[9]);
                 }
                 if (end >= 10)
                 {
-                    sysInfo.MsFault = Convert.ToInt32(response_D8[10]);
+                    msInfo.MsFault = Convert.ToInt32(response_D8[10]);
                 }
                 if (end >= 11)
                 {
                     // The valve opening is sent divided by 4. For example, 120 gives 480.
-                    sysInfo.MsExv = Convert.ToInt32(response_D8[11]) * 4;
+                    msInfo.MsExv = Convert.ToInt32(response_D8[11]) * 4;
                 }
                 if (end >= 12)
                 {
-                    sysInfo.MsSvA = (Convert.ToInt32(response_D8[12]) & 1);
-                    sysInfo.MsSvB = (Convert.ToInt32(response_D8[12]) & 2) >> 1;
-                    sysInfo.MsSvP = (Convert.ToInt32(response_D8[12]) & 4) >> 2;
+                    msInfo.MsSvA = (Convert.ToInt32(response_D8[12]) & 1);
+                    msInfo.MsSvB = (Convert.ToInt32(response_D8[12]) & 2) >> 1;
+                    msInfo.MsSvP = (Convert.ToInt32(response_D8[12]) & 4) >> 2;
                 }
                 if (end >= 13)
                 {
                     // The usual (v − 50) / 2 scale with no 0xFF check, so a raw 255 decodes as
                     // 102.5.
-                    sysInfo.T1c1 = (Convert.ToDouble(response_D8[13]) - 50) / 2;
+                    msInfo.T1c1 = (Convert.ToDouble(response_D8[13]) - 50) / 2;
                 }
                 if (end >= 14)
                 {
-                    sysInfo.T1c2 = (Convert.ToDouble(response_D8[14]) - 50) / 2;
+                    msInfo.T1c2 = (Convert.ToDouble(response_D8[14]) - 50) / 2;
                 }
             }
-                return sysInfo;
+                return msInfo;
             }
             #endregion
 
