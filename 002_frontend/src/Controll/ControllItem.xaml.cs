@@ -309,11 +309,11 @@ namespace Controll
             if (deviceType == DeviceType.modbus && curLevelType == LevelType.developer)
             {
                 // A null list from the data layer leaves the Modbus panel empty.
-                List<ModbusDevicePointInfo> listtt = ModbusPointDataDAL.Instance.GetControllDataList();
+                List<ModbusDevicePointInfo> controlPoints = ModbusPointDataDAL.Instance.GetControllDataList();
 
-                if (listtt != null)
+                if (controlPoints != null)
                 {
-                    foreach (ModbusDevicePointInfo item in listtt)
+                    foreach (ModbusDevicePointInfo item in controlPoints)
                     {
                         this.Dispatcher.Invoke(() =>
                         {
@@ -328,11 +328,11 @@ namespace Controll
             }
             else if (deviceType == DeviceType.modbus_tcp && curLevelType == LevelType.developer)
             {
-                List<ModbusDevicePointInfo> listtt = ModbusTcpPointDataDAL.Instance.GetControllDataList();
+                List<ModbusDevicePointInfo> controlPoints = ModbusTcpPointDataDAL.Instance.GetControllDataList();
 
-                if (listtt != null)
+                if (controlPoints != null)
                 {
-                    foreach (ModbusDevicePointInfo item in listtt)
+                    foreach (ModbusDevicePointInfo item in controlPoints)
                     {
                         this.Dispatcher.Invoke(() =>
                         {

@@ -404,7 +404,7 @@ namespace frontend.Form.Monitor.ViewModel
                     {
                         // 中间变量集合
                         DataTable msTable = handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetMsViewData(msQueryList).Copy();
-                        DataTable chopste = handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetChoppingDeviceViewData(msQueryList).Copy();
+                        DataTable choppingDeviceTable = handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetChoppingDeviceViewData(msQueryList).Copy();
 
                         // One-shot trigger. The first time any MS or chopping device is online, it
                         // forces a visibility push and a view refresh. LoadParamListOrigin resets
@@ -425,7 +425,7 @@ namespace frontend.Form.Monitor.ViewModel
                         }
                         else
                         {
-                            if (chopste != null && chopste.Columns.Count > 1 && handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetCDOnLineLists_Practical().Count > 0)
+                            if (choppingDeviceTable != null && choppingDeviceTable.Columns.Count > 1 && handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetCDOnLineLists_Practical().Count > 0)
                             {
                                 msVisibleView = true;
                             }
