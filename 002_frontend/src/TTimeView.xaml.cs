@@ -75,9 +75,9 @@ namespace frontend
             // "07:05:30".
             string str = (hour_list.SelectedValue?.ToString() ?? "0").PadLeft(2, '0') + ":" + (minute_list.SelectedValue?.ToString() ?? "0").PadLeft(2, '0') + ":" + (second_list.SelectedValue?.ToString() ?? "0").PadLeft(2, '0');
 
-            var sdvv = str;
+            var selectedTime = str;
             string result = string.Empty;
-            result = sdvv;
+            result = selectedTime;
 
             //返回当前选择的时间
             OnDateTimeContent(result);

@@ -110,7 +110,7 @@ namespace frontend.Controll
         private void TextBox_LostFocus(object sender, RoutedEventArgs e)
         {
             TextBox textBox = sender as TextBox;
-            string sss = textBox.Text;
+            string text = textBox.Text;
             int i;
 
             //判断RGB是否符合数值
