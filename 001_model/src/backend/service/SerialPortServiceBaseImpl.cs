@@ -324,7 +324,7 @@ namespace backend.service
         /// </summary>
         public bool OpenSerialPortRtu(SerialPortConfig serialPortConfig, ref String msg)
         {
-            bool bll = false;
+            bool opened = false;
             msg = string.Empty;
             if (serialPort_Rtu != null && !serialPort_Rtu.IsOpen)
             {
@@ -352,7 +352,7 @@ namespace backend.service
                 {
                     log.Info("open the serial port.");
                     serialPort_Rtu.Open();
-                    bll = true;
+                    opened = true;
 
                 }
                 catch (Exception ex)
@@ -367,13 +367,13 @@ namespace backend.service
                     {
                         msg = serialPort_Rtu.PortName + " Nonentity";
                     }
-                    bll = false;
+                    opened = false;
 
                 }
 
             }
 
-            return bll;
+            return opened;
         }
 
         public void CloseConnectionRtu()
