@@ -102,7 +102,7 @@ namespace handler
                 pollingStatus = true;
                 // Frame numbers continue after the highest frame already stored for outdoor data,
                 // so rows saved in this run never reuse an older frame number.
-                he = fRM_ODU_C0_FF_DAL.GetMaxFrames() + 1;
+                frameNumber = fRM_ODU_C0_FF_DAL.GetMaxFrames() + 1;
                 saveDataTokenSource = new CancellationTokenSource();
                 if (this.intermediateVariableProtocolCommandEntities != null && intermediateVariableProtocolCommandEntities.Count > 0)
                 {
@@ -280,9 +280,9 @@ namespace handler
                     }
 
                     #endregion
-                    // he is the frame number written into every saved record; one full round of
+                    // frameNumber is the frame number written into every saved record; one full round of
                     // sends counts as one frame.
-                    he++;
+                    frameNumber++;
                 }
                 catch (Exception ex)
                 {
@@ -334,7 +334,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList
                                     {
                                         Keys = key,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         IduType = IduTypeEnum.AHU美式风管机,
                                         Data = fRM_IDU_C0_FE
                                     });
@@ -372,7 +372,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList
                                     {
                                         Keys = key,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         IduType = IduTypeEnum.AHU美式风管机,
                                         Data = fRM_ODU_C0_FF
                                     });
@@ -430,7 +430,7 @@ namespace handler
                                         }
                                         IntermediateVariableHandler.Instance.SetIntermediateVariableDatas(list);
                                         //记录报文 传输数据
-                                        dataSaveQueueLists.Enqueue(new DataSaveQueueList { Keys = buffer[1], Frames = he, Data = list });
+                                        dataSaveQueueLists.Enqueue(new DataSaveQueueList { Keys = buffer[1], Frames = frameNumber, Data = list });
 
                                         //故障解码保存
                                         foreach (var item in list.Where(w => w.ParametersName.Equals("故障") || w.ParametersName.Equals("故障代码") || w.ParametersName.Equals("故障代码(当前)") || w.ParametersName.Equals("当前故障")))

@@ -45,7 +45,7 @@ namespace handler
 
         // Queues for the data storage
         protected ConcurrentQueue<DataSaveQueueList> dataSaveQueueLists = new ConcurrentQueue<DataSaveQueueList>();
-        protected int he = 0;
+        protected int frameNumber = 0;
         protected ConcurrentQueue<DeviceFaultInfo> faultDataSaveQueueLists = new ConcurrentQueue<DeviceFaultInfo>();
 
         protected int retryCount = 0;
@@ -1611,7 +1611,7 @@ namespace handler
         /// <param name="frames">The input data.</param>
         public void SetDataFrames(int frames)
         {
-            he = frames;
+            frameNumber = frames;
         }
     }
 }

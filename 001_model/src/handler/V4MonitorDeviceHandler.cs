@@ -165,7 +165,7 @@ namespace handler
             }
             pollingStatus = true;
             ClearOldData(SystemInfo.Instance.Single_FunctionEnable);
-            he = v4_ODU_C0_DAL.GetMaxFrames() + 1;
+            frameNumber = v4_ODU_C0_DAL.GetMaxFrames() + 1;
 
             threadReceiveReport = new Thread(ReceiveReportThread)
             {
@@ -210,7 +210,7 @@ namespace handler
                             SendCommand(Encoder.BuildQueryCommandV4(0xC1, systemAddr, item), systemProtocolCommands?.Where(w => w.Command.Equals("C1")).FirstOrDefault()?.Status);
                         }
                     }
-                    he++;
+                    frameNumber++;
                 }
                 catch (Exception ex)
                 {
@@ -277,7 +277,7 @@ namespace handler
                     if (result != null)
                     {
                         LoadOduViewData(result, address);
-                        dataSaveQueueLists.Enqueue(new DataSaveQueueList { Keys = key, Frames = he, Data = result });
+                        dataSaveQueueLists.Enqueue(new DataSaveQueueList { Keys = key, Frames = frameNumber, Data = result });
                     }
                     lock (lockSendCommand)
                     {

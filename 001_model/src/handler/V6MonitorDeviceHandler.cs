@@ -1005,7 +1005,7 @@ namespace handler
                 }
                 // Frame numbering continues from the highest frame stored, so new records never
                 // reuse an existing frame number.
-                he = sys_E0_DAL.GetMaxFrames() + 1;
+                frameNumber = sys_E0_DAL.GetMaxFrames() + 1;
 
 
                 if (intermediateVariableProtocolCommandEntities != null && intermediateVariableProtocolCommandEntities.Count > 0)
@@ -1166,7 +1166,7 @@ namespace handler
                     }
                     // One frame number covers a full pass over all queried devices. SaveData gives
                     // every record with the same frame number a single timestamp.
-                    he++;
+                    frameNumber++;
                 }
                 catch (Exception ex)
                 {
@@ -1283,7 +1283,7 @@ namespace handler
                                     new DataSaveQueueList()
                                     {
                                         Keys = key,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = sys_E0
                                     });
                                     break;
@@ -1300,7 +1300,7 @@ namespace handler
                                     new DataSaveQueueList()
                                     {
                                         Keys = key,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = sys_EA
                                     });
                                     break;
@@ -1317,7 +1317,7 @@ namespace handler
                                     new DataSaveQueueList()
                                     {
                                         Keys = key,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = sys_E3
                                     });
                                     break;
@@ -1353,7 +1353,7 @@ namespace handler
                                     new DataSaveQueueList()
                                     {
                                         Keys = key,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = odu_E1
                                     });
                                     break;
@@ -1388,7 +1388,7 @@ namespace handler
                                     new DataSaveQueueList()
                                     {
                                         Keys = key,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = idu_D0
                                     });
                                     break;
@@ -1437,7 +1437,7 @@ namespace handler
                                     new DataSaveQueueList()
                                     {
                                         Keys = key,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = idu_D1
                                     });
                                     break;
@@ -1514,7 +1514,7 @@ namespace handler
                                     new DataSaveQueueList()
                                     {
                                         Keys = key,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         IduType = (IduTypeEnum)(int)commandResult.Buffer[7],
                                         Data = result
                                     });
@@ -1541,7 +1541,7 @@ namespace handler
                                     new DataSaveQueueList()
                                     {
                                         Keys = key,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = ms_D8
                                     });
                                     break;
@@ -1567,7 +1567,7 @@ namespace handler
                                         new DataSaveQueueList()
                                         {
                                             Keys = (int)ProtocolCommandEnum.Query_IntermediateCommand,
-                                            Frames = he,
+                                            Frames = frameNumber,
                                             Data = entities
                                         });
 
@@ -1661,7 +1661,7 @@ namespace handler
                                     new DataSaveQueueList()
                                     {
                                         Keys = key,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = idu_C0
                                     });
                                     break;
@@ -1757,7 +1757,7 @@ namespace handler
                                     new DataSaveQueueList()
                                     {
                                         Keys = key,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         IduType=(IduTypeEnum)(int)commandResult.Buffer[26],
                                         Data = result
                                     });

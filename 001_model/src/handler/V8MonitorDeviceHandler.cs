@@ -151,11 +151,11 @@ namespace handler
                 }
                 pollingStatus = true;
                 run_once = true;
-                // The views are cleared before he is read, so a new session starts with empty
+                // The views are cleared before frameNumber is read, so a new session starts with empty
                 // tables but continues the stored frame numbering.
                 ClearOldData(true);
-                // he starts one past the highest DataFrames already stored for ODU_70_0.
-                he = odu_70_0_DAL.GetMaxFrames() + 1;
+                // frameNumber starts one past the highest DataFrames already stored for ODU_70_0.
+                frameNumber = odu_70_0_DAL.GetMaxFrames() + 1;
 
                 if (intermediateVariableProtocolCommandEntities != null && intermediateVariableProtocolCommandEntities.Count > 0)
                 {
@@ -1516,11 +1516,11 @@ namespace handler
                             SendCommand(Encoder.BuildQueryCommandIntermediateVariable(Convert.ToInt32(page)), true);
                         }
                     }
-                    // he numbers the poll rounds and is used as DataFrames when stored.
+                    // frameNumber numbers the poll rounds and is used as DataFrames when stored.
                     // StartTxThread seeds it past the highest stored frame so rounds continue
                     // across restarts.
                     run_once = false;
-                    he++;
+                    frameNumber++;
                 }
                 catch (Exception ex)
                 {
@@ -1639,12 +1639,12 @@ namespace handler
                                 {
                                     LoadChoppingDeviceViewData(_SYS_2b, idu_intPortNum);
                                 }
-                                // Every enqueued record is stamped with the current poll round he.
+                                // Every enqueued record is stamped with the current poll round frameNumber.
                                 // SaveData gives all records of one round the same CreateDateTime.
                                 dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                 {
                                     Keys = cmd,
-                                    Frames = he,
+                                    Frames = frameNumber,
                                     Data = _SYS_2b
                                 });
                                 #endregion
@@ -1687,7 +1687,7 @@ namespace handler
                                         dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                         {
                                             Keys = cmd,
-                                            Frames = he,
+                                            Frames = frameNumber,
                                             IduType = IduTypeEnum.全热交换器,
                                             Data = _FullHeat_IDU_20_0,
                                             DeviceType = DeviceTypeEnum.IDU
@@ -1720,7 +1720,7 @@ namespace handler
                                         dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                         {
                                             Keys = cmd,
-                                            Frames = he,
+                                            Frames = frameNumber,
                                             Data = _Ordinary_IDU_20_0,
                                             IduType = idu.IduType,
                                             DeviceType = DeviceTypeEnum.IDU
@@ -1769,7 +1769,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                     {
                                         Keys = cmd,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         DeviceType = DeviceTypeEnum.Ms,
                                         Data = _Ms_20_1
                                     });
@@ -1793,7 +1793,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                     {
                                         Keys = cmd,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         DeviceType = DeviceTypeEnum.ChoppingDevice,
                                         Data = _ChoppingDevice_20_0
                                     });
@@ -1823,7 +1823,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                     {
                                         Keys = cmd,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         IduType = IduTypeEnum.全热交换器,
                                         Data = _IDU_2a_0,
                                         DeviceType = DeviceTypeEnum.IDU
@@ -1840,7 +1840,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                     {
                                         Keys = cmd,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = _IDU_2a_2,
                                         DeviceType = DeviceTypeEnum.IDU
                                     });
@@ -1865,7 +1865,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                     {
                                         Keys = cmd,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         IduType = IduTypeEnum.全热交换器,
                                         Data = _FullHeat_IDU_2e_1,
                                         DeviceType = DeviceTypeEnum.IDU
@@ -1887,7 +1887,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                     {
                                         Keys = cmd,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = _Ordinary_IDU_2e_1,
                                         DeviceType = DeviceTypeEnum.IDU
                                     });
@@ -1918,7 +1918,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                     {
                                         Keys = cmd,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = _Middleware_2F_0,
                                         DeviceType = DeviceTypeEnum.Ms
                                     });
@@ -1949,7 +1949,7 @@ namespace handler
                                         dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                         {
                                             Keys = cmd,
-                                            Frames = he,
+                                            Frames = frameNumber,
                                             IduType = IduTypeEnum.全热交换器,
                                             Data = _FullHeat_IDU_2f_0,
                                             DeviceType = DeviceTypeEnum.IDU
@@ -1967,7 +1967,7 @@ namespace handler
                                         dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                         {
                                             Keys = cmd,
-                                            Frames = he,
+                                            Frames = frameNumber,
                                             IduType = idu.IduType,
                                             Data = _Ordinary_IDU_2f_0,
                                             DeviceType = DeviceTypeEnum.IDU
@@ -1990,7 +1990,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                     {
                                         Keys = cmd,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = _ODU_70_0,
                                         DeviceType = DeviceTypeEnum.ODU
                                     });
@@ -2018,7 +2018,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                     {
                                         Keys = cmd,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = _ODU_70_2,
                                         DeviceType = DeviceTypeEnum.ODU
                                     });
@@ -2034,7 +2034,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                     {
                                         Keys = cmd,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = _ODU_70_200,
                                         DeviceType = DeviceTypeEnum.ODU
                                     });
@@ -2052,7 +2052,7 @@ namespace handler
                                 dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                 {
                                     Keys = cmd,
-                                    Frames = he,
+                                    Frames = frameNumber,
                                     Data = _ODU_71,
                                     DeviceType = DeviceTypeEnum.ODU
                                 });
@@ -2085,7 +2085,7 @@ namespace handler
                                 dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                 {
                                     Keys = cmd,
-                                    Frames = he,
+                                    Frames = frameNumber,
                                     Data = _ODU_75,
                                     DeviceType = DeviceTypeEnum.ODU
                                 });
@@ -2102,7 +2102,7 @@ namespace handler
                                 dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                 {
                                     Keys = cmd,
-                                    Frames = he,
+                                    Frames = frameNumber,
                                     Data = _ODU_76,
                                     DeviceType = DeviceTypeEnum.ODU
                                 });
@@ -2128,7 +2128,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                     {
                                         Keys = cmd,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = _ODU_7a_0,
                                         DeviceType = DeviceTypeEnum.ODU
                                     });
@@ -2144,7 +2144,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                     {
                                         Keys = cmd,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = _ODU_7a_200,
                                         DeviceType = DeviceTypeEnum.ODU
                                     });
@@ -2160,7 +2160,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                     {
                                         Keys = cmd,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = _ODU_7a_1,
                                         DeviceType = DeviceTypeEnum.ODU
                                     });
@@ -2177,7 +2177,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                     {
                                         Keys = cmd,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = _ODU_7a_2_0,
                                         DeviceType = DeviceTypeEnum.ODU
                                     });
@@ -2196,7 +2196,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                     {
                                         Keys = cmd,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = _ODU_7a_A6_IDU,
                                         DeviceType = DeviceTypeEnum.IDU
                                     });
@@ -2212,7 +2212,7 @@ namespace handler
                                     dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                     {
                                         Keys = cmd,
-                                        Frames = he,
+                                        Frames = frameNumber,
                                         Data = _ODU_7a_A6_SYS,
                                         DeviceType = DeviceTypeEnum.SYS
                                     });
@@ -2230,7 +2230,7 @@ namespace handler
                                 dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                 {
                                     Keys = cmd,
-                                    Frames = he,
+                                    Frames = frameNumber,
                                     Data = _ODU_7e_1,
                                     DeviceType = DeviceTypeEnum.ODU
                                 });
@@ -2249,7 +2249,7 @@ namespace handler
                                 dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                 {
                                     Keys = cmd,
-                                    Frames = he,
+                                    Frames = frameNumber,
                                     Data = _ODU_7f_0,
                                     DeviceType = DeviceTypeEnum.ODU
                                 });
@@ -2306,7 +2306,7 @@ namespace handler
                                 dataSaveQueueLists.Enqueue(new DataSaveQueueList()
                                 {
                                     Keys = cmd,
-                                    Frames = he,
+                                    Frames = frameNumber,
                                     Data = intermediateVariableConfigEntities,
                                     DeviceType = DeviceTypeEnum.VAR
                                 });

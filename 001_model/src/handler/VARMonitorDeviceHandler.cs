@@ -80,7 +80,7 @@ namespace handler
 
                 pollingStatus = true;
 
-                he = 1;
+                frameNumber = 1;
 
                 if(intermediateVariableProtocolCommandEntities != null && intermediateVariableProtocolCommandEntities.Count > 0)
                 {
@@ -245,12 +245,12 @@ namespace handler
                         List<ModbusDevicePointInfo> modbusDevicePoints = ModbusMonitorDeviceHandler.Instance.GetModbusDevicePoints();
                         // Modbus point data is queued once per full pass, under key 239, and
                         // tagged with the current pass number.
-                        dataSaveQueueLists.Enqueue(new DataSaveQueueList { Keys = 239, Frames = he, Data = modbusDevicePoints });
+                        dataSaveQueueLists.Enqueue(new DataSaveQueueList { Keys = 239, Frames = frameNumber, Data = modbusDevicePoints });
                     }
 
-                    // The pass counter "he" starts at 1 on each start and groups everything saved
+                    // The pass counter "frameNumber" starts at 1 on each start and groups everything saved
                     // in one pass into the same frame.
-                    he++;     
+                    frameNumber++;     
                 }
                 catch (Exception ex)
                 {
@@ -321,7 +321,7 @@ namespace handler
 
                                     // In remote debug, the frame number and timestamp come from
                                     // the remote side. Otherwise the local pass counter is used.
-                                    dataSaveQueueLists.Enqueue(new DataSaveQueueList { Keys = data[1], Frames = SystemInfo.Instance.RemoteDeviceDebug ? commandResponse.DataFrames : he, Data = list, CreatedDateTime = commandResponse.TimeStamp });
+                                    dataSaveQueueLists.Enqueue(new DataSaveQueueList { Keys = data[1], Frames = SystemInfo.Instance.RemoteDeviceDebug ? commandResponse.DataFrames : frameNumber, Data = list, CreatedDateTime = commandResponse.TimeStamp });
 
                                     // 故障检测
                                     foreach (var item in list.Where(w => w.ParametersName.Equals("故障") || w.ParametersName.Equals("故障代码") || w.ParametersName.Equals("故障代码(当前)") || w.ParametersName.Equals("当前故障")))
