@@ -867,7 +867,7 @@ namespace helper
             // Three checks are made together: the frame must fit in the buffer, the tail must be
             // 0x55, and the frame must be at least 42 bytes. That last check keeps every fixed
             // index read below within range. Failure returns null.
-            if (data.Length < dataLength || data[dataLength - 1] != 0x55 || dataLength < 42)
+            if (data.Length < dataLength || data[dataLength - 1] != constant.CommandConstants.TailCode || dataLength < 42)
             {
                 return driverInformation;
             }
@@ -929,7 +929,7 @@ namespace helper
             // bytes. Only bytes 7 to 39 are read, and each channel is kept as separate high and
             // low bytes.
             int dataLength = data[6] + 10;
-            if (data.Length < dataLength || data[dataLength - 1] != 0x55 || dataLength < 43)
+            if (data.Length < dataLength || data[dataLength - 1] != constant.CommandConstants.TailCode || dataLength < 43)
             {
                 return faultWaveformData;
             }
@@ -987,11 +987,11 @@ namespace helper
                 return response;
             }
 
-            // The total frame is the length byte plus 10. The tail check compares against 85,
+            // The total frame is the length byte plus 10. The tail check compares against TailCode,
             // which is the same 0x55 tail used by the fault-analysis frames.
             int dataLength = response_1d_1[6] + 10;
 
-            if (response_1d_1.Length < dataLength || response_1d_1[dataLength - 1] != 85)
+            if (response_1d_1.Length < dataLength || response_1d_1[dataLength - 1] != constant.CommandConstants.TailCode)
             {
                 return response;
             }
@@ -1063,7 +1063,7 @@ namespace helper
 
             int dataLength = response_1d_3[6] + 10;
 
-            if (response_1d_3.Length < dataLength || response_1d_3[dataLength - 1] != 85)
+            if (response_1d_3.Length < dataLength || response_1d_3[dataLength - 1] != constant.CommandConstants.TailCode)
             {
                 return response;
             }

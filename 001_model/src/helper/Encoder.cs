@@ -25,7 +25,7 @@ namespace helper
             byte[] tx_buffer = new byte[128];
 
             Array.Clear(tx_buffer, 0, tx_buffer.Length);
-            tx_buffer[length++] = 0xAA;
+            tx_buffer[length++] = CommandConstants.HeadCode;
             
             List<DeviceCommandParameterInformation> devParamObjList 
                 = DeviceParameterConfigHandler.GetDevParamObjList(command);
@@ -117,7 +117,7 @@ namespace helper
             List<ControlDeviceConfigData> ControllerData_List, EncoderDeviceTypeEnum deviceType = EncoderDeviceTypeEnum.内机)
         {
             byte[] tx_buffer = new byte[128];
-            tx_buffer[0] = 0xAA;
+            tx_buffer[0] = CommandConstants.HeadCode;
             int length = 1;
             int tx_len_end = 0;
             int set_value = 0;
@@ -460,7 +460,7 @@ namespace helper
                 List<DeviceCommandParameterInformation> configs = DeviceParameterConfigHandler.GetDevParamObjList("2D");
                 byte[] tx_buffer = new byte[18];
                 int length = 0;
-                tx_buffer[length++] = 0xAA;
+                tx_buffer[length++] = CommandConstants.HeadCode;
                 tx_buffer[length++] = 0x2D;
 
                 //TargetDeviceAddress
@@ -500,7 +500,7 @@ namespace helper
 
                 if (null != configList && configList.Count > 0)
                 {
-                    buffer[length++] = 0xAA;
+                    buffer[length++] = CommandConstants.HeadCode;
                     buffer[length++] = 0x2B;
                     /* TargetDeviceAddress */
                     buffer[length++] = deviceType == 2 ? (byte)(0x81 + targetDeviceAddr) : (byte)targetDeviceAddr;
@@ -534,7 +534,7 @@ namespace helper
                 byte[] buffer = new byte[7 + 1 + 64 + 2 + 1];
                 int length = 0;
               
-                buffer[length++] = 0xAA;
+                buffer[length++] = CommandConstants.HeadCode;
                 buffer[length++] = 0x2B;
                 /* TargetDeviceAddress */
                 buffer[length++] = deviceType == 2 ? (byte)(0x81 + targetDeviceAddr) : (byte)targetDeviceAddr;
@@ -617,7 +617,7 @@ namespace helper
         {
             CommandRequest commandRequest = new CommandRequest();
             byte[] tx_buffer = new byte[19];
-            tx_buffer[0] = 0xAA;
+            tx_buffer[0] = CommandConstants.HeadCode;
             tx_buffer[1] = 0x1D;
             tx_buffer[2] = (byte)(0X80 + targetDeviceAddr);
             tx_buffer[3] = (byte)(0x10 + targetSystemAddr);
@@ -637,7 +637,7 @@ namespace helper
             byte cre_hi = (byte)(crc >> 8);   // 高位
             tx_buffer[15] = crc_lo;
             tx_buffer[16] = cre_hi;
-            tx_buffer[17] = 0x55;
+            tx_buffer[17] = CommandConstants.TailCode;
             tx_buffer[18] = 0xFE;
             commandRequest.Buffer = tx_buffer;
             commandRequest.Buffer_len = tx_buffer.Length;
@@ -648,7 +648,7 @@ namespace helper
         {
             CommandRequest commandRequest = new CommandRequest();
             byte[] tx_buffer = new byte[16];
-            tx_buffer[0] = 0xAA;
+            tx_buffer[0] = CommandConstants.HeadCode;
             tx_buffer[1] = 0x1D;
             tx_buffer[2] = (byte)(0X80 + targetDeviceAddr);
             tx_buffer[3] = (byte)(0x10 + targetSystemAddr);
@@ -665,7 +665,7 @@ namespace helper
             byte cre_hi = (byte)(crc >> 8);   // 高位
             tx_buffer[12] = crc_lo;
             tx_buffer[13] = cre_hi;
-            tx_buffer[14] = 0x55;
+            tx_buffer[14] = CommandConstants.TailCode;
             tx_buffer[15] = 0xFE;
             commandRequest.Buffer = tx_buffer;
             commandRequest.Buffer_len = tx_buffer.Length;
@@ -676,7 +676,7 @@ namespace helper
         {
             CommandRequest commandRequest = new CommandRequest();
             byte[] tx_buffer = new byte[16];
-            tx_buffer[0] = 0xAA;
+            tx_buffer[0] = CommandConstants.HeadCode;
             tx_buffer[1] = 0x1D;
             tx_buffer[2] = (byte)(0X80 + targetDeviceAddr);
             tx_buffer[3] = (byte)(0x10 + targetSystemAddr);
@@ -693,7 +693,7 @@ namespace helper
             byte cre_hi = (byte)(crc >> 8);   // 高位
             tx_buffer[12] = crc_lo;
             tx_buffer[13] = cre_hi;
-            tx_buffer[14] = 0x55;
+            tx_buffer[14] = CommandConstants.TailCode;
             tx_buffer[15] = 0xFE;
             commandRequest.Buffer = tx_buffer;
             commandRequest.Buffer_len = tx_buffer.Length;
@@ -713,7 +713,7 @@ namespace helper
             byte cre_hi = (byte)(crc >> 8);   // 高位
             tx_buffer[tx_len_end++] = crc_lo;
             tx_buffer[tx_len_end++] = cre_hi;
-            tx_buffer[tx_len_end++] = 0x55;
+            tx_buffer[tx_len_end++] = CommandConstants.TailCode;
 
             if (bBeginAddFE)
             {
