@@ -99,7 +99,7 @@ namespace frontend.Form
                 // The copy is named by the current time to the second, and File.Copy overwrites,
                 // so two packages added within the same second share one file.
                 string file_name = System.DateTime.Now.ToString("yyyyMMddHHmmss");
-                string binPath = AppDomain.CurrentDomain.BaseDirectory + "bin";
+                string binPath = AppDomain.CurrentDomain.BaseDirectory + SystemInfo.firmwareFilePath;
                 string destinationPath = "";
                 if (!Directory.Exists(binPath))
                 {
