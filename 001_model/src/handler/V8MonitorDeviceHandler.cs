@@ -1590,7 +1590,7 @@ namespace handler
                         // 32 rather than 0, 1 and 2. For example, byte 5 = 0x23 gives system 3
                         // with middlewareAddress 32.
                         int middlewareAddress = (buffer[5] & 0xF0);
-                        int mode = (int)(buffer[7]);
+                        int mode = buffer[7];
                         switch (cmd)
                         {
                             case 0x2b://指令返回

@@ -706,7 +706,7 @@ namespace handler
 
                 // The machine type comes from the online list. It is null when the address is not
                 // online.
-                iduInfo.IduData.MachineType = (IduTypeEnum?)iduOnlineList.Where(w => w.Address.Equals(address)).Select(s => s.IduType).FirstOrDefault();
+                iduInfo.IduData.MachineType = iduOnlineList.Where(w => w.Address.Equals(address)).Select(s => s.IduType).FirstOrDefault();
 
                 if (ilist.Count == 0)
                 {

@@ -663,7 +663,7 @@ namespace helper
             if (lengthDecoder >= 15)
             {
                 // The value is in thousandths, so 1500 decodes to 1.5.
-                iDU_2A_2.Electronic_exv_cv = response_2a_2[14] + response_2a_2[15] * 256 == 65535 ? 65535 : ((double)(response_2a_2[14] + response_2a_2[15] * 256) * 0.001);
+                iDU_2A_2.Electronic_exv_cv = response_2a_2[14] + response_2a_2[15] * 256 == 65535 ? 65535 : ((response_2a_2[14] + response_2a_2[15] * 256) * 0.001);
             }
 
             if (lengthDecoder >= 17)
@@ -696,13 +696,13 @@ namespace helper
 
             if (lengthDecoder >= 21)
             {
-                iDU_2A_2.Electronic_exv_cv_max = response_2a_2[20] + response_2a_2[21] * 256 == 65535 ? 65535 : ((double)(response_2a_2[20] + response_2a_2[21] * 256) * 0.001);
+                iDU_2A_2.Electronic_exv_cv_max = response_2a_2[20] + response_2a_2[21] * 256 == 65535 ? 65535 : ((response_2a_2[20] + response_2a_2[21] * 256) * 0.001);
             }
 
             if (lengthDecoder >= 23)
             {
                 // The value is in tenths, so 250 decodes to 25.0.
-                iDU_2A_2.Idu_enthalpy = response_2a_2[22] + response_2a_2[23] * 256 == 65535 ? 65535 : ((double)(response_2a_2[22] + response_2a_2[23] * 256) * 0.1);
+                iDU_2A_2.Idu_enthalpy = response_2a_2[22] + response_2a_2[23] * 256 == 65535 ? 65535 : ((response_2a_2[22] + response_2a_2[23] * 256) * 0.1);
             }
 
             if (lengthDecoder >= 25)
@@ -724,15 +724,15 @@ namespace helper
                 // 10000. Higher bytes leave the field unset.
                 if (fs_max >= 0 && fs_max <= 100)
                 {
-                    iDU_2A_2.Air_volume_max = Convert.ToInt32((double)(fs_max) * 10.0);
+                    iDU_2A_2.Air_volume_max = Convert.ToInt32(fs_max * 10.0);
                 }
                 if (fs_max >= 101 && fs_max <= 200)
                 {
-                    iDU_2A_2.Air_volume_max = Convert.ToInt32((double)(fs_max) * 50.0 - 4000.0);
+                    iDU_2A_2.Air_volume_max = Convert.ToInt32(fs_max * 50.0 - 4000.0);
                 }
                 if (fs_max >= 201 && fs_max <= 240)
                 {
-                    iDU_2A_2.Air_volume_max = Convert.ToInt32((double)(fs_max) * 100.0 - 14000.0);
+                    iDU_2A_2.Air_volume_max = Convert.ToInt32(fs_max * 100.0 - 14000.0);
                 }
             }
 

@@ -317,53 +317,53 @@ namespace helper
                         // This is a 32-bit little-endian value over bytes 9 to 12. The top byte
                         // uses a long multiplier because 0xFF × 16777216 exceeds int.MaxValue and
                         // would overflow.
-                        double res = (double)((response_7a_2_0[9] + response_7a_2_0[10] * 256) +
-                                             (response_7a_2_0[11] * 65536) + (response_7a_2_0[12] * 16777216L));
+                        double res = (response_7a_2_0[9] + response_7a_2_0[10] * 256) +
+                                             (response_7a_2_0[11] * 65536) + (response_7a_2_0[12] * 16777216L);
                         // 0xFFFFFFFF is kept unscaled as the invalid marker. Otherwise the value
                         // is in hundredths: a raw 123456 becomes 1234.56.
-                        odu_Idu_Srv_record.Ac_positive_active_power_electric = (double?)((res == 4294967295d) ? 4294967295d : res / 100d);
+                        odu_Idu_Srv_record.Ac_positive_active_power_electric = (res == 4294967295d) ? 4294967295d : res / 100d;
                     }
                     if (dataLength >= 16)
                     {
-                        double res = (double)((response_7a_2_0[13] + response_7a_2_0[14] * 256) +
-                                             (response_7a_2_0[15] * 65536) + (response_7a_2_0[16] * 16777216L));
+                        double res = (response_7a_2_0[13] + response_7a_2_0[14] * 256) +
+                                             (response_7a_2_0[15] * 65536) + (response_7a_2_0[16] * 16777216L);
                         // Active power is in tenths: a raw 2500 gives 250.0. The all-ones marker
                         // passes through unchanged.
-                        odu_Idu_Srv_record.Active_power = (double?)((res == 4294967295d) ? 4294967295d : res / 10d);
+                        odu_Idu_Srv_record.Active_power = (res == 4294967295d) ? 4294967295d : res / 10d;
                     }
                     if (dataLength >= 20)
                     {
-                        double res = (double)((response_7a_2_0[17] + response_7a_2_0[18] * 256) +
-                                             (response_7a_2_0[19] * 65536) + (response_7a_2_0[20] * 16777216L));
-                        odu_Idu_Srv_record.Apparent_power = (double?)((res == 4294967295d) ? 4294967295d : res / 10d);
+                        double res = (response_7a_2_0[17] + response_7a_2_0[18] * 256) +
+                                             (response_7a_2_0[19] * 65536) + (response_7a_2_0[20] * 16777216L);
+                        odu_Idu_Srv_record.Apparent_power = (res == 4294967295d) ? 4294967295d : res / 10d;
                     }
                     if (dataLength >= 22)
                     {
                         // Voltage has no invalid-marker check, so 0xFFFF becomes 6553.5. For
                         // example, 0x08FC (2300) gives 230.0.
-                        odu_Idu_Srv_record.A_voltage = (double?)((response_7a_2_0[21] + response_7a_2_0[22] * 256) / 10d);
+                        odu_Idu_Srv_record.A_voltage = (response_7a_2_0[21] + response_7a_2_0[22] * 256) / 10d;
                     }
                     if (dataLength >= 24)
                     {
-                        odu_Idu_Srv_record.B_voltage = (double?)((response_7a_2_0[23] + response_7a_2_0[24] * 256) / 10d);
+                        odu_Idu_Srv_record.B_voltage = (response_7a_2_0[23] + response_7a_2_0[24] * 256) / 10d;
                     }
                     if (dataLength >= 26)
                     {
-                        odu_Idu_Srv_record.C_voltage = (double?)((response_7a_2_0[25] + response_7a_2_0[26] * 256) / 10d);
+                        odu_Idu_Srv_record.C_voltage = (response_7a_2_0[25] + response_7a_2_0[26] * 256) / 10d;
                     }
                     if (dataLength >= 28)
                     {
                         // Current is in hundredths with no marker check. For example, 0x03E8
                         // (1000) gives 10.00.
-                        odu_Idu_Srv_record.A_electricity = (double?)((response_7a_2_0[27] + response_7a_2_0[28] * 256) / 100d);
+                        odu_Idu_Srv_record.A_electricity = (response_7a_2_0[27] + response_7a_2_0[28] * 256) / 100d;
                     }
                     if (dataLength >= 30)
                     {
-                        odu_Idu_Srv_record.B_electricity = (double?)((response_7a_2_0[29] + response_7a_2_0[30] * 256) / 100d);
+                        odu_Idu_Srv_record.B_electricity = (response_7a_2_0[29] + response_7a_2_0[30] * 256) / 100d;
                     }
                     if (dataLength >= 32)
                     {
-                        odu_Idu_Srv_record.C_electricity = (double?)((response_7a_2_0[31] + response_7a_2_0[32] * 256) / 100d);
+                        odu_Idu_Srv_record.C_electricity = (response_7a_2_0[31] + response_7a_2_0[32] * 256) / 100d;
                     }
                     if (dataLength >= 34)
                     {
@@ -372,42 +372,42 @@ namespace helper
                         long res = response_7a_2_0[33] + response_7a_2_0[34] * 256;
                         // 32767 is the invalid marker and is kept as is. Otherwise the value is in
                         // thousandths: 0x03E8 (1000) gives 1.000.
-                        odu_Idu_Srv_record.Power_factor = (double?)((res == 32767d) ? 32767d : res / 1000d);
+                        odu_Idu_Srv_record.Power_factor = (res == 32767d) ? 32767d : res / 1000d;
                     }
                     if (dataLength >= 36)
                     {
                         // Waveform angles are in tenths of a unit, with no marker check. For
                         // example, 1200 gives 120.0.
-                        odu_Idu_Srv_record.A_b_voltage_waveform_angle = (double?)((response_7a_2_0[35] + response_7a_2_0[36] * 256) / 10d);
+                        odu_Idu_Srv_record.A_b_voltage_waveform_angle = (response_7a_2_0[35] + response_7a_2_0[36] * 256) / 10d;
                     }
                     if (dataLength >= 38)
                     {
-                        odu_Idu_Srv_record.B_c_voltage_waveform_angle = (double?)((response_7a_2_0[37] + response_7a_2_0[38] * 256) / 10d);
+                        odu_Idu_Srv_record.B_c_voltage_waveform_angle = (response_7a_2_0[37] + response_7a_2_0[38] * 256) / 10d;
                     }
                     if (dataLength >= 40)
                     {
-                        odu_Idu_Srv_record.A_c_voltage_waveform_angle = (double?)((response_7a_2_0[39] + response_7a_2_0[40] * 256) / 10d);
+                        odu_Idu_Srv_record.A_c_voltage_waveform_angle = (response_7a_2_0[39] + response_7a_2_0[40] * 256) / 10d;
                     }
                     if (dataLength >= 42)
                     {
-                        odu_Idu_Srv_record.Dc_voltage = (double?)((response_7a_2_0[41] + response_7a_2_0[42] * 256) / 10d);
+                        odu_Idu_Srv_record.Dc_voltage = (response_7a_2_0[41] + response_7a_2_0[42] * 256) / 10d;
                     }
                     if (dataLength >= 44)
                     {
-                        odu_Idu_Srv_record.Dc_electricity = (double?)((response_7a_2_0[43] + response_7a_2_0[44] * 256) / 100d);
+                        odu_Idu_Srv_record.Dc_electricity = (response_7a_2_0[43] + response_7a_2_0[44] * 256) / 100d;
                     }
                     if (dataLength >= 48)
                     {
                         // DC power is assembled in a long, so the all-ones value compares exactly
                         // before it is scaled by 1/10.
                         long res = response_7a_2_0[45] + response_7a_2_0[46] * 256 + response_7a_2_0[47] * 65536 + response_7a_2_0[48] * 16777216L;
-                        odu_Idu_Srv_record.Dc_power = (double?)((res == 4294967295L) ? 4294967295L : res / 10d);
+                        odu_Idu_Srv_record.Dc_power = (res == 4294967295L) ? 4294967295L : res / 10d;
                     }
                     if (dataLength >= 52)
                     {
                         long res = response_7a_2_0[49] + response_7a_2_0[50] * 256 + response_7a_2_0[51] * 65536 + response_7a_2_0[52] * 16777216L;
                         // DC energy is in hundredths, and 0xFFFFFFFF is passed through unchanged.
-                        odu_Idu_Srv_record.Dc_positive_active_power_electric = (double?)((res == 4294967295L) ? 4294967295L : res / 100d);
+                        odu_Idu_Srv_record.Dc_positive_active_power_electric = (res == 4294967295L) ? 4294967295L : res / 100d;
                     }
                 }
             }
@@ -458,39 +458,39 @@ namespace helper
 
                     if (dataLength >= 12)
                     {
-                        double res = (double)((response_7a_A6[9] + response_7a_A6[10] * 256) +
-                                             (response_7a_A6[11] * 65536) + (response_7a_A6[12] * 16777216L));
+                        double res = (response_7a_A6[9] + response_7a_A6[10] * 256) +
+                                             (response_7a_A6[11] * 65536) + (response_7a_A6[12] * 16777216L);
                         // Energy is in hundredths. For example, a raw 1000000 gives 10000.00, and
                         // the all-ones marker is kept.
-                        odu_Idu_EnergyData.Cc_energy_consumption_values = (double?)((res == 4294967295d) ? 4294967295d : res / 100d);
+                        odu_Idu_EnergyData.Cc_energy_consumption_values = (res == 4294967295d) ? 4294967295d : res / 100d;
                     }
 
                     if (dataLength >= 16)
                     {
-                        double res = (double)((response_7a_A6[13] + response_7a_A6[14] * 256) +
-                                             (response_7a_A6[15] * 65536) + (response_7a_A6[16] * 16777216L));
-                        odu_Idu_EnergyData.EnergyNeed_energy_consumption_values = (double?)((res == 4294967295d) ? 4294967295d : res / 100d);
+                        double res = (response_7a_A6[13] + response_7a_A6[14] * 256) +
+                                             (response_7a_A6[15] * 65536) + (response_7a_A6[16] * 16777216L);
+                        odu_Idu_EnergyData.EnergyNeed_energy_consumption_values = (res == 4294967295d) ? 4294967295d : res / 100d;
                     }
 
                     if (dataLength >= 18)
                     {
                         // Durations are raw 16-bit little-endian counts with no scaling and no
                         // marker check, so 0xFFFF becomes 65535.
-                        odu_Idu_EnergyData.Cool_power_on_duration = (((double)(response_7a_A6[17] + response_7a_A6[18] * 256)));
+                        odu_Idu_EnergyData.Cool_power_on_duration = response_7a_A6[17] + response_7a_A6[18] * 256;
 
                     }
                     if (dataLength >= 20)
                     {
-                        odu_Idu_EnergyData.Cool_downtime_duration = (double)(response_7a_A6[19] + response_7a_A6[20] * 256);
+                        odu_Idu_EnergyData.Cool_downtime_duration = response_7a_A6[19] + response_7a_A6[20] * 256;
                     }
                     if (dataLength >= 22)
                     {
-                        odu_Idu_EnergyData.Heat_power_on_duration = (((double)(response_7a_A6[21] + response_7a_A6[22] * 256)));
+                        odu_Idu_EnergyData.Heat_power_on_duration = response_7a_A6[21] + response_7a_A6[22] * 256;
 
                     }
                     if (dataLength >= 24)
                     {
-                        odu_Idu_EnergyData.Heat_downtime_duration = (((double)(response_7a_A6[23] + response_7a_A6[24] * 256)));
+                        odu_Idu_EnergyData.Heat_downtime_duration = response_7a_A6[23] + response_7a_A6[24] * 256;
                     }
                 }
             }
@@ -536,9 +536,9 @@ namespace helper
                     odu_Sys_EnergyData.DeviceAddress = response_7a_A6[8];
                     if (dataLength >= 12)
                     {
-                        double res = (double)((response_7a_A6[9] + response_7a_A6[10] * 256) +
-                                             (response_7a_A6[11] * 65536) + (response_7a_A6[12] * 16777216L));
-                        odu_Sys_EnergyData.Sys_total_energy_consumption_value = (double?)((res == 4294967295d) ? 4294967295d : res / 100d);
+                        double res = (response_7a_A6[9] + response_7a_A6[10] * 256) +
+                                             (response_7a_A6[11] * 65536) + (response_7a_A6[12] * 16777216L);
+                        odu_Sys_EnergyData.Sys_total_energy_consumption_value = (res == 4294967295d) ? 4294967295d : res / 100d;
                     }
 
                     if (dataLength >= 16)
@@ -546,7 +546,7 @@ namespace helper
                         long res = response_7a_A6[13] + response_7a_A6[14] * 256 + response_7a_A6[15] * 65536 + response_7a_A6[16] * 16777216L;
                         // The run time is an unscaled 32-bit count, and the all-ones value is not
                         // treated specially.
-                        odu_Sys_EnergyData.Run_total_time = (double)res;
+                        odu_Sys_EnergyData.Run_total_time = res;
                     }
 
                 }
@@ -597,107 +597,107 @@ namespace helper
                         long res = response_7a_200[8] + response_7a_200[9] * 256 + response_7a_200[10] * 65536 + response_7a_200[11] * 16777216L;
                         // System power is scaled by 0.0001. For example, a raw 123456 gives
                         // 12.3456, and 0xFFFFFFFF is kept as the marker.
-                        odu_Sys_Srv.System_power = (double?)((res == 4294967295L) ? 4294967295L : res * 0.0001);
+                        odu_Sys_Srv.System_power = (res == 4294967295L) ? 4294967295L : res * 0.0001;
                     }
                     if (dataLength >= (14 + 1))
                     {
                         long res = response_7a_200[12] + response_7a_200[13] * 256 + response_7a_200[14] * 65536 + response_7a_200[15] * 16777216L;
                         // Qc and Qh are stored unscaled, so the marker and real values share the
                         // same units.
-                        odu_Sys_Srv.System_Qc = (double?)((res == 4294967295L) ? 4294967295L : res);
+                        odu_Sys_Srv.System_Qc = (res == 4294967295L) ? 4294967295L : res;
                     }
                     if (dataLength >= (18 + 1))
                     {
                         long res = response_7a_200[16] + response_7a_200[17] * 256 + response_7a_200[18] * 65536 + response_7a_200[19] * 16777216L;
-                        odu_Sys_Srv.System_Qh = (double?)((res == 4294967295L) ? 4294967295L : res);
+                        odu_Sys_Srv.System_Qh = (res == 4294967295L) ? 4294967295L : res;
                     }
                     if (dataLength >= (20 + 1))
                     {
                         // Compressor power is 16-bit ×10 with no marker check, so 0xFFFF becomes
                         // 655350.
-                        odu_Sys_Srv.Compressor1_power = (double?)((response_7a_200[20] + response_7a_200[21] * 256) * 10);
+                        odu_Sys_Srv.Compressor1_power = (response_7a_200[20] + response_7a_200[21] * 256) * 10;
                     }
                     if (dataLength >= (22 + 1))
                     {
-                        odu_Sys_Srv.Compressor2_power = (double?)((response_7a_200[22] + response_7a_200[23] * 256) * 10);
+                        odu_Sys_Srv.Compressor2_power = (response_7a_200[22] + response_7a_200[23] * 256) * 10;
                     }
                     if (dataLength >= (24 + 1))
                     {
-                        odu_Sys_Srv.Compressor3_power = (double?)((response_7a_200[24] + response_7a_200[25] * 256) * 10);
+                        odu_Sys_Srv.Compressor3_power = (response_7a_200[24] + response_7a_200[25] * 256) * 10;
                     }
                     if (dataLength >= (26 + 1))
                     {
-                        odu_Sys_Srv.Compressor4_power = (double?)((response_7a_200[26] + response_7a_200[27] * 256) * 10);
+                        odu_Sys_Srv.Compressor4_power = (response_7a_200[26] + response_7a_200[27] * 256) * 10;
                     }
                     if (dataLength >= (28 + 1))
                     {
-                        odu_Sys_Srv.Compressor5_power = (double?)((response_7a_200[28] + response_7a_200[29] * 256) * 10);
+                        odu_Sys_Srv.Compressor5_power = (response_7a_200[28] + response_7a_200[29] * 256) * 10;
                     }
                     if (dataLength >= (30 + 1))
                     {
-                        odu_Sys_Srv.Compressor6_power = (double?)((response_7a_200[30] + response_7a_200[31] * 256) * 10);
+                        odu_Sys_Srv.Compressor6_power = (response_7a_200[30] + response_7a_200[31] * 256) * 10;
                     }
                     if (dataLength >= (32 + 1))
                     {
-                        odu_Sys_Srv.Compressor7_power = (double?)((response_7a_200[32] + response_7a_200[33] * 256) * 10);
+                        odu_Sys_Srv.Compressor7_power = (response_7a_200[32] + response_7a_200[33] * 256) * 10;
                     }
                     if (dataLength >= (34 + 1))
                     {
-                        odu_Sys_Srv.Compressor8_power = (double?)((response_7a_200[34] + response_7a_200[35] * 256) * 10);
+                        odu_Sys_Srv.Compressor8_power = (response_7a_200[34] + response_7a_200[35] * 256) * 10;
                     }
                     if (dataLength >= (38 + 1))
                     {
                         // The capacity value is an unscaled 32-bit count. The all-ones value is
                         // not special-cased here.
-                        odu_Sys_Srv.Cooling_cv = (((double)(response_7a_200[36] + response_7a_200[37] * 256 + response_7a_200[38] * 65536 + response_7a_200[39] * 16777216L)));
+                        odu_Sys_Srv.Cooling_cv = response_7a_200[36] + response_7a_200[37] * 256 + response_7a_200[38] * 65536 + response_7a_200[39] * 16777216L;
 
                     }
                     if (dataLength >= (42 + 1))
                     {
-                        odu_Sys_Srv.Heating_cv = (double)(response_7a_200[40] + response_7a_200[41] * 256 + response_7a_200[42] * 65536 + response_7a_200[43] * 16777216L);
+                        odu_Sys_Srv.Heating_cv = response_7a_200[40] + response_7a_200[41] * 256 + response_7a_200[42] * 65536 + response_7a_200[43] * 16777216L;
                     }
                     if (dataLength >= (46 + 1))
                     {
                         long state = response_7a_200[44] + response_7a_200[45] * 256 + response_7a_200[46] * 65536 + response_7a_200[47] * 16777216L;
 
                         // Apply special value handling for 4294967295
-                        odu_Sys_Srv.Total_system_Qc = (double?)((state == 4294967295L) ? 4294967295L : state * 0.01);
+                        odu_Sys_Srv.Total_system_Qc = (state == 4294967295L) ? 4294967295L : state * 0.01;
                     }
 
                     if (dataLength >= (50 + 1))
                     {
                         long res = response_7a_200[48] + response_7a_200[49] * 256 + response_7a_200[50] * 65536 + response_7a_200[51] * 16777216L;
-                        odu_Sys_Srv.Total_system_Qh = (double?)((res == 4294967295L) ? 4294967295L : res * 0.01);
+                        odu_Sys_Srv.Total_system_Qh = (res == 4294967295L) ? 4294967295L : res * 0.01;
                     }
                     if (dataLength >= (52 + 1))
                     {
                         long res = response_7a_200[52] + response_7a_200[53] * 256;
                         // The averages are 16-bit, so their marker is 65535 rather than the 32-bit
                         // all-ones value. For example, a raw 1234 gives 12.34.
-                        odu_Sys_Srv.Avg_system_Qc = (double?)((res == 65535L) ? 65535L : res * 0.01);
+                        odu_Sys_Srv.Avg_system_Qc = (res == 65535L) ? 65535L : res * 0.01;
                     }
                     if (dataLength >= (54 + 1))
                     {
                         long res = response_7a_200[54] + response_7a_200[55] * 256;
-                        odu_Sys_Srv.Avg_system_Qh = (double?)((res == 65535L) ? 65535L : res * 0.01);
+                        odu_Sys_Srv.Avg_system_Qh = (res == 65535L) ? 65535L : res * 0.01;
                     }
                     if (dataLength >= (58 + 1))
                     {
                         long res = response_7a_200[56] + response_7a_200[57] * 256 + response_7a_200[58] * 65536 + response_7a_200[59] * 16777216L;
                         // DC, AC and computer power share the 0.0001 scale and the 0xFFFFFFFF
                         // marker with System_power.
-                        odu_Sys_Srv.System_dc_power = (double?)((res == 4294967295L) ? 4294967295L : res * 0.0001);
+                        odu_Sys_Srv.System_dc_power = (res == 4294967295L) ? 4294967295L : res * 0.0001;
                     }
 
                     if (dataLength >= (62 + 1))
                     {
                         long res = response_7a_200[60] + response_7a_200[61] * 256 + response_7a_200[62] * 65536 + response_7a_200[63] * 16777216L;
-                        odu_Sys_Srv.System_ac_power = (double?)((res == 4294967295L) ? 4294967295L : res * 0.0001);
+                        odu_Sys_Srv.System_ac_power = (res == 4294967295L) ? 4294967295L : res * 0.0001;
                     }
                     if (dataLength >= (66 + 1))
                     {
                         long res = response_7a_200[64] + response_7a_200[65] * 256 + response_7a_200[66] * 65536 + response_7a_200[67] * 16777216L;
-                        odu_Sys_Srv.System_computer_power = (double?)((res == 4294967295L) ? 4294967295L : res * 0.0001);
+                        odu_Sys_Srv.System_computer_power = (res == 4294967295L) ? 4294967295L : res * 0.0001;
                     }
 
                 }

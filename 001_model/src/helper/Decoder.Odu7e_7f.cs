@@ -20,7 +20,7 @@ namespace helper
             //判断报文长度
             if (response_7e_1 == null || response_7e_1.Length < 8) { return null; }
             //获得总字节长度
-            int total_length = (int)response_7e_1[6] + 10;
+            int total_length = response_7e_1[6] + 10;
             //根据总长度判断报文完整性
             if (response_7e_1.Length >= total_length && response_7e_1[total_length - 1] == 0x55)
             {
@@ -42,23 +42,23 @@ namespace helper
                     // L = 20 the frame is 30 bytes, its end marker is at index 29, and bytes are
                     // read only up to index 26. Because L + 6 is always less than L + 9, no
                     // guarded read can reach the end marker or run past the buffer.
-                    int param_length = (int)response_7e_1[6] + 6;
+                    int param_length = response_7e_1[6] + 6;
                     //目的地址H
-                    odu_7e_1.Target_device_address = (int)response_7e_1[2];
+                    odu_7e_1.Target_device_address = response_7e_1[2];
                     //目的子系统地址X
-                    odu_7e_1.Target_system_address = (int)response_7e_1[3] & 0X0F;
+                    odu_7e_1.Target_system_address = response_7e_1[3] & 0X0F;
                     //设备类型M
-                    odu_7e_1.Target_device_type = (int)response_7e_1[3] >> 4;
+                    odu_7e_1.Target_device_type = response_7e_1[3] >> 4;
                     //发送方地址H
-                    odu_7e_1.Original_device_address = (int)response_7e_1[4];
+                    odu_7e_1.Original_device_address = response_7e_1[4];
                     //源方子机以太网
-                    odu_7e_1.Original_system_address = (int)response_7e_1[5] & 0X0F;
+                    odu_7e_1.Original_system_address = response_7e_1[5] & 0X0F;
                     //源方子机以太网
-                    odu_7e_1.Original_device_type = (int)response_7e_1[5] >> 4;
+                    odu_7e_1.Original_device_type = response_7e_1[5] >> 4;
                     //参数化信息的字节数L(后面参数的长度)
-                    odu_7e_1.Page_length = (int)response_7e_1[6];
+                    odu_7e_1.Page_length = response_7e_1[6];
                     //参数化页数P
-                    odu_7e_1.Parameter_page = (int)response_7e_1[7];
+                    odu_7e_1.Parameter_page = response_7e_1[7];
 
                     //判断报文是否有第一页参数
                     if (param_length >= 8)
@@ -90,17 +90,17 @@ namespace helper
                     if (param_length >= 11)
                     {
                         //IDU_VIP地址	
-                        odu_7e_1.Idu_vip_addr = (int)response_7e_1[11];
+                        odu_7e_1.Idu_vip_addr = response_7e_1[11];
                     }
                     if (param_length >= 12)
                     {
                         //系统内idu设定个数（室内机机头个数）	
-                        odu_7e_1.Idu_num_set = (int)response_7e_1[12];
+                        odu_7e_1.Idu_num_set = response_7e_1[12];
                     }
                     if (param_length >= 13)
                     {
                         //系统内idu最大个数(室内机机头个数)	
-                        odu_7e_1.Idu_num_max = (int)response_7e_1[13];
+                        odu_7e_1.Idu_num_max = response_7e_1[13];
                     }
                     if (param_length >= 14)
                     {
@@ -179,7 +179,7 @@ namespace helper
                     if (param_length >= 25)
                     {
                         // This is a whole byte stored as an unsigned count from 0 to 255.
-                        odu_7e_1.Odu_MS_num_set = (int)response_7e_1[25];
+                        odu_7e_1.Odu_MS_num_set = response_7e_1[25];
                     }
                     if (param_length >= 26)
                     {
@@ -198,7 +198,7 @@ namespace helper
                     if (param_length >= 28)
                     {
                         // This is a raw byte from 0 to 255 with no scaling.
-                        odu_7e_1.Odu_power_limit_set = (int)response_7e_1[28];
+                        odu_7e_1.Odu_power_limit_set = response_7e_1[28];
                     }
                     if (param_length >= 29)
                     {
@@ -287,11 +287,11 @@ namespace helper
                     }
                     if (param_length >= 44)
                     {
-                        odu_7e_1.Balance_protect_setting = (int)response_7e_1[44];
+                        odu_7e_1.Balance_protect_setting = response_7e_1[44];
                     }
                     if (param_length >= 45)
                     {
-                        odu_7e_1.Refrigerant_cut_off_setting = (int)response_7e_1[45];
+                        odu_7e_1.Refrigerant_cut_off_setting = response_7e_1[45];
                     }
                     if (param_length >= 46)
                     {
@@ -344,11 +344,11 @@ namespace helper
                     }
                     if (param_length >= 54)
                     {
-                        odu_7e_1.Power_limiting_factor = (int)response_7e_1[54];
+                        odu_7e_1.Power_limiting_factor = response_7e_1[54];
                     }
                     if (param_length >= 55)
                     {
-                        odu_7e_1.Reset_control = (int)response_7e_1[55];
+                        odu_7e_1.Reset_control = response_7e_1[55];
                     }
                     if (param_length >= 56)
                     {
@@ -438,7 +438,7 @@ namespace helper
             //判断报文长度
             if (response_7f_0 == null || response_7f_0.Length < 8) { return null; }
             //获得总字节长度
-            int total_length = (int)response_7f_0[6] + 10;
+            int total_length = response_7f_0[6] + 10;
             //根据总长度判断报文完整性
             if (response_7f_0.Length >= total_length && response_7f_0[total_length - 1] == 0x55)
             {
@@ -453,33 +453,33 @@ namespace helper
                     odu_7f_0 = new ODU_7f_0();
                     // This is the highest byte index read below. For example, with L = 40, bytes
                     // up to index 46 are read, and the end marker sits at index 49.
-                    int param_length = (int)response_7f_0[6] + 6;
+                    int param_length = response_7f_0[6] + 6;
                     //目的地址H
-                    odu_7f_0.Target_device_address = (int)response_7f_0[2];
+                    odu_7f_0.Target_device_address = response_7f_0[2];
                     //目的子系统地址X
-                    odu_7f_0.Target_system_address = (int)response_7f_0[3] & 0X0F;
+                    odu_7f_0.Target_system_address = response_7f_0[3] & 0X0F;
                     //设备类型M
-                    odu_7f_0.Target_device_type = (int)response_7f_0[3] >> 4;
+                    odu_7f_0.Target_device_type = response_7f_0[3] >> 4;
                     //发送方地址H
-                    odu_7f_0.Original_device_address = (int)response_7f_0[4];
+                    odu_7f_0.Original_device_address = response_7f_0[4];
                     //源方子机以太网
-                    odu_7f_0.Original_system_address = (int)response_7f_0[5] & 0X0F;
+                    odu_7f_0.Original_system_address = response_7f_0[5] & 0X0F;
                     //源方子机以太网
-                    odu_7f_0.Original_device_type = (int)response_7f_0[5] >> 4;
+                    odu_7f_0.Original_device_type = response_7f_0[5] >> 4;
                     //参数化信息的字节数L(后面参数的长度)
-                    odu_7f_0.Page_length = (int)response_7f_0[6];
+                    odu_7f_0.Page_length = response_7f_0[6];
                     //参数化页数P
-                    odu_7f_0.Parameter_page = (int)response_7f_0[7];
+                    odu_7f_0.Parameter_page = response_7f_0[7];
 
                     // Each guard protects the read of the byte with the same index.
                     if (param_length >= 8)
                     {
                         //第一个子节
-                        odu_7f_0.Odu_major_version = (int)response_7f_0[8];
+                        odu_7f_0.Odu_major_version = response_7f_0[8];
                     }
                     if (param_length >= 9)
                     {
-                        odu_7f_0.Odu_minor_version = (int)response_7f_0[9];
+                        odu_7f_0.Odu_minor_version = response_7f_0[9];
                     }
                     if (param_length >= 10)
                     {
@@ -550,7 +550,7 @@ namespace helper
                     if (param_length >= 16)
                     {
                         //外机通讯协议版本
-                        odu_7f_0.Odu_protocol_version = (int)response_7f_0[16];
+                        odu_7f_0.Odu_protocol_version = response_7f_0[16];
                     }
                     if (param_length >= 17)
                     {
@@ -593,7 +593,7 @@ namespace helper
                     }
                     if (param_length >= 19)
                     {
-                        odu_7f_0.Odu_ka = (int)response_7f_0[19];
+                        odu_7f_0.Odu_ka = response_7f_0[19];
                     }
                     // This is the displacement multiplier, chosen from the 2-bit unit code in byte
                     // 15. Code 3, or a unit field that was never set, keeps the multiplier at 1.
@@ -709,27 +709,27 @@ namespace helper
                     if (param_length >= 31)
                     {
                         // Module types 1 to 4 are raw bytes from 0 to 255.
-                        odu_7f_0.Module1_type = (int)response_7f_0[31];
+                        odu_7f_0.Module1_type = response_7f_0[31];
                     }
                     if (param_length >= 32)
                     {
-                        odu_7f_0.Module2_type = (int)response_7f_0[32];
+                        odu_7f_0.Module2_type = response_7f_0[32];
                     }
                     if (param_length >= 33)
                     {
-                        odu_7f_0.Module3_type = (int)response_7f_0[33];
+                        odu_7f_0.Module3_type = response_7f_0[33];
                     }
                     if (param_length >= 34)
                     {
-                        odu_7f_0.Module4_type = (int)response_7f_0[34];
+                        odu_7f_0.Module4_type = response_7f_0[34];
                     }
                     if (param_length >= 35)
                     {
-                        odu_7f_0.Driver1_version = (int)response_7f_0[35];
+                        odu_7f_0.Driver1_version = response_7f_0[35];
                     }
                     if (param_length >= 36)
                     {
-                        odu_7f_0.Driver2_version = (int)response_7f_0[36];
+                        odu_7f_0.Driver2_version = response_7f_0[36];
                     }
                     if (param_length >= 37)
                     {
@@ -767,35 +767,35 @@ namespace helper
                     {
                         // Each of these version bytes is widened to short without any scaling,
                         // from 0 to 255.
-                        odu_7f_0.Odu_load_software_main_version = (short)response_7f_0[41];
+                        odu_7f_0.Odu_load_software_main_version = response_7f_0[41];
                     }
                     if (param_length >= 42)
                     {
-                        odu_7f_0.Odu_load_software_sub_version = (short)response_7f_0[42];
+                        odu_7f_0.Odu_load_software_sub_version = response_7f_0[42];
                     }
                     if (param_length >= 43)
                     {
-                        odu_7f_0.Driver3_software_version = (short)response_7f_0[43];
+                        odu_7f_0.Driver3_software_version = response_7f_0[43];
                     }
                     if (param_length >= 44)
                     {
-                        odu_7f_0.Driver4_software_version = (short)response_7f_0[44];
+                        odu_7f_0.Driver4_software_version = response_7f_0[44];
                     }
                     if (param_length >= 45)
                     {
-                        odu_7f_0.Built_in_AC_meter_main_version = (short)response_7f_0[45];
+                        odu_7f_0.Built_in_AC_meter_main_version = response_7f_0[45];
                     }
                     if (param_length >= 46)
                     {
-                        odu_7f_0.Built_in_AC_meter_sub_version = (short)response_7f_0[46];
+                        odu_7f_0.Built_in_AC_meter_sub_version = response_7f_0[46];
                     }
                     if (param_length >= 47)
                     {
-                        odu_7f_0.Smart_control_box_main_version = (short)response_7f_0[47];
+                        odu_7f_0.Smart_control_box_main_version = response_7f_0[47];
                     }
                     if (param_length >= 48)
                     {
-                        odu_7f_0.Smart_control_box_sub_version = (short)response_7f_0[48];
+                        odu_7f_0.Smart_control_box_sub_version = response_7f_0[48];
                     }
 
 

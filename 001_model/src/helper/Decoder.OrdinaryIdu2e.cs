@@ -30,7 +30,7 @@ namespace helper
                     // byte6 + 6, so a shorter page simply leaves the later properties at their
                     // defaults. For example, byte6 = 20 gives page_len 26, so indexes 8 to 26 are
                     // decoded.
-                    int page_len = (int)response_2e_1[6] + 6;
+                    int page_len = response_2e_1[6] + 6;
                     ordinary_IDU_2e_1.Target_device_address = response_2e_1[2];
                     // Bytes 3 and 5 each pack the system address in the low nibble and the device
                     // type in the high nibble. For example, 0x2E gives system 14 and type 2.

@@ -76,11 +76,11 @@ namespace helper
                     }
                     if (len1 >= 10)
                     {
-                        odu_70_0.Heat_change_state = (int)response_70_0[10];
+                        odu_70_0.Heat_change_state = response_70_0[10];
                     }
                     if (len1 >= 11)
                     {
-                        odu_70_0.Open_count = (int)response_70_0[11];
+                        odu_70_0.Open_count = response_70_0[11];
                     }
                     if (len1 >= 12)
                     {
@@ -122,7 +122,7 @@ namespace helper
                     }
                     if (len1 >= 17)
                     {
-                        odu_70_0.Special_mode1 = (int)response_70_0[17];//特殊模式
+                        odu_70_0.Special_mode1 = response_70_0[17];//特殊模式
                     }
                     if (len1 >= 18)
                     {
@@ -199,7 +199,7 @@ namespace helper
                             0x7FFF ? 0x7FFF : ((short)(response_70_0[42] + response_70_0[43] * 256)) / 10.0;
                     }
                     if (len1 >= 44)
-                        odu_70_0.Backup_run_time = (int)response_70_0[44];//备机运行时间
+                        odu_70_0.Backup_run_time = response_70_0[44];//备机运行时间
                     if (len1 >= 45)
                     {
                         odu_70_0.Backup_run_type = response_70_0[45] >> 4;//备机运行类型
@@ -213,10 +213,10 @@ namespace helper
                         odu_70_0.Cut_off_action = (response_70_0[46] & 0B11000000) >> 6;//制冷剂泄漏截止阀动作
                     }
                     if (len1 >= 47)
-                        odu_70_0.Special_action_address = (int)response_70_0[47];//特殊动作室内机地址
+                        odu_70_0.Special_action_address = response_70_0[47];//特殊动作室内机地址
                     if (len1 >= 48)
                     {
-                        odu_70_0.Special_action = (int)response_70_0[48];//特殊动作
+                        odu_70_0.Special_action = response_70_0[48];//特殊动作
                     }
                     if (len1 >= 49)
                     {
@@ -618,7 +618,7 @@ namespace helper
                     }
                     if (len1 >= 31)
                     {
-                        odu_71.Odu_heat_ex_status = (int)response_71_0[31];//换热器状态
+                        odu_71.Odu_heat_ex_status = response_71_0[31];//换热器状态
                     }
                     if (len1 >= 32)
                     {

@@ -440,7 +440,7 @@ namespace helper
                 {
                     // The valve opening is sent divided by 4. For example, 120 gives 480 steps,
                     // while 0xFF is kept as 255 and not 1020.
-                    oduInfo.OduDeviceElectronicExpansion1 = (int)((response_E1[22] != 0xFF) ? response_E1[22] * 4 : response_E1[22]);
+                    oduInfo.OduDeviceElectronicExpansion1 = (response_E1[22] != 0xFF) ? response_E1[22] * 4 : response_E1[22];
                 }
                 //读取23个字节：1号机排气温度
                 if (end >= 23)
@@ -455,7 +455,7 @@ namespace helper
                 //读取27个字节：2号机电子膨胀阀
                 if (end >= 27)
                 {
-                    oduInfo.OduDeviceElectronicExpansion2 = (int)((response_E1[27] != 0xFF) ? response_E1[27] * 4 : response_E1[27]);
+                    oduInfo.OduDeviceElectronicExpansion2 = (response_E1[27] != 0xFF) ? response_E1[27] * 4 : response_E1[27];
                 }
                 //读取28个字节：2号机排气温度
                 if (end >= 28)
@@ -477,7 +477,7 @@ namespace helper
                 {
                     // The input voltage is sent as (V − 100) / 2. For example, 60 gives 220 V,
                     // while 0xFF is kept as 255.
-                    oduInfo.AcVoltage = (int)((response_E1[36] != 0xFF) ? Convert.ToInt32(response_E1[36]) * 2 + 100 : Convert.ToInt32(response_E1[36]));
+                    oduInfo.AcVoltage = (response_E1[36] != 0xFF) ? Convert.ToInt32(response_E1[36]) * 2 + 100 : Convert.ToInt32(response_E1[36]);
                 }
                 //读取37个字节：控制器供电电压1
                 if (end >= 37)
@@ -587,7 +587,7 @@ namespace helper
                     //读取32个字节：3号机电子膨胀阀
                     if (end >= 32)
                     {
-                        oduInfo.OduDeviceElectronicExpansion3 = (int)((response_E1[32] != 0xFF) ? response_E1[32] * 4 : response_E1[32]);
+                        oduInfo.OduDeviceElectronicExpansion3 = (response_E1[32] != 0xFF) ? response_E1[32] * 4 : response_E1[32];
                     }
                     //读取33个字节：室外机软件版本号
                     if (end >= 33)
@@ -911,7 +911,7 @@ namespace helper
                 {
                     // Bit 7 adds half a degree to the six-bit value. For example, 0x98 gives 24 +
                     // 0.5 = 24.5, and 0x18 gives 24.
-                    iduInfo.SetTemperature = ((Convert.ToInt32(response_D0[8]) & 128) >> 7) == 1 ? ((double)(Convert.ToInt32(response_D0[8]) & 63)+0.5) : Convert.ToInt32(response_D0[8]) & 63;
+                    iduInfo.SetTemperature = ((Convert.ToInt32(response_D0[8]) & 128) >> 7) == 1 ? ((Convert.ToInt32(response_D0[8]) & 63)+0.5) : Convert.ToInt32(response_D0[8]) & 63;
                     iduInfo.HalfTemperature = (Convert.ToInt32(response_D0[8]) & 128) >> 7;
                 }
                 //读取14个字节: 运行标志
@@ -2443,24 +2443,24 @@ namespace helper
                     // A big-endian 16-bit reading. Only the low byte is tested for 0xFF, and when
                     // it matches the result is 255 whatever the high byte holds. For example,
                     // 18=0x01 and 19=0x2C give 300.
-                    iduInfo.Pm25Value = (int?)(response_D2[19] != 0xFF ? Convert.ToInt32(response_D2[18]) * 256 + Convert.ToInt32(response_D2[19]) : Convert.ToInt32(response_D2[19]));
+                    iduInfo.Pm25Value = response_D2[19] != 0xFF ? Convert.ToInt32(response_D2[18]) * 256 + Convert.ToInt32(response_D2[19]) : Convert.ToInt32(response_D2[19]);
                 }
                 //读取20,21个字节
                 if (end >= 21)
                 {
-                    iduInfo.Co2Value = (int?)(response_D2[21] != 0xFF ? Convert.ToInt32(response_D2[20]) * 256 + Convert.ToInt32(response_D2[21]) : Convert.ToInt32(response_D2[21]));
+                    iduInfo.Co2Value = response_D2[21] != 0xFF ? Convert.ToInt32(response_D2[20]) * 256 + Convert.ToInt32(response_D2[21]) : Convert.ToInt32(response_D2[21]);
                 }
                 //读取22,23个字节
                 if (end >= 23)
                 {
                     // A big-endian value in tenths. For example, 0x01F4 gives 50.0. A low byte of
                     // 0xFF gives 255.
-                    iduInfo.HumidityValue = response_D2[23] != 0xFF ? (double?)((Convert.ToInt32(response_D2[22]) * 256 + Convert.ToInt32(response_D2[23])) / 10.0) : Convert.ToInt32(response_D2[23]);
+                    iduInfo.HumidityValue = response_D2[23] != 0xFF ? (Convert.ToInt32(response_D2[22]) * 256 + Convert.ToInt32(response_D2[23])) / 10.0 : Convert.ToInt32(response_D2[23]);
                 }
                 //读取24,25个字节
                 if (end >= 25)
                 {
-                    iduInfo.Ch2oValue = (int?)(response_D2[25] != 0xFF ? Convert.ToInt32(response_D2[24]) * 256 + Convert.ToInt32(response_D2[25]) : Convert.ToInt32(response_D2[25]));
+                    iduInfo.Ch2oValue = response_D2[25] != 0xFF ? Convert.ToInt32(response_D2[24]) * 256 + Convert.ToInt32(response_D2[25]) : Convert.ToInt32(response_D2[25]);
                 }
                 //空气质量、pm质量
                 if (end >= 26)

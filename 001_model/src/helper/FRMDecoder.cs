@@ -75,13 +75,13 @@ namespace helper
 
                     if (length > 11) { frm.Frequency_conversion_press_run_rate2 = response_ODU_C0_FF[11]; }//变频机运行频率2
 
-                    if (length > 12) { frm.External_fan_run_windscreen1 = response_ODU_C0_FF[12] != 255 ? (int)response_ODU_C0_FF[12] : 0xFF; }//外风机1运行风档
+                    if (length > 12) { frm.External_fan_run_windscreen1 = response_ODU_C0_FF[12] != 255 ? response_ODU_C0_FF[12] : 0xFF; }//外风机1运行风档
 
                     // Two-byte values are big-endian and unsigned. For example, 0x03 0xE8 gives
                     // 1000.
                     if (length > 14) { frm.External_fan_run_speed1 = (response_ODU_C0_FF[13] * 256 + response_ODU_C0_FF[14]); }//外风机1运行转速
 
-                    if (length > 15) { frm.External_fan_run_windscreen2 = response_ODU_C0_FF[15] != 255 ? (int)response_ODU_C0_FF[15] : 0xFF; }//外风机2运行风档
+                    if (length > 15) { frm.External_fan_run_windscreen2 = response_ODU_C0_FF[15] != 255 ? response_ODU_C0_FF[15] : 0xFF; }//外风机2运行风档
 
                     if (length > 17) { frm.External_fan_run_speed2 = response_ODU_C0_FF[16] * 256 + response_ODU_C0_FF[17]; }//外风机2运行转速
 
@@ -114,9 +114,9 @@ namespace helper
 
                     if (length > 41) { frm.Compressor_power2 = response_ODU_C0_FF[40] * 256 + response_ODU_C0_FF[41]; }//压缩机2功率
 
-                    if (length > 42) { frm.Compressor_module_temperature1 = response_ODU_C0_FF[42] != 255 ? (int)response_ODU_C0_FF[42] : 0xFF; }//压缩机模块1温度
+                    if (length > 42) { frm.Compressor_module_temperature1 = response_ODU_C0_FF[42] != 255 ? response_ODU_C0_FF[42] : 0xFF; }//压缩机模块1温度
 
-                    if (length > 43) { frm.Compressor_module_temperature2 = response_ODU_C0_FF[43] != 255 ? (int)response_ODU_C0_FF[43] : 0xFF; }//压缩机模块2温度
+                    if (length > 43) { frm.Compressor_module_temperature2 = response_ODU_C0_FF[43] != 255 ? response_ODU_C0_FF[43] : 0xFF; }//压缩机模块2温度
 
                     // The current byte counts half steps. For example, 7 gives 3.5.
                     if (length > 44) { frm.Compressor_current1 = (response_ODU_C0_FF[44] / 2.0); }//压缩机1电流
@@ -127,16 +127,16 @@ namespace helper
 
                     if (length > 49) { frm.Externalfan_power2 = response_ODU_C0_FF[48] * 256 + response_ODU_C0_FF[49]; }//外风机2功率
 
-                    if (length > 50) { frm.Externalfan_module_temperature1 = response_ODU_C0_FF[50] != 255 ? (int)response_ODU_C0_FF[50] : 0xFF; }//外风机模块1温度
+                    if (length > 50) { frm.Externalfan_module_temperature1 = response_ODU_C0_FF[50] != 255 ? response_ODU_C0_FF[50] : 0xFF; }//外风机模块1温度
 
-                    if (length > 51) { frm.Externalfan_module_temperature2 = response_ODU_C0_FF[51] != 255 ? (int)response_ODU_C0_FF[51] : 0xFF; }//外风机模块2温度
+                    if (length > 51) { frm.Externalfan_module_temperature2 = response_ODU_C0_FF[51] != 255 ? response_ODU_C0_FF[51] : 0xFF; }//外风机模块2温度
 
                     // The fan current byte is scaled by 10. For example, 25 gives 2.5.
                     if (length > 52) { frm.Externalfan_current1 = (response_ODU_C0_FF[52] / 10.0); }//外风机1电流
 
                     if (length > 53) { frm.Externalfan_current2 = (response_ODU_C0_FF[53] / 10.0); }//外风机2电流
 
-                    if (length > 54) { frm.PFC_IGBT_temperature = response_ODU_C0_FF[54] != 255 ? (int)response_ODU_C0_FF[54] : 0xFF; }//PFC_IGBT温度
+                    if (length > 54) { frm.PFC_IGBT_temperature = response_ODU_C0_FF[54] != 255 ? response_ODU_C0_FF[54] : 0xFF; }//PFC_IGBT温度
 
                     // Byte 55 is the main fault code and byte 56 is its sub-code. No leading
                     // number is passed, so the text starts with the letter.
@@ -224,11 +224,11 @@ namespace helper
                     }
 
                     // Byte 6 is not read, so the fan fields start at byte 7.
-                    if (length > 7) { frm.Idu_fan_run_windscreen1 = response_IDU_C0_FF[7] != 255 ? (int)response_IDU_C0_FF[7] : 0xFF; }//内风机1运行风档
+                    if (length > 7) { frm.Idu_fan_run_windscreen1 = response_IDU_C0_FF[7] != 255 ? response_IDU_C0_FF[7] : 0xFF; }//内风机1运行风档
 
                     if (length > 9) { frm.Idu_fan_run_speed1 = (response_IDU_C0_FF[8] * 256 + response_IDU_C0_FF[9]); }//内风机1运行转速
 
-                    if (length > 10) { frm.Idu_fan_run_windscreen2 = response_IDU_C0_FF[10] != 255 ? (int)response_IDU_C0_FF[10] : 0xFF; }//内风机2运行风档
+                    if (length > 10) { frm.Idu_fan_run_windscreen2 = response_IDU_C0_FF[10] != 255 ? response_IDU_C0_FF[10] : 0xFF; }//内风机2运行风档
 
                     if (length > 12) { frm.Idu_fan_run_speed2 = response_IDU_C0_FF[11] * 256 + response_IDU_C0_FF[12]; }//内风机2运行转速
 
@@ -248,15 +248,15 @@ namespace helper
 
                     if (length > 25) { frm.Idu_fan_power2 = response_IDU_C0_FF[24] * 256 + response_IDU_C0_FF[25]; }//内风机2功率
 
-                    if (length > 26) { frm.Idu_fan_module_temperature1 = response_IDU_C0_FF[26] != 255 ? (int)response_IDU_C0_FF[26] : 0xFF; }//内风机模块1温度
+                    if (length > 26) { frm.Idu_fan_module_temperature1 = response_IDU_C0_FF[26] != 255 ? response_IDU_C0_FF[26] : 0xFF; }//内风机模块1温度
 
-                    if (length > 27) { frm.Idu_fan_module_temperature2 = response_IDU_C0_FF[27] != 255 ? (int)response_IDU_C0_FF[27] : 0xFF; }//内风机模块2温度
+                    if (length > 27) { frm.Idu_fan_module_temperature2 = response_IDU_C0_FF[27] != 255 ? response_IDU_C0_FF[27] : 0xFF; }//内风机模块2温度
 
                     if (length > 28) { frm.Idu_fan_current1 = (response_IDU_C0_FF[28] / 2.0); }//内风机1电流
 
                     if (length > 29) { frm.Idu_fan_current2 = (response_IDU_C0_FF[29] / 2.0); }//内风机2电流
 
-                    if (length > 30) { frm.PFC_IGBT_temperature = response_IDU_C0_FF[30] != 255 ? (int)response_IDU_C0_FF[30] : 0xFF; }//PFC_IGBT温度
+                    if (length > 30) { frm.PFC_IGBT_temperature = response_IDU_C0_FF[30] != 255 ? response_IDU_C0_FF[30] : 0xFF; }//PFC_IGBT温度
 
                     if (length > 32) { frm.Idu_fault = get_fault(response_IDU_C0_FF[31], response_IDU_C0_FF[32], 0); }//IDU故障码
 

@@ -1717,7 +1717,7 @@ namespace helper
                 if (!modbusDevicePointInfo.IsEmpty())
                 {
                     byte slavedId = (byte)modbusDevicePointInfo.SlavedId;
-                    int functionCode = (int)modbusDevicePointInfo.FunctionCode;
+                    int functionCode = modbusDevicePointInfo.FunctionCode;
                     ushort registerAddress = (ushort)modbusDevicePointInfo.RegisterAddress;
                     double? factor = modbusDevicePointInfo.Factor;
                     int modbusDataType = modbusDevicePointInfo.DataType;
@@ -1831,7 +1831,7 @@ namespace helper
                     // skipped.
                     int port = (int)modbusDevicePointInfo.Port;
                     byte slavedId = (byte)modbusDevicePointInfo.SlavedId;
-                    int functionCode = (int)modbusDevicePointInfo.FunctionCode;
+                    int functionCode = modbusDevicePointInfo.FunctionCode;
                     ushort registerAddress = (ushort)modbusDevicePointInfo.RegisterAddress;
                     double? factor = modbusDevicePointInfo.Factor;
                     int modbusDataType = modbusDevicePointInfo.DataType;

@@ -227,7 +227,7 @@ namespace util
             {
                 // Integer division truncates to whole milliseconds, for example 15,009,999 ticks
                 // gives 1,500.
-                return ((long)ts.Ticks / 10000);
+                return (ts.Ticks / 10000);
             }
             else
             {

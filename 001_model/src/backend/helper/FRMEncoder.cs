@@ -106,7 +106,7 @@ namespace backend.helper
                     }
 
                     //校验
-                    byte tmp = (byte)0;
+                    byte tmp = 0;
                     // Uses the same checksum over bytes 1 to 7 as WriteCommand.
                     for (int j = 1; j < 8; j++)
                     {

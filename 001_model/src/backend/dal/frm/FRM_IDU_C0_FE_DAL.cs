@@ -255,7 +255,7 @@ namespace backend.dal.frm
                 SQLiteDataReader numReader = (SQLiteDataReader)SQLiteHelper.Db.GetDataReader(sql);
                 while (numReader.Read())
                 {
-                    count = (int)numReader.GetInt32(0);
+                    count = numReader.GetInt32(0);
                 }
                 numReader.Close();
                 // CreateDateTime is listed before *, so it is the first column even though *
