@@ -1203,11 +1203,11 @@ namespace Controll
                     {
                         switch (curSetRunMode)
                         {
-                            case model.RunMode.Auto: modeControl = (byte)(0x90); break;
-                            case model.RunMode.Cool: modeControl = (byte)(0x88); break;
-                            case model.RunMode.Fan: modeControl = (byte)(0x81); break;
-                            case model.RunMode.Dry: modeControl = (byte)(0x82); break;
-                            case model.RunMode.Heat: modeControl = (byte)(0x84); break;
+                            case model.RunMode.Auto: modeControl = 0x90; break;
+                            case model.RunMode.Cool: modeControl = 0x88; break;
+                            case model.RunMode.Fan: modeControl = 0x81; break;
+                            case model.RunMode.Dry: modeControl = 0x82; break;
+                            case model.RunMode.Heat: modeControl = 0x84; break;
                         }
                     }
 
@@ -1432,11 +1432,11 @@ namespace Controll
             {
                 switch (data.RunMode)
                 {
-                    case model.RunMode.Auto: modeControl = (byte)(0x90); break;
-                    case model.RunMode.Cool: modeControl = (byte)(0x88); break;
-                    case model.RunMode.Fan: modeControl = (byte)(0x81); break;
-                    case model.RunMode.Dry: modeControl = (byte)(0x82); break;
-                    case model.RunMode.Heat: modeControl = (byte)(0x84); break;
+                    case model.RunMode.Auto: modeControl = 0x90; break;
+                    case model.RunMode.Cool: modeControl = 0x88; break;
+                    case model.RunMode.Fan: modeControl = 0x81; break;
+                    case model.RunMode.Dry: modeControl = 0x82; break;
+                    case model.RunMode.Heat: modeControl = 0x84; break;
                 }
             }
 
@@ -1459,7 +1459,7 @@ namespace Controll
             }
             if (data.AutoFanSpeed)
             {
-                tx_c3[7] = (byte)0x80; //自动风0x8080
+                tx_c3[7] = 0x80; //自动风0x8080
             }
             else
             {
@@ -1469,8 +1469,8 @@ namespace Controll
             // The stored set temperature is truncated to a whole number here, and it is written
             // without converting between units.
             tx_c3[8] = (byte)(data.SetTemp);
-            tx_c3[9] = (byte)0;
-            tx_c3[10] = (byte)0;
+            tx_c3[9] = 0;
+            tx_c3[10] = 0;
             tx_c3[11] = data.AutoUpDownSwing ? (byte)0x04 : (byte)0x00;
             byte swingAngle = data.AutoUpDownSwing ? (byte)0x07 : (byte)data.SwingAngle;
             // Byte 12 is 64 (0x40) plus the swing angle, and the angle is 7 when swing is

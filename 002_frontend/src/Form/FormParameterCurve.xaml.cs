@@ -2548,7 +2548,7 @@ namespace frontend.Form
         private bool SolveValueAccurate(PointLineSeries series, double xValue, out double yValue)
         {
             //y轴
-            AxisY axisY = _chart.ViewXY.YAxes[((SeriesBaseXY)series).AssignYAxisIndex];
+            AxisY axisY = _chart.ViewXY.YAxes[series.AssignYAxisIndex];
             yValue = 0;
             // The nearest stored point's Y value is reported, not an interpolated value.
             LineSeriesValueSolveResult lvr = series.SolveYValueAtXValue(xValue);

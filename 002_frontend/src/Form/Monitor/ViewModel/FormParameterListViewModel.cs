@@ -481,7 +481,7 @@ namespace frontend.Form.Monitor.ViewModel
                                                     // value for RTU points. The TCP branch below shows
                                                     // the value only.
                                                     pView.ParamValue0 = !item2.ErrorCode.IsEmpty() ? item2.ErrorCode : item2.Value.ToString();
-                                                    pView.ParamHiLight = ((object)item2.HiLightTag).ToBool();
+                                                    pView.ParamHiLight = item2.HiLightTag.ToBool();
                                                     Application.Current.Dispatcher.Invoke(() =>
                                                     {
                                                         viewBases.Add(pView);
@@ -533,7 +533,7 @@ namespace frontend.Form.Monitor.ViewModel
                                                 pView.ParamUid = item2.Id.ToString();
                                                 pView.ParamName = item2.ParametersName.ToString();
                                                 pView.ParamValue0 = item2.Value.ToString();
-                                                pView.ParamHiLight = ((object)item2.HiLightTag).ToBool();
+                                                pView.ParamHiLight = item2.HiLightTag.ToBool();
                                                 Application.Current.Dispatcher.Invoke(() =>
                                                 {
                                                     viewBases.Add(pView);
@@ -816,7 +816,7 @@ namespace frontend.Form.Monitor.ViewModel
                                 pView = new ParamViewBase();
                                 pView.ParamUid = experimentData.Columns[j].ColumnName;
                                 pView.ParamName = item1.Alias;
-                                pView.ParamHiLight = ((object)item1.HiLightTag).ToBool();
+                                pView.ParamHiLight = item1.HiLightTag.ToBool();
                                 // As in RefreshDataVar, each row overwrites ParamValue0, so only
                                 // the last row's value remains.
                                 for (var i = 0; i < experimentData.Rows.Count; i++)

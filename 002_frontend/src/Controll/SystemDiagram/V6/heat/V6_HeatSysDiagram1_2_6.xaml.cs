@@ -62,17 +62,17 @@ namespace frontend.Controll.SystemDiagram.V6.heat
         /// <summary>
         /// 自定义颜色
         /// </summary>
-        private SolidColorBrush colorCool = new SolidColorBrush(Color.FromRgb((byte)0, (byte)145, (byte)215));
+        private SolidColorBrush colorCool = new SolidColorBrush(Color.FromRgb(0, 145, 215));
 
         /// <summary>
         /// 自定义颜色
         /// </summary>
-        private SolidColorBrush colorHeat_Deep = new SolidColorBrush(Color.FromRgb((byte)255, (byte)106, (byte)0));
+        private SolidColorBrush colorHeat_Deep = new SolidColorBrush(Color.FromRgb(255, 106, 0));
 
         /// <summary>
         /// 自定义颜色
         /// </summary>
-        private SolidColorBrush colorHeat_Shallow = new SolidColorBrush(Color.FromRgb((byte)255, (byte)196, (byte)0));
+        private SolidColorBrush colorHeat_Shallow = new SolidColorBrush(Color.FromRgb(255, 196, 0));
 
         SystemParameter_DAL systemParameter_DAL = SystemParameter_DAL.Instance;
 
