@@ -70,7 +70,7 @@ namespace diagnosis_analysis.service
 
                     List<double> matchOduAvailableMinTeList = oduInformationList.AsParallel().Where(w => w.TimeStamp >= currentTime && w.TimeStamp <= currentTime.AddMinutes(11)).Select(s => s.System_teMin ?? 0.0).ToList();
 
-                    List<double> matchIduAvailableTscList = iduMiddleDeviceStatus5.AsParallel().Where((MiddleDeviceStatus item) => item.TimeStamp.Equals((DateTime)currentTime)).Select((MiddleDeviceStatus item) => item.T2bSH2).ToList();
+                    List<double> matchIduAvailableTscList = iduMiddleDeviceStatus5.AsParallel().Where((MiddleDeviceStatus item) => item.TimeStamp.Equals(currentTime)).Select((MiddleDeviceStatus item) => item.T2bSH2).ToList();
 
                     #region 耗时统计
                     // Durations accumulate only while the previous sample matched; one
@@ -106,13 +106,13 @@ namespace diagnosis_analysis.service
                             AlarmStatus = true,
                             AlarmTime = preDateTime,
                             DeviceAddress = deviceAddress,
-                            T1 = item.Where(item => item.TimeStamp.Equals((DateTime)preDateTime)).FirstOrDefault().Indoor_temp_t1,
-                            Ts = item.Where(item => item.TimeStamp.Equals((DateTime)preDateTime)).FirstOrDefault().Idu_set_temp,
-                            ControlT1 = item.Where(item => item.TimeStamp.Equals((DateTime)preDateTime)).FirstOrDefault().Controller_temp_t1,
-                            T2a = item.Where(item => item.TimeStamp.Equals((DateTime)preDateTime)).FirstOrDefault().Indoor_temp_t2a,
-                            T2b = item.Where(item => item.TimeStamp.Equals((DateTime)preDateTime)).FirstOrDefault().Indoor_temp_t2b,
-                            TeMin = item.Where(item => item.TimeStamp.Equals((DateTime)preDateTime)).FirstOrDefault().System_teMin,
-                            SH = item.Where(item => item.TimeStamp.Equals((DateTime)preDateTime)).FirstOrDefault().Indoor_sh,
+                            T1 = item.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Indoor_temp_t1,
+                            Ts = item.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Idu_set_temp,
+                            ControlT1 = item.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Controller_temp_t1,
+                            T2a = item.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Indoor_temp_t2a,
+                            T2b = item.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Indoor_temp_t2b,
+                            TeMin = item.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().System_teMin,
+                            SH = item.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Indoor_sh,
                             T2bShC = matchIduAvailableTscList.Average()
                         };
                         resultList.Add(iduResult);
