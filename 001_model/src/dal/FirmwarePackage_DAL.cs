@@ -118,8 +118,7 @@ namespace dal
             try
             {
                 string strSql = "select * from FirmwarePackage";
-                List<FirmwarePackageEntity> data = EntityReaderHelper.GetEntities<FirmwarePackageEntity>(SQLiteHelper.ConfigDb.GetTable(strSql));
-                return data;
+                return EntityReaderHelper.GetEntities<FirmwarePackageEntity>(SQLiteHelper.ConfigDb.GetTable(strSql));
             }
             catch (Exception ex)
             {

@@ -326,8 +326,7 @@ namespace dal
             try
             {
                 string strQuery = string.Format("SELECT fields,command FROM SystemParameter WHERE chartVisible = 1 and protocolVersion = {0}", SystemInfo.Instance.ProtocolVersion.ToInt());
-                var dataTable = SQLiteHelper.ConfigDb.GetTable(strQuery);
-                return dataTable;
+                return SQLiteHelper.ConfigDb.GetTable(strQuery);
             }
             catch (Exception)
             {
@@ -343,8 +342,7 @@ namespace dal
             try
             {
                 string strQuery = string.Format("SELECT fields,command FROM ODUParameter WHERE chartVisible = 1 and protocolVersion = {0}", SystemInfo.Instance.ProtocolVersion.ToInt());
-                var dataTable = SQLiteHelper.ConfigDb.GetTable(strQuery);
-                return dataTable;
+                return SQLiteHelper.ConfigDb.GetTable(strQuery);
             }
             catch (Exception)
             {
@@ -360,8 +358,7 @@ namespace dal
             try
             {
                 string strQuery = string.Format("SELECT fields,command FROM IDUParameter WHERE chartVisible = 1 and protocolVersion = {0}", SystemInfo.Instance.ProtocolVersion.ToInt());
-                var dataTable = SQLiteHelper.ConfigDb.GetTable(strQuery);
-                return dataTable;
+                return SQLiteHelper.ConfigDb.GetTable(strQuery);
             }
             catch (Exception)
             {
@@ -377,8 +374,7 @@ namespace dal
             try
             {
                 string strQuery = string.Format("SELECT fields,command FROM MsParameter WHERE chartVisible = 1 and protocolVersion = {0}", SystemInfo.Instance.ProtocolVersion.ToInt());
-                var dataTable = SQLiteHelper.ConfigDb.GetTable(strQuery);
-                return dataTable;
+                return SQLiteHelper.ConfigDb.GetTable(strQuery);
             }
             catch (Exception)
             {
@@ -394,8 +390,7 @@ namespace dal
             try
             {
                 string strQuery = string.Format("SELECT fields,command FROM ChoppingDeviceParameter WHERE chartVisible = 1 and protocolVersion = {0}", SystemInfo.Instance.ProtocolVersion.ToInt());
-                var dataTable = SQLiteHelper.ConfigDb.GetTable(strQuery);
-                return dataTable;
+                return SQLiteHelper.ConfigDb.GetTable(strQuery);
             }
             catch (Exception)
             {
