@@ -294,8 +294,7 @@ namespace diagnosis_analysis.service
 			TimeSpan timeSpanStart = new TimeSpan(dateStart.Ticks);
 			TimeSpan timeSpanEnd = new TimeSpan(dateEnd.Ticks);
 			TimeSpan ts = timeSpanStart.Subtract(timeSpanEnd).Duration();
-			double disparity = ts.TotalMinutes;
-			return disparity;
+			return ts.TotalMinutes;
 		}
 		public class MatchRequirementDataTime
 		{

@@ -18,8 +18,7 @@ namespace diagnosis_analysis.service
             // give 30 either way, and equal times give 0.
             TimeSpan ts3 = ts1.Subtract(ts2).Duration();
             // TotalMinutes keeps the fraction, so 90 seconds apart gives 1.5, not 1.
-            double datedifferencetotalminutes = ts3.TotalMinutes;
-            return datedifferencetotalminutes;
+            return ts3.TotalMinutes;
         }
 
         /// <summary>
