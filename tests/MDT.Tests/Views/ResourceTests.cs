@@ -23,13 +23,13 @@ namespace MDT.Tests.Views
         [Fact]
         public void PackUrisNameFilesAndLookedUpKeysAreDefined()
         {
-            string root = RepoRoot(), front = Path.Combine(root, "002_frontend");
-            var code = new[] { "001_model", "002_frontend", "004_diagnosisanalysis" }
+            string root = RepoRoot(), front = Path.Combine(root, "frontend");
+            var code = new[] { "model", "frontend", "diagnosis_analysis" }
                 .SelectMany(p => Directory.GetFiles(Path.Combine(root, p, "src"), "*.cs", SearchOption.AllDirectories)).ToList();
             var xaml = Directory.GetFiles(front, "*.xaml", SearchOption.AllDirectories).Where(f => !f.Contains("/obj/") && !f.Contains("/bin/")).ToList();
             var missing = new List<string>();
             // The file stem is LanguageEnum's member name in lower case.
-            var languages = Matches(new[] { Path.Combine(root, "001_model/src/model/LanguageEnum.cs") }, @"(?m)^\s*([A-Z]{2})\b").Select(l => l.ToLower()).ToList();
+            var languages = Matches(new[] { Path.Combine(root, "model/src/model/LanguageEnum.cs") }, @"(?m)^\s*([A-Z]{2})\b").Select(l => l.ToLower()).ToList();
             Assert.NotEmpty(languages);
 
             // SystemCommon.SetLanguageResources: each kind in each language (the XAML keeps its path below src/), and what those dictionaries merge in.
@@ -43,14 +43,14 @@ namespace MDT.Tests.Views
                 }
 
             // Images the XAML names by pack path are Resource items of the project.
-            var resources = new HashSet<string>(Matches(new[] { Path.Combine(front, "002_frontend.csproj") }, @"<Resource Include=""([^""]+)""").SelectMany(r => r.Split(';')));
+            var resources = new HashSet<string>(Matches(new[] { Path.Combine(front, "frontend.csproj") }, @"<Resource Include=""([^""]+)""").SelectMany(r => r.Split(';')));
             missing.AddRange(Matches(xaml, @"Source=""/([^""]+)""").Where(p => !resources.Contains("src/" + p)));
 
             var defined = new HashSet<string>(Matches(xaml, @"x:Key=""([^""]+)"""));
             missing.AddRange(Matches(code, @"(?<!Try)FindResource\(""([^""]+)""\)").Concat(Matches(xaml, @"\{(?:Static|Dynamic)Resource\s+([^}\s]+)\}"))
                 .Where(k => !defined.Contains(k)));
 
-            var seed = new[] { Path.Combine(root, "001_model/Config/ConfigDb.seed.sql") };
+            var seed = new[] { Path.Combine(root, "model/Config/ConfigDb.seed.sql") };
             foreach (var lang in new[] { "zh", "en" })
             {
                 var texts = new HashSet<string>(Matches(xaml.Where(f => Path.GetFileNameWithoutExtension(f).EndsWith(lang) && f.Contains("LanguagePackage")), @"x:Key=""([^""]+)"""));
