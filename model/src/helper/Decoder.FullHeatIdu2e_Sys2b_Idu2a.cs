@@ -35,7 +35,7 @@ namespace helper
             }
             // The end marker is checked before any field is read, so a truncated or shifted frame
             // yields null rather than a half-filled record.
-            if (response_2e_1[LEN - 1] != 0x55)
+            if (response_2e_1[LEN - 1] != constant.CommandConstants.TailCode)
             {
                 return null;
             }
@@ -517,7 +517,7 @@ namespace helper
             {
                 return null;
             }
-            if (response_2b[LEN - 1] != 0x55)
+            if (response_2b[LEN - 1] != constant.CommandConstants.TailCode)
             {
                 return null;
             }
@@ -572,7 +572,7 @@ namespace helper
             }
 
             int LEN = response_2a_0[6] + 10;
-            if (response_2a_0.Length < LEN || response_2a_0[LEN - 1] != 0x55)
+            if (response_2a_0.Length < LEN || response_2a_0[LEN - 1] != constant.CommandConstants.TailCode)
             {
                 return null;
             }
@@ -622,7 +622,7 @@ namespace helper
             }
 
             int LEN = response_2a_2[6] + 10;
-            if (response_2a_2.Length < LEN || response_2a_2[LEN - 1] != 0x55)
+            if (response_2a_2.Length < LEN || response_2a_2[LEN - 1] != constant.CommandConstants.TailCode)
             {
                 return null;
             }

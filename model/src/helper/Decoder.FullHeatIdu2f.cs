@@ -37,7 +37,7 @@ namespace helper
                 int frameLength = response_2f_0[6] + 10;//总长度
                 // Frames that are shorter than their declared length, or that do not end in 0x55,
                 // are not decoded, so data stays null and the method returns null.
-                if (response_2f_0.Length >= frameLength && response_2f_0[frameLength - 1] == 0x55)
+                if (response_2f_0.Length >= frameLength && response_2f_0[frameLength - 1] == constant.CommandConstants.TailCode)
                 {
                     int major_cmd = response_2f_0[1];
                     int subcmd = response_2f_0[7];

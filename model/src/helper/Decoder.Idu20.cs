@@ -32,7 +32,7 @@ namespace helper
             {
                 // The last byte of the frame must be the 0x55 end marker. If it is not, the frame
                 // is treated as malformed and the method returns null.
-                if (response_20_0[page_length - 1] == 0x55)
+                if (response_20_0[page_length - 1] == constant.CommandConstants.TailCode)
                 {
                     // Only a reply from device type 0x20 carrying parameter page 0 is decoded. Any
                     // other type or page returns null, the same result as a short frame. Index 7
@@ -470,7 +470,7 @@ namespace helper
             int page_length = response_20_0[6] + 10;
             if (response_20_0.Length >= page_length)
             {
-                if (response_20_0[page_length - 1] == 0x55)
+                if (response_20_0[page_length - 1] == constant.CommandConstants.TailCode)
                 {
                     int tar_dev_type = response_20_0[1];
                     int para_page_num = response_20_0[7];

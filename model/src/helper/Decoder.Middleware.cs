@@ -28,7 +28,7 @@ namespace helper
             var pakageLength = response[6] + 10;
             // Extra trailing bytes are accepted, but a frame shorter than its declared length, or
             // one not ending in 0x55, yields null.
-            if (response.Length >= pakageLength && response[pakageLength - 1] == 0x55)
+            if (response.Length >= pakageLength && response[pakageLength - 1] == constant.CommandConstants.TailCode)
             {
                 var fun_code = response[1];
                 // The high nibble of byte 5 is the sender's device type. Byte 7 is read only after
@@ -343,7 +343,7 @@ namespace helper
                 return null;
             }
             var pakageLength = response[6] + 10;
-            if (response.Length >= pakageLength && response[pakageLength - 1] == 0x55)
+            if (response.Length >= pakageLength && response[pakageLength - 1] == constant.CommandConstants.TailCode)
             {
                 var fun_code = response[1];
                 var tp_id = response[5] >> 4;
@@ -644,7 +644,7 @@ namespace helper
                 return null;
             }
             var pakageLength = response_2f_0[6] + 10;
-            if (response_2f_0.Length >= pakageLength && response_2f_0[pakageLength - 1] == 0x55)
+            if (response_2f_0.Length >= pakageLength && response_2f_0[pakageLength - 1] == constant.CommandConstants.TailCode)
             {
                 var fun_code_1 = response_2f_0[1];
                 var page_1 = response_2f_0[7];

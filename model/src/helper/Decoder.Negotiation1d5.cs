@@ -23,7 +23,7 @@ namespace helper
 
             //按实际的停止符的位置进行判断
             var stopIdx = response_1d_5[6] + 10;
-            if (response_1d_5.Length < stopIdx || response_1d_5[stopIdx - 1] != 0x55)
+            if (response_1d_5.Length < stopIdx || response_1d_5[stopIdx - 1] != constant.CommandConstants.TailCode)
             {
                 return null;
             }

@@ -24,7 +24,7 @@ namespace helper
             int respond_len = response_75_0[6] + 10;
             // respond_len is at least 10, so passing this check also makes index 7 and the header
             // bytes readable. A page length of 64 means a 74-byte frame with 0x55 at index 73.
-            if (response_75_0.Length >= respond_len && response_75_0[respond_len - 1] == 0x55)
+            if (response_75_0.Length >= respond_len && response_75_0[respond_len - 1] == constant.CommandConstants.TailCode)
             {
                 // Index 0 is never read. Index 1 holds the command, and indices 2..5 hold the
                 // target and source addresses.
@@ -242,7 +242,7 @@ namespace helper
             }
             // Total frame length is page length + 10, and the frame must end with 0x55.
             int respond_len = response_76_0[6] + 10;
-            if (response_76_0.Length >= respond_len && response_76_0[respond_len - 1] == 0x55)
+            if (response_76_0.Length >= respond_len && response_76_0[respond_len - 1] == constant.CommandConstants.TailCode)
             {
                 int command = response_76_0[1];      //命令
                 int parameter_page = response_76_0[7];     //功能页
@@ -380,7 +380,7 @@ namespace helper
             }
             // Same framing as the other decoders: page length + 10 bytes, ending in 0x55.
             int respond_len = response_7a_0[6] + 10;
-            if (response_7a_0.Length >= respond_len && response_7a_0[respond_len - 1] == 0x55)
+            if (response_7a_0.Length >= respond_len && response_7a_0[respond_len - 1] == constant.CommandConstants.TailCode)
             {
                 int command = response_7a_0[1];      //命令
                 int parameter_page = response_7a_0[7];     //功能页

@@ -32,7 +32,7 @@ namespace helper
 
             // The last byte of the expected frame must be the 0x55 end marker. With page length
             // 48, byte 57 is checked, and any bytes after it are not examined.
-            if (response_7a_1[response_7a_1_expectedLength - 1] != 0x55)
+            if (response_7a_1[response_7a_1_expectedLength - 1] != constant.CommandConstants.TailCode)
                 return null;
 
             int device_code = response_7a_1[1];
@@ -288,7 +288,7 @@ namespace helper
 
             // Both the length and the 0x55 trailer must match, or null is returned. Unlike the
             // 7a-1 decoder, the checks are combined here.
-            if (response_7a_2_0.Length >= response_7a_2_0_expectedLength && response_7a_2_0[response_7a_2_0_expectedLength - 1] == 0x55)
+            if (response_7a_2_0.Length >= response_7a_2_0_expectedLength && response_7a_2_0[response_7a_2_0_expectedLength - 1] == constant.CommandConstants.TailCode)
             {
                 int deviceType = response_7a_2_0[1];
 
@@ -431,7 +431,7 @@ namespace helper
             // layouts.
             int page_lengthic = response_7a_A6[6];
 
-            if (response_7a_A6.Length >= response_7a_A6_expectedLength && response_7a_A6[response_7a_A6_expectedLength - 1] == 0x55)
+            if (response_7a_A6.Length >= response_7a_A6_expectedLength && response_7a_A6[response_7a_A6_expectedLength - 1] == constant.CommandConstants.TailCode)
             {
                 int deviceType = response_7a_A6[1];
                 int parameterPage = response_7a_A6[7];
@@ -512,7 +512,7 @@ namespace helper
             int response_7a_A6_expectedLength = page_length + 10;
             int page_lengthic = response_7a_A6[6];
 
-            if (response_7a_A6.Length >= response_7a_A6_expectedLength && response_7a_A6[response_7a_A6_expectedLength - 1] == 0x55)
+            if (response_7a_A6.Length >= response_7a_A6_expectedLength && response_7a_A6[response_7a_A6_expectedLength - 1] == constant.CommandConstants.TailCode)
             {
                 int deviceType = response_7a_A6[1];
                 int parameterPage = response_7a_A6[7];
@@ -569,7 +569,7 @@ namespace helper
 
             int response_7a_200_expectedLength = page_length + 10;
 
-            if (response_7a_200.Length >= response_7a_200_expectedLength && response_7a_200[response_7a_200_expectedLength - 1] == 0x55)
+            if (response_7a_200.Length >= response_7a_200_expectedLength && response_7a_200[response_7a_200_expectedLength - 1] == constant.CommandConstants.TailCode)
             {
                 int deviceType = response_7a_200[1];
 

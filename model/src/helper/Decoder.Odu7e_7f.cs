@@ -22,7 +22,7 @@ namespace helper
             //获得总字节长度
             int total_length = response_7e_1[6] + 10;
             //根据总长度判断报文完整性
-            if (response_7e_1.Length >= total_length && response_7e_1[total_length - 1] == 0x55)
+            if (response_7e_1.Length >= total_length && response_7e_1[total_length - 1] == constant.CommandConstants.TailCode)
             {
                 //当前报文功能号
                 int func_num = response_7e_1[1];
@@ -440,7 +440,7 @@ namespace helper
             //获得总字节长度
             int total_length = response_7f_0[6] + 10;
             //根据总长度判断报文完整性
-            if (response_7f_0.Length >= total_length && response_7f_0[total_length - 1] == 0x55)
+            if (response_7f_0.Length >= total_length && response_7f_0[total_length - 1] == constant.CommandConstants.TailCode)
             {
                 //当前报文功能号
                 int func_num = response_7f_0[1];

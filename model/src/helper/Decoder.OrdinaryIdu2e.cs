@@ -18,7 +18,7 @@ namespace helper
         int message_end = response_2e_1[6] + 10;
         // This passing means the array holds at least byte6 + 10 bytes, so never fewer than 10.
         // Index 7 and every field index up to byte6 + 6 read below are therefore within bounds.
-        if (message_end > response_2e_1.Length || response_2e_1[message_end - 1] != 0x55)
+        if (message_end > response_2e_1.Length || response_2e_1[message_end - 1] != constant.CommandConstants.TailCode)
              return null;
         // Byte 1 holds the device type. Byte 7 holds the page number.
         int device_type = response_2e_1[1];

@@ -25,7 +25,7 @@ namespace helper
             // and its last byte must be 0x55. For example, a page length of 48 needs at least 58
             // bytes with 0x55 at index 57. Shorter or unterminated frames give null.
             int len = response_70_0[6] + 10;
-            if (response_70_0.Length >= len && response_70_0[len - 1] == 0x55)
+            if (response_70_0.Length >= len && response_70_0[len - 1] == constant.CommandConstants.TailCode)
             {
                 // Byte 1 is the function code and byte 7 the parameter page; both must match
                 // before any field is filled.
@@ -274,7 +274,7 @@ namespace helper
             if (response_70_2 == null || response_70_2.Length < 7)
                 return null;
             int len = response_70_2[6] + 10;
-            if (response_70_2.Length >= len && response_70_2[len - 1] == 0x55)
+            if (response_70_2.Length >= len && response_70_2[len - 1] == constant.CommandConstants.TailCode)
             {
                 int Fun_Code = response_70_2[1];
                 int Parameter_Page = response_70_2[7];
@@ -348,7 +348,7 @@ namespace helper
             if (response_70_200 == null || response_70_200.Length < 7)
                 return null;
             int len = response_70_200[6] + 10;
-            if (response_70_200.Length >= len && response_70_200[len - 1] == 0x55)
+            if (response_70_200.Length >= len && response_70_200[len - 1] == constant.CommandConstants.TailCode)
             {
                 int Fun_Code = response_70_200[1];
                 int Parameter_Page = response_70_200[7];
@@ -511,7 +511,7 @@ namespace helper
             if (response_71_0 == null || response_71_0.Length < 7)
                 return null;
             int len = response_71_0[6] + 10;
-            if (response_71_0.Length >= len && response_71_0[len - 1] == 0x55)
+            if (response_71_0.Length >= len && response_71_0[len - 1] == constant.CommandConstants.TailCode)
             {
                 int Fun_Code = response_71_0[1];
                 int Parameter_Page = response_71_0[7];
