@@ -161,7 +161,7 @@ namespace backend.service
                     // Thread.Abort ends the send thread, which otherwise loops forever.
                     sendThread?.Abort();
                     ClearReceiveQueue();
-                    lock (sendQueryQueue) { sendQueryQueue.Clear(); }
+                    DisposeSendQueue();
                     Array.Clear(receive_buffer, 0, receive_buffer.Length);
                     Array.Clear(raw_buffer, 0, raw_buffer.Length);
 
@@ -215,7 +215,7 @@ namespace backend.service
                 // The query queue is dropped too, so replies to queries already sent are the only
                 // ones that can still arrive, and they are then discarded along with the OS
                 // buffers.
-                lock (sendQueryQueue) { sendQueryQueue.Clear(); }
+                DisposeSendQueue();
                 ClearReceiveQueue();
 
                 if (serialPort != null)
@@ -250,7 +250,7 @@ namespace backend.service
                 log.InfoFormat("Start to open the serial port connection with the serial prot {0} and baudrate {1}.", serialPortConfig.PortName, serialPortConfig.BaudRate);
 
                 receivedCount = 0;
-                lock (sendQueryQueue) { sendQueryQueue.Clear(); }
+                DisposeSendQueue();
 
                 ClearReceiveQueue();
 
@@ -277,7 +277,7 @@ namespace backend.service
                     if (!isModbus)
                     {
                         sendThread?.Abort();
-                        lock (sendQueryQueue) { sendQueryQueue.Clear(); }
+                        DisposeSendQueue();
                         sendThread = new Thread(SendCommandThread);
                         sendThread.Start();
                     }
@@ -541,7 +541,7 @@ namespace backend.service
 
                     Delay(delayTime);
                     ClearReceiveQueue();
-                    lock (sendQueryQueue) { sendQueryQueue.Clear(); }
+                    DisposeSendQueue();
                     Thread.Sleep(100);
                 }
                 else if (sendControlQueue.Count > 0)
@@ -573,7 +573,7 @@ namespace backend.service
                         ConnectionStausAction?.Invoke(serialPort?.PortName, false);
                     }
                     Delay(delayTime);
-                    lock (sendQueryQueue) { sendQueryQueue.Clear(); }
+                    DisposeSendQueue();
                     Thread.Sleep(100);
                 }
                 else
