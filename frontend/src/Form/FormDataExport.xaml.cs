@@ -156,7 +156,6 @@ namespace frontend.Form
                             case ProtocolVersionEnum.R134A:
                                 break;
                         }
-                        handler.MonitorDeviceServiceImpl.Instance.MonitorDeviceService.SetSaveDataStatus(false);
                     });
                 }
 
