@@ -68,8 +68,9 @@ namespace diagnosis_analysis.service
                 List<double> oduDeltaTeminList = group.Select(s => (s.Odu_tg ?? 0) - (s.System_teMin ?? 0)).ToList();
 
                 // Only rows with a running compressor are kept.
-                List<double> iduT71Temps = group.Where(item => item.Odu_compressor1_speed > 0 || item.Odu_compressor2_speed > 0).Select(s => (s.Odu_t71 ?? 0) - (s.System_teMin ?? 0)).ToList();
-                List<double> iduT72Temps = group.Where(item => item.Odu_compressor1_speed > 0 || item.Odu_compressor2_speed > 0).Select(s => (s.Odu_t72 ?? 0) - (s.System_teMin ?? 0)).ToList();
+                var runningRows = group.Where(item => item.Odu_compressor1_speed > 0 || item.Odu_compressor2_speed > 0).ToList();
+                List<double> iduT71Temps = runningRows.Select(s => (s.Odu_t71 ?? 0) - (s.System_teMin ?? 0)).ToList();
+                List<double> iduT72Temps = runningRows.Select(s => (s.Odu_t72 ?? 0) - (s.System_teMin ?? 0)).ToList();
 
                 // Because of the second clause, compressor 1 must be running (min > 0), whatever
                 // the first "or" allows. A stopped compressor 2 has a spread of 0 and passes its
