@@ -86,17 +86,21 @@ namespace MDT.Tests.Serial
                 v4.StopTxThread();
             }
         }
+        // E0 reply of system 0: ODU 0 online, environment byte 90 => 20 ℃; L=8, checksum over 1..14.
+        private static byte[] V6E0ReplyOdu0Online()
+        {
+            var r = new byte[] { 0xAA, 0xE0, 0x00, 0x80, 0x80, 0x00, 8, 0, 0x01, 0, 0, 0, 37, 0, 90, 0, 0x55 };
+            r[15] = Unit.Sum(r, 1, 14);
+            return r;
+        }
         [Fact]
         public void V6_ProbeAndPollE0_FillsSystemViewAndRecording()
         {
             SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V6;
-            // E0 reply of system 0: ODU 0 online, environment byte 90 => 20 ℃; L=8, checksum over 1..14.
             var unit = Unit.Use(q =>
             {
                 if (q[2] != 0xE0) return null;
-                var r = new byte[] { 0xAA, 0xE0, 0x00, 0x80, 0x80, 0x00, 8, 0, 0x01, 0, 0, 0, 37, 0, 90, 0, 0x55 };
-                r[15] = Unit.Sum(r, 1, 14);
-                return r;
+                return V6E0ReplyOdu0Online();
             });
             var v6 = V6MonitorDeviceHandler.Instance;
             MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = v6;
@@ -160,14 +164,12 @@ namespace MDT.Tests.Serial
         {
             SystemInfo.Instance.ProtocolVersion = ProtocolVersionEnum.V6;
             bool answer = false;
-            // The E0 reply of the V6 test above (ODU 0 online), sent 100 ms after the query.
+            // The E0 reply, sent 100 ms after the query.
             Unit.Use(q =>
             {
                 if (q[2] != 0xE0 || !answer) return null;
                 System.Threading.Thread.Sleep(100);
-                var r = new byte[] { 0xAA, 0xE0, 0x00, 0x80, 0x80, 0x00, 8, 0, 0x01, 0, 0, 0, 37, 0, 90, 0, 0x55 };
-                r[15] = Unit.Sum(r, 1, 14);
-                return r;
+                return V6E0ReplyOdu0Online();
             });
             var v6 = V6MonitorDeviceHandler.Instance;
             MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = v6;
