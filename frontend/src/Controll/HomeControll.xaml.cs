@@ -733,8 +733,8 @@ namespace Controll
 
         /// <summary>
         /// Up/down swing positions are 1..5, with 6 meaning auto. Steps wrap: -1 goes to auto and 7
-        /// goes to 1. This also makes up/down the axis the -/+ buttons act on. Unlike left/right, a
-        /// fixed position here does not clear the auto flag.
+        /// goes to 1. This also makes up/down the axis the -/+ buttons act on. As for left/right, a
+        /// fixed position clears the auto flag.
         /// </summary>
         private void SetUpDownWind(int windSpeed, bool auto = false, bool init = false)
         {
@@ -767,6 +767,7 @@ namespace Controll
             {
                 if (windSpeed >= 1 && windSpeed <= 5)
                 {
+                    curSetAutoUpDownWind = false;
                     curSetUpDownWind = windSpeed;
 
                     WindDirImage.Source = ImageTransition.BitmapToBitmapSource(upDownIconList[windSpeed]);
