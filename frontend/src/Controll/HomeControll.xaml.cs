@@ -1070,22 +1070,23 @@ namespace Controll
                 TxBuffer[6] = (byte)(TxBuffer[6] + 2);
 
                 // An axis that did not change is sent as 15, and an axis in auto is sent as 14.
-                // Both values are written into the cur fields themselves, so the UI state holds 14
-                // or 15 after the send.
-                if (data.SwingAngle == curSetUpDownWind) { curSetUpDownWind = 15; }
-                if (data.LeftRightSwing == curSetLeftRightWind) { curSetLeftRightWind = 15; }
-                if (curSetAutoUpDownWind) { curSetUpDownWind = 14; }
-                if (curSetAutoLeftRightWind) { curSetLeftRightWind = 14; }
+                // These go into local copies, so the UI state and the later units keep the
+                // chosen positions.
+                int upDownToSend = curSetUpDownWind, leftRightToSend = curSetLeftRightWind;
+                if (data.SwingAngle == curSetUpDownWind) { upDownToSend = 15; }
+                if (data.LeftRightSwing == curSetLeftRightWind) { leftRightToSend = 15; }
+                if (curSetAutoUpDownWind) { upDownToSend = 14; }
+                if (curSetAutoLeftRightWind) { leftRightToSend = 14; }
 
                 List<model.DeviceCommandParameterInformation> Airflow_dev_param = model.DeviceParameterConfigHandler.GetDevParamObjList("23_1");
 
                 model.DeviceCommandParameterInformation oDev_param_left_right = Airflow_dev_param.Find(delegate (model.DeviceCommandParameterInformation o) { return o.name == "左右摆风"; });
                 commandParams.Add(oDev_param_left_right);
-                helper.Encoder.GetByteValue(TxBuffer, oDev_param_left_right.valueToSet = curSetLeftRightWind, tx_header_pos + 1, oDev_param_left_right.bitofs, oDev_param_left_right.bitnum);
+                helper.Encoder.GetByteValue(TxBuffer, oDev_param_left_right.valueToSet = leftRightToSend, tx_header_pos + 1, oDev_param_left_right.bitofs, oDev_param_left_right.bitnum);
 
                 model.DeviceCommandParameterInformation oDev_param_ud = Airflow_dev_param.Find(delegate (model.DeviceCommandParameterInformation o) { return o.name == "上下摆风"; });
                 commandParams.Add(oDev_param_ud);
-                helper.Encoder.GetByteValue(TxBuffer, oDev_param_ud.valueToSet = curSetUpDownWind, tx_header_pos + 1, oDev_param_ud.bitofs, oDev_param_ud.bitnum);
+                helper.Encoder.GetByteValue(TxBuffer, oDev_param_ud.valueToSet = upDownToSend, tx_header_pos + 1, oDev_param_ud.bitofs, oDev_param_ud.bitnum);
 
                 len = TxBuffer[6] + 7;
 
