@@ -175,9 +175,8 @@ namespace frontend.Controll
                 {
                     this.Dispatcher.Invoke(() =>
                     {
-                        // MS and CD items share grid_middleware, and CD indexes restart at 0, so
-                        // the first CD item gets the same top margin as the first MS item and the
-                        // rows overlap.
+                        // MS and CD items share grid_middleware, so the CD rows below continue
+                        // after the MS rows.
                         CreateMiddleware(msLists[i], i, DeviceTypeEnum.Ms);
                     });
                 }
@@ -186,7 +185,7 @@ namespace frontend.Controll
                 {
                     this.Dispatcher.Invoke(() =>
                     {
-                        CreateMiddleware(cdLists[i], i, DeviceTypeEnum.ChoppingDevice);
+                        CreateMiddleware(cdLists[i], msLists.Count() + i, DeviceTypeEnum.ChoppingDevice);
                     });
                 }
                 #endregion
