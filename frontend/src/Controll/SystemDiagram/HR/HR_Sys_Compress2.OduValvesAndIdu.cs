@@ -280,7 +280,7 @@ namespace frontend.Controll.SystemDiagram.HR
                 }
 
                 //制冷
-                if(value > 0 && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
+                if(value > 0 && (oduRunmode == SystemDiagramRunmode.制冷 || oduRunmode == SystemDiagramRunmode.主制冷) && (Odu_CompressorSpeed1 > 0 || Odu_CompressorSpeed2 > 0))
                 {
                     // The first two segments are shallow heat and the rest cool; the mixed
                     // directions follow the path on the drawing.
