@@ -66,6 +66,13 @@ namespace helper
                 // Idu_mode is set only when index 12 is present. The branches below that compare
                 // iduMode with 0 or 1 are all skipped for other modes.
                 int iduMode = Convert.ToInt32(ordinary_IDU_2f_0.Idu_mode);
+                if (num4 >= 11)
+                {
+                    ordinary_IDU_2f_0.Idu_power_higher_bit = (response_2f_0[11] & 0x80) >> 7;
+                    // Only the low 6 bits carry the machine mode. Bit 7 is the ninth bit of both
+                    // power values that follow.
+                    ordinary_IDU_2f_0.Set_Idu_machine_mode(iduMode, response_2f_0[11] & 0x3F);
+                }
                 switch (iduMode)
                 {
                     case 0:
@@ -76,13 +83,6 @@ namespace helper
                             return null;
                         }
                         break;
-                }
-                if (num4 >= 11)
-                {
-                    ordinary_IDU_2f_0.Idu_power_higher_bit = (response_2f_0[11] & 0x80) >> 7;
-                    // Only the low 6 bits carry the machine mode. Bit 7 is the ninth bit of both
-                    // power values that follow.
-                    ordinary_IDU_2f_0.Set_Idu_machine_mode(iduMode, response_2f_0[11] & 0x3F);
                 }
                 if (num4 >= 13)
                 {

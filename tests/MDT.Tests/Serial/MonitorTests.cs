@@ -231,6 +231,16 @@ namespace MDT.Tests.Serial
             Assert.Equal(tunnels, fh.Tunnel_count);
         }
 
+        /// <summary>Ordinary 2f page 0: machine mode 13 (byte 11, the full heat exchanger) in Idu_mode 0 to 2 (byte 12) is not an ordinary unit's reply.</summary>
+        [Theory]
+        [InlineData(0, 13, true)]
+        [InlineData(2, 13, true)]
+        [InlineData(0, 12, false)]
+        public void Decoders_Ordinary2f_RejectsTheFullHeatMachineMode(byte mode, byte machineMode, bool rejected)
+        {
+            Assert.Equal(rejected, Decoder.Decoder_Ordinary_IDU_2f_0(Unit.V8(0x2F, 0x01, 0x20, 0x00, 1, 0, 0, machineMode, mode)) == null);
+        }
+
         /// <summary>The packed-decimal currents (7a pages 0 and 1, V6 EA) decode alike where the decimal separator is a comma.</summary>
         [Fact]
         public void Decoders_PackedDecimalCurrents_UnderACommaCulture()
