@@ -196,7 +196,6 @@ namespace diagnosis_analysis.service
                     }
                     preDateTime = currentTime;
                 }
-                break;
             }
 
             Console.WriteLine($"Completed CheckIfSystemPipelinesInconsistent diagnosis analysis with end time {DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss:fff")}");
