@@ -18,19 +18,11 @@ namespace diagnosis_analysis.service
 
             ResultEntity resultEntity = new ResultEntity();
 
-            bool flag = false;
             // Records without an address are dropped. GroupBy keeps the input order inside each
             // group, which the running durations below rely on.
             var groupIduInformation = iduInformationList.Where(iduInformation => iduInformation.IduAddress != null).GroupBy(iduInformation => iduInformation.IduAddress);
             foreach (var keyValue in groupIduInformation)
             {
-                // flag is set before the group is processed, so only the first address group is
-                // examined and the loop stops at the next group.
-                if (flag)
-                {
-                    break;
-                }
-                flag = true;
                 int? address = keyValue.Key;
                 // preDateTime starts at the default DateTime. On the first record both flags are
                 // false, so this value is never added to a duration.
@@ -100,8 +92,8 @@ namespace diagnosis_analysis.service
                             && oduMiddleDSHList.Count > 0 && oduMiddleDSHList.Average() > 30)
                         {
 
-                            // The alarm fields are overwritten on each later match in the group,
-                            // so the result holds the last match found.
+                            // The alarm fields are overwritten on each later match, in this group
+                            // or a later one, so the result holds the last match found.
                             resultEntity.AlarmStatus = true;
                             // The alarm time and readings come from the previous record, the last
                             // one whose conditions fed the durations.

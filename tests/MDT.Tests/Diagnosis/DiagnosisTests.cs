@@ -157,6 +157,21 @@ namespace MDT.Tests.Diagnosis
         }
 
         [Fact]
+        public void PipelineAndStopValveChecksLookAtEveryIndoorUnit()
+        {
+            // Unit 1 stops reporting after 5 minutes, unit 2 reports the whole half hour; rows come in time order.
+            Func<Action<IduInformation>, List<IduInformation>> both = set => Idus(1, 5, set).Concat(Idus(2, 30, set)).OrderBy(i => i.TimeStamp).ToList();
+            var none = new List<SpecialInformation>();
+            Assert.True(V2.CheckIfSystemPipelinesInconsistent(Odus(30), both(i => { i.Indoor_temp_t1 = 20; i.Indoor_temp_t2a = i.Indoor_temp_t2b = 45; }), none).AlarmStatus);
+
+            // Coil close to the room, suction 20 above Temin, discharge superheat 35; a day later, apart from the rows other tests leave.
+            var odu = Odus(30, (m, o) => { o.Odu_t71 = 25; o.Odu_dsh = 35; o.TimeStamp = o.TimeStamp.Value.AddDays(1); });
+            var idu = both(i => { i.Indoor_temp_t1 = 13; i.TimeStamp = i.TimeStamp.Value.AddDays(1); });
+            Assert.Null(V2.CheckIfSystemPipelinesInconsistent(odu, idu, none).AlarmStatus);
+            Assert.True(V2.CheckIfOduStopValveNotOpen(odu, idu, none).AlarmStatus);
+        }
+
+        [Fact]
         public void RealTimeCoolingWithoutAddressedIndoorRowsGivesAResult()
         {
             var result = JObject.Parse(Handler().HandlerCoolingCapacityDiagnosis("[]", JsonConvert.SerializeObject(Odus(30)), "[]"));
@@ -222,5 +237,6 @@ namespace MDT.Tests.Diagnosis
             Assert.True(lacks(1950));
             Assert.Null(lacks(1850));
         }
+
     }
 }
