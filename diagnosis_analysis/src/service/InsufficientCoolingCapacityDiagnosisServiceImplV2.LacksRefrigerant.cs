@@ -277,7 +277,8 @@ namespace diagnosis_analysis.service
                     var oduMatch = new ResultEntity
                     {
                         DeviceAddress = oduAddress,
-                        AlarmStatus = true
+                        AlarmStatus = true,
+                        AlarmTime = oduInformationGroup.Last().TimeStamp
                     };
 
                     oduMatchList.Add(oduMatch);

@@ -218,6 +218,7 @@ namespace diagnosis_analysis.service
                     {
                         DeviceAddress = oduAddress,
                         AlarmStatus = true,
+                        AlarmTime = oduG.Last().TimeStamp
                     });
                 }
             }
@@ -234,8 +235,8 @@ namespace diagnosis_analysis.service
                 if (andMultipleRefrigerantResult.Count == sum)
                 {
                     resultEntity.AlarmStatus = true;
-                    // AlarmTime is never set on the entries added above, so this copies the
-                    // ResultEntity default rather than a reading time.
+                    // Each entry above carries its unit's last reading time in the window, so
+                    // this is the last flagged unit's time.
                     resultEntity.AlarmTime = andMultipleRefrigerantResult.Last().AlarmTime;
                 }
             }

@@ -238,5 +238,18 @@ namespace MDT.Tests.Diagnosis
             Assert.Null(lacks(1850));
         }
 
+        [Fact]
+        public void RefrigerantAlarmsCarryTheLastReadingTime()
+        {
+            var sp = new List<SpecialInformation> { new SpecialInformation { Protocol_version = 1, IduAddress = 1, Idu_exv_type = 2, Idu_run_horse = 5 }, new SpecialInformation { OduAddress = 0 } };
+            var lacks = V2.CheckIfSystemLacksrRefrigerant(Odus(10, (m, o) => { o.Odu_te = -1; o.Odu_tc = 40; o.Odu_tl = 39; }), Idus(1, 10, i => { i.Indoor_sh = 8; i.Electronic_ex = 1950; }), sp);
+            // Te 9 above its target, Tc 20 above T4, Tg at Temin, subcooling 15.
+            var multiple = V2.CheckIfSystemMultipleRefrigerant(Odus(10, (m, o) => { o.Odu_te = 14; o.Odu_tc = 50; }), Idus(1, 10), sp);
+
+            Assert.True(lacks.AlarmStatus);
+            Assert.Equal(T0.AddMinutes(9), lacks.AlarmTime);
+            Assert.True(multiple.AlarmStatus);
+            Assert.Equal(T0.AddMinutes(9), multiple.AlarmTime);
+        }
     }
 }
