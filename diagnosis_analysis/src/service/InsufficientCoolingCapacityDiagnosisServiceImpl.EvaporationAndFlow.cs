@@ -144,12 +144,13 @@ namespace diagnosis_analysis.service
             }
 
             // Alarms are kept only when outdoor cooling was adequate, compared by exact timestamp
-            // equality. When both lists have entries and some match, the result collapses to one
-            // entry per unit with its latest alarm time. Otherwise the result keeps one entry per
-            // alarming sample.
+            // equality. When both lists have entries, alarms at other times are dropped and the
+            // rest collapse to one entry per unit with its latest alarm time. Otherwise the result
+            // keeps one entry per alarming sample.
             if (oduRunCoolEnoughTimeGroup.Count > 0 && iduEvaporationTempHighTimeGroup.Count > 0)
             {
                 iduEvaporationTempHighTimeGroup = iduEvaporationTempHighTimeGroup.Where(item => oduRunCoolEnoughTimeGroup.Select(w => w.TimeStamp).Contains(item.TimeStamp)).ToList();
+                result = result.Where(item => oduRunCoolEnoughTimeGroup.Select(w => w.TimeStamp).Contains(item.AlarmTime)).ToList();
                 if (iduEvaporationTempHighTimeGroup.Count > 0)
                 {
                     result = result.GroupBy(g => g.DeviceAddress).Select(item => new ResultEntity()
@@ -361,6 +362,7 @@ namespace diagnosis_analysis.service
             if (oduRunCoolEnoughTimeGroup.Count > 0 && iduRefrigerantFlowLessTimeGroup.Count > 0)
             {
                 iduRefrigerantFlowLessTimeGroup = iduRefrigerantFlowLessTimeGroup.Where(item => oduRunCoolEnoughTimeGroup.Select(w => w.TimeStamp).Contains(item.TimeStamp)).ToList();
+                result = result.Where(item => oduRunCoolEnoughTimeGroup.Select(w => w.TimeStamp).Contains(item.AlarmTime)).ToList();
                 if (iduRefrigerantFlowLessTimeGroup.Count > 0)
                 {
                     result = result.GroupBy(g => g.DeviceAddress).Select(item => new ResultEntity()

@@ -353,11 +353,12 @@ namespace diagnosis_analysis.service
             }
             if (this.oduRunCoolEnoughTimeGroup.Count > 0 && this.iduFanLowTimeGroup.Count > 0)
             {
-                // Only fan-low times that are also times when the outdoor unit cooled enough are
-                // kept. Per-device results are then collapsed to their latest alarm, but only if
-                // some time survives. If no time survives, or either group is empty, the result
-                // list is returned without being collapsed.
+                // Only fan-low times and results that are also times when the outdoor unit cooled
+                // enough are kept. Per-device results are then collapsed to their latest alarm, but
+                // only if some time survives. If either group is empty, the result list is returned
+                // without being filtered or collapsed.
                 this.iduFanLowTimeGroup = this.iduFanLowTimeGroup.Where(item => this.oduRunCoolEnoughTimeGroup.Select(w => w.TimeStamp).Contains(item.TimeStamp)).ToList();
+                resultList = resultList.Where(item => this.oduRunCoolEnoughTimeGroup.Select(w => w.TimeStamp).Contains(item.AlarmTime)).ToList();
                 if (this.iduFanLowTimeGroup.Count > 0)
                 {
                     resultList = resultList.GroupBy(g => g.DeviceAddress)
