@@ -111,8 +111,8 @@ namespace diagnosis_analysis.service
                         //  上述都滿足，該時間點之運轉室內機（以 idu_onoff = 1 && idu_need_power = 1 && (idu_run_mode = 2 || idu_run_mode = 6)），idu_run_horse 的加總 > 室外機 odu_run_horse 加總 * 0.8
                         if ((odu_compressor1_speed.Count > 0 && odu_compressor1_speed.Max() > 0 && (odu_compressor1_speed.Min() / odu_compressor1_speed.Max()) > 0.8) || (odu_compressor1_speed.Min() == 0 && odu_compressor1_speed.Max() == 0))
                             if ((odu_compressor2_speed.Count > 0 && odu_compressor2_speed.Max() > 0 && (odu_compressor2_speed.Min() / odu_compressor2_speed.Max()) > 0.8) || (odu_compressor2_speed.Min() == 0 && odu_compressor2_speed.Max() == 0))
-                                if ((odu_fan_speed_1.Count > 0 && odu_fan_speed_1.Max() > 0 && (odu_fan_speed_1.Min() / odu_fan_speed_1.Max()) > 0.9) || ((odu_fan_speed_1.Min() == 0 || odu_fan_speed_1.Max() == 0)))
-                                    if ((odu_fan_speed_2.Count > 0 && odu_fan_speed_2.Max() > 0 && (odu_fan_speed_2.Min() / odu_fan_speed_2.Max()) > 0.9) || ((odu_fan_speed_2.Min() == 0 || odu_fan_speed_2.Max() == 0)))
+                                if ((odu_fan_speed_1.Count > 0 && odu_fan_speed_1.Max() > 0 && (odu_fan_speed_1.Min() / odu_fan_speed_1.Max()) > 0.9) || ((odu_fan_speed_1.Min() == 0 && odu_fan_speed_1.Max() == 0)))
+                                    if ((odu_fan_speed_2.Count > 0 && odu_fan_speed_2.Max() > 0 && (odu_fan_speed_2.Min() / odu_fan_speed_2.Max()) > 0.9) || ((odu_fan_speed_2.Min() == 0 && odu_fan_speed_2.Max() == 0)))
                                         if ((odu_tcList.Count > 0 && (odu_tcList.Max() - odu_tcList.Min()) < 5) && (odu_te.Count > 0 && (odu_te.Max() - odu_te.Min()) < 5) && (odu_t7c_max.Count > 0 && (odu_t7c_max.Max() - odu_t7c_max.Min()) < 10) && (odu_tlList.Count > 0 && (odu_tlList.Max() - odu_tlList.Min()) < 5) && (system_t2bAvgList.Count > 0 && (system_t2bAvgList.Max() - system_t2bAvgList.Min()) < 3))
                                             if (matchIduRunHorse.HasValue && matchIduRunHorse > totalRunOduHorse * 0.8)
                                             {
