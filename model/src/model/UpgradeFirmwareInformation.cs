@@ -112,7 +112,7 @@ namespace model
                         // so chunks over 247 bytes wrap around when cast. frameSize must not be
                         // null for this code.
                         upgradeCommandInformation.DataSize = (byte)(8 + frameSize.Length);  // 数据区字节数
-                        upgradeCommandInformation.LengthOfMessage = (byte)(18 + frameSize.Length); // 包含包头、校验的总长度
+                        upgradeCommandInformation.LengthOfMessage = 18 + frameSize.Length; // 包含包头、校验的总长度
                         upgradeCommandInformation.LengthOfReceiveMessage = 18;
 
                         // Convert.ToUInt16 throws if frameNum is negative or above 65535. The

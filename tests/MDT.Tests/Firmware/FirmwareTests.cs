@@ -140,6 +140,18 @@ namespace MDT.Tests.Firmware
             };
         }
 
+        /// <summary>A data frame (0x02) for a chunk length the start reply may ask for, within the 247-byte limit.</summary>
+        [Fact]
+        public void DataFrame_ForA240ByteChunkCarriesTheWholeChunk()
+        {
+            var chunk = Enumerable.Range(0, 240).Select(i => (byte)i).ToArray();
+            var firmware = new FirmwareInformation { Unit_main_type = 1, Unit_sub_type = 2 };
+            var info = UpgradeCommandInformation.BuildUpgradeCommandInformation(ref firmware, 0, 0x81, 0x02, 5, chunk);
+            var images = new Dictionary<int, SortedDictionary<int, byte[]>>();
+            Assert.NotNull(UpgradingUnit(images)(helper.Encoder.BuildUpgradeCommand(ref info).UpgradeCommandBuffer));
+            Assert.Equal(chunk, images[0x81][5]);
+        }
+
         [Fact]
         public void TaskDetails_OneRowPerDeviceIsKeptAndARerunReplacesThatDevicesRow()
         {
