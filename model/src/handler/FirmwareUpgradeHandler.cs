@@ -670,8 +670,8 @@ namespace handler
                                 var upgradeProtocol = queueEntity.UpgradeProtocol;
                                 var upgradeProgress = queueEntity.UpgradeProgress;
                                 log.InfoFormat("The upgradeProtocol {0} and upgradeProgress {1}", upgradeProtocol, upgradeProgress);
-                                // The seamless request (0x14) is sent only on protocol 1. Its
-                                // result is not used to decide whether the start stage runs.
+                                // The seamless request (0x14) is sent only on protocol 1, and
+                                // there the start stage runs only if it succeeded.
                                 if (request_result && upgradeProtocol == 1)//如果连接请求成功，且协议支持新协议，则发送无感请求连接命令
                                 {
                                     log.Info("when upgrade protocol is new, need send seamless upgrade request.");
@@ -680,7 +680,7 @@ namespace handler
                                 // Default data frame length. The start response can replace it
                                 // with the length the device reports.
                                 int _load_firmware_frame_length = 224;//载入帧长度
-                                if (request_result)
+                                if (request_result && (upgradeProtocol != 1 || request_type_result))
                                 {
                                     //2、发送加载启动命令-----失败超时重试
                                     start_result = UpgradeStart(queueEntity, firmware, queueEntity.IsBroadcast, ref _load_firmware_frame_length);

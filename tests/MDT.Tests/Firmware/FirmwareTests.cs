@@ -23,6 +23,7 @@ namespace MDT.Tests.Firmware
         public void Dispose() => Unit.Restore();
 
         private const int BadUnit = 0x82;
+        private const int RefusingUnit = 0x83;
 
         private static uint Crc32(byte[] data)
         {
@@ -72,14 +73,14 @@ namespace MDT.Tests.Firmware
         }
 
         /// <summary>An immediate single-device task with its detail row, as FormCreateTask stores it.</summary>
-        private static FirmwareUpgradeTaskEntity AddTask(FirmwarePackageEntity package, int device)
+        private static FirmwareUpgradeTaskEntity AddTask(FirmwarePackageEntity package, int device, int protocol = 0)
         {
             var task = new FirmwareUpgradeTaskEntity
             {
                 Uid = Guid.NewGuid().ToString("N").Substring(0, 10).ToUpper(),
                 TaskName = "t" + device, Versions = package.Versions, Period = 99, TaskStatus = 0, TaskType = 0,
                 PackagesUid = package.Uid, MainType = package.Main_Type, SubType = package.Sub_Type,
-                IsBroadcast = 0, SystemAddress = 0, DeviceAddress = device, Enabled = 1,
+                IsBroadcast = 0, SystemAddress = 0, DeviceAddress = device, Enabled = 1, UpgradeProtocol = protocol,
                 CreateDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), ModeType = FirmwareUpgradeModeTypeEnum.本地模式,
             };
             var detail = new FirmwareUpgradeTaskDetailEntity
@@ -93,7 +94,8 @@ namespace MDT.Tests.Firmware
 
         /// <summary>
         /// The unit: checks each 0x41 frame's CRC-16, collects the image frames and answers every
-        /// sub-command; the unit at BadUnit reports a CRC32 other than the image's.
+        /// sub-command; the unit at BadUnit reports a CRC32 other than the image's, and the seamless
+        /// request (0x14, protocol 1) is refused (0x94) with error 0x03.
         /// </summary>
         private static Func<byte[], byte[]> UpgradingUnit(Dictionary<int, SortedDictionary<int, byte[]>> images)
         {
@@ -118,10 +120,11 @@ namespace MDT.Tests.Firmware
                         break;
                     case 0x05: data = new byte[] { 0 }; break;
                     case 0x04: case 0x0D: data = new byte[0]; break;
+                    case 0x14: data = new byte[] { 3 }; break;
                     default: return null;
                 }
                 var r = new byte[15 + data.Length];
-                r[0] = 0xAA; r[1] = 0x41; r[2] = 0x80; r[4] = f[2]; r[5] = f[3]; r[6] = (byte)(data.Length + 5); r[7] = f[7];
+                r[0] = 0xAA; r[1] = 0x41; r[2] = 0x80; r[4] = f[2]; r[5] = f[3]; r[6] = (byte)(data.Length + 5); r[7] = (byte)(f[7] == 0x14 ? 0x94 : f[7]);
                 Array.Copy(f, 8, r, 8, 4);
                 data.CopyTo(r, 12);
                 ushort c = Unit.Crc16(r, r.Length - 3);
@@ -195,7 +198,7 @@ namespace MDT.Tests.Firmware
         }
 
         [Fact]
-        public void RunTasks_MissingPackageFails_GoodUnitReaches100AndSuccess_WrongCrc32FailsWithRemark()
+        public void RunTasks_MissingPackageFails_GoodUnitReaches100AndSuccess_WrongCrc32FailsWithRemark_RefusedSeamlessRequestStopsBeforeStart()
         {
             var images = new Dictionary<int, SortedDictionary<int, byte[]>>();
             var unit = Unit.Use(UpgradingUnit(images));
@@ -208,6 +211,7 @@ namespace MDT.Tests.Firmware
             File.Delete(AppDomain.CurrentDomain.BaseDirectory + gone.Path);
             var missing = AddTask(gone, 0x81);
             var bad = AddTask(package, BadUnit);
+            var refused = AddTask(package, RefusingUnit, protocol: 1);
             var good = AddTask(package, 0x81);
             var handler = FirmwareUpgradeHandler.Instance;
             handler.StartUpgradeFirmware();
@@ -228,6 +232,11 @@ namespace MDT.Tests.Firmware
                 Assert.Equal("upgrade load data finish crc32 error", failed.Remark);
                 Assert.Equal(1, Convert.ToInt32(FirmwareUpgradeTaskDetail_DAL.Instance.QueryData(util.JsonUtil.ToJson(new { BUid = bad.Uid })).Single().UpgradeStatus));
                 Assert.NotNull(unit.FirstSent(q => q.Length > 9 && q[2] == 0x41 && q[3] == BadUnit && q[8] == 0x0D));
+
+                // The protocol 1 task whose unit refuses the seamless request fails there; no start (0x01) follows.
+                Assert.Equal(3, Convert.ToInt32(FirmwareUpgradeTask_DAL.Instance.QueryData(util.JsonUtil.ToJson(new { Uid = refused.Uid })).TaskStatus));
+                Assert.NotNull(unit.FirstSent(q => q.Length > 9 && q[2] == 0x41 && q[3] == RefusingUnit && q[8] == 0x14));
+                Assert.Null(unit.FirstSent(q => q.Length > 9 && q[2] == 0x41 && q[3] == RefusingUnit && q[8] == 0x01));
 
                 // The task whose package file is gone fails first; the two tasks after it ran (above).
                 failed = FirmwareUpgradeTask_DAL.Instance.QueryData(util.JsonUtil.ToJson(new { Uid = missing.Uid }));
