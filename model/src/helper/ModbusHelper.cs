@@ -1222,9 +1222,9 @@ namespace helper
                     // per read request.
                     ushort maxCoilReadNumberOfPoints = (ushort)SystemInfo.Instance.CoilAddressBit;
 
-                    // Slaves are selected by their FC1 points only, so a slave that has only
-                    // discrete inputs (FC2) is never scanned here.
-                    var modbusDevicePointInfoGroups = modbusDevicePointInfos.Where(modbusDevicePointInfo => modbusDevicePointInfo.FunctionCode == 1 && modbusDevicePointInfo.CollectMode == 1).GroupBy(modbusDevicePointInfo => modbusDevicePointInfo.SlavedId);
+                    // Slaves are selected by their FC1 and FC2 points, so a slave that has only
+                    // discrete inputs is scanned too.
+                    var modbusDevicePointInfoGroups = modbusDevicePointInfos.Where(modbusDevicePointInfo => (modbusDevicePointInfo.FunctionCode == 1 || modbusDevicePointInfo.FunctionCode == 2) && modbusDevicePointInfo.CollectMode == 1).GroupBy(modbusDevicePointInfo => modbusDevicePointInfo.SlavedId);
                     foreach (var modbusDevicePointInfo in modbusDevicePointInfoGroups)
                     {
                         Dictionary<string, object> digitalValueObjDic = new Dictionary<string, object>();

@@ -110,6 +110,17 @@ namespace MDT.Tests.Modbus
         }
 
         [Fact]
+        public void RtuDigitalReadReadsASlaveWithDiscreteInputsButNoCoils()
+        {
+            // The same two bits as discrete inputs (FC2); the slave has no coil point.
+            var points = Points("rtu", rtuSlave.Port);
+            points.Where(p => p.FunctionCode == 1).ToList().ForEach(p => p.FunctionCode = 2);
+            var values = (Dictionary<string, object>)ModbusHelper.Instance.ReadDigitalValue(null, ref points)[1];
+            Assert.Equal(1.0, values["rtu_on"]);
+            Assert.Equal(0.0, values["rtu_off"]);
+        }
+
+        [Fact]
         public void RtuPollingSavesTheReadingsAndSendsAQueuedWrite()
         {
             StartRecording();
