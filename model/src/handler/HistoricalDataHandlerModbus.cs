@@ -115,6 +115,7 @@ namespace handler
                             if (dataReader[4].IsEmpty())
                             {
                                 modbusDeviceInfo.Value = dataReader[3].ToDouble();
+                                modbusDeviceInfo.ErrorCode = null;
                             }
                             else
                             {

@@ -199,6 +199,7 @@ namespace handler
                             if (dataReader[4].IsEmpty())
                             {
                                 modbusDevicePointInfo.Value = dataReader[3].ToDouble();
+                                modbusDevicePointInfo.ErrorCode = null;
                             }
                             else
                             {

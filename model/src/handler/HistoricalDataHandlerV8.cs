@@ -425,6 +425,7 @@ namespace handler
                             if (dataReader2[4].IsEmpty())
                             {
                                 modbusDevicePointInfo.Value = dataReader2[3].ToDouble();
+                                modbusDevicePointInfo.ErrorCode = null;
                             }
                             else
                             {

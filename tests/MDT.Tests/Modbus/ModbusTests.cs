@@ -146,6 +146,32 @@ namespace MDT.Tests.Modbus
             }
         }
 
+        /// <summary>
+        /// Playback onto the live point list (Modbus and V6 recordings): a point recorded with an error
+        /// code, as when its type changed while recording, shows a later frame's value without the old code.
+        /// </summary>
+        [Fact]
+        public void PlaybackClearsThePointsErrorCodeWhenALaterFrameHoldsAValue()
+        {
+            StartRecording();
+            foreach (string name in "SYS_E0 SYS_E3 SYS_EA ODU_E1 IDU_D0 IDU_D1x IDU_C0 IDU_C1_Humidify IDU_C1_Hydraulic IDU_C1_Other MS_D8 IDU_D2_FullHeat IDU_D2_Humidify IDU_D2_Hydraulic IDU_D2_Other".Split(' '))
+            {
+                DatabaseUtil.CreateExpportTable(name, typeof(model.v6.SYS_E0).Assembly.GetType("model.v6." + name), SQLiteHelper.Db);
+            }
+            ModbusPointDataDAL.Instance.InsertPointData(new Dictionary<int, object> { [1] = new Dictionary<string, object> { ["rtu_temp"] = "E1" } }, 1, DateTime.Now);
+            ModbusPointDataDAL.Instance.InsertPointData(new Dictionary<int, object> { [1] = new Dictionary<string, object> { ["rtu_temp"] = 21.5 } }, 2, DateTime.Now);
+            var point = ModbusMonitorDeviceHandler.Instance.GetModbusDevicePoints().Single(p => p.Id == "rtu_temp");
+            foreach (HistoricalDataService playback in new HistoricalDataService[] { HistoricalDataHandlerModbus.Instance, HistoricalDataHandlerV6.Instance })
+            {
+                string time = null;
+                playback.LoadDataView(1, ref time);
+                Assert.Equal("E1", point.ErrorCode);
+                playback.LoadDataView(2, ref time);
+                Assert.True(point.ErrorCode.IsEmpty());
+                Assert.Equal(21.5, point.Value);
+            }
+        }
+
         [Fact]
         public void TcpPollingSavesTheReadings()
         {
