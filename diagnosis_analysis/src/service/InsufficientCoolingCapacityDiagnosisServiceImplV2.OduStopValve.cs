@@ -106,10 +106,10 @@ namespace diagnosis_analysis.service
                             resultEntity.TeMin = keyValue.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().System_teMin;
                             resultEntity.SH = keyValue.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Indoor_sh;
 
-                            resultEntity.T71 = oduInformationList.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Odu_t71;
-                            resultEntity.T72 = oduInformationList.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Odu_t72;
-                            resultEntity.Tg = oduInformationList.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Odu_tg;
-                            resultEntity.Dsh = oduInformationList.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Odu_dsh;
+                            resultEntity.T71 = oduInformationList.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault()?.Odu_t71;
+                            resultEntity.T72 = oduInformationList.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault()?.Odu_t72;
+                            resultEntity.Tg = oduInformationList.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault()?.Odu_tg;
+                            resultEntity.Dsh = oduInformationList.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault()?.Odu_dsh;
                         }
                     }
 

@@ -158,10 +158,10 @@ namespace diagnosis_analysis.service
                         resultEntity.T2b = iduInfortmation.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Indoor_temp_t2b;
                         resultEntity.TeMin = iduInfortmation.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().System_teMin;
                         resultEntity.SH = iduInfortmation.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Indoor_sh;
-                        resultEntity.T71 = oduInformationList.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Odu_t71;
-                        resultEntity.T72 = oduInformationList.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Odu_t72;
-                        resultEntity.Tg = oduInformationList.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Odu_tg;
-                        resultEntity.Dsh = oduInformationList.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault().Odu_dsh;
+                        resultEntity.T71 = oduInformationList.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault()?.Odu_t71;
+                        resultEntity.T72 = oduInformationList.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault()?.Odu_t72;
+                        resultEntity.Tg = oduInformationList.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault()?.Odu_tg;
+                        resultEntity.Dsh = oduInformationList.Where(item => item.TimeStamp.Equals(preDateTime)).FirstOrDefault()?.Odu_dsh;
                     }
                     // A sample counts as a cooling run only in mode 2 or 4 with start signal 7.
                     if ((currentRunMode == 2 || currentRunMode == 4) && compressorStartSignal == 7)

@@ -172,6 +172,27 @@ namespace MDT.Tests.Diagnosis
         }
 
         [Fact]
+        public void PipelineAndStopValveAlarmWithoutAnOutdoorRowAtTheAlarmTime()
+        {
+            // The outdoor unit has no row at minute 28, the time each alarm carries; days 3 and 4, apart from the rows other tests leave.
+            Func<int, Action<int, OduInformation>, List<OduInformation>> odu = (day, set) =>
+                Odus(30, (m, o) => { set(m, o); o.TimeStamp = o.TimeStamp.Value.AddDays(day); }).Where(o => o.TimeStamp != T0.AddDays(day).AddMinutes(28)).ToList();
+            Func<int, Action<IduInformation>, List<IduInformation>> idu = (day, set) => Idus(1, 30, i => { set(i); i.TimeStamp = i.TimeStamp.Value.AddDays(day); });
+            var none = new List<SpecialInformation>();
+
+            var pipelines = V2.CheckIfSystemPipelinesInconsistent(odu(3, (m, o) => { }), idu(3, i => { i.Indoor_temp_t1 = 20; i.Indoor_temp_t2a = i.Indoor_temp_t2b = 45; }), none);
+            var stopOdu = odu(4, (m, o) => { o.Odu_t71 = 25; o.Odu_dsh = 35; });
+            var stopIdu = idu(4, i => i.Indoor_temp_t1 = 13);
+            V2.CheckIfSystemPipelinesInconsistent(stopOdu, stopIdu, none);
+            var stopValve = V2.CheckIfOduStopValveNotOpen(stopOdu, stopIdu, none);
+
+            Assert.Equal(T0.AddDays(3).AddMinutes(28), pipelines.AlarmTime);
+            Assert.Null(pipelines.T71);
+            Assert.Equal(T0.AddDays(4).AddMinutes(28), stopValve.AlarmTime);
+            Assert.Null(stopValve.T71);
+        }
+
+        [Fact]
         public void RealTimeCoolingWithoutAddressedIndoorRowsGivesAResult()
         {
             var result = JObject.Parse(Handler().HandlerCoolingCapacityDiagnosis("[]", JsonConvert.SerializeObject(Odus(30)), "[]"));
