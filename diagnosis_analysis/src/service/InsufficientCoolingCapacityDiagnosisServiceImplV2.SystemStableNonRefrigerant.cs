@@ -29,8 +29,8 @@ namespace diagnosis_analysis.service
             // All records within 4 minutes of the most recent time
 
 
-            // AlarmStatus is overwritten on every pass, so the returned value reflects only the
-            // last ODU group enumerated. With no groups it stays false.
+            // The system is stable only when every ODU group is: the first unstable group sets
+            // false and ends the scan. With no groups it stays false.
             foreach (var group in oduList)
             {
                 int oduAddress = group.Key ?? default(int);  //ODU address
@@ -115,6 +115,7 @@ namespace diagnosis_analysis.service
                 else
                 {
                     result.AlarmStatus = false;
+                    break;
                 }
             }
 

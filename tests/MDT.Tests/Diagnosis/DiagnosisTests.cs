@@ -218,6 +218,14 @@ namespace MDT.Tests.Diagnosis
         }
 
         [Fact]
+        public void StabilityNeedsEveryOutdoorUnitStable()
+        {
+            // Unit 0 stands still, unit 1 runs steadily; rows in time order, unit 0 first each minute.
+            var odu = Odus(10, (m, o) => o.Odu_compressor1_speed = 0).Concat(Odus(10, (m, o) => o.OduAddress = 1)).OrderBy(o => o.TimeStamp).ToList();
+            Assert.False(V2.CheckIfSystemStable(odu, Idus(1, 10), new List<SpecialInformation>()).AlarmStatus);
+        }
+
+        [Fact]
         public void HistoryTakesUnitsWithoutFaultCodeOrSpecialRow()
         {
             // Unit 3 is not in the device shadow; the outdoor unit stands still without a fault code.
