@@ -17,11 +17,11 @@ namespace frontend.Controll
         //检测联网状态事件
         public event OnlineDeviceItem.CheckStatusHandler CheckStatus;
         /// <summary>
-        /// The three expand flags start true because every group opens expanded; is_select_all is
-        /// one flag shared by the ODU, IDU and middleware select-all icons, so toggling one group
-        /// flips the state the next group's icon starts from.
+        /// The three expand flags start true because every group opens expanded; is_select_all,
+        /// is_select_all_idu and is_select_all_ms hold the ODU, IDU and middleware select-all
+        /// icons' states, so each icon toggles from its own state.
         /// </summary>
-        bool isOduPut = true, isIduPut = true, isMsPut = true,is_select_all = false,is_select_sys= false;
+        bool isOduPut = true, isIduPut = true, isMsPut = true,is_select_all = false,is_select_sys= false,is_select_all_idu = false,is_select_all_ms = false;
 
         public OnlineDeviceTree()
         {
@@ -632,8 +632,6 @@ namespace frontend.Controll
         /// <param name="e"></param>
         private void select_all_odu_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            // The shared flag is toggled, so clicking the ODU icon after the IDU icon can clear
-            // rather than tick, depending on what the other icon left.
             is_select_all = !is_select_all;
             SetSelectAllImage(sender, is_select_all);
             OduSelectAll(is_select_all);
@@ -646,9 +644,9 @@ namespace frontend.Controll
         /// <param name="e"></param>
         private void select_all_idu_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            is_select_all = !is_select_all;
-            SetSelectAllImage(sender, is_select_all);
-            IduSelectAll(is_select_all);
+            is_select_all_idu = !is_select_all_idu;
+            SetSelectAllImage(sender, is_select_all_idu);
+            IduSelectAll(is_select_all_idu);
         }
 
         /// <summary>
@@ -682,9 +680,9 @@ namespace frontend.Controll
 
         private void select_all_middleware_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            is_select_all = !is_select_all;
-            SetSelectAllImage(sender, is_select_all);
-            MiddlewareSelectAll(is_select_all);
+            is_select_all_ms = !is_select_all_ms;
+            SetSelectAllImage(sender, is_select_all_ms);
+            MiddlewareSelectAll(is_select_all_ms);
         }
     }
 }
