@@ -525,10 +525,12 @@ namespace frontend.Controll
         {
             try
             {
-                // Selecting always reports but does not set is_select_sys or the icon; deselecting
-                // reports only when the SYS icon is currently ticked, then clears it.
+                // Selecting always reports and ticks the SYS icon; deselecting reports only when
+                // the SYS icon is currently ticked, then clears it.
                 if (checkStatus)
                 {
+                    is_select_sys = true;
+                    this.SetSelectAllImage(select_sys, is_select_sys);
                     CheckStatus?.Invoke(DeviceTypeEnum.SYS, SystemInfo.Instance.SystemAddress, checkStatus, null);
                 }
                 else
