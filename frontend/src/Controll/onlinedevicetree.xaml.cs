@@ -349,20 +349,12 @@ namespace frontend.Controll
             grid_middleware.Children.Add(onlineDevice);
         }
         /// <summary>
-        /// Only one middleware kind is refreshed: CD devices are fetched only when no MS device is
-        /// online, so CD items are not added while any MS device is present.
+        /// Both middleware kinds are refreshed, as in LoadView: new MS and CD devices are added.
         /// </summary>
         public void RefreshMiddleware()
         {
-            DeviceTypeEnum deviceType = DeviceTypeEnum.Ms;
-            var msLists = MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetMsOnLineLists_Practical();
-
-            if (msLists.Count == 0)
-            {
-                msLists = MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetCDOnLineLists_Practical();
-
-                deviceType = DeviceTypeEnum.ChoppingDevice;
-            }
+            var msLists = MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetMsOnLineLists_Practical().Select(s => new { Address = s, DeviceType = DeviceTypeEnum.Ms })
+                .Concat(MonitorDeviceServiceImpl.Instance.MonitorDeviceService.GetCDOnLineLists_Practical().Select(s => new { Address = s, DeviceType = DeviceTypeEnum.ChoppingDevice })).ToList();
             List<int> tempAddr = new List<int>();
             this.Dispatcher.Invoke(() =>
             {
@@ -380,12 +372,12 @@ namespace frontend.Controll
                 });
                 if (controlCount > 0)
                 {
-                    var result = tempAddr.Where(w => w.Equals(item)).ToList();
+                    var result = tempAddr.Where(w => w.Equals(item.Address)).ToList();
                     if (result.Count == 0)
                     {
                         this.Dispatcher.Invoke(() =>
                         {
-                            CreateMiddleware(item, controlCount, deviceType);
+                            CreateMiddleware(item.Address, controlCount, item.DeviceType);
                         });
                     }
                 }
@@ -393,7 +385,7 @@ namespace frontend.Controll
                 {
                     this.Dispatcher.Invoke(() =>
                     {
-                        CreateMiddleware(item, controlCount, deviceType);
+                        CreateMiddleware(item.Address, controlCount, item.DeviceType);
                     });
                 }
             }
