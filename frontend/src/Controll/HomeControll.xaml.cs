@@ -1238,9 +1238,8 @@ namespace Controll
                         fanSpeedControl += 0x80;
                     }
 
-                    // Uses the same band encoding as GetC3Tx. Auto (8) gives (8 << 3) + 0x80 =
-                    // 0xC0, while GetC3Tx writes a plain 0x80 for auto.
-                    tx_c3[7] = (byte)((curSetFanSpeed << 3) + fanSpeedControl);
+                    // Uses the same encoding as GetC3Tx: auto (8) is a plain 0x80.
+                    tx_c3[7] = curSetFanSpeed == 8 ? fanSpeedControl : (byte)((curSetFanSpeed << 3) + fanSpeedControl);
 
                     isSendCmd = true;
                 }
