@@ -1467,9 +1467,10 @@ namespace Controll
                 tx_c3[7] = (byte)((data.FanSpeed << 3) + fanSpeedControl);
             }
 
-            // The stored set temperature is truncated to a whole number here, and it is written
-            // without converting between units.
-            tx_c3[8] = (byte)(data.SetTemp);
+            // The stored set temperature is converted to Celsius, as in CompareAndSendCommandV6,
+            // and truncated to a whole number here.
+            double setTempValue = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric) ? data.SetTemp : ((data.SetTemp - 32) / 1.8);
+            tx_c3[8] = (byte)(setTempValue);
             tx_c3[9] = 0;
             tx_c3[10] = 0;
             tx_c3[11] = data.AutoUpDownSwing ? (byte)0x04 : (byte)0x00;
