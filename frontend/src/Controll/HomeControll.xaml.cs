@@ -1249,16 +1249,18 @@ namespace Controll
                 {
                     double tempValue = model.SystemInfo.Instance.Unit.Equals(model.UnitEnum.Metric) ? curSetTemp : ((curSetTemp - 32) / 1.8);
 
-                    // The whole degrees go in byte 8. A half degree is flagged by setting bit 7 of
-                    // byte 12, which is the same byte the swing block below may overwrite.
+                    // The whole degrees go in byte 8. A half degree is flagged by bit 7 of byte 12,
+                    // which also holds the swing angle; only bit 7 is changed here, and the swing
+                    // block below keeps it.
                     tx_c3[8] = (byte)(tempValue);
 
                     isSendCmd = true;
 
+                    tx_c3[12] = (byte)(tx_c3[12] & 0x7F);
                     if (tempValue * 2 % 2 == 1)
                     {
                         //半度设点
-                        tx_c3[12] = (byte)(temp_frame + 128);
+                        tx_c3[12] = (byte)(tx_c3[12] | 128);
                     }
                 }
 
@@ -1269,11 +1271,11 @@ namespace Controll
                     if (curSetAutoUpDownWind)
                     {
                         tx_c3[11] = 0x04;
-                        tx_c3[12] = (byte)(temp_frame + 0x07);
+                        tx_c3[12] = (byte)((tx_c3[12] & 0x80) + temp_frame + 0x07);
                     }
                     else
                     {
-                        tx_c3[12] = (byte)(temp_frame + curSetUpDownWind);
+                        tx_c3[12] = (byte)((tx_c3[12] & 0x80) + temp_frame + curSetUpDownWind);
                     }
 
                     isSendCmd = true;
@@ -1476,8 +1478,9 @@ namespace Controll
             tx_c3[11] = data.AutoUpDownSwing ? (byte)0x04 : (byte)0x00;
             byte swingAngle = data.AutoUpDownSwing ? (byte)0x07 : (byte)data.SwingAngle;
             // Byte 12 is 64 (0x40) plus the swing angle, and the angle is 7 when swing is
-            // automatic. For example, angle 3 gives 0x43.
-            tx_c3[12] = (byte)(64 + swingAngle);
+            // automatic. For example, angle 3 gives 0x43. Bit 7 flags a half-degree set
+            // temperature.
+            tx_c3[12] = (byte)(64 + swingAngle + (setTempValue * 2 % 2 == 1 ? 128 : 0));
 
 
 
