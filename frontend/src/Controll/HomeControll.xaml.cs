@@ -1275,6 +1275,7 @@ namespace Controll
                     }
                     else
                     {
+                        tx_c3[11] = 0x00;
                         tx_c3[12] = (byte)((tx_c3[12] & 0x80) + temp_frame + curSetUpDownWind);
                     }
 
