@@ -347,6 +347,8 @@ namespace frontend.Controll.SystemDiagram
                 else
                 {
                     img_odu_SV8B.Source = ImageTransition.BitmapToBitmapSource(Properties.Resources.Solenoid_valve3_off);
+                    pipeline2_25.Stop();
+                    pipeline2_26.Stop();
                 }
             }));
         }

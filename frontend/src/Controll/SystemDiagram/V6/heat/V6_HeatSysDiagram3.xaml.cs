@@ -329,8 +329,8 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 if (on)
                 {
                     img_odu_SV8B.Source = Properties.Resources.Solenoid_valve3_on.BitmapToBitmapSource();
-                    // Unlike SV5, this check does not look at the run mode. Closing SV8B changes
-                    // only the image, and the ExvC handler stops its pipes.
+                    // Unlike SV5, this check does not look at the run mode. Closing SV8B stops
+                    // its pipes, as the ExvC handler does.
                     if (Odu_ExvC > 17)
                     {
                         pipeline2_37.SetColor = colorHeat_Shallow;
@@ -341,6 +341,8 @@ namespace frontend.Controll.SystemDiagram.V6.heat
                 else
                 {
                     img_odu_SV8B.Source = Properties.Resources.Solenoid_valve3_off.BitmapToBitmapSource();
+                    pipeline2_37.Stop();
+                    pipeline2_38.Stop();
                 }
             }));
         }

@@ -411,6 +411,8 @@ namespace frontend.Controll.SystemDiagram.V6.heat
 				else
 				{
 					this.img_odu_SV8B.Source = Properties.Resources.Solenoid_valve3_off.BitmapToBitmapSource();
+					this.pipeline2_37.Stop();
+					this.pipeline2_38.Stop();
 				}
 			});
 		}
