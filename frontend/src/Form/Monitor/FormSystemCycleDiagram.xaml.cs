@@ -1184,7 +1184,7 @@ namespace frontend.Form.Monitor
                                 control_SystemDiagramV6.Odu_ExvA = System.Convert.ToInt32(oduRow["OduDeviceElectronicExpansion1"]);
                                 control_SystemDiagramV6.Odu_ExvB = System.Convert.ToInt32(oduRow["OduDeviceElectronicExpansion2"]);
                                 control_SystemDiagramV6.Odu_ExvC = System.Convert.ToInt32(oduRow["OduDeviceElectronicExpansion3"]);
-                                control_SystemDiagramV6.Odu_PE = System.Convert.ToDouble(oduRow["HighPressure"]);
+                                control_SystemDiagramV6.Odu_PE = System.Convert.ToDouble(oduRow["LowerPressure"]);
                                 control_SystemDiagramV6.Odu_Heat1 = oduRow["ElectricAuxiliaryHeat1"].ToString();
                                 control_SystemDiagramV6.Odu_Heat2 = oduRow["ElectricAuxiliaryHeat2"].ToString();
                                 control_SystemDiagramV6.Odu_St1 = oduRow["St1"].ToString();
