@@ -76,8 +76,9 @@ namespace Controll
         private EncoderDeviceTypeEnum encoderDeviceTypeEnum;
         public int linkedTAG = -1;
 
-        private float minInputValue;
-        private float maxInputValue;
+        // Until a range is parsed the bounds let every typed value through.
+        private float minInputValue = float.MinValue;
+        private float maxInputValue = float.MaxValue;
 
         public void SpecialSend()
         {
@@ -344,6 +345,13 @@ namespace Controll
                         // Empty text counts as 0. Text that does not parse throws and is caught
                         // below as an input-format error.
                         inputValue = textBox.Text.Trim().Length == 0 ? 0 : float.Parse(textBox.Text);
+                        // The typed value must lie inside the range parsed from the _Option text.
+                        if (inputValue < minInputValue || inputValue > maxInputValue)
+                        {
+                            MsgBox.ShowMessage(TryFindResource("controllComboBox_msg_inputExceed")?.ToString() + "\r\n" + minInputValue + "~" + maxInputValue, false, 3, null);
+                            SendButton_Release(null, null);
+                            return false;
+                        }
                     }
 
                     switch (myDBObj.formula)
