@@ -219,8 +219,10 @@ namespace frontend.Form
 
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                log.Error(ex);
+                MsgBox.ShowWarning(ex.Message, false, 3);
             }
 
         }
