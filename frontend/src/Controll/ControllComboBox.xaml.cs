@@ -79,6 +79,7 @@ namespace Controll
         // Until a range is parsed the bounds let every typed value through.
         private float minInputValue = float.MinValue;
         private float maxInputValue = float.MaxValue;
+        private bool isOptionRange;
 
         public void SpecialSend()
         {
@@ -115,6 +116,8 @@ namespace Controll
 
                 String keyValue = String.Empty;
                 keyValue = Application.Current.TryFindResource(data.uid.ToString() + "_Option")?.ToString();
+                // Only a range given by an _Option resource bounds the typed value.
+                isOptionRange = keyValue != null;
 
                 linkedTAG = data.linked;
 
@@ -345,8 +348,9 @@ namespace Controll
                         // Empty text counts as 0. Text that does not parse throws and is caught
                         // below as an input-format error.
                         inputValue = textBox.Text.Trim().Length == 0 ? 0 : float.Parse(textBox.Text);
-                        // The typed value must lie inside the range parsed from the _Option text.
-                        if (inputValue < minInputValue || inputValue > maxInputValue)
+                        // A typed value must lie inside the range parsed from the _Option text; the fallback
+                        // range does not bound it.
+                        if (isOptionRange && (inputValue < minInputValue || inputValue > maxInputValue))
                         {
                             MsgBox.ShowMessage(TryFindResource("controllComboBox_msg_inputExceed")?.ToString() + "\r\n" + minInputValue + "~" + maxInputValue, false, 3, null);
                             SendButton_Release(null, null);
