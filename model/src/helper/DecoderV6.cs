@@ -2310,7 +2310,7 @@ namespace helper
                 if (end >= 33)
                 {
                     //1、2.7.8 buf33-32/3.2.0  2、实际算式＝（浪头+256）
-                    iduInfo.EnergyNeed = Convert.ToInt32(response_D2[33] * 256 + Convert.ToInt32(response_D2[32]));
+                    iduInfo.ElectricPower = Convert.ToInt32(response_D2[33] * 256 + Convert.ToInt32(response_D2[32]));
                 }
                 //读取34个字节
                 if (end >= 34)

@@ -198,9 +198,9 @@ namespace MDT.Tests.Serial
             Assert.True(Unit.WaitFor(() => expected.Equals(Cell(v8.GetSystemAllData(), "Is_odu_error")?.ToString())));
         }
 
-        /// <summary>Fields decoded from their own page and bytes: 70 page 2, the V6 E0 monitoring signals of byte 22.</summary>
+        /// <summary>Fields decoded from their own page and bytes: 70 page 2, the V6 E0 monitoring signals of byte 22, the V6 hydraulic D2 words of bytes 28-29 and 32-33.</summary>
         [Fact]
-        public void Decoders_70Page2AndE0Signals()
+        public void Decoders_70Page2AndE0SignalsAndHydraulicD2()
         {
             // 70 page 2: PS1 0x03E8 = 1000 => 10.
             ODU_70_2 page2 = Decoder.Decoder_70_2(Unit.V8(0x70, 0x80, 0x10, 0x02, 0xE8, 0x03));
@@ -214,6 +214,13 @@ namespace MDT.Tests.Serial
             model.v6.SYS_E0 sys = DecoderV6.Decoder_E0(e0);
             Assert.Equal(new int?[] { 0, 0, 1, 0, 0 }, new[] { sys.AntiCondensationSignal, sys.RefrigerantHeatDissipationProtectionSignal,
                 sys.AbilityDownSignal, sys.ShutdownOfHydraulicModuleSignal, sys.StartOfHydraulicModuleSignal });
+
+            // Hydraulic D2 with L=28 (bytes 7..34): energy need 0x0134 x 10 = 3080, electric power 0x0210 = 528.
+            var d2 = new byte[37];
+            d2[0] = 0xAA; d2[1] = 0xD2; d2[6] = 28; d2[28] = 0x34; d2[29] = 0x01; d2[32] = 0x10; d2[33] = 0x02; d2[36] = 0x55;
+            model.v6.IDU_D2_Hydraulic hydraulic = DecoderV6.Decoder_D2_Hydraulic(d2);
+            Assert.Equal(3080.0, hydraulic.EnergyNeed.Value);
+            Assert.Equal(528, hydraulic.ElectricPower);
         }
 
         /// <summary>
