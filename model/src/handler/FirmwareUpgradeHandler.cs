@@ -569,7 +569,7 @@ namespace handler
                                                             .Substring(0, 10).ToUpper(),
                                                         BUid = queueEntity.Uid,
                                                         SystemAddress = queueEntity.SystemAddress,
-                                                        DeviceAddress = 0x80 + item,
+                                                        DeviceAddress = 0x81 + item,
                                                         Versions = queueEntity.Versions,
                                                         UpgradeDateTime = queueEntity.UpgradeDateTime,
                                                         Progress = 0,

@@ -72,15 +72,15 @@ namespace MDT.Tests.Firmware
             return package;
         }
 
-        /// <summary>An immediate single-device task with its detail row, as FormCreateTask stores it.</summary>
-        private static FirmwareUpgradeTaskEntity AddTask(FirmwarePackageEntity package, int device, int protocol = 0)
+        /// <summary>An immediate single-device task with its detail row, or a broadcast task without rows, as FormCreateTask stores them.</summary>
+        private static FirmwareUpgradeTaskEntity AddTask(FirmwarePackageEntity package, int device, int protocol = 0, bool broadcast = false)
         {
             var task = new FirmwareUpgradeTaskEntity
             {
                 Uid = Guid.NewGuid().ToString("N").Substring(0, 10).ToUpper(),
                 TaskName = "t" + device, Versions = package.Versions, Period = 99, TaskStatus = 0, TaskType = 0,
                 PackagesUid = package.Uid, MainType = package.Main_Type, SubType = package.Sub_Type,
-                IsBroadcast = 0, SystemAddress = 0, DeviceAddress = device, Enabled = 1, UpgradeProtocol = protocol,
+                IsBroadcast = broadcast ? 1 : 0, SystemAddress = 0, DeviceAddress = device, Enabled = 1, UpgradeProtocol = protocol,
                 CreateDateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), ModeType = FirmwareUpgradeModeTypeEnum.本地模式,
             };
             var detail = new FirmwareUpgradeTaskDetailEntity
@@ -88,7 +88,7 @@ namespace MDT.Tests.Firmware
                 Uid = Guid.NewGuid().ToString("N").Substring(0, 10).ToUpper(), BUid = task.Uid, SystemAddress = 0,
                 DeviceAddress = device, Versions = task.Versions, UpgradeStatus = 2, MainType = task.MainType, SubType = task.SubType,
             };
-            Assert.True(FirmwareUpgradeTask_DAL.Instance.Add(task, new List<FirmwareUpgradeTaskDetailEntity> { detail }));
+            Assert.True(FirmwareUpgradeTask_DAL.Instance.Add(task, broadcast ? new List<FirmwareUpgradeTaskDetailEntity>() : new List<FirmwareUpgradeTaskDetailEntity> { detail }));
             return task;
         }
 
@@ -198,18 +198,21 @@ namespace MDT.Tests.Firmware
         }
 
         [Fact]
-        public void RunTasks_MissingPackageFails_GoodUnitReaches100AndSuccess_WrongCrc32FailsWithRemark_RefusedSeamlessRequestStopsBeforeStart()
+        public void RunTasks_MissingPackageFails_BroadcastRowsHoldTheOutdoorAddresses_GoodUnitReaches100AndSuccess_WrongCrc32FailsWithRemark_RefusedSeamlessRequestStopsBeforeStart()
         {
             var images = new Dictionary<int, SortedDictionary<int, byte[]>>();
             var unit = Unit.Use(UpgradingUnit(images));
             SystemInfo.Instance.SystemAddress = 0;
             SystemInfo.Instance.PracticalPortName = "ttyUNIT";
             MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = OSPMonitorDeviceHandler.Instance;
+            OSPMonitorDeviceHandler.Instance.ClearOldData();
+            OSPMonitorDeviceHandler.Instance.SetOduOnlineLists(new List<int> { 0, 2 });
             var image = Enumerable.Range(0, 300).Select(i => (byte)(i * 7)).ToArray();
             var package = AddPackage(MakeBin("V" + Guid.NewGuid().ToString("N").Substring(0, 8), image));
             var gone = AddPackage(MakeBin("V" + Guid.NewGuid().ToString("N").Substring(0, 8), image));
             File.Delete(AppDomain.CurrentDomain.BaseDirectory + gone.Path);
             var missing = AddTask(gone, 0x81);
+            var broadcast = AddTask(gone, 255, broadcast: true);
             var bad = AddTask(package, BadUnit);
             var refused = AddTask(package, RefusingUnit, protocol: 1);
             var good = AddTask(package, 0x81);
@@ -242,11 +245,16 @@ namespace MDT.Tests.Firmware
                 failed = FirmwareUpgradeTask_DAL.Instance.QueryData(util.JsonUtil.ToJson(new { Uid = missing.Uid }));
                 Assert.Equal(3, Convert.ToInt32(failed.TaskStatus));
                 Assert.Equal("The upgrade package could not be resolved", failed.Remark);
+
+                // The broadcast task's rows, one per online outdoor unit, hold 0x81 plus the online index.
+                Assert.Equal(new[] { 0x81, 0x83 }, FirmwareUpgradeTaskDetail_DAL.Instance.QueryData(util.JsonUtil.ToJson(new { BUid = broadcast.Uid }))
+                    .Select(d => d.DeviceAddress).OrderBy(d => d).ToArray());
             }
             finally
             {
                 handler.CancelTask();
                 handler.StopUpgradeFirmware();
+                OSPMonitorDeviceHandler.Instance.ClearOldData();
             }
         }
     }
