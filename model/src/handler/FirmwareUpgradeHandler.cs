@@ -1354,10 +1354,9 @@ namespace handler
                                     if (commandResponse != null)
                                     {
                                         Upgrade_41_02 request = Decoder.Decoder_Upgrade_41_02(commandResponse.Buffer);
-                                        // The frame number is logged before the null check, so a
-                                        // frame that cannot be decoded raises an exception here
-                                        // and the stage fails.
-                                        log.Info("receive response sequenceNum: " + request.Load_firmware_frame_number);
+                                        // A frame that cannot be decoded, such as another unit's
+                                        // frame, is passed over and the reply is read again.
+                                        log.Info("receive response sequenceNum: " + request?.Load_firmware_frame_number);
                                         if (request != null)
                                         {
                                             switch (request.ErrorCode)
@@ -1389,6 +1388,10 @@ namespace handler
                                             success = true;
                                             Thread.Sleep(30);
                                             ReplyHandled:;
+                                        }
+                                        else
+                                        {
+                                            continue;
                                         }
                                     }
                                     else

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Threading;
 using backend.enums.FirmwareUpgrade;
 using dal;
 using handler;
@@ -24,6 +26,7 @@ namespace MDT.Tests.Firmware
 
         private const int BadUnit = 0x82;
         private const int RefusingUnit = 0x83;
+        private const int ChattyUnit = 0x84;
 
         private static uint Crc32(byte[] data)
         {
@@ -94,8 +97,9 @@ namespace MDT.Tests.Firmware
 
         /// <summary>
         /// The unit: checks each 0x41 frame's CRC-16, collects the image frames and answers every
-        /// sub-command; the unit at BadUnit reports a CRC32 other than the image's, and the seamless
-        /// request (0x14, protocol 1) is refused (0x94) with error 0x03.
+        /// sub-command; the unit at BadUnit reports a CRC32 other than the image's, another unit's
+        /// frame comes before each data reply of ChattyUnit, and the seamless request (0x14,
+        /// protocol 1) is refused (0x94) with error 0x03.
         /// </summary>
         private static Func<byte[], byte[]> UpgradingUnit(Dictionary<int, SortedDictionary<int, byte[]>> images)
         {
@@ -113,6 +117,7 @@ namespace MDT.Tests.Firmware
                     case 0x02:
                         images[dst][f[12] | f[13] << 8] = f.Skip(15).Take(f[14]).ToArray();
                         data = f.Skip(12).Take(3).ToArray();
+                        if (dst == ChattyUnit) Unit.Line.AddReceiveQueue(new CommandResponse(Unit.V8(0x20, 0x01, 0x20, 0x00, 0)));
                         break;
                     case 0x03:
                         uint crc = Crc32(images[dst].Values.SelectMany(b => b).ToArray());
@@ -256,6 +261,25 @@ namespace MDT.Tests.Firmware
                 handler.StopUpgradeFirmware();
                 OSPMonitorDeviceHandler.Instance.ClearOldData();
             }
+        }
+
+        /// <summary>
+        /// The data stage (0x02) on its own, with the cancel source a run of the task poller sets: a
+        /// frame of another unit before a reply is passed over and the whole image is loaded.
+        /// </summary>
+        [Fact]
+        public void LoadData_OtherUnitsFrameBeforeTheReplyIsPassedOver()
+        {
+            var images = new Dictionary<int, SortedDictionary<int, byte[]>>();
+            Unit.Use(UpgradingUnit(images));
+            var handler = FirmwareUpgradeHandler.Instance;
+            typeof(FirmwareUpgradeHandler).GetField("tokenSource", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(handler, new CancellationTokenSource());
+            var image = Enumerable.Range(0, 300).Select(i => (byte)(i * 3)).ToArray();
+            var firmware = new FirmwareInformation { Unit_main_type = 1, Unit_sub_type = 2, FirmwareContent = image };
+            var task = new FirmwareUpgradeTaskEntity { Uid = Guid.NewGuid().ToString("N").Substring(0, 10).ToUpper(), SystemAddress = 0, DeviceAddress = ChattyUnit };
+
+            Assert.True(handler.UpgradeLoadData(task, firmware, 128, 0));
+            Assert.Equal(image, images[ChattyUnit].Values.SelectMany(b => b).ToArray());
         }
     }
 }
