@@ -242,7 +242,11 @@ namespace handler
             {
                 log.Error("query firmware versions failed", ex);
             }
-            MonitorDeviceServiceImpl.Instance.MonitorDeviceService.StartTxThread(false);
+            // During an upgrade, polling stays stopped until the upgrade batch has ended.
+            if (!upgradeStatus)
+            {
+                MonitorDeviceServiceImpl.Instance.MonitorDeviceService.StartTxThread(false);
+            }
         }
 
         /// <summary>
