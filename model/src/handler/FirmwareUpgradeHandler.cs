@@ -242,10 +242,13 @@ namespace handler
             {
                 log.Error("query firmware versions failed", ex);
             }
-            // During an upgrade, polling stays stopped until the upgrade batch has ended.
-            if (!upgradeStatus)
+            finally
             {
-                MonitorDeviceServiceImpl.Instance.MonitorDeviceService.StartTxThread(false);
+                // During an upgrade, polling stays stopped until the upgrade batch has ended.
+                if (!upgradeStatus)
+                {
+                    MonitorDeviceServiceImpl.Instance.MonitorDeviceService.StartTxThread(false);
+                }
             }
         }
 

@@ -99,7 +99,7 @@ namespace MDT.Tests.Firmware
         /// The unit: checks each 0x41 frame's CRC-16, collects the image frames and answers every
         /// sub-command; the unit at BadUnit reports a CRC32 other than the image's, another unit's
         /// frame comes before each data reply of ChattyUnit, and the seamless request (0x14,
-        /// protocol 1) is refused (0x94) with error 0x03.
+        /// protocol 1) and the version query (0x08) are refused (0x94, 0x88) with error 0x03.
         /// </summary>
         private static Func<byte[], byte[]> UpgradingUnit(Dictionary<int, SortedDictionary<int, byte[]>> images)
         {
@@ -125,11 +125,11 @@ namespace MDT.Tests.Firmware
                         break;
                     case 0x05: data = new byte[] { 0 }; break;
                     case 0x04: case 0x0D: data = new byte[0]; break;
-                    case 0x14: data = new byte[] { 3 }; break;
+                    case 0x14: case 0x08: data = new byte[] { 3 }; break;
                     default: return null;
                 }
                 var r = new byte[15 + data.Length];
-                r[0] = 0xAA; r[1] = 0x41; r[2] = 0x80; r[4] = f[2]; r[5] = f[3]; r[6] = (byte)(data.Length + 5); r[7] = (byte)(f[7] == 0x14 ? 0x94 : f[7]);
+                r[0] = 0xAA; r[1] = 0x41; r[2] = 0x80; r[4] = f[2]; r[5] = f[3]; r[6] = (byte)(data.Length + 5); r[7] = (byte)(f[7] == 0x14 || f[7] == 0x08 ? f[7] | 0x80 : f[7]);
                 Array.Copy(f, 8, r, 8, 4);
                 data.CopyTo(r, 12);
                 ushort c = Unit.Crc16(r, r.Length - 3);
@@ -261,6 +261,27 @@ namespace MDT.Tests.Firmware
                 handler.StopUpgradeFirmware();
                 OSPMonitorDeviceHandler.Instance.ClearOldData();
             }
+        }
+
+        /// <summary>A monitor that counts the polling starts.</summary>
+        private sealed class CountingMonitor : OSPMonitorDeviceHandler
+        {
+            public int Starts;
+            public override void StartTxThread(bool r = false) { Starts++; }
+        }
+
+        /// <summary>The firmware screen's version query of the outdoor units starts polling again also when a unit refuses it.</summary>
+        [Fact]
+        public void VersionQuery_RefusedByTheUnit_StartsPollingAgain()
+        {
+            Unit.Use(UpgradingUnit(new Dictionary<int, SortedDictionary<int, byte[]>>()));
+            SystemInfo.Instance.SystemAddress = 0;
+            var monitor = new CountingMonitor();
+            monitor.SetOduOnlineLists(new List<int> { 0 });
+            MonitorDeviceServiceImpl.Instance.SetMonitorDeviceService = monitor;
+
+            Assert.Empty(FirmwareUpgradeHandler.Instance.GetDeviceVerisons(DeviceTypeEnum.ODU, 1, 2));
+            Assert.Equal(1, monitor.Starts);
         }
 
         /// <summary>
