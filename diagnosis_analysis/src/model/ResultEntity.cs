@@ -4,11 +4,11 @@ using System.Collections.Generic;
 namespace diagnosis_analysis.model
 {
     /// <summary>
-    /// Every member starts null, so null means "not computed or not available" rather than zero or
+    /// Every member but TimeStamp starts null, so null means "not computed or not available" rather than zero or
     /// false; callers must check HasValue before using any field, and a zero reading stays distinct
     /// from a missing one.
     /// </summary>
-    public class ResultEntity
+    public partial class ResultEntity
     {
 
         /// <summary>
